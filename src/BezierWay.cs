@@ -1,0 +1,90 @@
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+
+public partial class BezierWay : MonoBehaviour
+{
+    /// <summary>
+    /// Each process tracks distance travelled and the normalized t = distance / length.
+    /// </summary>
+    public List<BezierProcess> bezierProcesses;
+
+    public void FollowWay(Transform obj, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
+    {
+        StartCoroutine(Following(obj, point1, point2, point3, speed));
+        bezierProcesses.Add(new BezierProcess
+        {
+            transform = obj, point1 = point1, point2 = point2, point3 = point3, speed = speed,
+            lenght = GetLenght(point1, point2, point3)
+        });
+    }
+
+    private void Update()
+    {
+        for (int i = 0; i < bezierProcesses.Count; i++)
+        {
+            var process = bezierProcesses[i];
+            // t passes 1 once the distance exceeds the length. Nothing here clamps it or removes
+            // finished entries.
+            process.distance += process.speed * Time.deltaTime;
+
+            process.t = process.distance / process.lenght;
+            bezierProcesses[i] = process;
+        }
+    }
+
+    /// <summary>
+    /// Approximates the quadratic Bezier length by summing 100 chords at steps of 0.01 in t, then
+    /// adds the remaining gap to point3.
+    /// </summary>
+    public float GetLenght(Vector3 point1, Vector3 point2, Vector3 point3)
+    {
+        float result = 0;
+        Vector3 tempVector = point1;
+
+        for (float i = 0; i < 1; i += 0.01f)
+        {
+            float t = i + 0.01f;
+            Vector3 newVector = (1 - t) * ((1 - t) * point1 + t * point2) + t * ((1 - t) * point2 + t * point3);
+            result += Vector3.Distance(tempVector, newVector);
+            tempVector = newVector;
+
+            // Float accumulation of 0.01 may not hit 1 exactly, so the last segment is closed
+            // explicitly to the end point.
+            if (i + 0.01f >= 1)
+            {
+                float l = Vector3.Distance(tempVector, point3);
+                result += l;
+                return result;
+            }
+        }
+
+        return result;
+    }
+
+    private IEnumerator Following(Transform obj, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
+    {
+        // The loop ends only when the object comes within 0.1 of point3.
+        while (Vector3.Distance(obj.position, point3) > 0.1f)
+        {
+            Vector3 positionInBezier = GetPositionInBezier(point1, point2, point3);
+            obj.DOMove(positionInBezier, speed);
+
+            yield return null;
+        }
+    }
+
+    public struct BezierProcess
+    {
+        public Transform transform;
+        public Vector3 point1;
+        public Vector3 point2;
+        public Vector3 point3;
+        public float speed;
+        public float lenght;
+        public float distance;
+        public float t;
+        public Vector3 angle;
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Linq;
+using DG.Tweening;
+using Sirenix.OdinInspector;
+using TMPro;
+using UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// Singleton holding the prize being shown and the callback to run once the present screen closes.
+/// </summary>
+public class Chest : Singleton<Chest>
+{
+    private Action<bool> AfterGiveAction;
+
+    private Inventory.Item present;
+    public Inventory.Item Present => present;
+
+
+    /// <summary>
+    /// Records the prize, refreshes the equipped item and either skips the present screen or opens
+    /// it. The callback gets true when the screen is skipped.
+    /// </summary>
+    public void GivePresent(Inventory.Item present, Action<bool> AfterGiveAction = null,
+        bool withoutPresentScreen = false, bool isIdle = false)
+    {
+        this.present = present;
+        // Throws NullReferenceException if no saved present matches presentType, because
+        // FirstOrDefault then yields a default pair whose Value is null.
+        PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+            .FirstOrDefault(x => x.Value.presentType == present.presentType).Value.particlePresentTypes =
+            present.particlePresentTypes;
+        var p = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+            .FirstOrDefault(x => x.Value.presentType == present.presentType);
+        // Compared before the reload, so it reflects the item state prior to LoadObjectsTried.
+        var isAdded = HomeForge.Instance.characterCurrentItem.itemTypes == p.Value.itemTypes;
+        HomeForge.Instance.LoadObjectsTried();
+        HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
+        // ChangeObject runs a second time only when the equipped item types differ from the saved
+        // present's.
+        if (!isAdded)
+            HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
+        SoundController.Instance.SEPlay(VoiceController.Instance.NoobCommentSounds["65"]);
+        PlayerData.Instance.CurrentPlayerData.NoobCommentDictionary[65].isPlayed = true;
+        MatResources.Instance.AddSkinPreview(HomeForge.Instance.characterCurrentItem);
+        // Only for the daily present popup: sync slot 6 of the item counts from the saved
+        // buildings map for the current location, defaulting to 0.
+        if (PopupController.Instance.IsPopupOpend<DailyPresent>())
+        {
+            if (!PlayerData.Instance.CurrentPlayerData.BuildingsMap.ContainsKey(PlayerData.Instance.CurrentPlayerData
+                    .CurrentIndexLocation))
+                Chess.Instance.itemCounts[6] = 0;
+            else if (!PlayerData.Instance.CurrentPlayerData
+                         .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation].ContainsKey(6))
+                Chess.Instance.itemCounts[6] = 0;
+            else
+                Chess.Instance.itemCounts[6] =
+                    PlayerData.Instance.CurrentPlayerData
+                        .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation][6];
+            if (PlayerData.Instance.CurrentPlayerData.BuildingsMap
+                .ContainsKey(PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation))
+            {
+                if (PlayerData.Instance.CurrentPlayerData
+                    .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation]
+                    .ContainsKey(6))
+                    Chess.Instance.itemCounts[6] =
+                        PlayerData.Instance.CurrentPlayerData
+                            .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation][6];
+            }
+            else if (Chess.Instance.itemCounts != null && Chess.Instance.itemCounts[6] <= 0)
+                Chess.Instance.itemCounts[6] = 1;
+        }
+        if (withoutPresentScreen)
+        {
+            AfterGiveAction?.Invoke(true);
+            return;
+        }
+
+        // The snapshot is taken before the early returns below, so it is made even when the screen
+        // is then skipped.
+        ChestRender.Instance.Photos(540, 960);
+        // A chest already opened for this building and location is not shown again unless isIdle
+        // is set.
+        if (PlayerData.Instance.CurrentPlayerData.openedChest.Contains(
+            (PlayerData.Instance.CurrentPlayerData.CameFromBuilding, PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation)) && !isIdle)
+        {
+            AfterGiveAction?.Invoke(true);
+            return;
+        }
+
+        // Stored only when the screen will actually open; the early returns above invoke their own
+        // callback directly.
+        this.AfterGiveAction = AfterGiveAction;
+
+        ChestRender.Instance.EnableChest();
+        PopupController.Instance.OpenPopup<PresentPopup>();
+    }
+
+    /// <summary>
+    /// Closes the present screen. isAdsDone true means the ad finished and the prize is upgraded.
+    /// </summary>
+    public void ExitFromChest(bool isAdsDone)
+    {
+        if (isAdsDone)
+        {
+            var p = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+                .FirstOrDefault(x => x.Value.presentType == present.presentType);
+            // A clone replaces the equipped item in both branches, so the prior instance is not
+            // modified.
+            var copyItem = (Inventory.Item) HomeForge.Instance.characterCurrentItem.Clone();
+            // Upgrade values: double coins and extra power set to (1, 35).
+            copyItem.CoinMultiply = 2.0f;
+            copyItem.haveExtraPower = (1, 35);
+            copyItem.itemTypes = p.Value.itemTypes;
+
+            HomeForge.Instance.characterCurrentItem = copyItem;
+            HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
+        }
+        else
+        {
+            var copyItem = (Inventory.Item) HomeForge.Instance.characterCurrentItem.Clone();
+
+            HomeForge.Instance.characterCurrentItem = copyItem;
+            HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
+        }
+
+        HomeForge.Instance.SkinPreview(HomeForge.Instance.IndexOf(this.present));
+        ChestRender.Instance.DisableChest();
+        this.AfterGiveAction?.Invoke(isAdsDone);
+    }
+
+    /// <summary>
+    /// Matches on ItemModel and ItemType only; other fields are ignored.
+    /// </summary>
+    public bool IsAlreadyHavePresent(Inventory.Item present)
+    {
+        return HomeForge.Instance.inventory.Items.Any(x =>
+            present.ItemModel == x.ItemModel && present.ItemType == x.ItemType);
+    }
+
+    /// <summary>
+    /// Adds at most one save entry per presentType, and skips PatternPaperTire items entirely.
+    /// </summary>
+    public void JustAddPresentToPlayerData(Inventory.Item present)
+    {
+        if(present.itemTypes == ItemTypes.PatternPaperTire)
+            return;
+        if (PlayerData.Instance.CurrentPlayerData.PresentsDictionary.Values.Any(x =>
+            x.presentType == present.presentType))
+            return;
+        Inventory.Item.presentTypeEnum pT = (Inventory.Item.presentTypeEnum) present.presentType;
+        // The key is the index of the type in the template dictionary; FindIndex returns -1 when
+        // the type is absent, and Add throws if that key already exists.
+        PlayerData.Instance.CurrentPlayerData.PresentsDictionary.Add(PlayerData.Instance.presentsDictionary.values.ToList().FindIndex(x => 
+                x.presentType == pT),
+            new PlayerSaveData.PresentPlayerPrefData()
+            {
+                presentType = (Inventory.Item.presentTypeEnum) present.presentType,
+                particlePresentTypes = present.particlePresentTypes,
+                itemTypes = present.itemTypes
+            });
+    }
+
+    protected override void Setup()
+    {
+        base.Setup();
+    }
+}

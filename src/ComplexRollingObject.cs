@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Obstacle with a local box that reports when a registered roller fits fully inside it.
+/// </summary>
+public class ComplexRollingObject : MonoBehaviour
+{
+    public enum ObjectType
+    {
+        Pin,
+        Cockroach
+    }
+
+    /// <summary>
+    /// Range limits the inspector value to 0 or 1.
+    /// </summary>
+    [SerializeField, Range(0, 1)] private int _badEffect;
+
+    [SerializeField] private float _depleteLenght;
+
+    [SerializeField] private Bounds bounds;
+    private List<RollingObject> rollingObjects;
+    [SerializeField] private ObjectType _objectType;
+    protected Vector3 _startPosition;
+
+    public float DepleteLenght => _depleteLenght;
+    public int BadEffect => _badEffect;
+
+    public ObjectType ObjectTyp => _objectType;
+
+    private void Start()
+    {
+        rollingObjects = new List<RollingObject>();
+    }
+
+    /// <summary>
+    /// Records the start position on every registration. The list is created in Start, so
+    /// registering earlier throws.
+    /// </summary>
+    public void RegisterRollingObject(RollingObject rollingObject)
+    {
+        _startPosition = transform.position;
+        rollingObjects.Add(rollingObject);
+    }
+
+    public virtual void OnRegister()
+    {
+    }
+
+    public virtual bool Contains(Vector3 point)
+    {
+        return bounds.Contains(point);
+    }
+
+    public bool Contains(Bounds bounds)
+    {
+        // Checking both corners suffices for axis-aligned boxes: the whole box lies inside.
+        return this.bounds.Contains(bounds.min) && this.bounds.Contains(bounds.max);
+    }
+
+    public virtual void OnRolling(Roll roll)
+    {
+    }
+
+    public void rollSfxPlay()
+    {
+        if (ObjectTyp == ObjectType.Pin)
+        {
+            SoundController.Instance.SFXPlay("iron_sq");
+        }
+        else
+        {
+            SoundController.Instance.SFXPlay("animal_sq");
+        }
+    }
+    public bool Intersects(Bounds bounds)
+    {
+        return this.bounds.Intersects(bounds);
+    }
+
+    public bool IsRolled { get; private set; }
+
+    /// <summary>
+    /// Stops at the first roller fully contained and calls OnRolling once. IsRolled is never reset
+    /// here.
+    /// </summary>
+    public bool Evaluate(Roll roll)
+    {
+        for (int i = 0; i < rollingObjects.Count; i++)
+        {
+            if (!Contains(rollingObjects[i].bounds))
+                continue;
+            OnRolling(roll);
+            IsRolled = true;
+            return true;
+        }
+
+        return false;
+    }
+
+    public void UpdatePositionTo(Vector3 newPosition)
+    {
+        // center.x and center.y are added twice. With center (1,2,3) and newPosition 0, the result
+        // is (3,6,6).
+        bounds.center = newPosition + (Vector3)bounds.center +
+                        new Vector3(bounds.center.x, bounds.center.y, 0);
+    }
+}

@@ -1,0 +1,202 @@
+using System.Collections;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Drags the current decorator across a horizontal plane, keeping it within a radius of
+/// startPosition, and swaps decorators with scale, move and spin tweens.
+/// </summary>
+public class DecoratorMover : MonoBehaviour
+{
+    [SerializeField] private Transform startPosition;
+    [SerializeField] private float boundingSphereRadius;
+    [SerializeField] private float speed;
+    [SerializeField] private float moveSmooth;
+
+    private Decorator currentDecorator;
+    private Vector3 startDecoratorScale;
+    private Plane plane;
+    private Vector3 movePoint;
+    private Vector3 pointerOffset;
+    private bool hasCurrentDecorator;
+    private Tweener rotateTweener;
+    private Tweener moveTweener;
+    private Tweener scaleTweener;
+    private bool isDragBegining;
+    private Vector3 deltaPos;
+    
+    public Decorator CurrentDecorator => currentDecorator;
+    
+    private void OnEnable()
+    {
+        // These subscriptions read currentDecorator, so it must already be set when the component
+        // is enabled or disabled.
+        currentDecorator.Event.Down.Add(OnBeginDrag);
+        currentDecorator.Event.Move.Add(OnDrag);
+        currentDecorator.Event.Up.Add(OnEndDrag);
+    }
+
+    private void OnDisable()
+    {
+        currentDecorator.Event.Down.Subtrack(OnBeginDrag);
+        currentDecorator.Event.Move.Subtrack(OnDrag);
+        currentDecorator.Event.Up.Subtrack(OnEndDrag);
+    }
+
+    private void Awake()
+    {
+        // The plane is y = 0 with an upward normal, so every dragged point lands at world height
+        // zero before the offset is added.
+        movePoint = startPosition.position;
+        plane = new Plane(Vector3.up, 0);
+    }
+
+    private void Update()
+    {
+        // Position is written each frame only while a drag is active, so tweens own the transform
+        // the rest of the time.
+        if (!isDragBegining)
+            return;
+        
+        currentDecorator.transform.position = movePoint;
+    }
+
+    private void OnBeginDrag(PointerEventData pointerEventData)
+    {
+        if (CurrentDecorator == null)
+            return;
+        
+        Vector3 pointOnPlane = GetPointOnPlane(pointerEventData.position);
+        // Keeps the grab offset so the decorator does not jump its pivot to the touch point.
+        pointerOffset = currentDecorator.transform.position - pointOnPlane;
+        isDragBegining = true;
+    }
+
+    private void OnDrag(PointerEventData pointerEventData)
+    {
+        if (CurrentDecorator == null)
+            return;
+        
+        Vector3 pointOnPlane = GetPointOnPlane(pointerEventData.position);
+        Vector3 tempPos = movePoint;
+        movePoint = pointOnPlane + pointerOffset;
+        // deltaPos is the last drag step divided by speed, and SetDecorator uses it to place the
+        // next decorator. A speed of zero would make it infinite or NaN.
+        deltaPos = (movePoint - tempPos) / speed;
+
+        ClampMovePoint();
+    }
+
+    private void OnEndDrag(PointerEventData pointerEventData)
+    {
+        if (CurrentDecorator == null)
+            return;
+
+        // On release the decorator snaps back to startPosition at once, with no tween.
+        CurrentDecorator.transform.position = startPosition.position;
+        isDragBegining = false;
+    }
+
+    private Vector3 GetPointOnPlane(Vector2 pointerPosition)
+    {
+        Ray ray = GameObject.FindGameObjectWithTag("MainCamera")
+            .GetComponent<Camera>().ScreenPointToRay(pointerPosition);
+        // The Raycast result is ignored. If the ray runs parallel to the plane the distance is
+        // zero and the ray origin is returned.
+        plane.Raycast(ray, out var distanceFromTheRayOrigin);
+        var intersectionPoint = ray.GetPoint(distanceFromTheRayOrigin);
+
+        return intersectionPoint;
+    }
+
+    private void ClampMovePoint()
+    {
+        Vector3 offset = movePoint - startPosition.position;
+        float offsetMagnitude = offset.magnitude;
+        offset.Normalize();
+
+        // Points inside the radius stay as they are. Only points beyond it are pulled back along
+        // the same direction.
+        if (offsetMagnitude < boundingSphereRadius)
+            return;
+
+        // The Lerp parameter is clamped to 0..1, so the result is min(excess, radius). For
+        // example, with radius 2 and distance 2.5, the point moves to 0.5 from the start; at
+        // distance 5 it moves to 2.
+        float clampedMagnitude = Mathf.Lerp(0, boundingSphereRadius, Mathf.Pow(offsetMagnitude - boundingSphereRadius, 1));
+
+        offset *= clampedMagnitude;
+        movePoint = startPosition.position + offset;
+    }
+
+    public Decorator ReturnDecorator()
+    {
+        StartCoroutine(SetDecoratorCoroutine());
+        
+        var returnTransform = currentDecorator.Return.transform;
+        var rotationTarget = currentDecorator.Return.RotationTarget;
+        StopAllAnimations();
+
+        // The scale tween runs on this mover's own transform, not on the decorator's.
+        scaleTweener = transform.DOScale(0, 1).OnComplete(() => currentDecorator.Return.transform.SetParent(returnTransform));
+        rotateTweener = returnTransform
+            .DOLocalRotate(new Vector3(0, 0, 360), 1f, RotateMode.FastBeyond360)
+            .SetEase(Ease.OutSine);
+        moveTweener = returnTransform.DOMove(rotationTarget.position, 1).SetEase(Ease.InOutSine).SetEase(Ease.InOutSine);
+        
+        return currentDecorator;
+    }
+
+    public void SetDecorator(Decorator decorator)
+    {
+        if (CurrentDecorator != null)
+        {
+            ReturnDecorator();
+        }
+
+        StartCoroutine(SetDecoratorCoroutine());
+        
+        decorator.transform.SetParent(transform);
+        currentDecorator = decorator;
+
+        // Dividing by DecoratorRadiusScale gives the target scale. For example, a localScale of 2
+        // with a radius scale of 4 tweens up to 0.5.
+        startDecoratorScale = decorator.transform.localScale / decorator.DecoratorRadiusScale;
+        currentDecorator.transform.localScale = Vector3.zero;
+
+        var rotationTarget = currentDecorator.RotationTarget;
+        var targetPos = rotationTarget.position;
+        
+        // The new decorator starts offset from its target by the last drag step times
+        // GetDeltaHeight, then tweens into place over 0.5 s.
+        Vector3 normalizePoint = targetPos + deltaPos * currentDecorator.GetDeltaHeight;
+        currentDecorator.transform.position = normalizePoint;
+
+        // From here on, clamping and drag release use the decorator's RotationTarget as the
+        // anchor.
+        startPosition = rotationTarget;
+        
+        StopAllAnimations();
+        scaleTweener = currentDecorator.transform.DOScale(startDecoratorScale, 0.5f);
+        
+        moveTweener =
+            currentDecorator.transform.DOMove(targetPos, 0.5f).OnComplete(() => currentDecorator.Init(this));
+        rotateTweener = currentDecorator.transform.DOLocalRotate(rotationTarget.localEulerAngles, 0.5f);
+    }
+
+    private IEnumerator SetDecoratorCoroutine()
+    {
+        // hasCurrentDecorator is updated one frame late, after the current swap has finished
+        // assigning.
+        yield return null;
+        hasCurrentDecorator = CurrentDecorator != null;
+    }
+
+    private void StopAllAnimations()
+    {
+        rotateTweener?.Kill();
+        moveTweener?.Kill();
+        scaleTweener?.Kill();
+    }
+}

@@ -1,0 +1,312 @@
+using System.Collections.Generic;
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+public partial class ExtrudedTube : MonoBehaviour
+{
+    /// <summary>
+    /// One link of the tube: its body, joint and collider, plus the length it still keeps.
+    /// </summary>
+    public struct Chain
+    {
+        public Rigidbody rigidbody;
+        public Transform transform;
+        public ConfigurableJoint joint;
+        public BoxCollider boxCollider;
+        public ExtruderShape shape;
+        public bool isAnchor;
+        public float distance;
+    }
+
+    public ExtruderShapeData shapeData;
+
+    /// <summary>
+    /// Shared by every tube, used both as the bend threshold in degrees and as joint spring and
+    /// damper strength.
+    /// </summary>
+    public static float angleLimit;
+    public static float linearLimit;
+    public List<Chain> chains = new List<Chain>();
+
+    public void Prepare(Extruder extruder, ExtruderShapeData data)
+    {
+        this.extruder = extruder;
+        shapeData = data;
+        lastPositionExtrude = transform.position;
+    }
+
+    public void Extrude(bool isActive)
+    {
+        this.isActive = isActive;
+    }
+
+    private Vector3 lastPositionExtrude;
+
+    private void Update()
+    {
+        // Extrusion and chain upkeep pause during the Pause and Game states.
+        if(GameStateManager.State == GameState.Pause||GameStateManager.State==GameState.Game)
+        {
+            return;
+        }
+
+        if (!isExtrude)
+        {
+            return;
+        }
+
+        // When the extruder's shape changes, every existing link takes the new shape and collider
+        // size.
+        if (currentExtruderShape != extruder.extruderShape)
+        {
+            chains.ForEach(x =>
+            {
+                x.shape = extruder.extruderShape;
+                x.boxCollider.size = extruder.extruderShape.collisionShape.position;
+            });
+            currentExtruderShape = extruder.extruderShape;
+        }
+
+        UpdateChains();
+
+        if (!isActive)
+        {
+            return;
+        }
+
+        float extrudeLength = Vector3.Distance(transform.position, lastPositionExtrude);
+        // A new link is added only after the tube has moved at least one step, and only until
+        // counts links exist.
+        if (extrudeLength >= currentExtruderShape.step && chains.Count < currentExtruderShape.counts)
+        {
+            Vector3 lossyScale = transform.lossyScale;
+            // Folds lossy scale into local scale and stretches Z by ExtrudeSize before the joint
+            // is linked.
+            transform.localScale = new Vector3(lossyScale.x * transform.localScale.x,
+                lossyScale.y * transform.localScale.y,
+                lossyScale.z * extruder.ExtrudeSize * transform.localScale.z);
+            ConfigurableJoint joint = GetComponent<ConfigurableJoint>();
+            SetChains(joint);
+            lastPositionExtrude = transform.position;
+            AddChain();
+        }
+        // Extrusion stops for good once the link cap is reached.
+        if(chains.Count >= currentExtruderShape.counts)
+        {
+            this.isActive = false;
+        }
+    }
+
+    private void UpdateChains()
+    {
+        if (chains.Count == 0)
+        {
+            return;
+        }
+        bool isUpdate = false;
+        foreach (Chain chain in chains)
+        {
+            // If any link bends at least angleLimit from rest, the whole chain stops being
+            // jointed.
+            if (Quaternion.Angle(chain.transform.localRotation, Quaternion.identity) >= angleLimit)
+            {
+                isUpdate = true;
+                break;
+            }
+        }
+        if (isUpdate)
+        {
+            foreach (Chain chain in chains)
+            {
+                // Joints are freed before their components are destroyed, so nothing stays locked
+                // in the same frame.
+                chain.joint.angularXMotion = ConfigurableJointMotion.Free;
+                chain.joint.angularYMotion = ConfigurableJointMotion.Free;
+                chain.joint.angularZMotion = ConfigurableJointMotion.Free;
+                chain.joint.xMotion = ConfigurableJointMotion.Free;
+                chain.joint.yMotion = ConfigurableJointMotion.Free;
+                chain.joint.zMotion = ConfigurableJointMotion.Free;
+            }
+            foreach (Chain chain in chains)
+            {
+                Destroy(chain.rigidbody);
+                Destroy(chain.boxCollider);
+                Destroy(chain.joint);
+            }
+            // With fewer than two links there is no body to merge, so the links are handed to the
+            // tube's parent.
+            if(chains.Count < 2)
+            {
+                foreach(Chain chain in chains)
+                {
+                    chain.transform.SetParent(transform.parent);
+                }
+                chains.Clear();
+                return;
+            }
+            GameObject g = new GameObject();
+            // The new root sits at the first link's parent origin, so moving the links under it
+            // keeps their poses.
+            g.transform.position = chains[0].transform.position - chains[0].transform.localPosition;
+            g.transform.parent = chains[0].transform.parent;
+            g.transform.rotation = chains[0].transform.parent.rotation;
+            // Every link except the last goes under one new rigid body; the list then holds only
+            // that body.
+            for (int i = 0; i < chains.Count - 1; i++)
+            {
+                chains[i].transform.parent = g.transform;
+            }
+            Destroy(chains[0].rigidbody);
+            chains.Clear();
+            chains.Add(new Chain()
+            {
+                rigidbody = g.AddComponent<Rigidbody>(),
+                transform = g.transform,
+            });
+        }
+        else
+        {
+            if (!isSimulate)
+            {
+                SetChains(chains[chains.Count - 1].joint);
+            }
+        }
+        // Trims once the last link lags behind the extrude point by lagDeleted or more, after its
+        // Z length is subtracted.
+        if(chains.Count > 0 && 
+            Vector3.Distance(
+            lastPositionExtrude,
+            chains[chains.Count - 1].transform.position) - chains[chains.Count - 1].transform.localScale.z>= 
+            currentExtruderShape.lagDeleted)
+        {
+            isActive = false;
+            chains.ForEach(x =>
+            {
+                // Links shorter than lagDeleted are dropped: made kinematic, unparented and moved
+                // down by fallingSpeed / 100.
+                if(x.distance < currentExtruderShape.lagDeleted)
+                {
+                    GameObject gameObject = Instantiate(extruder.endPrefab);
+                    gameObject.transform.localScale = x.transform.localScale;
+                    gameObject.transform.position = x.transform.position;
+                    gameObject.transform.rotation = x.transform.rotation;
+                    gameObject.transform.SetParent(x.transform.parent);
+                    Destroy(gameObject, 1);
+
+                    Rigidbody rigidbody = x.transform.GetComponent<Rigidbody>();
+                    if (rigidbody == null)
+                    {
+                        rigidbody = x.transform.gameObject.AddComponent<Rigidbody>();
+                    }
+                    rigidbody.isKinematic = true;
+
+                    x.transform.SetParent(null);
+                    x.transform.Translate(0, (float)-currentExtruderShape.fallingSpeed /100, 0, Space.World);
+                }
+                else
+                {
+                    // Longer links shrink by lagDeleted and are rescaled to the new length, with
+                    // an end cap shown for 1 second.
+                    x.distance -= currentExtruderShape.lagDeleted;
+                    GameObject gameObject = Instantiate(extruder.endPrefab);
+                    gameObject.transform.localScale = x.transform.localScale;
+                    gameObject.transform.position = x.transform.position;
+                    gameObject.transform.rotation = x.transform.rotation;
+                    gameObject.transform.SetParent(x.transform.parent);
+                    Destroy(gameObject, 1);
+
+                    x.transform.localScale = new Vector3(x.shape.xz,x.shape.xz,x.distance);
+                }
+            });
+        }
+    }
+
+    /// <summary>
+    /// Changes each link's rigidbody for a new one and hides the tube.
+    /// </summary>
+    public void StopSimulate()
+    {
+        chains.ForEach(chain => Destroy(chain.rigidbody));
+        chains.ForEach(chain => chain.transform.gameObject.AddComponent<Rigidbody>().AddForce(Vector3.zero));
+        transform.gameObject.SetActive(false);
+    }
+
+    private bool isActive;
+
+    public bool isExtrude;
+
+    public Bounds bounds;
+
+    [Button]
+    public void Frezze(bool isFrezze)
+    {
+        chains.ForEach(x => x.rigidbody.isKinematic = isFrezze);
+    }
+
+    private void AddChain()
+    {
+        // The new entry reads its components from the current last link's transform.
+        chains.Add(new Chain()
+        {
+            rigidbody = chains[chains.Count - 1].transform.GetComponent<Rigidbody>(),
+            transform = chains[chains.Count - 1].transform,
+            joint = chains[chains.Count - 1].transform.GetComponent<ConfigurableJoint>(),
+            boxCollider = chains[chains.Count - 1].transform.GetComponent<BoxCollider>(),
+            shape = currentExtruderShape,
+        });
+        ConfigurableJoint joint = chains[chains.Count - 1].transform.GetComponent<ConfigurableJoint>();
+        joint.angularXLimitSpring = new SoftJointLimitSpring()
+        {
+            spring = ExtrudedTube.angleLimit,
+            damper = ExtrudedTube.angleLimit,
+        };
+        joint.angularYZLimitSpring = new SoftJointLimitSpring()
+        {
+            spring = ExtrudedTube.angleLimit,
+            damper = ExtrudedTube.angleLimit,
+        };
+        joint.linearLimitSpring = new SoftJointLimitSpring()
+        {
+            spring = ExtrudedTube.linearLimit,
+            damper = ExtrudedTube.linearLimit,
+        };
+        joint.linearLimit = new SoftJointLimit()
+        {
+            limit = currentExtruderShape.linearLimit
+        };
+        // In EndPhase or with no extruder the joint is fully free; otherwise movement is limited
+        // and rotation bends only when flexible.
+        if (GameStateManager.State == GameState.EndPhase || extruder == null)
+        {
+            joint.angularXMotion = ConfigurableJointMotion.Free;
+            joint.angularYMotion = ConfigurableJointMotion.Free;
+            joint.angularZMotion = ConfigurableJointMotion.Free;
+            joint.xMotion = ConfigurableJointMotion.Free;
+            joint.yMotion = ConfigurableJointMotion.Free;
+            joint.zMotion = ConfigurableJointMotion.Free;
+        }
+        else
+        {
+            joint.angularXMotion = isActitveFlexible ? ConfigurableJointMotion.Limited : ConfigurableJointMotion.Locked;
+            joint.angularYMotion = isActitveFlexible ? ConfigurableJointMotion.Limited : ConfigurableJointMotion.Locked;
+            joint.angularZMotion = isActitveFlexible ? ConfigurableJointMotion.Limited : ConfigurableJointMotion.Locked;
+            joint.xMotion = ConfigurableJointMotion.Limited;
+            joint.yMotion = ConfigurableJointMotion.Limited;
+            joint.zMotion = ConfigurableJointMotion.Limited;
+        }
+    }
+
+    public bool isActitveScale;
+    public bool isActitvePhysic;
+    public bool isActitveFlexible;
+
+    private bool isSimulate;
+
+    public float form;
+    public float to;
+
+    public float value;
+
+    private ExtruderShape currentExtruderShape;
+    private Extruder extruder;
+}

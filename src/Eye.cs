@@ -1,0 +1,65 @@
+using DG.Tweening;
+
+using UnityEngine;
+
+public class Eye : Singleton<Eye>
+{
+	[SerializeField]
+	private Camera mainCamera;
+
+	[SerializeField]
+	private Camera snapshotCamera;
+
+	[SerializeField]
+	private Transform roadmapPosition;
+
+	[SerializeField]
+	private Transform startButtonPosition;
+
+	/// <summary>
+	/// 'new' hides Component.transform. Code that reaches this object through a Component reference
+	/// still gets the base property.
+	/// </summary>
+	public new Transform transform { get; private set; }
+
+	public Transform RoadmapPosition
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	public Transform StartButtonPosition
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	public Camera MainCamera
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	protected override void Setup()
+	{
+	}
+
+	public Texture2D TakeSnapshot(Rect windowRect)
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// immediately defaults to false, so callers that pass only camera and duration get the
+	/// duration-based switch.
+	/// </summary>
+	public void DoCamera(Camera camera, float duration, bool immediately = false)
+	{
+	}
+}

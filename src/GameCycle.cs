@@ -1,0 +1,161 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Sirenix.OdinInspector;
+using UnityEngine;
+using UnityPackages.CodeBase.Patterns.EventAggregator;
+using UnityPackages.CodeBase.Patterns.Localization;
+using Random = UnityEngine.Random;
+
+
+public class GameCycle : Singleton<GameCycle>
+{
+    [SerializeField, ReadOnly] private LevelData level;
+
+    private int phaseNumber;
+    
+    private int realPhaseNumber;
+
+    private LevelFinish levelFinish;
+
+    public Transform currentPhaseTransform;
+
+    [SerializeField] private PersonsQueue personsQueue;
+
+    public PersonsQueue ActivePersonsQueue { get; set; }
+
+    public PersonsQueue NextPersonsQueue { get; set; }
+    
+    public OrderTable ActiveOrderTable { get; set; }
+    
+    public OrderTable NextOrderTable { get; set; }
+
+    public GamePhase CurrentGamePhase { get; private set; }
+
+    public void StartCycle()
+    {
+        FindObjectOfType<SetupSound>().Setup();
+        MenuUI.Instance.HideMenu();
+        ToNextPhase();
+    }
+
+    public void ToNextPhase()
+    {
+        // Every phase has run, so the next level starts. Phase 1 runs at once and phaseNumber
+        // moves to 2 for the next call.
+        if (phaseNumber == level.phases.Count)
+        {
+            int lvl = PlayerPrefs.GetInt("currentLevel", 0);
+            // From 1008 upward only the saved counter grows and level keeps its current data.
+            if (lvl >= 1008)
+            {
+                PlayerPrefs.SetInt("currentLevel", lvl + 1);
+            }
+            else
+            {
+                // Reads currentLevel without incrementing it, so the same level entry is loaded
+                // again.
+                level = GameResources.Instance.levels[PlayerPrefs.GetInt("currentLevel", 0)];
+            }
+            
+            ExecutePhase(1);
+            realPhaseNumber = 1;
+            phaseNumber = 2;
+            
+            EventProcess.LevelStarted();
+            return;
+        }
+        
+        // phaseNumber counts from 1, so phase n is element n - 1 of level.phases.
+        if (phaseNumber <= level.phases.Count)
+        {
+            realPhaseNumber = phaseNumber;
+            ExecutePhase(phaseNumber);
+            EventAggregator.Post(this, new GamePhaseEvent
+            {
+                GamePhase = phaseNumber,
+                Order = level.phases[phaseNumber - 1].ActiveOrderTable,
+                PersonsQueue = level.phases[phaseNumber - 1].ActivePersonsQueue
+            });
+            phaseNumber++;
+        }
+        else
+        {
+            // Happens only when phaseNumber is past the count, and the counter goes back to the
+            // first phase without running it.
+            realPhaseNumber = phaseNumber = 1;
+        }
+    }
+
+    private void ExecutePhase(int number)
+    {
+        if (currentPhaseTransform.childCount > 0)
+        {
+            // Destroy takes effect at the end of the frame, so childCount stays fixed while this
+            // loop runs.
+            for (int i = 0; i < currentPhaseTransform.childCount; i++)
+            {
+                Destroy(currentPhaseTransform.GetChild(i).gameObject);
+            }
+        }
+
+        GamePhase gamePhase = level.phases[number - 1];
+        gamePhase.Prepare(level);
+        gamePhase.Execute();
+
+        // Unloading and collecting after every phase frees what the destroyed objects held, at the
+        // cost of a pause.
+        Resources.UnloadUnusedAssets();
+        GC.Collect();
+    }
+
+    private void ClearPhases()
+    {
+
+    }
+
+    protected override void Setup()
+    {
+        // The saved index must be within GameResources.Instance.levels, or the lookup throws.
+        level = GameResources.Instance.levels[PlayerPrefs.GetInt("currentLevel", 0)];
+    }
+
+    public void LoadFirst()
+    {
+        MenuUI.Instance.ShowMenu();
+        Prepare(level);
+    }
+
+    public IEnumerator Complete()
+    {
+        yield break;
+    }
+
+    public void RestartCurrentPhase()
+    {
+        PlayerProgress.RemoveAll();
+            
+        LoadFirst();
+    }
+
+    /// <summary>
+    /// Throws when levelData is null, and otherwise starts the cycle straight away.
+    /// </summary>
+    public void Prepare(LevelData levelData)
+    {
+        if (levelData != null)
+        {
+            StartCycle();
+        }
+        else
+        {
+            throw new Exception("LevelData is null");
+        }
+    }
+
+    public void SkipLevel()
+    {
+        ReportWithTime.Instance.SendReportLevelWin();
+        StartCoroutine(Complete());
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class NigiriFishBox : MonoBehaviour
+{
+    [SerializeField]
+    private Bounds bounds;
+
+    /// <summary>
+    /// Tests the given ray against this box's serialized bounds.
+    /// </summary>
+    public bool IntersectRay(Ray ray)
+    {
+        return false;
+    }
+
+    private void OnDrawGizmosSelected()
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class NigiriPhaseData : GamePhase
+{
+    [SerializeField] GameObject level;
+    
+    [SerializeField] ExtruderShapeData _shapeData;
+
+    NigiriPhase nigiriPhase;
+    
+    public ExtruderShapeData ShapeData => _shapeData;
+    
+    public override void Clear()
+    {
+    }
+
+    /// <summary>
+    /// Does nothing until Prepare has created the phase.
+    /// </summary>
+    public override void Execute()
+    {
+        if (nigiriPhase != null)
+        {
+            nigiriPhase.Launch();
+        }
+    }
+
+    public override void Prepare(LevelData levelData)
+    {
+        // Runs once per instance; later calls keep the existing phase.
+        if (nigiriPhase == null)
+        {
+            // The serialized level wins. levelData.level is used only when it is unset.
+            level ??= levelData.level;
+            
+            GameObject _object = 
+                Instantiate(GameSettings.WorldPrefab,Vector3.zero,Quaternion.identity);
+            
+            nigiriPhase = _object.GetComponent<NigiriPhase>();
+            
+            // Shape data is handed over before the phase prepares its level.
+            nigiriPhase.SetupShapeData(_shapeData);
+            
+            nigiriPhase.Prepare(level);
+        }
+    }
+}

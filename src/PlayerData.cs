@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+/// <summary>
+/// Holds all saved player progress; each field stores and saves its own value.
+/// </summary>
+public class PlayerData : SerializedMonoBehaviour
+{
+	public static PlayerData Instance
+	{
+		get
+		{
+			return null;
+		}
+	}
+
+	protected void Awake()
+	{
+	}
+
+	private bool IsActiveSave
+	{
+		get
+		{
+			return default(bool);
+		}
+	}
+
+	/// <summary>
+	/// Inspector button, clickable only while IsActiveSave is true.
+	/// </summary>
+	[Button]
+	[EnableIf("IsActiveSave")]
+	public void SaveAll()
+	{
+	}
+
+	/// <summary>
+	/// Inspector button that wipes the saved progress.
+	/// </summary>
+	[Button]
+	public void ClearAll()
+	{
+	}
+
+	protected void Setup()
+	{
+	}
+
+	private static PlayerData _instance;
+
+	public PlayerPrefsData<int> level;
+
+	/// <summary>
+	/// Kept separate from level, so both counts persist independently.
+	/// </summary>
+	public PlayerPrefsData<int> usualLevel;
+
+	public PlayerPrefsData<bool> isNewGame;
+
+	public PlayerPrefsData<int> money;
+
+	/// <summary>
+	/// A list, so the same level may appear more than once.
+	/// </summary>
+	public PlayerPrefsData<List<int>> savedRewardLevels;
+
+	public PlayerPrefsData<int> teaBankMoney;
+
+	public PlayerPrefsData<bool> canCollectTeabank;
+
+	/// <summary>
+	/// Inventory items are identified only by name.
+	/// </summary>
+	public PlayerPrefsData<List<PlayerData.Item>> inventory;
+
+	public PlayerPrefsData<List<PlayerData.RoomItemState>> roomItemsStates;
+
+	public PlayerPrefsData<int> roomPointsCount;
+
+	public PlayerPrefsData<PlayerData.CurrentKnife> currentKnife;
+
+	public PlayerPrefsData<PlayerData.Tutorals> tutorials;
+
+	public PlayerPrefsData<PlayerData.Settings> settings;
+
+	[Serializable]
+	public class Item
+	{
+		public string name;
+	}
+
+	/// <summary>
+	/// One entry per room item type, with its upgrade level.
+	/// </summary>
+	[Serializable]
+	public class RoomItemState
+	{
+		public RoomItem.ItemType type;
+
+		public int level;
+	}
+
+	/// <summary>
+	/// The equipped knife is stored by name, so that name must match an existing knife.
+	/// </summary>
+	[Serializable]
+	public class CurrentKnife
+	{
+		public string name;
+	}
+
+	/// <summary>
+	/// Each flag records whether that tutorial step has already been shown.
+	/// </summary>
+	[Serializable]
+	public class Tutorals
+	{
+		public bool isShowedSprinkled;
+
+		public bool isShowedRolling;
+
+		public bool isShowedCut;
+
+		public bool isShowedCleaning;
+
+		public bool isShowedFishSlice;
+
+		public bool isShowedRubbing;
+
+		public bool isShowedSwitchPlate;
+
+		public bool isShowedIdleStartScreenFocus;
+
+		public bool isShowedIdleMoneyFocus;
+
+		public bool isShowedIdleTableFocus;
+
+		public bool isShowedIdleMoneyFocusExit;
+
+		public bool isShowedIdleBarFocus;
+
+		public bool isShowedNoodles;
+
+		public bool isShowedWok;
+
+		public bool isShowedMoneyDrag;
+
+		public bool isShowedFishCutting;
+
+		public bool isShowedNigiriHold;
+
+		public bool isShowedNigiriSwipe;
+	}
+
+	/// <summary>
+	/// Sound and vibration toggles, plus a flag for the first run.
+	/// </summary>
+	[Serializable]
+	public class Settings
+	{
+		public bool isSoundEnable;
+
+		public bool isVibrationEnable;
+
+		public bool isFirstRunActivated;
+	}
+}

@@ -1,0 +1,19 @@
+using Dreamteck.Splines;
+using Malee;
+using UnityEngine;
+using TalreLin.Tycoon;
+using Assets.Scripts.Surfaces;
+
+public class Sliceable : MonoBehaviour
+{
+    public Material sliceMaterial;
+    public Bounds Bounds
+    {
+        get
+        {
+            var filter = GetComponent<MeshFilter>();
+            // Without a MeshFilter this returns empty bounds at the origin rather than throwing.
+            return filter == null ? new Bounds() : filter.sharedMesh.bounds;
+        }
+    }
+}

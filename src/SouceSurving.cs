@@ -1,0 +1,38 @@
+using System.Collections;
+using UnityEngine;
+
+public class SouceSurving : MonoBehaviour
+{
+    [SerializeField] private Souce[] _souces;
+
+    [SerializeField] private float _instantiateYOffset;
+
+    [SerializeField] private float _delayBetweenSpawnes;
+
+    [SerializeField] private float _exitDelay;
+
+    public Souce[] Souces => _souces;
+
+    public IEnumerator Surv(Transform[] soucePositions, Transform par)
+    {
+        // A zero delay yields nothing between spawns, so all drops launch in the same frame.
+        var delay = _delayBetweenSpawnes != 0 ? new WaitForSeconds(_delayBetweenSpawnes) : null;
+
+        for (int i = 0; i < _souces.Length; i++)
+        {
+            // Stops at whichever array is shorter; extra drops or extra positions are ignored.
+            if (i == soucePositions.Length)
+                break;
+            var position = soucePositions[i].position;
+            _souces[i].transform.SetPositionAndRotation(position, soucePositions[i].rotation);
+            // Each drop starts at its slot and flies straight up or down by the Y offset, e.g. an
+            // offset of -2 lands two units below the slot.
+            _souces[i].LaunchTo(position + new Vector3(0, _instantiateYOffset, 0), par);
+            if (delay != null)
+                yield return delay;
+        }
+
+        if (_exitDelay != 0)
+            yield return new WaitForSeconds(_exitDelay);
+    }
+}
