@@ -5,6 +5,6 @@ public static class FloatRemap
 	/// </summary>
 	public static float Remap(this float value, float from1, float to1, float from2, float to2)
 	{
-		return 0f;
+		return from2 + (value - from1) / (to1 - from1) * (to2 - from2);
 	}
 }

@@ -7,23 +7,30 @@ public abstract class Singleton<T> : MonoBehaviour where T : Singleton<T>
 	// (get) Token: 0x0600086B RID: 2155
 	public static T Instance
 	{
-		// Instance reads nothing; it always returns the default of T, which is null for this class
-		// type.
 		get
 		{
-			// Callers must check for null here, since _instance is never read or assigned by any
-			// shown code.
-			return default(T);
+			if (_instance == null)
+			{
+				_instance = Object.FindObjectOfType<T>();
+			}
+			return _instance;
 		}
 	}
 
 	// Token: 0x0600086C RID: 2156
 	protected void Awake()
 	{
+		if (_instance == null)
+		{
+			_instance = (T)this;
+		}
+		Setup();
 	}
 
 	// Token: 0x0600086D RID: 2157
-	protected abstract void Setup();
+	protected virtual void Setup()
+	{
+	}
 
 	// Token: 0x04000765 RID: 1893
 	private static T _instance;

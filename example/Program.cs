@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The start: does Unity's part. It registers the scenes, boots the player at GameInit, runs
+/// frames and drives the player's touches for the job named on the command line.
+/// </summary>
+public static class Program
+{
+    private static readonly Dictionary<string, Func<bool>> jobs = new Dictionary<string, Func<bool>>
+    {
+        ["level"] = Jobs.Level,
+    };
+
+    public static int Main(string[] args)
+    {
+        string job = args.Length > 0 ? args[0] : "level";
+        if (!jobs.TryGetValue(job, out var run))
+        {
+            Console.WriteLine($"unknown job '{job}'; jobs: {string.Join(", ", jobs.Keys)}");
+            return 2;
+        }
+        bool ok = run();
+        Console.WriteLine(ok ? $"job {job}: done" : $"job {job}: FAILED");
+        return ok ? 0 : 1;
+    }
+}
+
+/// <summary>What the player's build holds: the boot scene with GameInit, and the scene "Main".</summary>
+public static class Player
+{
+    public const string BootScene = "Boot";
+    public const string MainScene = "Main";
+
+    /// <summary>Starts the player as Unity would: boot scene first, frames until "Main" is active.</summary>
+    public static GameInit Boot()
+    {
+        Engine.Reset();
+        SceneManager.RegisterScene(BootScene, BuildBoot);
+        SceneManager.RegisterScene(MainScene, MainSceneBuilder.Build);
+        Engine.Boot();
+        SceneManager.LoadScene(BootScene);
+        Engine.Step();
+        return UnityEngine.Object.FindObjectOfType<GameInit>();
+    }
+
+    /// <summary>Runs frames until "Main" is the active scene.</summary>
+    public static bool RunUntilMain(int maxFrames = 600)
+        => Engine.StepUntil(() => SceneManager.GetActiveScene().name == MainScene, maxFrames);
+
+    private static void BuildBoot()
+    {
+        var canvas = new GameObject("Canvas", typeof(RectTransform));
+        var bar = new GameObject("LoadingBar", typeof(RectTransform));
+        bar.transform.SetParent(canvas.transform, false);
+        bar.transform.localScale = new Vector3(0f, 1f, 1f);
+        var init = new GameObject("GameInit").AddComponent<GameInit>();
+        Inspector.Set(init, "loadingBar", (RectTransform)bar.transform);
+    }
+}
+
+/// <summary>Sets the serialized fields of a scene object, as the scene file does in Unity.</summary>
+public static class Inspector
+{
+    public static void Set(object target, string field, object value)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null) { f.SetValue(target, value); return; }
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    public static T Get<T>(object target, string field)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null) return (T)f.GetValue(target);
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+}
