@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>Each job of the game, played from the start as a player would.</summary>
-public static class Jobs
+public static partial class Jobs
 {
     public static bool Level()
     {

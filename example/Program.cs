@@ -1,5 +1,6 @@
 using System;
-using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -9,20 +10,18 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class Program
 {
-    private static readonly Dictionary<string, Func<bool>> jobs = new Dictionary<string, Func<bool>>
-    {
-        ["level"] = Jobs.Level,
-    };
-
     public static int Main(string[] args)
     {
         string job = args.Length > 0 ? args[0] : "level";
-        if (!jobs.TryGetValue(job, out var run))
+        // A job "fish-slicing" is played by Jobs.FishSlicing.
+        string method = string.Concat(job.Split('-').Select(w => char.ToUpper(w[0]) + w.Substring(1)));
+        MethodInfo run = typeof(Jobs).GetMethod(method, BindingFlags.Public | BindingFlags.Static);
+        if (run == null)
         {
-            Console.WriteLine($"unknown job '{job}'; jobs: {string.Join(", ", jobs.Keys)}");
+            Console.WriteLine($"unknown job '{job}'");
             return 2;
         }
-        bool ok = run();
+        bool ok = (bool)run.Invoke(null, null);
         Console.WriteLine(ok ? $"job {job}: done" : $"job {job}: FAILED");
         return ok ? 0 : 1;
     }
