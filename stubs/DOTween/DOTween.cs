@@ -1,5 +1,4 @@
-// Stand-in for DOTween's static API and its update loop: tweens advance on Engine.OnFrame (Fixed ones on Engine.OnFixedStep),
-// tweens whose target was destroyed are killed (safe mode), and Engine.Reset clears them all.
+// Stand-in for DOTween's static API and update loop: tweens advance on Engine.OnFrame (Fixed ones on OnFixedStep), die with their destroyed target, and are cleared on Engine.Reset.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,7 +58,7 @@ namespace DG.Tweening
             => new TweenerCore<Vector4>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
         public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
             => new TweenerCore<Color>(getter, setter, endValue, duration, Color.LerpUnclamped, (a, b) => a + b);
-        /// <summary>Virtual tween of a float from startValue to endValue, as DOTween's setter-only overload.</summary>
+        // Virtual tween of a float from startValue to endValue, as DOTween's setter-only overload.
         public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
         {
             float v = startValue;
@@ -113,7 +112,7 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
-        /// <summary>Calls back after the delay, on unscaled time by default, as DOTween's DOVirtual.DelayedCall.</summary>
+        // Calls back after the delay, on unscaled time by default, as DOTween's DOVirtual.DelayedCall.
         public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
         {
             var s = DOTween.Sequence();

@@ -1,5 +1,4 @@
-// Stand-in for DOTween's Transform shortcuts (move, rotate, scale, punch, shake, look-at, jump) and the per-target controls
-// (DOKill, DOPause...) on any component; they are built on DOTween.To with the transform as target.
+// Stand-in for DOTween's Transform shortcuts (move, rotate, scale, punch, shake, look-at, jump) and per-target controls (DOKill, DOPause...), built on DOTween.To.
 using System;
 using UnityEngine;
 

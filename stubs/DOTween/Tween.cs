@@ -1,5 +1,4 @@
-// Stand-in for DOTween's Tween, Tweener and Sequence: each tween keeps its elapsed time and, when moved to a new time,
-// applies the eased value for every loop it crosses and fires its callbacks, as DOTween does.
+// Stand-in for DOTween's Tween, Tweener and Sequence: tweens moved to a new time apply the eased value for each loop they cross and fire their callbacks.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,13 +28,13 @@ namespace DG.Tweening
 
         protected Tween() { TweenManager.Add(this); }
 
-        /// <summary>Length of one loop, without the delay.</summary>
+        // Length of one loop, without the delay.
         internal abstract float duration { get; }
         internal int LoopCount => parent != null && loops < 0 ? 1 : loops;
         internal float Total => LoopCount < 0 ? float.PositiveInfinity : delay + duration * LoopCount;
 
         internal virtual void Startup() { }
-        /// <summary>Applies the state at time `to` of loop `loop`, coming from time `from` of the same loop.</summary>
+        // Applies the state at time `to` of loop `loop`, coming from time `from` of the same loop.
         internal abstract void ApplyCycle(int loop, float from, float to, bool silent);
         internal virtual void BeginLoop(int loop) { }
         internal virtual void Killed() { }
@@ -47,7 +46,7 @@ namespace DG.Tweening
 
         internal bool TargetGone() => target is UnityEngine.Object o && !o;
 
-        /// <summary>Moves the tween to the given time (delay and loops included), applying values and firing callbacks.</summary>
+        // Moves the tween to the given time (delay and loops included), applying values and firing callbacks.
         internal void MoveTo(float to, bool silent = false)
         {
             if (!active) return;
@@ -56,6 +55,7 @@ namespace DG.Tweening
             if (to == from && started) return;
             elapsed = to;
             float pf = from - delay, pt = to - delay;
+            if (LoopCount >= 0 && to >= Total) pt = duration * LoopCount;
             if (pt < 0f)
             {
                 if (started && pf > 0f) Move(pf, 0f, silent);
@@ -151,7 +151,7 @@ namespace DG.Tweening
     {
         internal Action onStartup;
 
-        /// <summary>Changes the end value (of the tween's own type) and rewinds the tween without pausing it.</summary>
+        // Changes the end value (of the tween's own type) and rewinds the tween without pausing it.
         public abstract Tweener ChangeEndValue(object newEndValue, float newDuration = -1f, bool snapStartValue = false);
         public Tweener ChangeEndValue(object newEndValue, bool snapStartValue) => ChangeEndValue(newEndValue, -1f, snapStartValue);
         public abstract Tweener ChangeStartValue(object newStartValue, float newDuration = -1f);
@@ -276,6 +276,7 @@ namespace DG.Tweening
             internal bool fired;
         }
 
+        private const float Epsilon = 1e-4f;
         private readonly List<Item> items = new List<Item>();
         private float length, lastStart;
 
@@ -338,14 +339,18 @@ namespace DG.Tweening
                 for (int i = 0; i < items.Count && active; i++)
                 {
                     var item = items[i];
-                    if (item.start > to) continue;
+                    if (item.start > to + Epsilon) continue;
                     if (item.callback != null)
                     {
                         if (item.fired) continue;
                         item.fired = true;
                         if (!silent) Fire(item.callback);
                     }
-                    else item.tween.MoveTo(Mathf.Min(to - item.start, item.tween.Total), silent);
+                    else
+                    {
+                        float local = to - item.start, total = item.tween.Total;
+                        item.tween.MoveTo(local >= total - Epsilon ? total : Mathf.Max(0f, local), silent);
+                    }
                 }
             }
             else
@@ -355,12 +360,13 @@ namespace DG.Tweening
                     var item = items[i];
                     if (item.callback != null)
                     {
-                        if (!item.fired || item.start <= to) continue;
+                        if (!item.fired || item.start <= to + Epsilon) continue;
                         item.fired = false;
                         if (!silent) Fire(item.callback);
                     }
                     else if (item.tween.started) item.tween.MoveTo(Mathf.Max(0f, to - item.start), silent);
                 }
+                if (to <= 0f) foreach (var item in items) item.fired = false;
             }
         }
 

@@ -70,7 +70,8 @@ namespace DG.Tweening
         public static void Restart(this Tween t, bool includeDelay = true)
         {
             if (t == null || !t.active || t.parent != null) return;
-            t.MoveTo(0f, true);
+            if (t.started) t.MoveTo(0f, true);
+            t.elapsed = 0f;
             if (!includeDelay) t.elapsed = t.delay;
             t.completed = false;
             t.isBackwards = false;
@@ -80,7 +81,8 @@ namespace DG.Tweening
         public static void Rewind(this Tween t, bool includeDelay = true)
         {
             if (t == null || !t.active || t.parent != null) return;
-            t.MoveTo(0f, true);
+            if (t.started) t.MoveTo(0f, true);
+            t.elapsed = 0f;
             if (!includeDelay) t.elapsed = t.delay;
             t.completed = false;
             t.SetPlaying(false);

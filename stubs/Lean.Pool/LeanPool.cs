@@ -1,5 +1,4 @@
-// Stand-in for Lean Pool's LeanPool: Spawn reuses a despawned clone of the prefab or instantiates one; Despawn (now or after a
-// delay on the stand-in clock) deactivates the clone and keeps it for the next Spawn.
+// Stand-in for Lean Pool's LeanPool: Spawn reuses a despawned clone or instantiates one; Despawn (now or after a delay) deactivates it for reuse.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

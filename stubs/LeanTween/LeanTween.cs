@@ -1,5 +1,4 @@
-// Stand-in for LeanTween: LeanScale and the chain the game uses (setEaseOutBack, setDelay, setOnComplete), run as a
-// linear DOTween stand-in tween on the stand-in clock; cancel stops a GameObject's tweens.
+// Stand-in for LeanTween: LeanScale with setEaseOutBack, setDelay and setOnComplete, run as a linear tween of the DOTween stand-in; cancel stops them.
 using System;
 using DG.Tweening;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// Stand-in for PathCreator's PathCreator (with the game's Instance, actualDistance and GetPathDistance): a behaviour holding
-// the local points of its path; `path` is the VertexPath through them, placed by this transform.
+// Stand-in for PathCreator's PathCreator (plus the game's Instance, actualDistance, GetPathDistance): holds local points; `path` runs through them.
 using System;
 using UnityEngine;
 
@@ -56,7 +55,7 @@ namespace PathCreation
 
         public void TriggerPathUpdate() => pathUpdated?.Invoke();
 
-        /// <summary>The game's own addition: a distance along the path, kept within the path's length.</summary>
+        // The game's own addition: a distance along the path, kept within the path's length.
         public float GetPathDistance(float distance) => Mathf.Clamp(distance, 0f, path.length);
     }
 }

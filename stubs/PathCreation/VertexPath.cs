@@ -1,5 +1,4 @@
-// Stand-in for PathCreator's VertexPath, BezierPath and EndOfPathInstruction: a polyline of local points placed by a transform,
-// with point, direction, rotation and closest-point queries by distance or by time (share of the length).
+// Stand-in for PathCreator's VertexPath, BezierPath and EndOfPathInstruction: a polyline placed by a transform, queried by distance or time.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
