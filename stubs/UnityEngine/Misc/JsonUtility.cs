@@ -61,12 +61,12 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint)
             => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
+            Type type = typeof(T);
+            if (string.IsNullOrEmpty(json)) return default;
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
-            return JsonConvert.DeserializeObject(json, type, settings);
+            return JsonConvert.DeserializeObject<T>(json, settings);
         }
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {

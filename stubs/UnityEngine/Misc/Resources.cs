@@ -10,20 +10,12 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly byte[] data;
-        public TextAsset() : this("") { }
         public TextAsset(string text) => data = Encoding.UTF8.GetBytes(text ?? "");
         /// <summary>Stand-in only: a binary asset, as a .bytes file gives.</summary>
         public TextAsset(byte[] bytes) => data = (byte[])bytes.Clone();
         public string text => data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? Encoding.UTF8.GetString(data, 3, data.Length - 3) : Encoding.UTF8.GetString(data);
         public byte[] bytes => (byte[])data.Clone();
-        public long dataSize => data.Length;
         public override string ToString() => text;
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object asset) : base(() => { }) { this.asset = asset; while (!Tick()) { } }
-        public Object asset { get; }
     }
 
     public static class Resources
@@ -37,14 +29,11 @@ namespace UnityEngine
             if (asset != null && (asset.name == null || asset.name == asset.GetType().Name)) asset.name = Path.GetFileName(Clean(path));
         }
 
-        /// <summary>Stand-in only: forgets every registered asset.</summary>
-        public static void ClearRegistered() => assets.Clear();
-
         private static string Clean(string path) => path.Replace('\\', '/').Trim('/');
 
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path, Type systemTypeInstance)
+        private static Object Load(string path, Type systemTypeInstance)
         {
             path = Clean(path);
             if (assets.TryGetValue(path, out Object o) && systemTypeInstance.IsInstanceOfType(o)) return o;
@@ -55,23 +44,22 @@ namespace UnityEngine
             }
             return null;
         }
-        public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
-
-        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        public static T[] LoadAll<T>(string path) where T : Object
         {
             string prefix = Clean(path);
             prefix = prefix.Length == 0 ? "" : prefix + "/";
-            return assets.Where(p => p.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && systemTypeInstance.IsInstanceOfType(p.Value))
-                .OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Value).ToArray();
+            return assets.Where(p => p.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && p.Value is T)
+                .OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => (T)p.Value).ToArray();
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
             => Engine.FindObjects(typeof(T), true).Cast<T>().Concat(assets.Values.OfType<T>()).Distinct().ToArray();
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() => new ResourceRequest(null);
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation(() => { });
+            while (!op.Tick()) { }
+            return op;
+        }
 
         // The data that ships with the game: src/Resources/<path> found by walking up from the program's folder.
         private static TextAsset ReadFile(string path)

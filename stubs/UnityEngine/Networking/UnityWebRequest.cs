@@ -8,115 +8,66 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
-        internal byte[] bytes = new byte[0];
-        public byte[] data => bytes;
-        public string text => Encoding.UTF8.GetString(bytes);
-        public bool isDone { get; internal set; }
-        public void Dispose() { }
-    }
-
-    public class DownloadHandlerBuffer : DownloadHandler { }
-
-    public class UploadHandler : IDisposable
-    {
-        internal byte[] bytes;
-        public byte[] data => bytes;
-        public string contentType { get; set; }
-        public void Dispose() { }
-    }
-
-    public class UploadHandlerRaw : UploadHandler
-    {
-        public UploadHandlerRaw(byte[] data) => bytes = data;
+        internal byte[] data = new byte[0];
+        public string text => Encoding.UTF8.GetString(data);
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         private static readonly List<UnityWebRequestAsyncOperation> pending = new List<UnityWebRequestAsyncOperation>();
         private static bool hooked;
-        public UnityWebRequest webRequest { get; }
-        public new bool isDone => webRequest.isDone;
+        private readonly UnityWebRequest request;
+        public new bool isDone => request.isDone;
 
         internal UnityWebRequestAsyncOperation(UnityWebRequest request) : base(() => { })
         {
-            webRequest = request;
-            lock (pending)
-            {
-                pending.Add(this);
-                if (!hooked) { hooked = true; Engine.OnFrame += Frame; }
-            }
+            this.request = request;
+            pending.Add(this);
+            if (!hooked) { hooked = true; Engine.OnFrame += Frame; }
         }
 
-        // The engine's own isDone (what a coroutine waits on) follows on the next frame after the fetch ends.
+        // The engine's own isDone, which a coroutine waits on, follows at the first frame after the fetch ends.
         private static void Frame()
         {
-            UnityWebRequestAsyncOperation[] now;
-            lock (pending) now = pending.ToArray();
-            foreach (var op in now)
-                if (op.webRequest.isDone)
+            foreach (var op in pending.ToArray())
+                if (op.request.isDone)
                 {
                     while (!op.Tick()) { }
-                    lock (pending) pending.Remove(op);
+                    pending.Remove(op);
                 }
         }
     }
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE", kHttpVerbHEAD = "HEAD";
         private static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
-        private readonly Dictionary<string, string> headers = new Dictionary<string, string>();
-        private readonly Dictionary<string, string> responseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly string url;
         private CancellationTokenSource cancel;
         private volatile bool finished;
 
-        public string url { get; set; }
-        public string method { get; set; } = kHttpVerbGET;
         /// <summary>Seconds; 0 means no limit.</summary>
         public int timeout { get; set; }
-        public DownloadHandler downloadHandler { get; set; }
-        public UploadHandler uploadHandler { get; set; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public Result result { get; private set; } = Result.InProgress;
         public string error { get; private set; }
-        public long responseCode { get; private set; }
         public bool isDone => finished;
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
-        public float downloadProgress => finished ? 1f : 0f;
-        public float uploadProgress => finished ? 1f : 0f;
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) => this.url = url;
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
-        {
-            this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
-        }
-
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
-        public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
-        public static UnityWebRequest Post(string uri, string postData)
-            => new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
-        public static UnityWebRequest Put(string uri, string bodyData)
-            => new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(bodyData ?? "")));
-
-        public void SetRequestHeader(string name, string value) => headers[name] = value;
-        public string GetRequestHeader(string name) => headers.TryGetValue(name, out string v) ? v : null;
-        public string GetResponseHeader(string name) => responseHeaders.TryGetValue(name, out string v) ? v : null;
-        public Dictionary<string, string> GetResponseHeaders() => new Dictionary<string, string>(responseHeaders);
+        private UnityWebRequest(string url) => this.url = url;
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             var op = new UnityWebRequestAsyncOperation(this);
-            if (Application.internetReachability == NetworkReachability.NotReachable) { Finish(Result.ConnectionError, "Cannot resolve destination host"); return op; }
-            cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
-            Task.Run(() => Fetch(cancel.Token));
+            if (Application.internetReachability == NetworkReachability.NotReachable) Finish(Result.ConnectionError, "Cannot resolve destination host");
+            else
+            {
+                cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
+                Task.Run(() => Fetch(cancel.Token));
+            }
             return op;
         }
 
@@ -124,30 +75,18 @@ namespace UnityEngine.Networking
         {
             try
             {
-                using var message = new HttpRequestMessage(new HttpMethod(method), url);
-                if (uploadHandler?.data != null)
-                {
-                    message.Content = new ByteArrayContent(uploadHandler.data);
-                    if (uploadHandler.contentType != null) message.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
-                }
-                foreach (var h in headers)
-                    if (!message.Headers.TryAddWithoutValidation(h.Key, h.Value)) message.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                using HttpResponseMessage response = await client.SendAsync(message, token);
-                byte[] body = await response.Content.ReadAsByteArrayAsync(token);
-                responseCode = (long)response.StatusCode;
-                foreach (var h in response.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
-                foreach (var h in response.Content.Headers) responseHeaders[h.Key] = string.Join(", ", h.Value);
-                if (downloadHandler != null) { downloadHandler.bytes = body; downloadHandler.isDone = true; }
+                using HttpResponseMessage response = await client.GetAsync(url, token);
+                downloadHandler.data = await response.Content.ReadAsByteArrayAsync(token);
                 if (response.IsSuccessStatusCode) Finish(Result.Success, null);
-                else Finish(Result.ProtocolError, $"HTTP/1.1 {responseCode} {response.ReasonPhrase}");
+                else Finish(Result.ProtocolError, $"HTTP/1.1 {(int)response.StatusCode} {response.ReasonPhrase}");
             }
-            catch (OperationCanceledException) { Finish(Result.ConnectionError, token.IsCancellationRequested && timeout > 0 ? "Request timeout" : "Request aborted"); }
+            catch (OperationCanceledException) { Finish(Result.ConnectionError, timeout > 0 ? "Request timeout" : "Request aborted"); }
             catch (Exception e) { Finish(Result.ConnectionError, e.InnerException?.Message ?? e.Message); }
         }
 
         private void Finish(Result r, string err)
         {
-            lock (headers)
+            lock (downloadHandler)
             {
                 if (finished) return;
                 result = r; error = err;
@@ -155,7 +94,10 @@ namespace UnityEngine.Networking
             }
         }
 
-        public void Abort() { cancel?.Cancel(); Finish(Result.ConnectionError, "Request aborted"); }
-        public void Dispose() { if (!finished) Abort(); }
+        public void Dispose()
+        {
+            cancel?.Cancel();
+            Finish(Result.ConnectionError, "Request aborted");
+        }
     }
 }

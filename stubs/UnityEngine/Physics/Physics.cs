@@ -1,4 +1,4 @@
-// Stand-in for Unity's Physics, RaycastHit, LayerMask and Collision: rays and overlaps test the colliders' world bounds; at each fixed step the bodies move and overlapping bounds send OnTrigger*/OnCollision* messages.
+// Stand-in for Unity's Physics, RaycastHit, LayerMask and Collision: rays test the colliders' world bounds; at each fixed step the bodies move and pairs of overlapping bounds get OnTrigger*/OnCollision* messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,16 +13,13 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Vector3 barycentricCoordinate { get; set; }
-        public int triangleIndex => -1;
-        public Vector2 textureCoord => Vector2.zero;
         public Transform transform => collider != null ? collider.transform : null;
         public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 
     public struct LayerMask
     {
-        // The project's layers: Unity's built-in ones and the ones the game names.
+        // The project's layers: Unity's built-in ones and, from 8 on, the ones the game names.
         private static readonly string[] layers = new string[32];
         static LayerMask()
         {
@@ -50,68 +47,38 @@ namespace UnityEngine
     {
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
-        public float separation { get; internal set; }
     }
 
     public class Collision
     {
-        internal ContactPoint[] contactPoints = new ContactPoint[0];
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
-        public Transform transform => collider != null ? collider.transform : null;
-        public Vector3 relativeVelocity { get; internal set; }
-        public Vector3 impulse { get; internal set; }
-        public ContactPoint[] contacts => contactPoints;
-        public int contactCount => contactPoints.Length;
-        public ContactPoint GetContact(int index) => contactPoints[index];
-        public int GetContacts(ContactPoint[] contacts) { int n = Math.Min(contacts.Length, contactPoints.Length); Array.Copy(contactPoints, contacts, n); return n; }
+        public GameObject gameObject => collider.gameObject;
+        public Transform transform => collider.transform;
+        public Rigidbody rigidbody => collider.attachedRigidbody;
+        public ContactPoint[] contacts { get; internal set; }
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
-
+        private const int DefaultRaycastLayers = ~(1 << 2);
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers { get; set; } = true;
-        public static bool queriesHitBackfaces { get; set; }
-        public static bool autoSimulation { get; set; } = true;
-        public static bool autoSyncTransforms { get; set; }
-        public static float defaultContactOffset { get; set; } = 0.01f;
-        public static float bounceThreshold { get; set; } = 2f;
-        public static float sleepThreshold { get; set; } = 0.005f;
-        public static int defaultSolverIterations { get; set; } = 6;
 
         private static bool hooked;
-        private static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-        private static readonly bool[,] ignoredLayers = new bool[32, 32];
         private static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
 
         internal static void Hook()
         {
             if (hooked) return;
             hooked = true;
-            Engine.OnFixedStep += () => { if (autoSimulation) Simulate(Time.fixedDeltaTime); };
-            Engine.ResetAll += () => { touching.Clear(); ignored.Clear(); Array.Clear(ignoredLayers, 0, ignoredLayers.Length); gravity = new Vector3(0f, -9.81f, 0f); };
+            Engine.OnFixedStep += () => Simulate(Time.fixedDeltaTime);
+            Engine.ResetAll += () => { touching.Clear(); gravity = new Vector3(0f, -9.81f, 0f); };
         }
 
-        private static IEnumerable<Collider> Colliders() => Engine.FindObjects(typeof(Collider), false).Cast<Collider>().Where(c => c.Active);
+        private static Collider[] Colliders() => Engine.FindObjects(typeof(Collider), false).Cast<Collider>().Where(c => c.Active).ToArray();
 
-        private static bool Wanted(Collider c, int layerMask, QueryTriggerInteraction q)
-        {
-            if ((layerMask & (1 << c.gameObject.layer)) == 0) return false;
-            if (!c.isTrigger) return true;
-            return q == QueryTriggerInteraction.Collide || q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers;
-        }
-
-        internal static bool HitCollider(Collider c, Ray ray, float maxDistance, out RaycastHit hit)
+        internal static bool Hit(Collider c, Ray ray, float maxDistance, out RaycastHit hit)
         {
             hit = default;
-            if (!c.Active) return false;
             Bounds b = c.WorldBounds();
             if (!b.IntersectRay(ray, out float d) || d < 0f || d > maxDistance) return false;
             Vector3 p = ray.GetPoint(d);
@@ -131,110 +98,40 @@ namespace UnityEngine
         {
             var hits = new List<RaycastHit>();
             foreach (Collider c in Colliders())
-                if (Wanted(c, layerMask, queryTriggerInteraction) && HitCollider(c, ray, maxDistance, out RaycastHit h)) hits.Add(h);
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && !(c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore) && Hit(c, ray, maxDistance, out RaycastHit h))
+                    hits.Add(h);
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
-        public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit[] all = RaycastAll(ray, maxDistance, layerMask, queryTriggerInteraction);
-            int n = Math.Min(all.Length, results.Length);
-            Array.Copy(all, results, n);
-            return n;
-        }
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             RaycastHit[] all = RaycastAll(ray, maxDistance, layerMask, queryTriggerInteraction);
-            hitInfo = all.Length > 0 ? all[0] : default;
+            hitInfo = all.FirstOrDefault();
             return all.Length > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => Raycast(ray, out _, maxDistance, layerMask, queryTriggerInteraction);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
             => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask, queryTriggerInteraction);
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
-            => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Linecast(start, end, out _, layerMask);
 
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var hits = new List<RaycastHit>();
-            foreach (Collider c in Colliders())
-            {
-                if (!Wanted(c, layerMask, queryTriggerInteraction)) continue;
-                Bounds b = c.WorldBounds();
-                b.Expand(2f * radius);
-                if (!b.IntersectRay(ray, out float d) || d < 0f || d > maxDistance) continue;
-                Vector3 center = ray.GetPoint(d);
-                Vector3 p = c.WorldBounds().ClosestPoint(center);
-                hits.Add(new RaycastHit { collider = c, point = p, normal = (center - p).normalized, distance = d });
-            }
-            hitInfo = hits.OrderBy(h => h.distance).FirstOrDefault();
-            return hits.Count > 0;
-        }
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => SphereCast(new Ray(origin, direction), radius, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => Colliders().Where(c => Wanted(c, layerMask, queryTriggerInteraction) && c.WorldBounds().SqrDistance(position) <= radius * radius).ToArray();
-        public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            Collider[] all = OverlapSphere(position, radius, layerMask, queryTriggerInteraction);
-            int n = Math.Min(all.Length, results.Length);
-            Array.Copy(all, results, n);
-            return n;
-        }
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            Quaternion q = orientation == default ? Quaternion.identity : orientation;
-            Bounds box = BoundsMath.Transform(Matrix4x4.TRS(center, q, Vector3.one), new Bounds(Vector3.zero, halfExtents * 2f));
-            return Colliders().Where(c => Wanted(c, layerMask, queryTriggerInteraction) && c.WorldBounds().Intersects(box)).ToArray();
-        }
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => OverlapSphere(position, radius, layerMask, queryTriggerInteraction).Length > 0;
-        public static bool CheckBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => OverlapBox(center, halfExtents, orientation, layerMask, queryTriggerInteraction).Length > 0;
-
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
-        {
-            if (ignore) { ignored.Add((collider1, collider2)); ignored.Add((collider2, collider1)); }
-            else { ignored.Remove((collider1, collider2)); ignored.Remove((collider2, collider1)); }
-        }
-        public static bool GetIgnoreCollision(Collider collider1, Collider collider2) => ignored.Contains((collider1, collider2));
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignoredLayers[layer1, layer2] = ignore; ignoredLayers[layer2, layer1] = ignore; }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignoredLayers[layer1, layer2];
-        public static void SyncTransforms() { }
-
-        /// <summary>One physics step: bodies move, then pairs of overlapping bounds where one is a trigger or has a Rigidbody get their messages.</summary>
-        public static void Simulate(float step)
+        // One physics step: the bodies move, then each pair of overlapping bounds where one is a trigger or has a Rigidbody gets its messages
+        // (a collision needs a body that is not kinematic).
+        private static void Simulate(float step)
         {
             foreach (Rigidbody rb in Engine.FindObjects(typeof(Rigidbody), false).Cast<Rigidbody>().ToArray()) rb.Integrate(step);
 
-            Collider[] all = Colliders().ToArray();
+            Collider[] all = Colliders();
             var boxes = all.ToDictionary(c => c, c => c.WorldBounds());
             var bodies = all.ToDictionary(c => c, c => c.attachedRigidbody);
+            bool Dynamic(Collider c) => bodies[c] != null && !bodies[c].isKinematic;
             var now = new Dictionary<(Collider, Collider), bool>();
             for (int i = 0; i < all.Length; i++)
-            {
-                Collider a = all[i];
-                bool aMoves = a.isTrigger || bodies[a] != null;
                 for (int j = i + 1; j < all.Length; j++)
                 {
-                    Collider b = all[j];
-                    if (!aMoves && !b.isTrigger && bodies[b] == null) continue;
-                    if (a.gameObject == b.gameObject || bodies[a] != null && bodies[a] == bodies[b]) continue;
-                    if (ignored.Contains((a, b)) || ignoredLayers[a.gameObject.layer, b.gameObject.layer]) continue;
-                    if (!boxes[a].Intersects(boxes[b])) continue;
+                    Collider a = all[i], b = all[j];
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!trigger && !(bodies[a] != null && !bodies[a].isKinematic || bodies[b] != null && !bodies[b].isKinematic)) continue;
-                    if (!trigger && (bodies[a] != null && !bodies[a].detectCollisions || bodies[b] != null && !bodies[b].detectCollisions)) continue;
-                    now[Key(a, b)] = trigger;
+                    if (!trigger && bodies[a] == null && bodies[b] == null) continue;
+                    if (a.gameObject == b.gameObject || bodies[a] != null && bodies[a] == bodies[b]) continue;
+                    if (!trigger && !Dynamic(a) && !Dynamic(b)) continue;
+                    if (boxes[a].Intersects(boxes[b])) now[a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a)] = trigger;
                 }
-            }
             Dictionary<(Collider, Collider), bool> before = touching;
             touching = now;
             foreach (var pair in now)
@@ -244,21 +141,13 @@ namespace UnityEngine
                     Send(pair.Key.Item1, pair.Key.Item2, pair.Value, "Exit", null);
         }
 
-        private static (Collider, Collider) Key(Collider a, Collider b) => a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
-
         private static void Send(Collider a, Collider b, bool trigger, string phase, Dictionary<Collider, Bounds> boxes)
         {
-            if (trigger)
-            {
-                Deliver(a, "OnTrigger" + phase, b);
-                Deliver(b, "OnTrigger" + phase, a);
-                return;
-            }
-            Deliver(a, "OnCollision" + phase, MakeCollision(a, b, boxes));
-            Deliver(b, "OnCollision" + phase, MakeCollision(b, a, boxes));
+            Deliver(a, (trigger ? "OnTrigger" : "OnCollision") + phase, trigger ? b : (object)MakeCollision(a, b, boxes));
+            Deliver(b, (trigger ? "OnTrigger" : "OnCollision") + phase, trigger ? a : (object)MakeCollision(b, a, boxes));
         }
 
-        // The message goes to the collider's object and, when the body sits higher up, to the body's object too.
+        // The message goes to the collider's object and, when its body sits higher up, to the body's object too.
         private static void Deliver(Collider target, string message, object arg)
         {
             if (!target) return;
@@ -269,14 +158,11 @@ namespace UnityEngine
 
         private static Collision MakeCollision(Collider self, Collider other, Dictionary<Collider, Bounds> boxes)
         {
-            Vector3 vSelf = self.attachedRigidbody?.velocity ?? Vector3.zero, vOther = other.attachedRigidbody?.velocity ?? Vector3.zero;
-            var c = new Collision { collider = other, relativeVelocity = vOther - vSelf };
+            var c = new Collision { collider = other, contacts = new ContactPoint[0] };
             if (boxes != null)
             {
                 Bounds mine = boxes[self], theirs = boxes[other];
-                Vector3 point = theirs.ClosestPoint(mine.center);
-                Vector3 normal = (mine.center - theirs.center).normalized;
-                c.contactPoints = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } };
+                c.contacts = new[] { new ContactPoint { point = theirs.ClosestPoint(mine.center), normal = (mine.center - theirs.center).normalized } };
             }
             return c;
         }

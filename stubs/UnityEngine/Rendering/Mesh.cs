@@ -1,27 +1,19 @@
 // Stand-in for Unity's Mesh: vertex and index arrays held in memory, with bounds and normals recalculated from them.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }
-
     public class Mesh : Object
     {
         private Vector3[] _vertices = new Vector3[0];
         private List<int[]> submeshes = new List<int[]> { new int[0] };
         private readonly Vector2[][] uvs = new Vector2[8][];
 
-        public Vector3[] normals { get; set; } = new Vector3[0];
-        public Vector4[] tangents { get; set; } = new Vector4[0];
-        public Color[] colors { get; set; } = new Color[0];
+        private Vector3[] _normals = new Vector3[0];
+        private Color[] _colors = new Color[0];
         public Bounds bounds { get; set; }
-        public Rendering.IndexFormat indexFormat { get; set; }
-        public bool isReadable => true;
         public int vertexCount => _vertices.Length;
-
-        public Mesh() => name = "";
 
         public Vector3[] vertices
         {
@@ -33,64 +25,35 @@ namespace UnityEngine
             get => submeshes.SelectMany(s => s).ToArray();
             set => submeshes = new List<int[]> { value == null ? new int[0] : (int[])value.Clone() };
         }
-        public Vector2[] uv { get => GetUV(0); set => uvs[0] = value; }
-        public Vector2[] uv2 { get => GetUV(1); set => uvs[1] = value; }
-        public Vector2[] uv3 { get => GetUV(2); set => uvs[2] = value; }
-        public Vector2[] uv4 { get => GetUV(3); set => uvs[3] = value; }
-        public Color32[] colors32
-        {
-            get => colors.Select(c => (Color32)c).ToArray();
-            set => colors = value?.Select(c => (Color)c).ToArray() ?? new Color[0];
-        }
+        public Vector3[] normals { get => (Vector3[])_normals.Clone(); set => _normals = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
+        public Color[] colors { get => (Color[])_colors.Clone(); set => _colors = value == null ? new Color[0] : (Color[])value.Clone(); }
+        public Vector2[] uv { get => (Vector2[])(uvs[0] ?? new Vector2[0]).Clone(); set => uvs[0] = (Vector2[])value?.Clone(); }
         public int subMeshCount
         {
             get => submeshes.Count;
             set { while (submeshes.Count < value) submeshes.Add(new int[0]); if (value > 0 && submeshes.Count > value) submeshes.RemoveRange(value, submeshes.Count - value); }
         }
-        private Vector2[] GetUV(int channel) => uvs[channel] ?? new Vector2[0];
 
-        public void Clear() => Clear(true);
-        public void Clear(bool keepVertexLayout)
+        public void Clear()
         {
-            _vertices = new Vector3[0]; normals = new Vector3[0]; tangents = new Vector4[0]; colors = new Color[0];
+            _vertices = new Vector3[0]; _normals = new Vector3[0]; _colors = new Color[0];
             for (int i = 0; i < uvs.Length; i++) uvs[i] = null;
             submeshes = new List<int[]> { new int[0] };
             bounds = default;
         }
         public void MarkDynamic() { }
-        public void UploadMeshData(bool markNoLongerReadable) { }
-        public void Optimize() { }
         public void RecalculateTangents() { }
 
         public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();
-        public void SetVertices(Vector3[] inVertices) => vertices = inVertices;
-        public void SetVertices(List<Vector3> inVertices, int start, int length) => vertices = inVertices.Skip(start).Take(length).ToArray();
-        public void GetVertices(List<Vector3> result) { result.Clear(); result.AddRange(_vertices); }
-        public void SetNormals(List<Vector3> inNormals) => normals = inNormals.ToArray();
-        public void SetNormals(Vector3[] inNormals) => normals = (Vector3[])inNormals.Clone();
-        public void GetNormals(List<Vector3> result) { result.Clear(); result.AddRange(normals); }
-        public void SetTangents(List<Vector4> inTangents) => tangents = inTangents.ToArray();
-        public void SetColors(List<Color> inColors) => colors = inColors.ToArray();
-        public void SetColors(Color[] inColors) => colors = (Color[])inColors.Clone();
-        public void SetColors(List<Color32> inColors) => colors32 = inColors.ToArray();
+        public void SetColors(List<Color> inColors) => _colors = inColors.ToArray();
         public void SetUVs(int channel, List<Vector2> inUVs) => uvs[channel] = inUVs.ToArray();
-        public void SetUVs(int channel, Vector2[] inUVs) => uvs[channel] = (Vector2[])inUVs.Clone();
-        public void SetUVs(int channel, List<Vector3> inUVs) => uvs[channel] = inUVs.Select(v => (Vector2)v).ToArray();
-        public void SetUVs(int channel, List<Vector4> inUVs) => uvs[channel] = inUVs.Select(v => (Vector2)v).ToArray();
-        public void GetUVs(int channel, List<Vector2> result) { result.Clear(); result.AddRange(GetUV(channel)); }
-
-        public void SetTriangles(int[] inTriangles, int submesh, bool calculateBounds = true) => SetIndices(inTriangles, MeshTopology.Triangles, submesh, calculateBounds);
-        public void SetTriangles(List<int> inTriangles, int submesh, bool calculateBounds = true) => SetIndices(inTriangles.ToArray(), MeshTopology.Triangles, submesh, calculateBounds);
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds = true)
+        public void SetTriangles(int[] inTriangles, int submesh, bool calculateBounds = true)
         {
             if (submesh >= subMeshCount) subMeshCount = submesh + 1;
-            submeshes[submesh] = (int[])indices.Clone();
+            submeshes[submesh] = (int[])inTriangles.Clone();
             if (calculateBounds) RecalculateBounds();
         }
-        public void SetIndices(List<int> indices, MeshTopology topology, int submesh, bool calculateBounds = true) => SetIndices(indices.ToArray(), topology, submesh, calculateBounds);
-        public int[] GetTriangles(int submesh) => (int[])submeshes[submesh].Clone();
-        public int[] GetIndices(int submesh) => GetTriangles(submesh);
-        public void GetTriangles(List<int> result, int submesh) { result.Clear(); result.AddRange(submeshes[submesh]); }
+        public void SetTriangles(List<int> inTriangles, int submesh, bool calculateBounds = true) => SetTriangles(inTriangles.ToArray(), submesh, calculateBounds);
 
         public void RecalculateBounds()
         {
@@ -102,6 +65,7 @@ namespace UnityEngine
             bounds = b;
         }
 
+        // Each vertex gets the average of the normals of the triangles around it, weighted by their area.
         public void RecalculateNormals()
         {
             var n = new Vector3[_vertices.Length];
@@ -114,29 +78,14 @@ namespace UnityEngine
                 n[a] += face; n[b] += face; n[c] += face;
             }
             for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            normals = n;
+            _normals = n;
         }
 
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true)
+        internal Mesh Copy()
         {
-            var verts = new List<Vector3>(); var tris = new List<int>();
-            foreach (var ci in combine)
-            {
-                if (ci.mesh == null) continue;
-                int offset = verts.Count;
-                verts.AddRange(ci.mesh._vertices.Select(v => useMatrices ? ci.transform.MultiplyPoint3x4(v) : v));
-                tris.AddRange(ci.mesh.GetTriangles(Math.Min(ci.subMeshIndex, ci.mesh.subMeshCount - 1)).Select(t => t + offset));
-            }
-            Clear();
-            vertices = verts.ToArray();
-            triangles = tris.ToArray();
+            var m = new Mesh { name = name + " Instance", _vertices = _vertices, submeshes = submeshes.ToList(), _normals = _normals, _colors = _colors, bounds = bounds };
+            uvs.CopyTo(m.uvs, 0);
+            return m;
         }
-    }
-
-    public struct CombineInstance
-    {
-        public Mesh mesh { get; set; }
-        public int subMeshIndex { get; set; }
-        public Matrix4x4 transform { get; set; }
     }
 }
