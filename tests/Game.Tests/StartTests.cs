@@ -42,3 +42,13 @@ public class StartTests
         Assert.Equal(1, made.setups);
     }
 }
+
+public class RemapTests
+{
+    [Fact]
+    public void RemapMapsOneRangeOntoAnother()
+    {
+        Assert.Equal(15f, 0.5f.Remap(0f, 1f, 10f, 20f), 3);
+        Assert.Equal(0f, 4f.Remap(2f, 6f, 1f, -1f), 3);
+    }
+}
