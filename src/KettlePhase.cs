@@ -101,8 +101,8 @@ public class KettlePhase : MonoBehaviour
         // Unsubscribed before the callback so a later completion event cannot run it twice.
         phaseProgressBar.OnComplete -= OnComplete;
 
-        var service = Services.Sounds;
-        service.StopSound(Sound.LongVarka);
+        var service = AudioManager.Instance;
+        service.StopSound(AudioData.LongVarka);
 
         OnCompleteAction?.Invoke();
     }

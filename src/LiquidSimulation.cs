@@ -7,22 +7,43 @@ public class LiquidSimulation : Filler
 {
 	public void SetMaterial(Material material)
 	{
+		this.material = material;
+		mr.material = material;
 	}
 
 	private void Awake()
 	{
+		mr = GetComponent<MeshRenderer>();
 	}
 
 	private void Start()
 	{
+		material ??= mr.material;
+		if (fillingTexture != null)
+			material.mainTexture = fillingTexture;
+		prewPos = transform.position;
 	}
 
 	private void Update()
 	{
+		SimulateLiquid();
 	}
 
+	/// <summary>
+	/// Moving pushes the liquid's wobble up; it swings at speed and settles back over about a
+	/// second.
+	/// </summary>
 	private void SimulateLiquid()
 	{
+		deltaPosition = transform.position - prewPos;
+		prewPos = transform.position;
+		alpha += Time.deltaTime * speed;
+		strengthX = Mathf.Lerp(strengthX, 0f, Time.deltaTime) + Mathf.Abs(deltaPosition.x);
+		strengthZ = Mathf.Lerp(strengthZ, 0f, Time.deltaTime) + Mathf.Abs(deltaPosition.z);
+		liquidWave = new Vector3(strengthX * Mathf.Sin(alpha), 0f, strengthZ * Mathf.Cos(alpha));
+		material.SetFloat("_WobbleX", liquidWave.x);
+		material.SetFloat("_WobbleZ", liquidWave.z);
+		material.SetFloat("_Fill", fillAmount);
 	}
 
 	/// <summary>
@@ -30,10 +51,12 @@ public class LiquidSimulation : Filler
 	/// </summary>
 	public override void SetFillAmount(float amount)
 	{
+		fillAmount = Mathf.Min(amount, fullFillAmount);
 	}
 
 	public override void SetShakingAmount(float amount)
 	{
+		strengthX = strengthZ = amount;
 	}
 
 	public LiquidSimulation()

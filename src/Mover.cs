@@ -35,6 +35,7 @@ public class Mover : MonoBehaviour
     public event Action onStartMove;
     public event Action onMove;
     public event Action onStopMove;
+    public event Action OnStop;
 
     private void OnEnable()
     {
@@ -109,6 +110,35 @@ public class Mover : MonoBehaviour
         scaleTweener = currentMovableObject.DOScale(Vector3.one, 0.2f);
 
         onStopMove?.Invoke();
+    }
+
+    /// <summary>
+    /// Moves the object itself to target in time; OnStop fires on arrival.
+    /// </summary>
+    public void MoveTo(Vector3 target, float time, AnimationCurve curve = null)
+    {
+        StopAllAnimations();
+        moveTweener = transform.DOMove(target, time);
+        if (curve != null)
+            moveTweener.SetEase(curve);
+        moveTweener.OnComplete(() => OnStop?.Invoke());
+    }
+
+    /// <summary>
+    /// Moves the object along the path from its last point back to its first; onProgress gets
+    /// the path parameter, running from 1 to 0.
+    /// </summary>
+    public void MoveTo(BeziePath path, float time, Action<float> onProgress)
+    {
+        StopAllAnimations();
+        float progress = 1f;
+        moveTweener = DOTween.To(() => progress, value =>
+        {
+            progress = value;
+            transform.position = path.GetPoint(progress);
+            onProgress?.Invoke(progress);
+        }, 0f, time).SetEase(Ease.Linear);
+        moveTweener.OnComplete(() => OnStop?.Invoke());
     }
 
     private Vector3 GetPointOnPlane(Vector2 pointerPosition)

@@ -10,6 +10,8 @@ public class NoodleData : ScriptableObject
 
     public Material material;
     public Material liquidMaterial;
+    public Texture2D texture;
+    public Texture2D fillingTexture;
 
     public Vector2 uvScale;
     public float uvAnchor;

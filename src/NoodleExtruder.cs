@@ -8,6 +8,19 @@ public class NoodleExtruder : MonoBehaviour
 
     public float speed = 1;
 
+    public Transform head;
+    public GameObject chainPrefab;
+    public NoodlePhysic noodlePhysic;
+    public NoodleRender noodleRender;
+    public bool isMarkedLineVisible;
+
+    public bool isActiveExtrude { get => isActive; set => isActive = value; }
+
+    /// <summary>
+    /// A noodle that has been squeezed out goes into the wok.
+    /// </summary>
+    public bool isNoodleInWok => noodlePhysic.CountChain > 0;
+
     private bool isActive;
     private bool isExtrude;
 
@@ -117,16 +130,32 @@ public class NoodleExtruder : MonoBehaviour
     private void BeginExtrude()
     {
         isExtrude = true;
+        currentNoodle = noodlePhysic;
+        currentNoodle.BeginExtrude(this);
     }
 
     private void Extrude()
     {
         currentNoodle.AddForce(transform.up * speed, ForceMode.Acceleration);
+        currentNoodle.Extrude(this);
     }
 
     private void EndExtrude()
     {
         isExtrude = false;
+    }
+
+    /// <summary>
+    /// Drops every body of the noodle inside the wok.
+    /// </summary>
+    public void SetNoodlesToWok(Bounds wokBounds)
+    {
+        foreach (var chain in noodlePhysic.chains)
+        {
+            chain.strip.head.position = wokBounds.ClosestPoint(chain.strip.head.position);
+            chain.strip.leftTail.position = wokBounds.ClosestPoint(chain.strip.leftTail.position);
+            chain.strip.rightTail.position = wokBounds.ClosestPoint(chain.strip.rightTail.position);
+        }
     }
 
     private void OnDrawGizmos()

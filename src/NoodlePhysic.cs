@@ -10,9 +10,9 @@ public class NoodlePhysic : MonoBehaviour
 {
     public NoodleData noodleData;
 
-    public List<NoodleChain> chains;
+    public List<NoodleChain> chains = new List<NoodleChain>();
 
-    public List<Vector3> points;
+    public List<Vector3> points = new List<Vector3>();
 
     public static float angle;
 
@@ -59,8 +59,24 @@ public class NoodlePhysic : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A new chain starts at the nozzle once the last one has been pushed a segment length out.
+    /// </summary>
     public void Extrude(NoodleExtruder noodleExtruder)
     {
+        if (Vector3.Distance(chains[chains.Count - 1].strip.head.position, noodleExtruder.head.position) >= noodleData.segmentLenght)
+            AddChain(noodleExtruder);
+    }
+
+    /// <summary>
+    /// Pushes the newest strip, the one still at the nozzle.
+    /// </summary>
+    public void AddForce(Vector3 force, ForceMode mode)
+    {
+        var strip = chains[chains.Count - 1].strip;
+        strip.head.AddForce(force, mode);
+        strip.leftTail.AddForce(force, mode);
+        strip.rightTail.AddForce(force, mode);
     }
 
     public void EndExtrude(NoodleExtruder noodleExtruder)

@@ -61,7 +61,7 @@ public class NoodleRender : MonoBehaviour
 
         foreach (var chain in chainWhere)
         {
-            AddRing(noodlePhysic.transform.position, noodlePhysic.transform.rotation, 5, chain.data.strip);
+            AddRing(chain.transform.position, chain.transform.rotation, 5, chain.data.strip);
         }
 
         mesh.Clear();

@@ -12,7 +12,7 @@ public class NoodlesMachine : MonoBehaviour
 {
     private float fuelAmount;
     private float fillerAmount;
-    private float libraValue;
+    private float libraValue = 1f;
 
     [SerializeField]
     private float fuelConsumption;
@@ -134,7 +134,11 @@ public class NoodlesMachine : MonoBehaviour
 
     public void Launch(Action OnCompleteAction)
     {
+        widgetNoodlesButton = FindObjectOfType<WidgetNoodlesButton>(true);
         widgetNoodlesButton.OnActivated();
+        isButtonShowed = true;
+        noodles = new List<NoodleExtruder>(GetComponentsInChildren<NoodleExtruder>());
+        noodles.ForEach(noodle => noodle.noodlePhysic.noodleData = noodleData);
         // The wok bounds are captured at launch and reused when noodles are dropped into the wok.
         wokMRBounds = GetComponent<MeshRenderer>().bounds;
         gameObject.SetActive(true);
@@ -158,11 +162,12 @@ public class NoodlesMachine : MonoBehaviour
     private void SetSqueezing(bool isSqueezing)
     {
         this.isSqueezing = isSqueezing;
+        noodles.ForEach(noodle => noodle.Extrude(isSqueezing));
 
         if (isSqueezing)
-            AudioManager.instance.Play(AudioData.machineMove, this);
+            AudioManager.Instance.Play(AudioData.machineMove, this);
         else
-            AudioManager.instance.Stop(AudioData.machineMove, this);
+            AudioManager.Instance.Stop(AudioData.machineMove, this);
     }
 
     private void Update()
@@ -186,14 +191,21 @@ public class NoodlesMachine : MonoBehaviour
             }
         }
 
+        // Squeezing uses up fuelConsumption percent of the dough a second; the bar shows what is out.
+        if (isSqueezing)
+        {
+            fillerAmount = Mathf.Min(100f, fillerAmount + fuelConsumption * Time.deltaTime);
+            libraValue = 1 - fillerAmount / 100;
+            _phaseProgressBar.UpdatePgrogressBar(fillerAmount / 100);
+        }
+
         // fillerAmount is read as a percentage: 25 gives fillAmount 0.75.
         filler.fillAmount = 1 - fillerAmount / 100;
 
         fuelAmount = libraValue;
 
-        // OnEndOfFuel is an iterator, so calling it without StartCoroutine runs none of its body.
         if (fuelAmount <= 0)
-            OnEndOfFuel();
+            StartCoroutine(OnEndOfFuel());
     }
 
     private void EndPhase()

@@ -173,7 +173,7 @@ public class NoodlesPhase : MonoBehaviour, IOrder
         // Clears the cached machine, so later code in this step that reads it would fail.
         MachineMap.instance.CachUpgradeableMachine = null;
 
-        GameState.currentState = GameState.GameStates.SelectNewPhase;
+        GameStateManager.State = GameState.SelectNewPhase;
         EventManager.TriggerEvent((int)TriggerAttributes.GameStateChanged);
 
         noodlesMachine.gameObject.SetActive(false);

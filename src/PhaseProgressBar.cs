@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
@@ -26,8 +27,42 @@ public class PhaseProgressBar : MonoBehaviour
     private bool _isSmilePulsed;
     private float _badBorderValue;
 
+    private float _fill;
+    private float _lastFillTime;
+
     public float BadBorderValue => _badBorderValue;
     public float FillAmount => _progressImage.fillAmount;
+
+    public event Action OnComplete;
+    public WaveData WaveData { get; set; }
+    public bool IsWaveBlock { get; set; }
+    public bool IsProgress { get; set; }
+
+    public void AddFill(float fill)
+    {
+        _fill += fill;
+        _lastFillTime = Time.time;
+        UpdatePgrogressBar(_fill);
+    }
+
+    public bool IsProgressReachedTarget() => _fill >= WaveData.targetTimeImage;
+
+    public void WaveTargetTimeReached() => Complete();
+
+    private void Update()
+    {
+        // The pour is over once the bar is full or has not risen for a second.
+        if (_fill > 0f && (_fill >= 1f || Time.time - _lastFillTime > 1f))
+            Complete();
+    }
+
+    private void Complete()
+    {
+        if (!IsProgress)
+            return;
+        IsProgress = false;
+        OnComplete?.Invoke();
+    }
 
     void Awake()
     {

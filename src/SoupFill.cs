@@ -14,6 +14,7 @@ public class SoupFill : MonoBehaviour
     public SoupSubstanceData SoupSubstanceData => soupSubstanceData;
 
     private bool isSoupPSEnabled;
+    private float fill;
 
     public bool IsInSoupSphere(Vector3 point)
     {
@@ -25,8 +26,11 @@ public class SoupFill : MonoBehaviour
         this.soupSubstanceData = soupSubstanceData;
     }
 
+    public float GetFill() => fill;
+
     public void SetFill(float fillAmount)
     {
+        fill = fillAmount;
         // The soup effect toggles only when crossing zero, not on every call.
         if(fillAmount > 0 && !isSoupPSEnabled)
         {

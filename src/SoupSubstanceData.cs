@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "Soup/Substance", menuName = "Soup/Substance Data")]
@@ -13,4 +14,17 @@ public class SoupSubstanceData : ScriptableObject
     public Material soupMaterial;
     public GameObject soupJetPS;
     public GameObject[] splashPS;
+
+    /// <summary>
+    /// The kettle stops pouring at this fill: past the bar's border it overheats the soup.
+    /// </summary>
+    public float MAX_OVERHEAT_FILL = 1f;
+    public float minHoldTime;
+    /// <summary>
+    /// Seconds the kettle takes along its path to the pour.
+    /// </summary>
+    public float time;
+    public float addFill;
+    public GameObject soupInstance;
+    public Dictionary<EffectType, GameObject> substanceInstance = new Dictionary<EffectType, GameObject>();
 }

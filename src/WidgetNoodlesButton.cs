@@ -10,6 +10,32 @@ public class WidgetNoodlesButton : MonoBehaviour, IScreenElement
 
 	public CustomButton NextButton => nextButton;
 
+	/// <summary>
+	/// Pops the button in when the noodle machine starts.
+	/// </summary>
+	public void OnActivated()
+	{
+		Show(false);
+	}
+
+	/// <summary>
+	/// Makes the button clickable again when the machine comes back.
+	/// </summary>
+	public void Activate()
+	{
+		nextButton.Activate(true);
+	}
+
+	/// <summary>
+	/// Pins the button to the lower right corner of its parent.
+	/// </summary>
+	public void RecanculateCorner()
+	{
+		var rect = (RectTransform)transform;
+		rect.anchorMin = rect.anchorMax = rect.pivot = Vector2.right;
+		rect.anchoredPosition = Vector2.zero;
+	}
+
 	public void Show(bool immediately)
 	{
 		// Cancels a running hide, so its OnComplete cannot deactivate the button after it is

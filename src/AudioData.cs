@@ -1,0 +1,8 @@
+/// <summary>
+/// The sounds AudioManager plays; each indexes its clip.
+/// </summary>
+public enum AudioData
+{
+    machineMove,
+    LongVarka
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the current GameState.
+/// </summary>
+public static class GameStateManager
+{
+    public static GameState State;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The keys PlayerPrefsWrapper saves under.
+/// </summary>
+public enum PlayerPrefsAttributes
+{
+    NoodleTutorial
+}

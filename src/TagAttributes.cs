@@ -1,0 +1,4 @@
+public static class TagAttributes
+{
+    public const string MainCamera = "MainCamera";
+}

@@ -1,0 +1,5 @@
+public enum TriggerAttributes
+{
+    GameStateChanged,
+    PhaseCompleted
+}
