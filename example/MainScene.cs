@@ -17,6 +17,6 @@ public static partial class MainSceneBuilder
 
     private static void PartCamera()
     {
-        new GameObject("Main Camera") { tag = "MainCamera" };
+        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
     }
 }

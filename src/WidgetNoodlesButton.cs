@@ -23,7 +23,7 @@ public class WidgetNoodlesButton : MonoBehaviour, IScreenElement
 	/// </summary>
 	public void Activate()
 	{
-		nextButton.Activate(true);
+		nextButton.Active();
 	}
 
 	/// <summary>

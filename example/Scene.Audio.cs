@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public static partial class MainSceneBuilder
+{
+    /// <summary>The audio manager with a clip for each of its sounds (AudioData).</summary>
+    private static void PartAudio()
+    {
+        var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
+        Inspector.Set(audio, "clips", new[] { new AudioClip { name = "machineMove" }, new AudioClip { name = "LongVarka" } });
+    }
+}
