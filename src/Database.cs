@@ -1,9 +1,8 @@
-using MoreMountains.NiceVibrations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using static Inventory;
+using Inventory;
 
 public class Database : Singleton<Database>
 {
@@ -44,9 +43,11 @@ public class Database : Singleton<Database>
         {
             var item = starterPack.Items[i];
             // On a first play the whole starter pack is owned; otherwise an item is owned only if
-            // saved player data lists it under its old item name.
+            // saved player data lists it by its item name.
             item.Buyed = GameIsBeingPlayedFirstTime() ? true :
-                SharedData.PlayerData.items.Exists(x => x.oldItemVersionName == item.ItemName);
+                PlayerData.Instance.inventory.Value.Exists(x => x.name == item.ItemName);
         }
     }
+
+    private bool GameIsBeingPlayedFirstTime() => PlayerData.Instance.isNewGame;
 }

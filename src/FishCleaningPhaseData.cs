@@ -42,7 +42,7 @@ public class FishCleaningPhaseData : GamePhase
 
     public override void Prepare(LevelData levelData)
     {
-        var inventory = Inventory.Instance.Items
+        var inventory = Database.Instance.Items
             .Where(x => x.type == InventoryItemType.FishCleaningPhase).ToList();
         // When no FishCleaningPhase item is in the inventory this is null, and the next line then
         // throws.

@@ -2,7 +2,7 @@ using Sirenix.OdinInspector;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static Inventory;
+using Inventory;
 using Sirenix.Serialization;
 
 [CreateAssetMenu(fileName = "LevelData", menuName = "Data/Level", order = 13)]

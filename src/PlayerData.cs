@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
@@ -12,19 +13,29 @@ public class PlayerData : SerializedMonoBehaviour
 	{
 		get
 		{
-			return null;
+			if (_instance == null)
+			{
+				_instance = FindObjectOfType<PlayerData>();
+				_instance?.Setup();
+			}
+			return _instance;
 		}
 	}
 
 	protected void Awake()
 	{
+		if (_instance == null)
+		{
+			_instance = this;
+			Setup();
+		}
 	}
 
 	private bool IsActiveSave
 	{
 		get
 		{
-			return default(bool);
+			return _instance == this;
 		}
 	}
 
@@ -35,6 +46,10 @@ public class PlayerData : SerializedMonoBehaviour
 	[EnableIf("IsActiveSave")]
 	public void SaveAll()
 	{
+		foreach (var (_, data) in AllData())
+		{
+			data.Save();
+		}
 	}
 
 	/// <summary>
@@ -43,10 +58,38 @@ public class PlayerData : SerializedMonoBehaviour
 	[Button]
 	public void ClearAll()
 	{
+		foreach (var (key, _) in AllData())
+		{
+			PlayerPrefs.DeleteKey(key);
+		}
 	}
 
+	/// <summary>
+	/// Reads every value back from the save, each under its field's name.
+	/// </summary>
 	protected void Setup()
 	{
+		foreach (var (key, data) in AllData())
+		{
+			data.Load(key, DataManager.json);
+		}
+	}
+
+	private IEnumerable<(string, IPlayerPrefsData)> AllData()
+	{
+		foreach (FieldInfo field in GetType().GetFields())
+		{
+			if (!typeof(IPlayerPrefsData).IsAssignableFrom(field.FieldType))
+			{
+				continue;
+			}
+			// As Unity's serializer does, a value the scene left unset starts at its default.
+			if (field.GetValue(this) == null)
+			{
+				field.SetValue(this, Activator.CreateInstance(field.FieldType));
+			}
+			yield return (field.Name, (IPlayerPrefsData)field.GetValue(this));
+		}
 	}
 
 	private static PlayerData _instance;

@@ -12,10 +12,11 @@ public class PlayerPrefsData<T> : IPlayerPrefsData where T : new()
 		{
 			return this.m_Value;
 		}
-		// The setter only assigns the field; it neither raises OnChange nor saves.
 		set
 		{
 			this.m_Value = value;
+			this.OnChange?.Invoke(value);
+			this.Save();
 		}
 	}
 
@@ -23,7 +24,7 @@ public class PlayerPrefsData<T> : IPlayerPrefsData where T : new()
 	{
 		get
 		{
-			return null;
+			return this.m_Version;
 		}
 	}
 
@@ -32,22 +33,40 @@ public class PlayerPrefsData<T> : IPlayerPrefsData where T : new()
 	/// </summary>
 	public static implicit operator T(PlayerPrefsData<T> d)
 	{
-		return default(T);
+		return d.m_Value;
+	}
+
+	/// <summary>
+	/// Binds the value to its key and reads it back; a save made under another version is dropped.
+	/// </summary>
+	public void Load(string key, IDataResolver dataResolver)
+	{
+		this.m_Key = key;
+		this.m_DataResolver = dataResolver;
+		PlayerPrefsData<T> saved = dataResolver.GetMy<PlayerPrefsData<T>>(key);
+		if (saved != null && (saved.m_Version ?? string.Empty) == (this.m_Version ?? string.Empty))
+		{
+			this.m_Value = saved.m_Value;
+		}
 	}
 
 	public void Save()
 	{
+		this.m_DataResolver?.SetMy(this.m_Key, this);
 	}
 
 	public void Dispose()
 	{
+		this.Save();
+		this.m_DataResolver = null;
+		this.OnChange = null;
 	}
 
 	[SerializeField]
 	private string m_Version;
 
 	[SerializeField]
-	private T m_Value;
+	private T m_Value = new T();
 
 	private string m_Key;
 

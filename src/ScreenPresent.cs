@@ -5,7 +5,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ScreenPresent : MonoBehaviour, IScreenElement
+public partial class ScreenPresent : MonoBehaviour, IScreenElement
 {
     [SerializeField] private TextMeshProUGUI topText;
     [SerializeField] private CustomButton rewardOpenPresentButton;

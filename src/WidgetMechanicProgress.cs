@@ -93,7 +93,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 
 		// show ordinary progress bar
 
-		Items.Instance.Return(data.currentStage.item, out Inventory.Item item);
+		Inventory.Item item = Database.Instance.GetItemByName(data.currentStage.item);
 		
 		ShowIngredientSiluet(item);
 
@@ -220,7 +220,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 		openedIngredientImage.sprite = backIngredientImage.sprite;
 
 		var data = MechanicManager.instance.MechanicProgress.GetMechanicData();
-		Items.Instance.Return(data.currentStage.item, out Inventory.Item item);
+		Inventory.Item item = Database.Instance.GetItemByName(data.currentStage.item);
 		ingredientNameText.text = item.name;
 
 		// aphase animation
@@ -260,7 +260,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 	private bool FindPersents(out int startPersents, out int targetPersents)
 	{
 		var data = MechanicManager.instance.MechanicProgress.GetMechanicData();
-		Items.Instance.Return(data.prevStage.item, out Inventory.Item item);
+		Inventory.Item item = Database.Instance.GetItemByName(data.prevStage.item);
 		int key = item.id;
 
 		var playerData = MechanicManager.instance.PlayerMechanicData;

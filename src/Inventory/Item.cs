@@ -10,6 +10,8 @@ namespace Inventory
         /// The inspector allows duplicate entries and empty slots in this list.
         /// </summary>
         public List<Item> items;
+
+        public List<Item> Items => items;
     }
 
     /// <summary>
@@ -18,12 +20,14 @@ namespace Inventory
     /// </summary>
     public class Item : ScriptableObject
     {
+        public enum presentTypeEnum { None, Mechanic, Knife }
+
         public GameObject presentPrefab;
 
         [Space]
         [Header("Present Params")]
         public string presentName;
-        public string presentType;
+        public presentTypeEnum presentType;
         public Sprite sprite;
         public Sprite progressSprite;
         public Sprite fillSprite;
@@ -32,5 +36,27 @@ namespace Inventory
 
         [Header("Ad Reward Params")]
         public string adRewardName;
+
+        [Header("Mechanic Params")]
+        public int id;
+        public MechanicIngredientType type;
+
+        public string ItemName => name;
+
+        /// <summary>
+        /// Owned while the player's saved inventory lists the item by its name.
+        /// </summary>
+        public bool Buyed
+        {
+            get => PlayerData.Instance.inventory.Value.Exists(x => x.name == ItemName);
+            set
+            {
+                var inventory = PlayerData.Instance.inventory;
+                inventory.Value.RemoveAll(x => x.name == ItemName);
+                if (value)
+                    inventory.Value.Add(new PlayerData.Item { name = ItemName });
+                inventory.Save();
+            }
+        }
     }
 }

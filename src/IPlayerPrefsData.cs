@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// A value of PlayerData kept in the save under its own key.
+/// </summary>
+public interface IPlayerPrefsData : IDisposable
+{
+	void Load(string key, IDataResolver dataResolver);
+
+	void Save();
+}
