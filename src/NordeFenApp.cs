@@ -54,5 +54,17 @@ public class NordeFenApp : UnityEngine.MonoBehaviour
 	[UnityEngine.RuntimeInitializeOnLoadMethod]
 	private static void init()
 	{
+		ObtaTor.NordeFenBridje.Initialize();
+		ObtaTor.NordeFenBridje.Instance.StartCoroutine(initRoutine());
+	}
+
+	private static System.Collections.IEnumerator initRoutine()
+	{
+		yield return ObtaTor.InternetReachabilityService.CheckInternetConnection();
+		yield return ObtaTor.RemoteConfigManager.initRoutine();
+		if (notificationsEnabled)
+		{
+			yield return ObtaTor.NotificationManager.initRoutine();
+		}
 	}
 }

@@ -131,7 +131,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.Frame();
         }
 
-        /// <summary>Clears the scene, the time and the saved prefs: a fresh player, for the tests.</summary>
+        /// <summary>Clears the scene, the time and the saved prefs: a fresh player, for the tests (Boot runs the load-time methods again).</summary>
         public static void Reset()
         {
             foreach (var go in objects.ToArray()) DestroyNow(go);
@@ -139,6 +139,7 @@ namespace UnityEngine
             toDestroy.Clear(); destroyLater.Clear(); Exceptions.Clear();
             Time.time = Time.fixedTime = Time.unscaledTime = Time.levelLoadTime = 0f;
             Time.frameCount = 0; Time.timeScale = 1f;
+            booted = false;
             PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.ResetScenes();
             ResetAll?.Invoke();

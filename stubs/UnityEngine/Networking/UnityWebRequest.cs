@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityWebRequest: really fetches with System.Net.Http on a background task; fails at once as a connection error when Application.internetReachability says the device is offline.
+// Stand-in for Unity's UnityWebRequest: really fetches with System.Net.Http on a background task; fails at once as a connection error when Application.internetReachability says the device is offline; the setting HostsVariable sends a host's requests to a local replacement server.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -56,7 +56,21 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public bool isDone => finished;
 
-        private UnityWebRequest(string url) => this.url = url;
+        /// <summary>Stand-in only: the environment variable ("host=http://127.0.0.1:port;...") that sends a host's requests to a local replacement server.</summary>
+        public const string HostsVariable = "UNITY_WEBREQUEST_HOSTS";
+
+        private UnityWebRequest(string url) => this.url = Redirect(url);
+
+        private static string Redirect(string url)
+        {
+            if (!Uri.TryCreate(url, UriKind.Absolute, out Uri uri)) return url;
+            foreach (string pair in (Environment.GetEnvironmentVariable(HostsVariable) ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] p = pair.Split('=', 2);
+                if (p.Length == 2 && p[0].Trim() == uri.Host) return p[1].Trim().TrimEnd('/') + uri.PathAndQuery;
+            }
+            return url;
+        }
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
 
         public UnityWebRequestAsyncOperation SendWebRequest()

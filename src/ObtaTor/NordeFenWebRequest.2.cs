@@ -1,0 +1,10 @@
+namespace ObtaTor
+{
+    public partial class NordeFenWebRequest
+    {
+        public NordeFenWebRequest(string url)
+        {
+            Url = url;
+        }
+    }
+}
