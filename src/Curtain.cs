@@ -112,6 +112,8 @@ public class Curtain : MonoBehaviour
 
 	private Transform target;
 
+	public Transform Target { set => target = value; }
+
 	public float distanceTrigger;
 
 	private bool isEnter;

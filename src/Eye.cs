@@ -26,7 +26,7 @@ public class Eye : Singleton<Eye>
 	{
 		get
 		{
-			return null;
+			return roadmapPosition;
 		}
 	}
 
@@ -34,7 +34,7 @@ public class Eye : Singleton<Eye>
 	{
 		get
 		{
-			return null;
+			return startButtonPosition;
 		}
 	}
 
@@ -42,12 +42,13 @@ public class Eye : Singleton<Eye>
 	{
 		get
 		{
-			return null;
+			return mainCamera;
 		}
 	}
 
 	protected override void Setup()
 	{
+		transform = base.transform;
 	}
 
 	public Texture2D TakeSnapshot(Rect windowRect)

@@ -9,5 +9,6 @@ public class PlateRewardEffect : MonoBehaviour
     /// </summary>
     public void SetAs(bool state)
     {
+        _effect.SetActive(state);
     }
 }

@@ -29,10 +29,12 @@ public class ScreenBonusGameplay : MonoBehaviour, IScreenElement
     }
     
     /// <summary>
-    /// An immediate show does nothing here; only the delayed path adds the animation components.
+    /// An immediate show only activates the object; the delayed path also adds the animation
+    /// components.
     /// </summary>
     public void Show(bool immediately)
     {
+        gameObject.SetActive(true);
         if(immediately)
         {
             return;
@@ -80,19 +82,16 @@ public class ScreenBonusGameplay : MonoBehaviour, IScreenElement
 
     public void Hide(bool immediately)
     {
+        gameObject.SetActive(false);
     }
     
     private void OnHomeButton()
     {
-        // The road map flag is set first so the screens shown next can read it.
-        Manager.ApplyModifyToCollection(x => x.progressController.isShowRoadMap = true);
-        Manager.Screen.ShowListOrder(new IScreenElement[] {Manager.Screen, this}, false, false);
+        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
     }
 
     private void OnPauseButton()
     {
-        // The first dialog in the list serves as the pause dialog, so the order of Dialogers
-        // matters.
-        Manager.Screen.Dialogers[0].Show();
+        UIScreens.Instance.GoToScreen(TypeScreen.PAUSE_HUD);
     }
 }

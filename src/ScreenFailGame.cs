@@ -6,8 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Failed-level screen; its Show only starts the looping restart-arrow hint, and Hide leaves the
-/// screen as it is.
+/// Failed-level screen; its Show starts the looping restart-arrow hint, and the restart button
+/// goes back to the screen before it.
 /// </summary>
 public class ScreenFailGame : MonoBehaviour, IScreenElement
 {
@@ -35,14 +35,17 @@ public class ScreenFailGame : MonoBehaviour, IScreenElement
 		component.SetAsLastSibling();
 		// A pivot at the top edge makes scaling the liquid image grow it downward from that edge.
 		cryLiquid.pivot = new Vector2(0.5f, 1f);
+		restartButton.onClick.AddListener(OnRestart);
 	}
 
 	public void Hide(bool immediately)
 	{
+		base.gameObject.SetActive(false);
 	}
 
 	public void Show(bool immediately)
 	{
+		base.gameObject.SetActive(true);
 		StartCoroutine(ShowCoroutine());
 	}
 
@@ -63,7 +66,7 @@ public class ScreenFailGame : MonoBehaviour, IScreenElement
 	{
 		try
 		{
-			ScreenManager.Instance.Pop();
+			UIScreens.Instance.Pop();
 		}
 		catch (Exception ex)
 		{

@@ -33,8 +33,7 @@ public class ScreenFishCleaning : MonoBehaviour, IScreenElement
 		}
 		else
 		{
-			// The coroutine only waits one frame, so a non-immediate Hide leaves the object
-			// active.
+			// The object is deactivated one frame later.
 			StartCoroutine(HideCoroutine());
 		}
 	}
@@ -42,6 +41,7 @@ public class ScreenFishCleaning : MonoBehaviour, IScreenElement
 	private IEnumerator HideCoroutine()
 	{
 		yield return null;
+		base.gameObject.SetActive(false);
 	}
 
 	public void Show(bool immediately)

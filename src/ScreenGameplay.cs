@@ -31,8 +31,10 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 
 	private Tweener wordsFadeTweener;
 
+	[SerializeField]
 	private string[] badWords;
 
+	[SerializeField]
 	private string[] goodWords;
 
 	public RectTransform EmojiPosition
@@ -103,6 +105,7 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 
 	private void OnPauseButton()
 	{
+		UIScreens.Instance.GoToScreen(TypeScreen.PAUSE_HUD);
 	}
 
 	public void ShowWord(WordType wordType)

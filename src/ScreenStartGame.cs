@@ -7,7 +7,7 @@ public partial class ScreenStartGame : MonoBehaviour, IScreenElement
     public void CloseScreen()
     {
         StopAllCoroutines();
-        UIManager.Instance.HideCurrentScreen();
+        UIScreens.Instance.HideCurrentScreen();
     }
 
     void IScreenElement.Prepare()

@@ -29,7 +29,7 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
             DOTween.Kill(star.transform);
         }
 
-        UIManager.Instance.HideCurrentScreen();
+        UIScreens.Instance.HideCurrentScreen();
     }
 
     void IScreenElement.Prepare()

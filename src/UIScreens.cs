@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Console.Sounds;
+using System.Linq;
 using DG.Tweening;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
@@ -35,9 +35,13 @@ public class UIScreens : Singleton<UIScreens>
     protected override void Setup()
     {
         base.Setup();
+        graphicRaycaster = canvas.GetComponent<GraphicRaycaster>();
+        elements = compositions.SelectMany(c => c.elements).Select(e => (IScreenElement)e.element).Distinct().ToList();
+        shownElements = new List<IScreenElement>();
     }
 
     public TypeScreen CurrentScreen { get; private set; }
+    private TypeScreen previousScreen;
 
     [Button]
     public void GoToScreen(TypeScreen typeScreen, bool immediately = false)
@@ -50,6 +54,7 @@ public class UIScreens : Singleton<UIScreens>
         // Find returns null when no composition has this type, and the loop below would then
         // throw.
         var currentScreen = compositions.Find(x => x.type == typeScreen);
+        previousScreen = CurrentScreen;
         CurrentScreen = typeScreen;
         for (int i = 0; i < currentScreen.elements.Count; i++)
         {
@@ -59,6 +64,7 @@ public class UIScreens : Singleton<UIScreens>
             // neither shown here nor hidden below.
             if (element.acitve)
             {
+                ((IScreenElement)element.element).Prepare();
                 ((IScreenElement)element.element).Show(immediately);
                 // No duplicate check: showing a screen twice adds the same element to
                 // shownElements again, and Remove below drops only one copy.
@@ -89,6 +95,23 @@ public class UIScreens : Singleton<UIScreens>
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Goes back to the screen shown before the current one.
+    /// </summary>
+    public void Pop()
+    {
+        GoToScreen(previousScreen);
+    }
+
+    public void HideCurrentScreen()
+    {
+        foreach (var element in shownElements)
+            element.Hide(false);
+        shownElements.Clear();
+        previousScreen = CurrentScreen;
+        CurrentScreen = TypeScreen.NONE;
     }
 
     /// <summary>
