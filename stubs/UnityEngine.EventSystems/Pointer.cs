@@ -11,7 +11,7 @@ namespace UnityEngine.EventSystems
         /// <summary>Stand-in only: the event data of the press in progress (null when the finger is up).</summary>
         public static PointerEventData Current => data;
 
-        /// <summary>Stand-in only: puts the finger down on the target at a screen position (enter, down, potential drag); false when the target cannot be hit (inactive, or under a CanvasGroup that blocks no raycasts).</summary>
+        /// <summary>Stand-in only: puts the finger down on the target at a screen position (enter, down, potential drag); false when the target cannot be hit (inactive, under a CanvasGroup that blocks no raycasts, or its raycaster off).</summary>
         public static bool Down(GameObject target, Vector2 position, int pointerId = 0)
         {
             if (data != null) Up(position);
@@ -141,6 +141,8 @@ namespace UnityEngine.EventSystems
         private static bool Hittable(GameObject target)
         {
             if (target == null || !target.activeInHierarchy) return false;
+            BaseRaycaster raycaster = target.GetComponentInParent<BaseRaycaster>();
+            if (raycaster != null && !raycaster.enabled) return false;
             for (Transform t = target.transform; t != null; t = t.parent)
             {
                 var group = t.GetComponent<CanvasGroup>();

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -11,20 +12,21 @@ public class ScreensTests
     }
 
     [Fact]
-    public void TapsAreBlockedHalfASecondWhileTheScreenChangesUnlessImmediate()
+    public void TapsAreIgnoredHalfASecondAfterAScreenChangeUnlessImmediate()
     {
         Player.Boot().Fill(1f);
         Assert.True(Player.RunUntilMain());
         UIScreens ui = UIScreens.Instance;
-        var raycaster = ui.canvas.GetComponent<GraphicRaycaster>();
-        ui.GoToScreen(TypeScreen.GAME_HUD);
-        Assert.False(raycaster.enabled);
+        ui.GoToScreen(TypeScreen.GAME_HUD, true);
+        GameObject pause = Inspector.Get<Button>(Object.FindObjectOfType<ScreenGameplay>(), "_pauseButton").gameObject;
+        Assert.True(Pointer.Click(pause));
+        Assert.Equal(TypeScreen.PAUSE_HUD, ui.CurrentScreen);
+        ui.GoToScreen(TypeScreen.GAME_HUD, true);
         Engine.Step(25);
-        Assert.False(raycaster.enabled);
+        Assert.False(Pointer.Click(pause));
+        Assert.Equal(TypeScreen.GAME_HUD, ui.CurrentScreen);
         Engine.Step(10);
-        Assert.True(raycaster.enabled);
-        ui.GoToScreen(TypeScreen.FAIL_GAME, true);
-        Assert.True(raycaster.enabled);
-        Assert.Equal(new[] { "ScreenFailGame" }, Jobs.ShownScreens(ui));
+        Assert.True(Pointer.Click(pause));
+        Assert.Equal(TypeScreen.PAUSE_HUD, ui.CurrentScreen);
     }
 }
