@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using VelneRen;
 
-public class ScreenProgress : MonoBehaviour, IScreenElement
+public partial class ScreenProgress : MonoBehaviour, IScreenElement
 {
     public void StartLoading( float targetProgress)
     {

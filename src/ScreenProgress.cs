@@ -3,7 +3,7 @@ using System.Collections;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-public class ScreenProgress : MonoBehaviour, IScreenElement
+public partial class ScreenProgress : MonoBehaviour, IScreenElement
 {
     [SerializeField] private Button nextButton;
     [SerializeField] private TextMeshProUGUI label;

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// Level-end screen: shows the result, the photo post with likes, a comment and a coin reward, then
 /// goes on to the next level or a restart.
 /// </summary>
-public class ScreenWinGame : MonoBehaviour, IScreenElement
+public partial class ScreenWinGame : MonoBehaviour, IScreenElement
 {
     [SerializeField] private Image background;
 
