@@ -67,7 +67,7 @@ public class ScreenIdlePresent : MonoBehaviour, IScreenElement
 	private void MechanicPresent()
 	{
 		// Closes this screen by popping it from the screen stack.
-		ScreenManager.Instance.Pop();
+		UIScreens.Instance.Pop();
 	}
 
 	private IEnumerator GetPresentCoroutine()
@@ -79,8 +79,8 @@ public class ScreenIdlePresent : MonoBehaviour, IScreenElement
 	{
 		try
 		{
-			// Opens the screen registered as "Present" on top of this one, not immediately.
-			ScreenManager.Instance.Push("Present", false);
+			// Opens the present screen, not immediately.
+			UIScreens.Instance.GoToScreen(TypeScreen.PRESENT_HUD, false);
 		}
 		catch (Exception ex)
 		{
