@@ -3,6 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
+using TMPro;
 
 /// <summary>
 /// Pointer handlers tint this Image, which Awake fetches once.
@@ -14,6 +15,8 @@ IPointerDownHandler, IPointerUpHandler, IPointerClickHandler {
     [SerializeField] bool reusable;
     [SerializeField] bool notSetisClickableOnEnable;
     [SerializeField] bool noShowingAnimation;
+    [SerializeField] RectTransform vision;
+    [SerializeField] ButtonVisual visual;
 
 
     public Action OnClickAction;
@@ -22,6 +25,9 @@ IPointerDownHandler, IPointerUpHandler, IPointerClickHandler {
     protected bool isClickable;
 
     Tweener buttonScaleTweener;
+
+    public RectTransform Vision => vision;
+    public ButtonVisual Visual => visual;
 
     public bool IsClickable {
         get {
@@ -54,6 +60,25 @@ IPointerDownHandler, IPointerUpHandler, IPointerClickHandler {
         isClickable = false;
     }
 
+    public void Activate(bool active) {
+        if (active)
+            Active();
+        else
+            Disable();
+    }
+
+    public void SetInteractable(bool interactable) {
+        IsClickable = interactable;
+    }
+
+    public void SetActive(bool active) {
+        gameObject.SetActive(active);
+    }
+
+    public void Click(Action action) {
+        OnClickAction += action;
+    }
+
     public void OnPointerUp(PointerEventData eventData) {
         // An unclickable button is never tinted by presses.
         if (!IsClickable)
@@ -72,5 +97,15 @@ IPointerDownHandler, IPointerUpHandler, IPointerClickHandler {
 
     protected void InvokeOnClickAction() {
         OnClickAction?.Invoke();
+    }
+
+    /// <summary>
+    /// The button's label, its tinted face and its optional icon.
+    /// </summary>
+    [Serializable]
+    public class ButtonVisual {
+        public TMP_Text visual;
+        public Image visual2;
+        public Image icon;
     }
 }

@@ -98,6 +98,7 @@ public class DecorationPhase : MonoBehaviour
 		decoratorMover.OnDecoratorTakeEvent.AddListener(currentDecorator.StopDecorate);
 		decoratorMover.OnDecoratorTakeEvent.AddListener(decorationsBox.TryGetDecorator);
 		decoratorMover.OnDecoratorTouchDecoratorFallEvent.AddListener(currentDecorator.StartDecorate);
+		decoratorMover.OnDecoratorReturnEvent.AddListener(OnDecoratorReturn);
 	}
 
 	public void Launch(Action OnCompleteAction)
@@ -111,6 +112,7 @@ public class DecorationPhase : MonoBehaviour
 		decorationsBox.TryGetDecorator(defaultDecorators[0], delegate (Decorator gettedDecorator)
 		{
 			currentDecorator = gettedDecorator;
+			decoratorMover.SetDecorator(gettedDecorator);
 			SetDecoratorMover();
 			Tutorial.Instance.SetOnlySprite(PlayerBoundaries.Instance.EdgeRight + 1f, 1f, Tutorial.PositionType.Left, TutorialData.GetSpriteByType(TutorialData.Type.Drop));
 			MechanicStateBlockController.Instance.MechanicPhaseState = MechanicState.Testing;
@@ -181,6 +183,7 @@ public class DecorationPhase : MonoBehaviour
 		decoratorMover.OnDecoratorTakeEvent.RemoveListener(currentDecorator.StopDecorate);
 		decoratorMover.OnDecoratorTakeEvent.RemoveListener(decorationsBox.TryGetDecorator);
 		decoratorMover.OnDecoratorTouchDecoratorFallEvent.RemoveListener(currentDecorator.StartDecorate);
+		decoratorMover.OnDecoratorReturnEvent.RemoveListener(OnDecoratorReturn);
 		Time.timeScale = 1f;
 		OnCompleteAction();
 	}
@@ -206,6 +209,15 @@ public class DecorationPhase : MonoBehaviour
 		DecoratorMover.runFast = true;
 		MechanicStateBlockController.Instance.CurrentTouchArea = TouchArea.Forward;
 		Tutorial.Instance.OffSprite();
+		OnComplete();
+	}
+
+	/// <summary>
+	/// The decorator is back in the box: the decoration is done.
+	/// </summary>
+	private void OnDecoratorReturn(Decorator decorator)
+	{
+		StartCoroutine(CompleteCoroutine());
 	}
 
 	#endregion

@@ -1,7 +1,9 @@
+using System;
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 
 /// <summary>
 /// Drags the current decorator across a horizontal plane, keeping it within a radius of
@@ -25,6 +27,15 @@ public class DecoratorMover : MonoBehaviour
     private Tweener scaleTweener;
     private bool isDragBegining;
     private Vector3 deltaPos;
+
+    /// <summary>
+    /// Set once the decoration is over and the player runs on.
+    /// </summary>
+    public static bool runFast;
+
+    public UnityEvent<Decorator> OnDecoratorReturnEvent = new UnityEvent<Decorator>();
+    public TakeEvent OnDecoratorTakeEvent = new TakeEvent();
+    public UnityEvent OnDecoratorTouchDecoratorFallEvent = new UnityEvent();
     
     public Decorator CurrentDecorator => currentDecorator;
     
@@ -59,7 +70,44 @@ public class DecoratorMover : MonoBehaviour
         if (!isDragBegining)
             return;
         
+        currentDecorator.Event.Move.Invoke(PointerData());
         currentDecorator.transform.position = movePoint;
+    }
+
+    /// <summary>
+    /// A press on another decorator takes it from the box; a press while this mover holds its
+    /// decorator begins the drag and lets the decorator fall to decorate.
+    /// </summary>
+    public void OnMouseDown()
+    {
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Decorator touched = Physics.Raycast(ray, out RaycastHit hit) ? hit.collider.GetComponentInParent<Decorator>() : null;
+        if (touched != null && touched != currentDecorator)
+        {
+            OnDecoratorTakeEvent.Invoke(touched, SetDecorator);
+        }
+        else if (isActiveAndEnabled)
+        {
+            currentDecorator.Event.Down.Invoke(PointerData());
+            OnDecoratorTouchDecoratorFallEvent.Invoke();
+        }
+    }
+
+    /// <summary>
+    /// Releasing a drag lets the decorator go back to the box.
+    /// </summary>
+    public void OnMouseUp()
+    {
+        if (!isDragBegining)
+            return;
+
+        currentDecorator.Event.Up.Invoke(PointerData());
+        ReturnDecorator();
+    }
+
+    private PointerEventData PointerData()
+    {
+        return new PointerEventData(EventSystem.current) { position = Input.mousePosition };
     }
 
     private void OnBeginDrag(PointerEventData pointerEventData)
@@ -133,13 +181,20 @@ public class DecoratorMover : MonoBehaviour
     public Decorator ReturnDecorator()
     {
         StartCoroutine(SetDecoratorCoroutine());
+        // The returned decorator no longer takes the drag; Init of the next one enables the mover.
+        enabled = false;
         
+        var returned = currentDecorator;
         var returnTransform = currentDecorator.Return.transform;
         var rotationTarget = currentDecorator.Return.RotationTarget;
         StopAllAnimations();
 
         // The scale tween runs on this mover's own transform, not on the decorator's.
-        scaleTweener = transform.DOScale(0, 1).OnComplete(() => currentDecorator.Return.transform.SetParent(returnTransform));
+        scaleTweener = transform.DOScale(0, 1).OnComplete(() =>
+        {
+            returnTransform.SetParent(rotationTarget);
+            OnDecoratorReturnEvent.Invoke(returned);
+        });
         rotateTweener = returnTransform
             .DOLocalRotate(new Vector3(0, 0, 360), 1f, RotateMode.FastBeyond360)
             .SetEase(Ease.OutSine);
@@ -198,5 +253,24 @@ public class DecoratorMover : MonoBehaviour
         rotateTweener?.Kill();
         moveTweener?.Kill();
         scaleTweener?.Kill();
+    }
+
+    /// <summary>
+    /// Taking a decorator: the listeners hear the decorator touched and the mover's SetDecorator to
+    /// hand it over; listeners without arguments are told only that a decorator is taken.
+    /// </summary>
+    [Serializable]
+    public class TakeEvent : UnityEvent<Decorator, Action<Decorator>>
+    {
+        private UnityEvent taken = new UnityEvent();
+
+        public void AddListener(UnityAction call) => taken.AddListener(call);
+        public void RemoveListener(UnityAction call) => taken.RemoveListener(call);
+
+        public new void Invoke(Decorator decorator, Action<Decorator> setDecorator)
+        {
+            taken.Invoke();
+            base.Invoke(decorator, setDecorator);
+        }
     }
 }

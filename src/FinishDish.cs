@@ -11,8 +11,27 @@ public class FinishDish : MonoBehaviour
     [SerializeField] private Transform rollsRoot;
     [SerializeField] private GameObject fxLandingRoll;
     [SerializeField] private Transform[] _defaultSoucesTransforms;
+    [SerializeField] private GameObject _shape;
+    [SerializeField] private Transform _base;
+    [SerializeField] private Transform _sauce;
+    [SerializeField] private Transform _salad;
+    [SerializeField] private Transform _kjotleta;
+    [SerializeField] private Transform _cheese;
 
     public Transform[] DefaultSoucesTransforms => _defaultSoucesTransforms;
+    public Transform Base => _base;
+    public Transform Sauce => _sauce;
+    public Transform Salad => _salad;
+    public Transform Kjotleta => _kjotleta;
+    public Transform Cheese => _cheese;
+
+    /// <summary>
+    /// Shows or hides the dish's finished shape.
+    /// </summary>
+    public void SetShapeState(bool state)
+    {
+        _shape.SetActive(state);
+    }
 
     /// <summary>
     /// Sinks the dish below y -2, brings it back up to -1.9, lowers the customer body, then slides

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// One customer in the line. Serialized references tie it to its own renderer, animators, neck,
@@ -63,7 +62,14 @@ public class Person : MonoBehaviour
 		AirPods = 10,
 		Rings = 11,
 		Habibo = 12,
-		BrownRice = 13
+		BrownRice = 13,
+		Normal = 14,
+		dislike = 15,
+		lowRating = 16,
+		happy = 17,
+		delighted = 18,
+		bonusLevel = 19,
+		madmanLevel = 20
 	}
 
 	[SerializeField]

@@ -1,8 +1,5 @@
 using System;
 using DG.Tweening;
-using Managers;
-using Rewards;
-using UI;
 using UnityEngine;
 using UnityEngine.Serialization;
 using Random = UnityEngine.Random;

@@ -24,8 +24,8 @@ public class RollsSurvingPhase : MonoBehaviour
         // The finished plate is spawned at a fixed point 5 units above the origin.
         FinishDish = Instantiate(finishDishPrefab, new Vector3(0, 5, 0), Quaternion.identity);
 
-        RollingLevelObject levelObject = GameManager.instance.LastRollingDish;
-        List<GameObject> slicedRolls = levelObject.GetComponentInChildren<SlicingSystem>().Сontainer;
+        RollingLevelObject levelObject = GameManager.Instance.LastRollingDish;
+        List<GameObject> slicedRolls = levelObject.GetComponentInChildren<SlicingSystem>().Container;
 
         StartCoroutine(Surving(slicedRolls));
     }

@@ -60,8 +60,8 @@ public class ScreenPlateSwitch : MonoBehaviour, IScreenElement
         // deactivates the object, which is turned back on below.
         Hide(true);
         NextButton.SetInteractable(false);
-        NextButton.visual.visual2.transform.localScale = Vector3.one;
-        NextButton.visual.visual2.color = GameConfig.DEFAULT_NEXT_BUTTON_COLOR;
+        NextButton.Visual.visual2.transform.localScale = Vector3.one;
+        NextButton.Visual.visual2.color = GameConfig.DEFAULT_NEXT_BUTTON_COLOR;
         _tapTutorial.alpha = immediately ? 1 : 0;
         _holdTutorial.alpha = immediately ? 1 : 0;
 
@@ -133,10 +133,8 @@ public class ScreenPlateSwitch : MonoBehaviour, IScreenElement
     }
     public void StopHoldTutorial()
     {
-        // Clearing the flag ends the running loop after its current wait. Calling the iterator
-        // without StartCoroutine does not run it, so the next line has no effect.
+        // Clearing the flag ends the running loop after its current wait.
         _isInHoldTutorial = false;
-        HoldToPlayTutorial();
     }
     /// <summary>
     /// Fades the hint in, waits 0.5 s, then loops the finger while _isInHoldTutorial is true: 0.5 s

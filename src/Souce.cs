@@ -11,6 +11,11 @@ public class Souce : MonoBehaviour
 
     [SerializeField] private GameObject _dropEffect;
 
+    /// <summary>
+    /// What the drop landed on; null while it is still flying.
+    /// </summary>
+    public Transform Owner { get; private set; }
+
     public void LaunchTo(Vector3 targetPosition, Transform par)
     {
         var mover = GetComponent<Mover>();
@@ -21,6 +26,7 @@ public class Souce : MonoBehaviour
             // The effect is parented to par so it outlives this object, which is destroyed on the
             // next line.
             Instantiate(_dropEffect, transform.position, transform.rotation, par);
+            Owner = par;
             Destroy(gameObject);
         };
         mover.MoveTo(targetPosition, _moveDuration, _dropCurve);

@@ -11,7 +11,57 @@ public class SouceSurving : MonoBehaviour
 
     [SerializeField] private float _exitDelay;
 
+    private Transform[] _soucePositions;
+
+    private Transform _owner;
+
+    private int _taken;
+
     public Souce[] Souces => _souces;
+
+    public void Prepare(Transform[] soucePositions)
+    {
+        _soucePositions = soucePositions;
+    }
+
+    public void Launch()
+    {
+        StartCoroutine(Surv(_soucePositions, transform));
+    }
+
+    /// <summary>
+    /// Readies one slot for each position of the dish; TakeFrom then fills them in order.
+    /// </summary>
+    public void Startup(Transform[] soucePositions, FinishDish dish)
+    {
+        Prepare(soucePositions);
+        _souces = new Souce[soucePositions.Length];
+        _owner = dish.transform;
+        _taken = 0;
+    }
+
+    /// <summary>
+    /// The drop carried by the given object flies to the next position of the dish.
+    /// </summary>
+    public void TakeFrom(Transform from)
+    {
+        var souce = from.GetComponent<Souce>();
+        _souces[_taken] = souce;
+        souce.LaunchTo(_soucePositions[_taken++].position, _owner);
+    }
+
+    /// <summary>
+    /// Time Surv takes to launch the given number of drops, and then to let them settle.
+    /// </summary>
+    public float DurationDrop(int count)
+    {
+        return _delayBetweenSpawnes * count;
+    }
+
+    public float DurationSqueeze()
+    {
+        return _exitDelay;
+    }
 
     public IEnumerator Surv(Transform[] soucePositions, Transform par)
     {

@@ -1,0 +1,6 @@
+/// <summary>
+/// The point the customer's vision camera follows while the result is shown.
+/// </summary>
+public class CameraResultHelper : Singleton<CameraResultHelper>
+{
+}

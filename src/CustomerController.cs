@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// The customer who gets the dish: the body, the stack of plates it holds, the finished dish and
+/// the weight of the good and bad morsels it has eaten.
+/// </summary>
+public class CustomerController : Singleton<CustomerController>
+{
+    [SerializeField] private Transform body;
+    [SerializeField] private PlateStack stack;
+    [SerializeField] private FinishDish finishDish;
+
+    public float goodMorsWeight;
+    public float badMorsWeight;
+    public int eatedColors;
+
+    public Transform Body => body;
+    public PlateStack Stack => stack;
+    public FinishDish FinishDish => finishDish;
+}

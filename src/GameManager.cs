@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Phases.Rolling;
+using UnityEngine;
+
+/// <summary>
+/// The game's manager in the scene: its cameras, the last rolled dish, and the named sounds and
+/// particles it plays.
+/// </summary>
+public class GameManager : Singleton<GameManager>
+{
+    [SerializeField] private AudioClip[] sounds;
+    [SerializeField] private List<ParticleSystem> particles;
+
+    public Camera customerControllerVisionCamera;
+    public Camera cameraGameplay;
+
+    public RollingLevelObject LastRollingDish { get; set; }
+
+    public void PlaySound(string soundName)
+    {
+        GetComponent<AudioSource>().PlayOneShot(System.Array.Find(sounds, x => x.name == soundName));
+    }
+
+    /// <summary>
+    /// Plays the named particle at a position; unless kept, it is removed once it has played.
+    /// </summary>
+    public void Particle(string particleName, bool keep, Vector3 position)
+    {
+        ParticleSystem particle = Instantiate(particles.Find(x => x.name == particleName), position, Quaternion.identity);
+        particle.Play();
+        if (!keep)
+            Destroy(particle.gameObject, particle.main.duration);
+    }
+}

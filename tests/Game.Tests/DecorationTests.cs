@@ -1,0 +1,56 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DecorationTests
+{
+    private bool completed;
+
+    private DecoratorMover LaunchUntilAShakerIsInHand()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        GameStateManager.State = GameState.Game;
+        var shakers = Enumerable.Range(0, 6).Select(i => DecorationParts.Shaker("Shaker" + i)).ToList();
+        var phase = Object.Instantiate(DecorationParts.Phase(shakers));
+        phase.Launch(() => completed = true);
+        var mover = phase.GetComponentInChildren<DecoratorMover>(true);
+        Assert.True(Engine.StepUntil(() => mover.enabled, 120));
+        return mover;
+    }
+
+    [Fact]
+    public void TheMoverDragsTheShakerWithinItsRadiusAndReturnsItToItsSlot()
+    {
+        var mover = LaunchUntilAShakerIsInHand();
+        Decorator shaker = mover.CurrentDecorator;
+        Vector3 slot = shaker.RotationTarget.position;
+
+        Jobs.DecorationPress(slot);
+        Jobs.DecorationMove(slot, slot + new Vector3(0f, 0f, 2f), 10);
+        Assert.Equal(2f, Vector3.Distance(slot, shaker.transform.position), 2);
+        Jobs.DecorationMove(slot, slot + new Vector3(0f, 0f, 8f), 10);
+        Assert.Equal(3f, Vector3.Distance(slot, shaker.transform.position), 2);
+
+        Jobs.DecorationRelease(slot);
+        Assert.False(mover.enabled);
+        Assert.True(Engine.StepUntil(() => shaker.transform.parent == shaker.RotationTarget, 120));
+        Assert.Equal(slot, shaker.transform.position);
+        Assert.Equal(Vector3.one, shaker.transform.localScale);
+        Assert.True(Engine.StepUntil(() => completed, 600));
+        Assert.True(DecoratorMover.runFast);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void APressWhileTheGameIsPausedDoesNotMoveTheShaker()
+    {
+        var mover = LaunchUntilAShakerIsInHand();
+        Vector3 slot = mover.CurrentDecorator.transform.position;
+        GameStateManager.State = GameState.Pause;
+        Jobs.DecorationPress(slot);
+        Jobs.DecorationMove(slot, slot + new Vector3(0f, 0f, 2f), 10);
+        Assert.Equal(slot, mover.CurrentDecorator.transform.position);
+        Assert.True(mover.enabled);
+    }
+}
