@@ -9,7 +9,7 @@ public class Plate : MonoBehaviour
     /// These statics are shared by every plate, so a value set for one plate applies to all of
     /// them.
     /// </summary>
-    public static float DropSpeed;
+    public static float DropSpeed = 1f;
     public static float DropAnimationSpeed;
     public static int DropAnimationType;
     public static bool IsInAction;
@@ -55,22 +55,23 @@ public class Plate : MonoBehaviour
     private float t1;
     private Tweener moveTweener;
     private Tweener resetTweener;
-    public bool IsStopped => false;
+    public bool IsStopped => _isStopped;
 
-    public Transform BoostDisplayTransform => null;
+    public Transform BoostDisplayTransform => _boostDisplayTransform;
 
-    public Vector3 StartPosition => default(Vector3);
+    public Vector3 StartPosition => _startPosition;
 
-    public Transform[] SouceTransforms => null;
+    public Transform[] SouceTransforms => _soucePositions;
 
     public bool IsByReward
     {
         get
         {
-            return false;
+            return _isByReward;
         }
         set
         {
+            _isByReward = value;
         }
     }
 
@@ -78,10 +79,11 @@ public class Plate : MonoBehaviour
     {
         get
         {
-            return false;
+            return _isByIdle;
         }
         set
         {
+            _isByIdle = value;
         }
     }
 
@@ -89,19 +91,31 @@ public class Plate : MonoBehaviour
     {
         get
         {
-            return false;
+            return _isInGrip;
         }
         set
         {
+            _isInGrip = value;
         }
     }
 
+    /// <summary>
+    /// The plate is the one in the player's grip; a reward plate shows its effect.
+    /// </summary>
     public void SetAsActive()
     {
+        _isInGrip = true;
+        _rewardDisplay.SetAs(_isByReward);
     }
 
+    /// <summary>
+    /// The plate leaves the grip and slides back to its place on the shelf.
+    /// </summary>
     public void SetAsInactive()
     {
+        _isInGrip = false;
+        _rewardDisplay.SetAs(false);
+        BackToPolka(t1);
     }
 
     /// <summary>
@@ -109,10 +123,16 @@ public class Plate : MonoBehaviour
     /// </summary>
     private void UpdatePosition()
     {
+        UpdatePosition(t1);
     }
 
     public void LaunchPlate(Transform endPoint, PlateSwitchPhase plateSwitchPhase)
     {
+        _endPoint = endPoint;
+        _plateSwitch = plateSwitchPhase;
+        _isStopped = false;
+        _isOnTable = false;
+        t1 = 0f;
     }
 
     /// <summary>
@@ -121,6 +141,16 @@ public class Plate : MonoBehaviour
     /// </summary>
     public void UpdateState(float t, bool ignoreStopValue = false)
     {
+        // The way from the shelf to the table ends at _stopMoveValue, where the plate stops.
+        if (!ignoreStopValue && t >= _stopMoveValue)
+        {
+            t = _stopMoveValue;
+            _isStopped = true;
+        }
+        t1 = t;
+        UpdatePosition(t);
+        UpdateRotation(t);
+        UpdateScale(t);
     }
 
     /// <summary>
@@ -128,12 +158,19 @@ public class Plate : MonoBehaviour
     /// </summary>
     public Tweener DoMoveToPosition(Vector3 position, float delay, Action OnComplete = null)
     {
-        return null;
+        moveTweener?.Kill();
+        moveTweener = transform.DOMove(position, DropAnimationSpeed).SetDelay(delay).OnComplete(() => OnComplete?.Invoke());
+        return moveTweener;
     }
 
+    /// <summary>
+    /// Sets the plate down on the table at the position.
+    /// </summary>
     public Tweener DoTablePlateBack(Vector3 position)
     {
-        return null;
+        resetTweener?.Kill();
+        resetTweener = transform.DOMove(position, DropAnimationSpeed);
+        return resetTweener;
     }
 
     public Tweener DoMoveBack(Vector3[] backPath, float duration)
@@ -141,16 +178,28 @@ public class Plate : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// Slides back along the way from t to the shelf, _slowMultip times slower than it came.
+    /// </summary>
     private void BackToPolka(float t)
     {
+        _isStopped = false;
+        resetTweener?.Kill();
+        resetTweener = DOTween.To(() => t1, x => UpdateState(x), 0f, t * _slowMultip / DropSpeed);
     }
 
     public void PackToTable(Action OnCompleteAction)
     {
+        _isOnTable = true;
+        DoTablePlateBack(_endPoint.position).OnComplete(() => OnCompleteAction());
     }
 
+    /// <summary>
+    /// The next button takes the stopped plate: it is set on the table and the switch is done.
+    /// </summary>
     public void OnClickNext()
     {
+        PackToTable(_plateSwitch.Complete);
     }
 
     private void AddRewardPlateToInventory()
@@ -159,18 +208,30 @@ public class Plate : MonoBehaviour
 
     private void UpdateRotation(float t)
     {
+        transform.rotation = Quaternion.Slerp(_startRotation, _endPoint.rotation, t);
     }
 
+    /// <summary>
+    /// Small on the shelf, growing by _scaleCurve to full size at the table.
+    /// </summary>
     private void UpdateScale(float t)
     {
+        transform.localScale = _startScale * Mathf.Lerp(_minScale, _maxScale, _scaleCurve.Evaluate(t));
     }
 
+    /// <summary>
+    /// Along the straight way to the table, lifted by _yCurve.
+    /// </summary>
     private void UpdatePosition(float t)
     {
+        transform.position = Vector3.Lerp(_startPosition, _endPoint.position, t) + Vector3.up * (_yCurve.Evaluate(t) * _curveStrength);
     }
 
     private void Awake()
     {
+        _startPosition = transform.position;
+        _startRotation = transform.rotation;
+        _startScale = transform.localScale;
     }
 
     /// <summary>
@@ -179,5 +240,6 @@ public class Plate : MonoBehaviour
     [Button]
     public void Select()
     {
+        _plateSwitch.Select(this);
     }
 }

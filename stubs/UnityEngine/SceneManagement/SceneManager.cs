@@ -67,6 +67,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void ResetScenes()
         {
+            scenes.Clear();
             loading.Clear();
             active = default;
         }

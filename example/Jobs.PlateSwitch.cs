@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public static partial class Jobs
+{
+    /// <summary>
+    /// Choosing the plate: a tap switches to the next plate on the shelf, holding brings it to the
+    /// table, where it stops; the next button sets it down and the switch completes.
+    /// </summary>
+    public static bool PlateSwitch()
+    {
+        Player.Boot().Fill(1f);
+        Player.RunUntilMain();
+        bool completed = false;
+        var phase = UnityEngine.Object.Instantiate(PlateParts.Phase(new List<Inventory.Plate> { PlateParts.Plate("White"), PlateParts.Plate("Blue"), PlateParts.Plate("Gold", true) }));
+        phase.Launch(() => completed = true);
+        Engine.Step();
+        Console.WriteLine($"{phase.CurrentPlate.name} in the grip");
+        PlateSwitchPress(2);
+        Console.WriteLine($"tap: {phase.CurrentPlate.name} in the grip");
+        PlateSwitchPress(90);
+        Plate plate = phase.CurrentPlate;
+        Console.WriteLine($"hold: {plate.name} at {plate.transform.position}, stopped: {plate.IsStopped}");
+        var next = InputController.Instance.PlateSwitch.NextButton;
+        Pointer.Click(next.gameObject);
+        Engine.StepUntil(() => completed, 120);
+        Console.WriteLine($"next: {plate.name} set down at {plate.transform.position}; the switch {(completed ? "completed" : "did not complete")}");
+        return completed && plate.name.StartsWith("Blue");
+    }
+
+    /// <summary>Presses the plate switch screen's tap area for some frames and lets go.</summary>
+    public static void PlateSwitchPress(int frames)
+    {
+        var area = InputController.Instance.PlateSwitch.transform.Find("TapArea").gameObject;
+        Pointer.Down(area);
+        Engine.Step(frames);
+        Pointer.Up(Vector2.zero);
+        Engine.Step();
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class PlateSwitchTests
+{
+    [Fact]
+    public void ATapSwitchesPlatesAShortHoldComesBackAndAFullHoldStopsForNext()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        bool completed = false;
+        var phase = Object.Instantiate(PlateParts.Phase(new List<Inventory.Plate> { PlateParts.Plate("White"), PlateParts.Plate("Gold", true) }));
+        phase.Launch(() => completed = true);
+        Engine.Step();
+        Plate white = phase.CurrentPlate;
+        Vector3 shelf = white.transform.position;
+        var next = InputController.Instance.PlateSwitch.NextButton.gameObject;
+
+        Jobs.PlateSwitchPress(30);
+        Assert.Same(white, phase.CurrentPlate);
+        Assert.NotEqual(shelf, white.transform.position);
+        Engine.Step(60);
+        Assert.Equal(shelf, white.transform.position);
+        Pointer.Click(next);
+        Engine.Step(5);
+        Assert.False(completed);
+
+        Jobs.PlateSwitchPress(2);
+        Plate gold = phase.CurrentPlate;
+        Assert.NotSame(white, gold);
+        Assert.True(gold.transform.Find("RewardEffect/Sparkles").gameObject.activeSelf);
+        Jobs.PlateSwitchPress(90);
+        Assert.True(gold.IsStopped);
+        Pointer.Click(next);
+        Assert.True(Engine.StepUntil(() => completed, 60));
+        Assert.Equal(Vector3.zero, gold.transform.position);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
