@@ -53,4 +53,35 @@ public static class ServingParts
             system.Container.Add(Object.Instantiate(Slice(), new Vector3(i, 0f, -3f), Quaternion.identity));
         return roll;
     }
+
+    /// <summary>
+    /// The fish serving's scene part: the plate, its collision and default plate, and the sauce
+    /// whose children each hold a served piece (grills and the body that goes onto the plate).
+    /// </summary>
+    public static FishSliceSurvingPhase FishServing(int pieces) => Engine.BuildAsset(() =>
+    {
+        var phase = new GameObject(nameof(FishSliceSurvingPhase)).AddComponent<FishSliceSurvingPhase>();
+        foreach (string field in new[] { "plate", "_collision", "_defaultPlate" })
+        {
+            var part = new GameObject(field);
+            part.transform.SetParent(phase.transform, false);
+            Inspector.Set(phase, field, part);
+        }
+        var sauce = new GameObject("Sauce").AddComponent<SouceSurving>();
+        sauce.transform.SetParent(phase.transform, false);
+        Inspector.Set(sauce, "_delayBetweenSpawnes", 0.1f);
+        Inspector.Set(sauce, "_exitDelay", 0.3f);
+        for (int i = 0; i < pieces; i++)
+        {
+            var item = new GameObject("Piece" + i);
+            item.transform.SetParent(sauce.transform, false);
+            var piece = new GameObject("Slice").AddComponent<DougnaCreator>();
+            piece.transform.SetParent(item.transform, false);
+            piece.grills = new GameObject("Grills").transform;
+            piece.grills.SetParent(piece.transform, false);
+            piece.burgerInteractables = new DougnaCreator.BurgerInteractables { body = new GameObject("Body").transform };
+            piece.burgerInteractables.body.SetParent(piece.transform, false);
+        }
+        return phase;
+    });
 }

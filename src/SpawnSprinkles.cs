@@ -16,7 +16,7 @@ public class SpawnSprinkles : MonoBehaviour
     }
 
     [SerializeField] private List<GameObject> sprinkles;
-    private Transform sprinklesSpawnPosition;
+    [SerializeField] private Transform sprinklesSpawnPosition;
     [SerializeField] private int sprinklesForShake;
     [SerializeField] private float sprinkleRadius;
 
