@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
@@ -7,7 +8,7 @@ public partial class ExtrudedTube : MonoBehaviour
     /// <summary>
     /// One link of the tube: its body, joint and collider, plus the length it still keeps.
     /// </summary>
-    public struct Chain
+    public class Chain
     {
         public Rigidbody rigidbody;
         public Transform transform;
@@ -24,7 +25,7 @@ public partial class ExtrudedTube : MonoBehaviour
     /// Shared by every tube, used both as the bend threshold in degrees and as joint spring and
     /// damper strength.
     /// </summary>
-    public static float angleLimit;
+    public static float angleLimit = 30f;
     public static float linearLimit;
     public List<Chain> chains = new List<Chain>();
 
@@ -309,4 +310,110 @@ public partial class ExtrudedTube : MonoBehaviour
 
     private ExtruderShape currentExtruderShape;
     private Extruder extruder;
+
+    public StackType stackType;
+
+    [SerializeField]
+    private AudioSource knifeSound;
+
+    private Material baseMaterial;
+
+    /// <summary>
+    /// Lays the next link where the tube is, once the tube lies a step or more from the last link
+    /// (the first link at once): a piece of the current shape under the tube's parent, stretched
+    /// over that gap and jointed to the body of the given joint. Only an active tube lays links.
+    /// </summary>
+    private void SetChains(ConfigurableJoint joint)
+    {
+        float gap = chains.Count == 0 ? currentExtruderShape.step
+            : Vector3.Distance(chains[chains.Count - 1].transform.position, transform.position);
+        if (!isActive || gap < currentExtruderShape.step)
+        {
+            return;
+        }
+        ExtruderShape link = Instantiate(currentExtruderShape, transform.position, transform.rotation, transform.parent);
+        link.transform.localScale = new Vector3(link.xz, link.xz, gap);
+        Rigidbody body = link.gameObject.AddComponent<Rigidbody>();
+        body.isKinematic = !isActitvePhysic;
+        BoxCollider box = link.gameObject.AddComponent<BoxCollider>();
+        box.size = currentExtruderShape.collisionShape.position;
+        ConfigurableJoint linkJoint = link.gameObject.AddComponent<ConfigurableJoint>();
+        linkJoint.connectedBody = joint != null ? joint.GetComponent<Rigidbody>() : null;
+        baseMaterial ??= link.GetComponentInChildren<Renderer>()?.sharedMaterial;
+        chains.Add(new Chain()
+        {
+            rigidbody = body,
+            transform = link.transform,
+            joint = linkJoint,
+            boxCollider = box,
+            shape = currentExtruderShape,
+            isAnchor = chains.Count == 0,
+            distance = gap,
+        });
+    }
+
+    /// <summary>
+    /// The bounds of the links' centres and sizes, kept in bounds; all zero while there is no link.
+    /// </summary>
+    public Bounds GetCenterBounds()
+    {
+        bounds = new Bounds();
+        for (int i = 0; i < chains.Count; i++)
+        {
+            var link = new Bounds(chains[i].transform.position, chains[i].transform.lossyScale);
+            if (i == 0)
+                bounds = link;
+            else
+                bounds.Encapsulate(link);
+        }
+        return bounds;
+    }
+
+    public Vector3 GetCenter()
+    {
+        return GetCenterBounds().center;
+    }
+
+    private IEnumerable<Renderer> Renderers()
+    {
+        return GetComponentsInChildren<Renderer>().Concat(chains.SelectMany(chain => chain.transform.GetComponentsInChildren<Renderer>()));
+    }
+
+    /// <summary>
+    /// Takes the material the tube shows now as its base one (a tube placed on a plate has no
+    /// links laid, so its own renderers').
+    /// </summary>
+    public void SetupRender()
+    {
+        baseMaterial = Renderers().FirstOrDefault()?.sharedMaterial;
+    }
+
+    public void BaseHitMaterial()
+    {
+        foreach (Renderer renderer in Renderers())
+            renderer.sharedMaterial = baseMaterial;
+    }
+
+    /// <summary>
+    /// The hot-plate material, shown while a stop would be perfect.
+    /// </summary>
+    public void PerfectHitMineMaterial()
+    {
+        foreach (Renderer renderer in Renderers())
+            renderer.sharedMaterial = shapeData._hotPlateMaterial;
+    }
+
+    /// <summary>
+    /// Tints the tube in the colour of the player's (Mine) nigiri.
+    /// </summary>
+    public void PlateHitMineMaterial()
+    {
+        foreach (Renderer renderer in Renderers())
+            renderer.material.color = GameStatics.NigiriColor.FrontColor;
+    }
+
+    public void KnifeSoundStart()
+    {
+        knifeSound.Play();
+    }
 }

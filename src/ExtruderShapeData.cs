@@ -19,12 +19,22 @@ public class ExtruderShapeData : ScriptableObject
     public GameObject _createShapeEffect;
     public Material _hotPlateMaterial;
     private int index;
+    /// <summary>
+    /// The nigiri part (NigiriFinalPart.SMALLEST..BIGGEST) of each plate, by plate order, written
+    /// when the nigiri level is scored and read by the serving.
+    /// </summary>
+    public List<int> nigiriParts = new List<int>();
 
+    /// <summary>
+    /// The shapes between the first and the last, in turn; a list of one or two has only its first.
+    /// </summary>
     public ExtruderShape MiddleShape
     {
         get
         {
-            return null;
+            if (shapes.Count < 3)
+                return FirstShape;
+            return shapes[1 + index++ % (shapes.Count - 2)].GetComponent<ExtruderShape>();
         }
     }
 
@@ -32,7 +42,7 @@ public class ExtruderShapeData : ScriptableObject
     {
         get
         {
-            return null;
+            return shapes[0].GetComponent<ExtruderShape>();
         }
     }
 
@@ -40,7 +50,7 @@ public class ExtruderShapeData : ScriptableObject
     {
         get
         {
-            return null;
+            return shapes[shapes.Count - 1].GetComponent<ExtruderShape>();
         }
     }
 

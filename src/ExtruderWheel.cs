@@ -15,9 +15,17 @@ public class ExtruderWheel : MonoBehaviour
 
     private void Start()
     {
+        previusPosition = transform.position;
+        orignRotation = transform.localRotation;
     }
 
+    /// <summary>
+    /// Rolls by the distance moved since the last frame: one radius of travel turns it one radian.
+    /// </summary>
     private void Update()
     {
+        angle += Vector3.Distance(transform.position, previusPosition) / radius * Mathf.Rad2Deg;
+        previusPosition = transform.position;
+        transform.localRotation = orignRotation * Quaternion.AngleAxis(angle, axis);
     }
 }

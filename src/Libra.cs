@@ -64,7 +64,7 @@ public class Libra : MonoBehaviour
 	public void LaunchLibraDisplay(float[] zoneValues)
 	{
 		_zoneValues = zoneValues;
-
+		_libraDisplay.InitializeZones(zoneValues);
 	}
 
 	public void UpdateLibraValue(float libraValue)
@@ -91,7 +91,18 @@ public class Libra : MonoBehaviour
 		this._libraValueTarget = libraValue;
 	}
 
+	/// <summary>
+	/// The zones lie around the middle (0): within the first zone value it is Green, within both
+	/// together Orange, beyond them Red.
+	/// </summary>
 	private void CheckForZone()
 	{
+		float offset = Mathf.Abs(_libraValue);
+		if (offset <= _zoneValues[0])
+			_currentSliderZone = SliderZone.Green;
+		else if (offset <= _zoneValues[0] + _zoneValues[1])
+			_currentSliderZone = SliderZone.Orange;
+		else
+			_currentSliderZone = SliderZone.Red;
 	}
 }

@@ -11,8 +11,13 @@ public class LibraDisplay : MonoBehaviour
 	[SerializeField] private Slider _progressSlider;
 	[SerializeField] private TextMeshProUGUI _resultLabel;
 
+	/// <summary>
+	/// Each zone of the bar takes the matching width as its share of the bar.
+	/// </summary>
 	public void InitializeZones(float[] width)
 	{
+		for (int i = 0; i < _zones.Length && i < width.Length; i++)
+			_zones[i].flexibleWidth = width[i];
 	}
 
 	public void ShowMessage(string message, Color color, Action onHide)

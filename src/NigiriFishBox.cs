@@ -11,10 +11,11 @@ public class NigiriFishBox : MonoBehaviour
     /// </summary>
     public bool IntersectRay(Ray ray)
     {
-        return false;
+        return bounds.IntersectRay(ray);
     }
 
     private void OnDrawGizmosSelected()
     {
+        Gizmos.DrawWireCube(bounds.center, bounds.size);
     }
 }

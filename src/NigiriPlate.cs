@@ -117,9 +117,17 @@ public class NigiriPlate : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Counts the plate's zones (boundaries) that hold a link of the given tubes.
+    /// </summary>
     public int GetResult(List<ExtrudedTube> tubes)
     {
         var _result = 0;
+
+        boundariesContains.Clear();
+        foreach (var zone in boundaries)
+            boundariesContains.Add(tubes.Exists(tube => tube.chains.Exists(chain => zone.Contains(chain.transform.position))));
+        _result = boundariesContains.FindAll(contains => contains).Count;
 
         return _result;
     }

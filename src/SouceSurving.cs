@@ -11,7 +11,25 @@ public class SouceSurving : MonoBehaviour
 
     [SerializeField] private float _exitDelay;
 
+    private Transform[] _soucePositions;
+
     public Souce[] Souces => _souces;
+
+    /// <summary>
+    /// Keeps the slots the drops will be poured on, one per drop.
+    /// </summary>
+    public void Prepare(Transform[] soucePositions)
+    {
+        _soucePositions = soucePositions;
+    }
+
+    /// <summary>
+    /// Pours the drops on the prepared slots; their effects stay under this object.
+    /// </summary>
+    public void Launch()
+    {
+        StartCoroutine(Surv(_soucePositions, transform));
+    }
 
     public IEnumerator Surv(Transform[] soucePositions, Transform par)
     {

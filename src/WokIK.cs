@@ -90,11 +90,21 @@ public class WokIK : MonoBehaviour
 			bone.Prepare();
 	}
 
+	/// <summary>
+	/// Sets how far the bones turn, in percent of the way to their targets (clamped to 0..100).
+	/// </summary>
+	public void UpdateIKValue(float value)
+	{
+		normalize = Mathf.Clamp01(value / 100f);
+	}
+
 	private void Start()
 	{
+		Prepare();
 	}
 
 	private void Update()
 	{
+		Evualate(normalize);
 	}
 }

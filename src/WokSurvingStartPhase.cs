@@ -18,7 +18,7 @@ public class WokSurvingStartPhase : MonoBehaviour
     
     public ISurvDish Wok => _wok;
 
-    public WokPhaseType WokPhaseType => WokPhaseType.SurvingStart;
+    public WokPhaseType WokPhaseType => WokPhaseType.Start;
     
     public void Launch<T>(T wok) where T : ISurvDish
     {
@@ -33,7 +33,7 @@ public class WokSurvingStartPhase : MonoBehaviour
         LaunchDropParticle();
     }
     
-    public void LaunchLibra(float[] libraZones) => _libra.SetZones(libraZones);
+    public void LaunchLibra(float[] libraZones) => _libra.LaunchLibraDisplay(libraZones);
     
     private void UpdateWokPosition()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -14,6 +15,8 @@ public class WokTransformer : MonoBehaviour
     [SerializeField] private Transform[] _rotatePositions;
     
     [SerializeField] private bool _closeBordersOnStart;
+
+    public Transform collectBagPosition;
     
     [Header("Swipe Moving")]
     [SerializeField] private float _fixedInercia;
@@ -43,6 +46,16 @@ public class WokTransformer : MonoBehaviour
     private bool _boostSwipe;
     
     public Transform CenterPoint => _centerPoint;
+
+    /// <summary>
+    /// Takes the wok's foods under the centre point (keeping their world pose), so they turn with
+    /// it; called again with the whole list whenever a food is added.
+    /// </summary>
+    public void Initialize(List<GameObject> foods)
+    {
+        foreach (var food in foods)
+            food.transform.SetParent(_centerPoint, true);
+    }
     
     private void Awake()
     {
@@ -171,9 +184,12 @@ public class WokTransformer : MonoBehaviour
         v = Mathf.Clamp(v, 0, 100);
 
         // Values of 90 or more snap everything closed instead of animating.
+        // Closing the wok ends the transformer and raises OnWokTransformed once.
         if (v >= 90)
         {
             CloseCompletely();
+            enabled = false;
+            OnWokTransformed?.Invoke();
             return;
         }
 

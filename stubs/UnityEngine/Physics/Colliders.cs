@@ -70,7 +70,10 @@ namespace UnityEngine
         public float damper { get; set; }
     }
 
-    public class Joint : Component { }
+    public class Joint : Component
+    {
+        public Rigidbody connectedBody { get; set; }
+    }
 
     public class ConfigurableJoint : Joint
     {
