@@ -68,6 +68,7 @@ namespace UnityEngine.SceneManagement
         internal static void ResetScenes()
         {
             loading.Clear();
+            scenes.Clear();
             active = default;
         }
     }
