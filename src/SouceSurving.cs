@@ -19,11 +19,17 @@ public class SouceSurving : MonoBehaviour
 
     public Souce[] Souces => _souces;
 
+    /// <summary>
+    /// Keeps the slots the drops will be poured on, one per drop.
+    /// </summary>
     public void Prepare(Transform[] soucePositions)
     {
         _soucePositions = soucePositions;
     }
 
+    /// <summary>
+    /// Pours the drops on the prepared slots; their effects stay under this object.
+    /// </summary>
     public void Launch()
     {
         StartCoroutine(Surv(_soucePositions, transform));

@@ -67,8 +67,8 @@ namespace UnityEngine.SceneManagement
 
         internal static void ResetScenes()
         {
-            scenes.Clear();
             loading.Clear();
+            scenes.Clear();
             active = default;
         }
     }
