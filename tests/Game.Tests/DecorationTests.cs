@@ -2,9 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class DecorationTests
+public class DecorationTests : System.IDisposable
 {
     private bool completed;
+
+    // The game's state is static: the next test starts from none again.
+    public void Dispose() => GameStateManager.State = GameState.None;
 
     private DecoratorMover LaunchUntilAShakerIsInHand()
     {
@@ -52,5 +55,21 @@ public class DecorationTests
         Jobs.DecorationMove(slot, slot + new Vector3(0f, 0f, 2f), 10);
         Assert.Equal(slot, mover.CurrentDecorator.transform.position);
         Assert.True(mover.enabled);
+    }
+
+    [Fact]
+    public void APressOnAnotherShakerInTheBoxTakesItIntoTheHand()
+    {
+        var mover = LaunchUntilAShakerIsInHand();
+        Decorator first = mover.CurrentDecorator;
+        Decorator other = Object.FindObjectsOfType<SprinkleDecorator>().First(d => d != first);
+        Vector3 slot = other.transform.position;
+        Jobs.DecorationPress(slot);
+        Jobs.DecorationRelease(slot);
+        Assert.Same(other, mover.CurrentDecorator);
+        Assert.Same(mover.transform, other.transform.parent);
+        Assert.True(Engine.StepUntil(() => mover.enabled, 60));
+        Assert.Equal(slot, other.transform.position);
+        Assert.Empty(Engine.Exceptions);
     }
 }
