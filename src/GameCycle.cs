@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityPackages.CodeBase.Patterns.EventAggregator;
-using UnityPackages.CodeBase.Patterns.Localization;
 using Random = UnityEngine.Random;
 
 
@@ -12,7 +11,7 @@ public class GameCycle : Singleton<GameCycle>
 {
     [SerializeField, ReadOnly] private LevelData level;
 
-    private int phaseNumber;
+    private int phaseNumber = 1;
     
     private int realPhaseNumber;
 
@@ -43,19 +42,19 @@ public class GameCycle : Singleton<GameCycle>
     {
         // Every phase has run, so the next level starts. Phase 1 runs at once and phaseNumber
         // moves to 2 for the next call.
-        if (phaseNumber == level.phases.Count)
+        if (phaseNumber > level.phases.Count)
         {
-            int lvl = PlayerPrefs.GetInt("currentLevel", 0);
+            int lvl = PlayerData.Instance.level;
             // From 1008 upward only the saved counter grows and level keeps its current data.
             if (lvl >= 1008)
             {
-                PlayerPrefs.SetInt("currentLevel", lvl + 1);
+                PlayerData.Instance.level.Value = lvl + 1;
             }
             else
             {
                 // Reads currentLevel without incrementing it, so the same level entry is loaded
                 // again.
-                level = GameResources.Instance.levels[PlayerPrefs.GetInt("currentLevel", 0)];
+                level = GameResources.Instance.levels[PlayerData.Instance.level];
             }
             
             ExecutePhase(1);
@@ -74,8 +73,8 @@ public class GameCycle : Singleton<GameCycle>
             EventAggregator.Post(this, new GamePhaseEvent
             {
                 GamePhase = phaseNumber,
-                Order = level.phases[phaseNumber - 1].ActiveOrderTable,
-                PersonsQueue = level.phases[phaseNumber - 1].ActivePersonsQueue
+                Order = ActiveOrderTable,
+                PersonsQueue = ActivePersonsQueue
             });
             phaseNumber++;
         }
@@ -100,6 +99,8 @@ public class GameCycle : Singleton<GameCycle>
         }
 
         GamePhase gamePhase = level.phases[number - 1];
+        CurrentGamePhase = gamePhase;
+        gamePhase.Completed = ToNextPhase;
         gamePhase.Prepare(level);
         gamePhase.Execute();
 
@@ -117,7 +118,9 @@ public class GameCycle : Singleton<GameCycle>
     protected override void Setup()
     {
         // The saved index must be within GameResources.Instance.levels, or the lookup throws.
-        level = GameResources.Instance.levels[PlayerPrefs.GetInt("currentLevel", 0)];
+        level = GameResources.Instance.levels[PlayerData.Instance.level];
+        ActivePersonsQueue = personsQueue;
+        ActiveOrderTable = FindObjectOfType<OrderTable>();
     }
 
     public void LoadFirst()
@@ -133,7 +136,7 @@ public class GameCycle : Singleton<GameCycle>
 
     public void RestartCurrentPhase()
     {
-        PlayerProgress.RemoveAll();
+        PlayerData.Instance.ClearAll();
             
         LoadFirst();
     }

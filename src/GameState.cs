@@ -1,6 +1,6 @@
 /// <summary>
-/// The state of the game, one for every caller; START_GAME and PAUSE_GAME are other names of Game
-/// and Pause.
+/// The state of the game, one for every caller; START_GAME, Start and PAUSE_GAME are other names of
+/// Game and Pause, Finish of EndPhase.
 /// </summary>
 public enum GameState
 {
@@ -13,5 +13,7 @@ public enum GameState
     Lose,
     SelectNewPhase,
     START_GAME = Game,
-    PAUSE_GAME = Pause
+    PAUSE_GAME = Pause,
+    Start = Game,
+    Finish = EndPhase
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Sirenix.OdinInspector;
 
@@ -12,6 +13,17 @@ public partial class Location : ScriptableObject
     public ABVersion version;
 
     public LevelData[] levelContainers;
+
+    /// <summary>
+    /// The levels this location is played at; a maximum of 0 has no upper bound.
+    /// </summary>
+    public int levelIndexMin;
+    public int levelIndexMax;
+
+    /// <summary>
+    /// Every location, in the order Runtime lists them.
+    /// </summary>
+    private static List<Location> Locations => Runtime.Instance.AllLocations;
 
 
 

@@ -22,16 +22,16 @@ public class Runtime : Singleton<Runtime>
 	public LevelOrder LevelOrder { get => levelOrder; }
 	public int RewardStars { get; private set; }
 	public bool Boosted { get; set; } = false;
-	private bool IsPlay => !GameManager.IsFinish;
-	public LevelData CurrentLevelData => GameManager.CurrentLevelData;
+	private bool IsPlay => !GameManager.Instance.IsFinish;
+	public LevelData CurrentLevelData => GameManager.Instance.CurrentLevelData;
 	[ShowInInspector] public LevelData DebugLevelData { get; private set; }
-	private LevelData NextLevelData => GameManager.NextLevelData;
+	private LevelData NextLevelData => GameManager.Instance.NextLevelData;
 	/// <summary>
 	/// Null both before LoadLevel runs and when no location fits, so callers must check for null.
 	/// </summary>
 	public Location CurrentLocationData => locations != null && locations.Length > 0 ? locations[0] : null;
 	public ComplexSurface.IngredientTypes NewIngredientType => newIngredientType;
-	public int LevelCircle => GameManager.LevelCircle;
+	public int LevelCircle => GameManager.Instance.LevelCircle;
 	public List<Location> AllLocations => allLocations;
 	public void LoadLevel()
     {
@@ -48,12 +48,12 @@ public class Runtime : Singleton<Runtime>
         }
         RewardStars = 0;
         VO.LoadSettings();
-        GameManager.IsOrderResult = false;
-        GameManager.IsDoctorMan = GameManager.DoctorID != PrefabBank.DoctorType.empty;
+        GameManager.Instance.IsOrderResult = false;
+        GameManager.Instance.IsDoctorMan = GameManager.Instance.DoctorID != PrefabBank.DoctorType.empty;
     }
 	public void Fail()
     {
-        GameManager.IsFinish = true;
+        GameManager.Instance.IsFinish = true;
         BackgroundMusic.StopBackgroundMusic();
         ObjectBank.DisableAllLowerTransitions();
     }
@@ -62,7 +62,7 @@ public class Runtime : Singleton<Runtime>
     {
         // Past 3600 seconds of play time, and when no doctor is set, starting a level finishes it
         // at once.
-        if (Player.CurrentTime > 3600 && !GameManager.IsDoctorMan)
+        if (Time.time > 3600 && !GameManager.Instance.IsDoctorMan)
         {
             CompleteLevel();
             return;
@@ -71,17 +71,17 @@ public class Runtime : Singleton<Runtime>
         UIBus.FlareBurst();
         // GenerateNextAction is invoked both before and after the state change to Start, so
         // subscribers run twice per start.
-        GameManager.GenerateNextAction?.Invoke();
-        Id.GameStateChange(GameManager.GameState.Start);
-        GameManager.GenerateNextAction?.Invoke();
-        GameManager.SetSpeedCoeff(Player.CurrentTime);
+        GameManager.Instance.GenerateNextAction?.Invoke();
+        Id.GameStateChange(GameState.Start);
+        GameManager.Instance.GenerateNextAction?.Invoke();
+        GameManager.Instance.SetSpeedCoeff(Time.time);
         // One transition level per 1800 seconds of play time: 3599 s gives 0, 3600 s gives 2.
-        ObjectBank.SetTransitionLevel((int)(Player.CurrentTime / 1800f));
+        ObjectBank.SetTransitionLevel((int)(Time.time / 1800f));
     }
     public void CompleteLevel()
     {
-        Id.GameStateChange(GameManager.GameState.Finish);
-        GameManager.IsFinish = true;
+        Id.GameStateChange(GameState.Finish);
+        GameManager.Instance.IsFinish = true;
         BackgroundMusic.StopBackgroundMusic();
         ObjectBank.DisableAllLowerTransitions();
 
@@ -99,14 +99,14 @@ public class Runtime : Singleton<Runtime>
 
     public void ContinueAfterOrderResultScreen()
     {
-        GameManager.IsOrderResult = false;
+        GameManager.Instance.IsOrderResult = false;
         StartLevel();
     }
 
     public void AfterTeabankAction()
     {
         LevelFinishModule.ShowRewardedVideoTeabank();
-        UIManager.ShowContinueScreen();
+        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS);
 
         // Boosted is set by TeaBank.TrackRewardedOffer and cleared here after the reward video and
         // continue screen.
@@ -116,7 +116,7 @@ public class Runtime : Singleton<Runtime>
     public void AfterPresentAction()
     {
         LevelFinishModule.ShowRewardedVideoPresent();
-        UIManager.ShowContinueScreen();
+        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS);
 
         Boosted = false;
     }

@@ -30,6 +30,7 @@ public class TeaBank : MonoBehaviour
 
     public static bool isBankNeeded = false;
     private DG.Tweening.Tweener bankTweener=null;
+    private int fillLevel;
 
     private void Awake()
     {
@@ -48,30 +49,29 @@ public class TeaBank : MonoBehaviour
         gameObject.GetComponent<CanvasGroup>().interactable = false;
         gameObject.GetComponent<CanvasGroup>().blocksRaycasts = false;
         Runtime.Instance.Boosted = true;
-        UIManager.ShowFailScreen();
+        UIScreens.Instance.GoToScreen(TypeScreen.FAIL_GAME);
         LifeCycle.OnLayoutHidden?.Invoke();
     }
     public void AddMoney(int money)
     {
-        Player.TotalMoney += money;
-        XDSPrefs.SetInt(Statistics.TotalMoney, Player.TotalMoney);
+        PlayerData.Instance.teaBankMoney.Value += money;
         SetFillLevel();
     }
     
     private void SetFillLevel()
     {
-        Player.MoneyInBank = GameManager.CurrentBankSize;
+        PlayerData.Instance.teaBankMoney.Value = GameManager.Instance.CurrentBankSize;
         int maxCount = 0;
         for(int i=0; i<fillLevels.Count;i++)
         {
             // The first level whose threshold exceeds the bank amount becomes the fill level and
             // shows its objects. Levels below it are hidden. Levels above it are left as they
             // were.
-            if (fillLevels[i].moneyCount > Player.MoneyInBank)
+            if (fillLevels[i].moneyCount > PlayerData.Instance.teaBankMoney)
             {
                 // When the bank meets or exceeds every threshold, FillLevel is not updated and
                 // keeps its previous value.
-                Player.FillLevel = i;
+                fillLevel = i;
                 for (int j=0;j<fillLevels[i].moneyGameObjects.Count;j++)
                 {
                     fillLevels[i].moneyGameObjects[j].SetActive(true);
@@ -89,7 +89,7 @@ public class TeaBank : MonoBehaviour
         }
         
         // Only the last fill level counts as full.
-        if (Player.FillLevel == fillLevels.Count - 1)
+        if (fillLevel == fillLevels.Count - 1)
         {
             StartFullBankAnimation();
         }
@@ -102,29 +102,23 @@ public class TeaBank : MonoBehaviour
     }
     public void ClearBank(int moneyBoost)
     {
-        var moneyCount = Player.MoneyInBank;
-        Player.MoneyInBank = 0;
-        Player.FillLevel = 0;
+        var moneyCount = PlayerData.Instance.teaBankMoney.Value;
+        PlayerData.Instance.teaBankMoney.Value = 0;
+        fillLevel = 0;
         // The payout is the bank amount times moneyBoost. For example 40 × 3 adds 120 on the next
         // frame.
         StartCoroutine(SetMoneyToPlayerData(moneyCount * moneyBoost));
         isBankNeeded = false;
 
 
-        // These saves run before the coroutine has added the payout, so the stored Money value
-        // does not include it yet.
-        XDSPrefs.SetInt(Name.Money, Player.TotalMoney);
-        XDSPrefs.SetInt(Name.RocketMoney, Player.RocketMoney);
-        // The key is the flag's text value, and the flag was just set to false, so the key is
-        // always "False".
-        XDSPrefs.SetInt(TeaBank.isBankNeeded.ToString(), TeaBank.isBankNeeded ? 1 : 0);
+        PlayerData.Instance.canCollectTeabank.Value = TeaBank.isBankNeeded;
     }
     IEnumerator SetMoneyToPlayerData(int count)
     {
         yield return null;
         
         // The payout is added a frame later, then every money object on every level is hidden.
-        Player.TotalMoney += count;
+        PlayerData.Instance.money.Value += count;
         for(int i=0;i<fillLevels.Count;i++)
         {
             for (int j = 0; j < fillLevels[i].moneyGameObjects.Count; j++)
@@ -132,20 +126,26 @@ public class TeaBank : MonoBehaviour
                 fillLevels[i].moneyGameObjects[j].SetActive(false);
             }
         }
-        XDSPrefs.SetInt(Statistics.TotalMoney, Player.TotalMoney);
     }
     public bool IsFull()
     {
-        return Player.FillLevel == fillLevels.Count - 1;
+        return fillLevel == fillLevels.Count - 1;
     }
     private void StartFullBankAnimation()
     {
-
+        if (bankTweener == null)
+        {
+            bankTweener = transform.DOScale(1.1f, 0.5f).SetLoops(-1, LoopType.Yoyo);
+            rewardFX.SetActive(true);
+        }
     }
 
     private void StopFullBankAnimation(bool immediatlely=false)
     {
-
+        bankTweener?.Kill();
+        bankTweener = null;
+        rewardFX.SetActive(false);
+        transform.DOScale(1f, immediatlely ? 0f : 0.2f);
     }
     public void AnimateBankAppear()
     {

@@ -1,0 +1,10 @@
+/// <summary>
+/// The prefabs' kinds; a doctor of a kind other than empty plays with the player.
+/// </summary>
+public class PrefabBank
+{
+    public enum DoctorType
+    {
+        empty
+    }
+}
