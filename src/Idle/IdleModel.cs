@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using Sirenix.OdinInspector;
 using UnityEngine;
@@ -77,8 +78,8 @@ namespace Idle
 				// add to resultReward.
 				if (IsReleased)
 				{
-					// Falls back to level 1 when there is no player, profile or progress.
-					float num = model.IdleProgress.calc.EvaluateRewardCustomer(Game.instance.GetPlayer()?.profile?.progress?.level ?? 1) * model.modify;
+					// The saved level counts from 0, the reward curve from level 1.
+					float num = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
 					model.totalReward += num;
 					return;
 				}
@@ -97,7 +98,7 @@ namespace Idle
 				// the first payout needs delayReward of 0 or less.
 				if (!(num3 > 0.0))
 				{
-					float num4 = model.IdleProgress.calc.EvaluateRewardCustomer(Game.instance.GetPlayer()?.profile?.progress?.level ?? 1) * model.modify;
+					float num4 = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
 					model.totalReward += num4;
 					resultReward += num4;
 					// Rewards are timestamped at payout, so missed intervals are not paid twice or
@@ -120,6 +121,16 @@ namespace Idle
 						lastTimeMove = DateTime.Now.ToUnixTimeSeconds();
 					}
 				}
+			}
+
+			public long LastTimeReward => lastTimeReward;
+
+			/// <summary>
+			/// The customer starts walking: it moves on once every walkSpeed times 10 seconds from now.
+			/// </summary>
+			private void requestMove()
+			{
+				lastTimeMove = DateTime.Now.ToUnixTimeSeconds();
 			}
 
 			public float CollectReward()
@@ -228,53 +239,188 @@ namespace Idle
 
 		public void Start()
 		{
+			Bind(RoomShower.Instance.GetInstanceRoom().gameObject);
+			Launch();
 		}
 
+		/// <summary>
+		/// What the customers would have paid while the game was closed, at the offline rate and
+		/// no more than the cap of the player's level, is offered in the offline income widget.
+		/// </summary>
 		private IEnumerator CollectOfflineReward()
 		{
 			yield return null;
+			long now = DateTime.Now.ToUnixTimeSeconds();
+			float seconds = cutomers.Where(x => x.LastTimeReward > 0).Sum(x => now - x.LastTimeReward);
+			float reward = seconds / Mathf.Max(delayReward, 1f) * IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * modify * offlineMultiplier;
+			offlineRewardMoney.Value = Mathf.Min(Mathf.FloorToInt(reward), capReward[Mathf.Clamp(PlayerData.Instance.level, 0, capReward.Count - 1)]);
+			if (offlineRewardMoney > 0)
+			{
+				WidgetOfflineIncome widget = FindObjectOfType<WidgetOfflineIncome>(true);
+				widget.UpdateMoneyCount(offlineRewardMoney);
+				widget.Show(false);
+			}
 		}
 
+		/// <summary>
+		/// Binds the model to a room: its customer slots, found by name, and its items' multiplier.
+		/// </summary>
 		[Button]
 		public void Bind(GameObject gameObject)
 		{
+			room = gameObject.GetComponent<Room>();
+			customerSlotsView = gameObject.GetComponentsInChildren<CustomerSlot>(true).ToList();
+			ModifyUpdate();
 		}
 
+		/// <summary>
+		/// The rewards grow with the room's upgrades, and so does the progress bar.
+		/// </summary>
 		public void ModifyUpdate()
 		{
+			modify = room.GetMultiplier();
+			IdleProgress.UpdateDisplay();
 		}
 
 		public void Launch()
 		{
+			isLaunch = true;
+			screenRoom = UIScreens.Instance.GetElement<ScreenRoom>();
+			wallet = FindObjectOfType<WidgetWallet>(true);
+			cutomers.ForEach(LaunchCustomer);
+			Events.OnCoinsCollectButtonClick += OnCollectReward;
+			if (isFirstOnSesion)
+			{
+				isFirstOnSesion = false;
+				StartCoroutine(CollectOfflineReward());
+			}
 		}
 
+		private void LaunchCustomer(CutomerModel cutomer)
+		{
+			cutomer.customerView = Instantiate(customerPrefabs.Find(x => x.name == cutomer.name)).GetComponent<Customer>();
+			cutomer.slotView = customerSlotsView.Find(x => x.name == cutomer.slot);
+			cutomer.LaunchView(this);
+		}
+
+		/// <summary>
+		/// The whole money the customers paid goes to the wallet; the fraction waits for the next
+		/// collect.
+		/// </summary>
 		private void OnCollectReward()
 		{
+			int money = Mathf.FloorToInt(totalReward);
+			totalReward -= money;
+			collectRewardMoney.Value = totalReward;
+			PlayerData.Instance.money.Value += money;
+			wallet?.MoneyPunch();
 		}
 
 		public void Stop()
 		{
+			isLaunch = false;
+			Events.OnCoinsCollectButtonClick -= OnCollectReward;
+			cutomers.Where(x => x.customerView != null).ToList().ForEach(x => x.StopView(this));
+			cutomersData.Save();
 		}
 
+		/// <summary>
+		/// The customers and the money not yet collected are saved once a second while the model
+		/// runs.
+		/// </summary>
 		private void Update()
 		{
+			if (!isLaunch)
+			{
+				return;
+			}
+			Tick();
+			cutomers.ForEach(x => x.TickView(this));
+			if (Time.time - lastTimeSave >= 1f)
+			{
+				lastTimeSave = Time.time;
+				cutomersData.Save();
+				collectRewardMoney.Value = totalReward;
+			}
 		}
 
+		/// <summary>
+		/// The customer takes the first free slot and walks its path from the start.
+		/// </summary>
 		[Button]
 		public void AddCustomer(string customer)
 		{
+			SlotModel slot = slots.Find(x => !x.IsNonEmpty);
+			if (slot == null)
+			{
+				return;
+			}
+			slot.customer = customer;
+			CutomerModel cutomer = new CutomerModel { name = customer, slot = slot.name, path = slot.path, directionOnPath = 1, lenghtPath = paths.Find(x => x.name == slot.path).lenght };
+			cutomers.Add(cutomer);
+			if (isLaunch)
+			{
+				LaunchCustomer(cutomer);
+			}
 		}
 
+		/// <summary>
+		/// Customers at the end of their path leave and free their slot.
+		/// </summary>
 		public void ReleaseCustomer()
 		{
+			foreach (CutomerModel cutomer in cutomers.Where(x => x.IsReleased).ToList())
+			{
+				slots.Find(x => x.name == cutomer.slot).customer = null;
+				if (cutomer.customerView != null)
+				{
+					cutomer.StopView(this);
+				}
+				cutomers.Remove(cutomer);
+			}
 		}
 
+		/// <summary>
+		/// Every customer pays and walks, those at the end leave, and a new customer comes to each
+		/// free slot.
+		/// </summary>
 		private void Tick()
 		{
+			cutomers.ToList().ForEach(x => x.Tick(this));
+			ReleaseCustomer();
+			while (slots.Any(x => !x.IsNonEmpty))
+			{
+				AddCustomer(customerPrefabs[UnityEngine.Random.Range(0, customerPrefabs.Count)].name);
+			}
 		}
 
+		/// <summary>
+		/// One step along the path, shown by the customer walking to it.
+		/// </summary>
+		private void MoveCustomer(CutomerModel cutomer)
+		{
+			cutomer.distanceOnPath = Mathf.Clamp(cutomer.distanceOnPath + cutomer.directionOnPath, 0f, cutomer.lenghtPath);
+			if (cutomer.customerView != null)
+			{
+				cutomer.customerView.MoveOnPath(cutomer.slotView.Path, cutomer.directionOnPath, cutomer.distanceOnPath);
+			}
+		}
+
+		/// <summary>
+		/// The saved customers come back to their slots, with the money not yet collected.
+		/// </summary>
 		protected override void Setup()
 		{
+			cutomersData = new PlayerPrefsData<List<CutomerModel>>();
+			cutomersData.Load(nameof(cutomersData), DataManager.json);
+			collectRewardMoney = new PlayerPrefsData<float>();
+			collectRewardMoney.Load(nameof(collectRewardMoney), DataManager.json);
+			offlineRewardMoney = new PlayerPrefsData<int>();
+			offlineRewardMoney.Load(nameof(offlineRewardMoney), DataManager.json);
+			cutomers = cutomersData.Value;
+			totalReward = collectRewardMoney;
+			cutomers.ForEach(x => slots.Find(slot => slot.name == x.slot).customer = x.name);
+			_idleProgress = FindObjectOfType<IdleProgress>();
 		}
 	}
 }
