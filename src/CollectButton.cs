@@ -14,7 +14,7 @@ public class CollectButton : CustomButton
     public bool IsInteractible { get => _isInteractible; set => _isInteractible = value; }
 
     public void SetMoneyCount(float count) =>
-        moneyCount.text = "$" + G.Parse(count);
+        moneyCount.text = "$" + Format.Number(count);
     
     /// <summary>
     /// Stops any running animation and pulse before starting one pulse loop, so two never run at

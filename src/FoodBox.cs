@@ -89,7 +89,7 @@ public class FoodBox : MonoBehaviour
 			// Set before the ad call, so a second tap while the ad runs gets null instead of
 			// starting another ad.
 			isRewardWatched = true;
-			MaxManager.Instance.ApplyReward(rewarded =>
+			AdsController.Instance.ShowRewardVideo("reward food", "", rewarded =>
 			{
 				if(rewarded)
 					AddRewardFoodToInventory(rewardFood);

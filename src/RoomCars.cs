@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Data;
 using PathCreation;
 using PathCreation.Examples;
 using UnityEngine;
@@ -24,10 +23,29 @@ public class RoomCars : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
+		foreach (var car in cars)
+			car.SetActive(false);
+		foreach (var path in paths)
+			StartCoroutine(CarRiding(path));
 	}
 
 	private IEnumerator CarRiding(PathCreator path)
 	{
-		return null;
+		while (true)
+		{
+			yield return new WaitForSeconds(Random.Range(minTimeRest, maxTimeRest));
+			GameObject car = cars.Find(c => !c.activeSelf);
+			if (car == null)
+				continue;
+			var follower = car.GetComponent<PathFollower>();
+			follower.pathCreator = path;
+			follower.speed = followerSpeed;
+			follower.endOfPathInstruction = EndOfPathInstruction.Stop;
+			follower.distanceTravelled = 0f;
+			car.transform.position = path.path.GetPoint(0);
+			car.SetActive(true);
+			yield return new WaitForSeconds(path.path.length / followerSpeed);
+			car.SetActive(false);
+		}
 	}
 }

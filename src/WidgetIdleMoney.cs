@@ -71,11 +71,11 @@ public class WidgetIdleMoney : MonoBehaviour, IScreenElement {
     }
 
     public void SetMoneyPerSecondCount(int count) {
-
+        MPSCount.text = Format.Number(count) + "/s";
     }
 
     public void SetLevel(int level) {
-
+        this.level.text = "Lvl " + level;
     }
 
     #endregion public methods

@@ -59,6 +59,7 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 		// Clamps the payout so a negative amount is never offered.
 		_defaultMoneyCount = Math.Max(_defaultMoneyCount, 0);
 		_isSpawnMoneyProcess = false;
+		_moneyTargetTransform = FindObjectOfType<WidgetWallet>().MoneyImageTransform;
 		
 		_rewardMoneyCount = _defaultMoneyCount + _rewardMoneyBoost;
         FxPoolManager.DeSpawnUIAll();
@@ -151,7 +152,7 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
         
 		// The reward is paid only when the ad callback reports it was watched. Marking the bonus
 		// claimed happens before the ad, whatever its result.
-		Application.adsManager.ShowRewardVideo(("business money income"), "", (rewarded) =>
+		AdsController.Instance.ShowRewardVideo(("business money income"), "", (rewarded) =>
 		{
 			if (rewarded)
 			{

@@ -12,6 +12,11 @@ namespace Idle
         [SerializeField] PathCreator pathCreator;
         RoomItem item;
 
+        private void Awake()
+        {
+            item = GetComponentInParent<RoomItem>();
+        }
+
         private void OnDrawGizmos()
         {
 #if UNITY_EDITOR
