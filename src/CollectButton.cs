@@ -11,6 +11,7 @@ public class CollectButton : CustomButton
     private bool _isInteractible;
 
     private Coroutine pulseCoroutine;
+    private Coroutine animationCoroutine;
     public bool IsInteractible { get => _isInteractible; set => _isInteractible = value; }
 
     public void SetMoneyCount(float count) =>

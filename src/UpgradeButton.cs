@@ -41,6 +41,25 @@ public class UpgradeButton : CustomButton {
     [SerializeField]
     private CustomButton openedButton;
 
+    [SerializeField]
+    private RectTransform visionTransform;
+
+    [SerializeField]
+    private Image image;
+
+    [SerializeField]
+    private Transform closePosition;
+
+    [SerializeField]
+    private Transform openPosition;
+
+    private float scale = 1f;
+    private bool locked;
+    private Vector3 lerpStartPos;
+    private Vector3 lerpEndPos;
+
+    public RectTransform VisionTransform => this.visionTransform;
+
     public bool isOpened { get; private set; }
     
     public bool InTutorialFocus { get; set; }
@@ -89,11 +108,25 @@ public class UpgradeButton : CustomButton {
         this.animationCoroutine = StartCoroutine(this.Animation());
     }
 
+    /// <summary>
+    /// While shown, the button breathes gently around its size.
+    /// </summary>
+    private IEnumerator Animation()
+    {
+        while (true) {
+            this.scale = 1f + 0.05f * Mathf.Sin(Time.time * 4f);
+            this.transform.localScale = Vector3.one * this.scale;
+            yield return null;
+        }
+    }
+
     private Tweener NEMMovetweener;
     private Tweener NEMAlphatweener;
     private Coroutine animationCoroutine;
 
     public override void OnPointerClick(PointerEventData eventData) {
+        if (!this.locked)
+            InvokeOnClickAction();
     }
 
     public void SetActive(bool active) {
@@ -111,10 +144,28 @@ public class UpgradeButton : CustomButton {
     }
 
     public void OpenButton(bool immediately = false) {
+        MoveButton(true, immediately);
     }
 
 
     public void CloseButton(bool immediately = false) {
+        MoveButton(false, immediately);
+    }
+
+    /// <summary>
+    /// Slides the button to its open or closed anchor, or puts it there at once.
+    /// </summary>
+    private void MoveButton(bool open, bool immediately) {
+        this.isOpened = open;
+        UpdateButtonVision();
+        if (this.animationCoroutine != null)
+            StopCoroutine(this.animationCoroutine);
+        this.lerpStartPos = this.transform.position;
+        this.lerpEndPos = (open ? this.openPosition : this.closePosition).position;
+        if (immediately || !gameObject.activeInHierarchy)
+            this.transform.position = this.lerpEndPos;
+        else
+            StartCoroutine(AnimationCoroutine());
     }
 
     private void UpdateButtonVision() {
