@@ -62,5 +62,13 @@ public class Eye : Singleton<Eye>
 	/// </summary>
 	public void DoCamera(Camera camera, float duration, bool immediately = false)
 	{
+		transform.DOKill();
+		if (immediately)
+		{
+			transform.SetPositionAndRotation(camera.transform.position, camera.transform.rotation);
+			return;
+		}
+		transform.DOMove(camera.transform.position, duration);
+		transform.DORotateQuaternion(camera.transform.rotation, duration);
 	}
 }

@@ -15,7 +15,7 @@ public class RoadMapUI : MonoBehaviour
 
     private void OnEnable()
     {
-        PlayerData data = Manager.Data;
+        PlayerData data = PlayerData.Instance;
         int lastOrderDay, completedSheet;
 
         if (data.roadState == null)
@@ -26,7 +26,7 @@ public class RoadMapUI : MonoBehaviour
         {
             // The last state whose text holds "Sheet" is taken as the sheet finished most
             // recently.
-            PlayerData.RoomItemState sheetItemState = data.roadState.FindLast(x => x.Text.Contains("Sheet"));
+            PlayerData.RoomItemState sheetItemState = data.roadState.Value.FindLast(x => x.Text.Contains("Sheet"));
 
             if (sheetItemState == null)
             {
@@ -39,7 +39,7 @@ public class RoadMapUI : MonoBehaviour
                 completedSheet = int.Parse(sheetItemState.Text[^1].ToString());
                 // The count of "Day" entries for that sheet, minus one, becomes the day shown;
                 // with no such entries this gives -1.
-                lastOrderDay = data.roadState.Where(x => x.Text.Contains($"Day") & x.Stage == completedSheet).Count() - 1;
+                lastOrderDay = data.roadState.Value.Where(x => x.Text.Contains($"Day") & x.Stage == completedSheet).Count() - 1;
             }
         }
 

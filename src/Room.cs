@@ -1,5 +1,4 @@
-using Data;
-using Objectives;
+using System.Linq;
 using UnityEngine;
 
 public class Room : MonoBehaviour
@@ -25,30 +24,49 @@ public class Room : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
+		PlayerData.Instance.money.OnChange += OnChangeMoney;
 	}
 
 	private void OnDisable()
 	{
+		PlayerData.Instance.money.OnChange -= OnChangeMoney;
 	}
 
 	private void OnChangeMoney(int money)
 	{
+		UpdateAllButtons();
 	}
 
 	public void SetButtons()
 	{
+		foreach (RoomItem item in roomItems)
+		{
+			item.SetUpgradeButton();
+		}
 	}
 
 	public void ClearRoom()
 	{
+		foreach (RoomItem item in roomItems)
+		{
+			item.Clear();
+		}
 	}
 
 	public void UpdateAllButtons()
 	{
+		foreach (RoomItem item in roomItems)
+		{
+			item.UpdateButton();
+		}
 	}
 
 	public void CloseAllButtons()
 	{
+		foreach (RoomItem item in roomItems)
+		{
+			item.CloseButton();
+		}
 	}
 
 	/// <summary>
@@ -56,6 +74,6 @@ public class Room : MonoBehaviour
 	/// </summary>
 	public float GetMultiplier(params RoomItem.ItemType[] itemType)
 	{
-		return 0f;
+		return roomItems.Where(item => itemType.Length == 0 || itemType.Contains(item.itemType)).Sum(item => item.Multiplier);
 	}
 }

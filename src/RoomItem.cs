@@ -1,61 +1,210 @@
 using System;
 using System.Collections.Generic;
+using DG.Tweening;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class RoomItem : MonoBehaviour
 {
-	public int Level { get; }
+	/// <summary>
+	/// The saved stage of the item, an index into statePrefabs.
+	/// </summary>
+	public int Level => SavedState.level;
 
-	public Boolean IsSetTutorialFinger { get; }
+	public Boolean IsSetTutorialFinger => _isSetTutorialFinger;
 
-	public GameObject Table { get; }
+	public GameObject Table => stateInstance;
 
-	public RectTransform UpgradeButtonRect { get; }
+	public RectTransform UpgradeButtonRect => (RectTransform)upgradeButton.transform;
 
-	public UpgradeButton UpgradeButton { get; }
+	public UpgradeButton UpgradeButton => upgradeButton;
 
-	private void OnEnable() { }
+	private PlayerData.RoomItemState SavedState => PlayerData.Instance.roomItemsStates.Value.Find(state => state.type == itemType);
 
-	public void RegistrateRoomItem() { }
+	private void OnEnable()
+	{
+		RegistrateRoomItem();
+		SetState();
+	}
 
-	public RoomItem.State GetCurrentState() { return default(RoomItem.State); }
+	/// <summary>
+	/// An item never saved before is saved at its start level.
+	/// </summary>
+	public void RegistrateRoomItem()
+	{
+		if (SavedState == null)
+		{
+			PlayerData.Instance.roomItemsStates.Value.Add(new PlayerData.RoomItemState { type = itemType, level = startItemLevel });
+			PlayerData.Instance.roomItemsStates.Save();
+		}
+	}
 
-	private void SetState() { }
+	public RoomItem.State GetCurrentState()
+	{
+		return statePrefabs[Mathf.Clamp(Level, 0, statePrefabs.Count - 1)];
+	}
 
-	public void SetUpgradeButton(bool _setTutorialFinger = false) { }
+	private void SetState()
+	{
+		if (stateInstance != null)
+		{
+			Destroy(stateInstance);
+		}
+		GameObject prefab = GetCurrentState().prefab;
+		stateInstance = prefab != null ? Instantiate(prefab, transform) : null;
+	}
 
-	private void OnClick() { }
+	/// <summary>
+	/// The button sits on the room screen over the item; tapping it opens it, tapping it open buys.
+	/// </summary>
+	public void SetUpgradeButton(bool _setTutorialFinger = false)
+	{
+		if (upgradeButton == null)
+		{
+			upgradeButton = Instantiate(upgradeButtonPrefab, UIScreens.Instance.GetElement<ScreenRoom>().transform);
+			upgradeButton.Click(OnClick);
+			if (upgradeButton.OpenedButton)
+				upgradeButton.OpenedButton.Click(OnClick);
+		}
+		SetButtonPos();
+		UpdateButton();
+		if (_setTutorialFinger)
+			ActivateTutorialTouch();
+	}
 
-	public void ActivateTutorialTouch() { }
+	private void OnClick()
+	{
+		if (_isSetTutorialFinger)
+		{
+			_isSetTutorialFinger = false;
+			RoomShower.Instance.HideTutorial();
+		}
+		if (upgradeButton.isOpened)
+		{
+			TryUpgradeItem();
+			return;
+		}
+		RoomShower.Instance.room.CloseAllButtons();
+		OpenButton();
+	}
 
-	private void SetButtonPos() { }
+	public void ActivateTutorialTouch()
+	{
+		_isSetTutorialFinger = true;
+		upgradeButton.InTutorialFocus = true;
+		OpenButton();
+	}
 
-	public float Multiplier { get; }
+	private void SetButtonPos()
+	{
+		upgradeButton.transform.position = RoomShower.Instance.room.Eye.WorldToScreenPoint(upgradeButtonPosition.position);
+	}
 
-	private void UpdateRoomLevel() { }
+	public float Multiplier => GetCurrentState().multiplier;
 
-	private void TryUpgradeItem() { }
+	private void UpdateRoomLevel()
+	{
+		SavedState.level++;
+		PlayerData.Instance.roomItemsStates.Save();
+		PlayerData.Instance.roomPointsCount.Value += GetCurrentState().points;
+	}
+
+	/// <summary>
+	/// The next stage is paid with an ad when it is a reward stage, else with its price.
+	/// </summary>
+	private void TryUpgradeItem()
+	{
+		if (Level + 1 >= statePrefabs.Count)
+			return;
+		if (IsCurrentStateReward())
+		{
+			AdsController.Instance.ShowRewardVideo("room_item_upgrade", itemType.ToString(), rewarded =>
+			{
+				if (rewarded)
+					UpgradeItem();
+			});
+		}
+		else if (IsCanBeUpgraded())
+		{
+			SetNewMoneyValue(PlayerData.Instance.money.Value - statePrefabs[Level + 1].price);
+			UpgradeItem();
+		}
+		else
+		{
+			ShowNotEnoughMoneyText();
+		}
+	}
 
 	[Button]
-	public void UpgradeItem() { }
+	public void UpgradeItem()
+	{
+		if (Level + 1 >= statePrefabs.Count)
+			return;
+		UpdateRoomLevel();
+		SetState();
+		if (showUpgradeAnimation && stateInstance != null)
+			stateInstance.transform.DOPunchScale(Vector3.one * 0.2f, 0.5f);
+		UpdateButton();
+	}
 
-	private void ShowNotEnoughMoneyText() { }
+	private void ShowNotEnoughMoneyText()
+	{
+		upgradeButton.ShowNotEnoughMoney();
+	}
 
-	private void SetNewMoneyValue(int count) { }
+	private void SetNewMoneyValue(int count)
+	{
+		PlayerData.Instance.money.Value = count;
+	}
 
-	private void OpenButton() { }
+	private void OpenButton()
+	{
+		upgradeButton.OpenButton();
+	}
 
-	public void CloseButton() { }
+	public void CloseButton()
+	{
+		if (upgradeButton != null)
+			upgradeButton.CloseButton();
+	}
 
-	public void Clear() { }
+	public void Clear()
+	{
+		if (upgradeButton != null)
+			Destroy(upgradeButton.gameObject);
+		upgradeButton = null;
+	}
 
-	private bool IsCurrentStateReward() { return default(Boolean); }
+	/// <summary>
+	/// Whether the stage the button offers (the next one) is had by watching an ad.
+	/// </summary>
+	private bool IsCurrentStateReward()
+	{
+		return Level + 1 < statePrefabs.Count && statePrefabs[Level + 1].byReward;
+	}
 
-	public void UpdateButton() { }
+	/// <summary>
+	/// The button shows the next stage's price and whether it can be had now; with no stage left it
+	/// hides.
+	/// </summary>
+	public void UpdateButton()
+	{
+		if (upgradeButton == null)
+			return;
+		bool hasNext = Level + 1 < statePrefabs.Count;
+		upgradeButton.SetActive(hasNext);
+		if (!hasNext)
+			return;
+		upgradeButton.SetLevel(Level + 1);
+		upgradeButton.SetPrice(Format.Number(statePrefabs[Level + 1].price));
+		upgradeButton.SetButtonState(IsCurrentStateReward() ? UpgradeButton.ButtonState.Reward : IsCanBeUpgraded() ? UpgradeButton.ButtonState.Money : UpgradeButton.ButtonState.NoMoney);
+	}
 
-	public bool IsCanBeUpgraded() { return default(Boolean); }
+	public bool IsCanBeUpgraded()
+	{
+		return IsCurrentStateReward() || Level + 1 < statePrefabs.Count && PlayerData.Instance.money.Value >= statePrefabs[Level + 1].price;
+	}
 
 	[SerializeField]
 	private int startItemLevel = default(int);

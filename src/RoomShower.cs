@@ -1,5 +1,5 @@
-using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -19,21 +19,68 @@ public class RoomShower : Singleton<RoomShower>
 	private GameObject roomPrefab = default(GameObject);
 	private float time = default(float);
 
-	public void ShowRoom() { }
+	public void ShowRoom()
+	{
+		StartCoroutine(ShowRoomCoroutine());
+	}
 
-	public Room GetInstanceRoom() { return default(Room); }
+	public Room GetInstanceRoom()
+	{
+		if (room == null)
+		{
+			room = Instantiate(roomPrefab).GetComponent<Room>();
+		}
+		return room;
+	}
 
-	private IEnumerator ShowRoomCoroutine() { return default(IEnumerator); }
+	/// <summary>
+	/// The camera flies to the room's eye; its upgrade buttons come once it is there.
+	/// </summary>
+	private IEnumerator ShowRoomCoroutine()
+	{
+		GetInstanceRoom().gameObject.SetActive(true);
+		Eye.Instance.DoCamera(room.Eye, time);
+		yield return new WaitForSeconds(time);
+		room.SetButtons();
+		ShowTutorial();
+	}
 
-	private void ShowTutorial() { }
+	private void ShowTutorial()
+	{
+		if (!PlayerData.Instance.tutorials.Value.isShowedIdleTableFocus)
+		{
+			room.RoomItems[room.TutorialTableId].ActivateTutorialTouch();
+		}
+	}
 
-	public void HideTutorial() { }
+	public void HideTutorial()
+	{
+		PlayerData.Instance.tutorials.Value.isShowedIdleTableFocus = true;
+		PlayerData.Instance.tutorials.Save();
+		room.RoomItems[room.TutorialTableId].UpgradeButton.InTutorialFocus = false;
+	}
 
-	public void HideRoom() { }
+	public void HideRoom()
+	{
+		StartCoroutine(HideRoomCoroutine());
+	}
 
-	private IEnumerator HideRoomCoroutine() { return default(IEnumerator); }
+	private IEnumerator HideRoomCoroutine()
+	{
+		room.CloseAllButtons();
+		yield return new WaitForSeconds(time);
+		room.ClearRoom();
+		room.gameObject.SetActive(false);
+	}
 
-	protected override void Setup() { }
+	protected override void Setup()
+	{
+		ObjectFocuser = GetComponent<ObjectFocuser>();
+		time = 0.5f;
+	}
 
-	public bool IsAnyUpgradeAvailable() { return default(Boolean); }
+	public bool IsAnyUpgradeAvailable()
+	{
+		return GetInstanceRoom().RoomItems.Any(item => item.IsCanBeUpgraded());
+	}
 }

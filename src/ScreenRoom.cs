@@ -1,6 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using Lean.Pool;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,12 +7,18 @@ using VelneRen;
 
 public partial class ScreenRoom : MonoBehaviour, IScreenElement
 {
+    [SerializeField] private Slider normalBar;
+    [SerializeField] private TMP_Text normalBarText;
+
     public void CloseScreen()
     {
+        RoomShower.Instance.HideRoom();
+        UIScreens.Instance.Pop();
     }
 
     void IScreenElement.Prepare()
     {
+        RoomShower.Instance.ShowRoom();
     }
 
     #region Popup

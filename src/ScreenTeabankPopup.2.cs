@@ -1,12 +1,10 @@
-using Core.AssetManagement;
 using DG.Tweening;
-using Lean.Pool;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using VelneRen;
 
-public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
+public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 {
     public void CloseScreen()
     {
@@ -34,5 +32,5 @@ public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
 
     [SerializeField] private Image bg;
-    [SerializeField] private Teabank contrack;
+    [SerializeField] private TeaBank contrack;
 }

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// Day-end popup that shows a photo on a coin bank, lets the player skip or watch a rewarded ad,
 /// then resumes play.
 /// </summary>
-public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
+public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 {
     [SerializeField]
     private CustomButton x3Button;

@@ -58,7 +58,7 @@ public class WidgetMoneyCollector : MonoBehaviour, IScreenElement
 
 	private void UpdateMoneyWidgetField(int boostMoney, float durationUpdate, float delay = 0.5f)
 	{
-		int currentMoney = IntervalsDataManager.int_money.Value;
+		int currentMoney = PlayerData.Instance.money.Value;
 		int targetMoney = currentMoney + boostMoney;
 
 		// The tween writes every step into the stored money. OnComplete sets the exact target
@@ -67,12 +67,12 @@ public class WidgetMoneyCollector : MonoBehaviour, IScreenElement
 			DOTween.To(() => currentMoney, v =>
 				{
 					currentMoney = v;
-					IntervalsDataManager.int_money.Value = currentMoney;
+					PlayerData.Instance.money.Value = currentMoney;
 				}, targetMoney, durationUpdate)
 				.SetDelay(delay)
-				.OnComplete(() => IntervalsDataManager.int_money.Value = targetMoney);
+				.OnComplete(() => PlayerData.Instance.money.Value = targetMoney);
 		else
-			IntervalsDataManager.int_money.Value = targetMoney;
+			PlayerData.Instance.money.Value = targetMoney;
 	}
 
 }

@@ -241,19 +241,19 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 	private void UpdateMoneyWidgetField(int boostMoney, bool isAds, float durationUpdate, float delay= 0.5f)
 	{
 		
-		int currentMoney = IntervalsDataManager.int_money.Value;
+		int currentMoney = PlayerData.Instance.money.Value;
 		int targetMoney = currentMoney + boostMoney;
 
 		if (durationUpdate > 0)
 			DOTween.To(() => currentMoney, v =>
 				{
 					currentMoney = v;
-					IntervalsDataManager.int_money.Value = currentMoney;
+					PlayerData.Instance.money.Value = currentMoney;
 				}, targetMoney, durationUpdate)
 				.SetDelay(delay)
-				.OnComplete(() => IntervalsDataManager.int_money.Value = targetMoney);
+				.OnComplete(() => PlayerData.Instance.money.Value = targetMoney);
 		else
-			IntervalsDataManager.int_money.Value = targetMoney;
+			PlayerData.Instance.money.Value = targetMoney;
 	}
 
 }

@@ -1,4 +1,3 @@
-using Data;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -26,19 +25,52 @@ public class WidgetWallet : MonoBehaviour, IScreenElement
 
 	public RectTransform MoneyImageTransform => _moneyImageTransform;
 
-	public void MoneyPunch()
+	private void OnEnable()
 	{
+		PlayerData.Instance.money.OnChange += OnChangeMoney;
+		UpdateCounter();
 	}
 
+	private void OnDisable()
+	{
+		PlayerData.Instance.money.OnChange -= OnChangeMoney;
+	}
+
+	private void OnChangeMoney(int money)
+	{
+		UpdateCounter();
+	}
+
+	/// <summary>
+	/// The coin on the wallet punches, as when money lands in it.
+	/// </summary>
+	public void MoneyPunch()
+	{
+		tweener?.Kill(true);
+		_moneyImageTransform.localScale = Vector3.one;
+		tweener = _moneyImageTransform.DOPunchScale(Vector3.one * 0.3f, 0.3f, 5);
+	}
+
+	/// <summary>
+	/// Shows the money of the one store, PlayerData.money.
+	/// </summary>
 	public void UpdateCounter()
 	{
+		moneyCountText.text = Format.Number(PlayerData.Instance.money.Value);
 	}
 
 	public void Show(bool immediately)
 	{
+		gameObject.SetActive(true);
+		if (!immediately)
+		{
+			_moneyImage.color = new Color(1f, 1f, 1f, 0f);
+			_moneyImage.DOFade(1f, 0.3f);
+		}
 	}
 
 	public void Hide(bool immediately)
 	{
+		gameObject.SetActive(false);
 	}
 }
