@@ -123,6 +123,12 @@ public class PlayerData : SerializedMonoBehaviour
 
 	public PlayerPrefsData<int> roomPointsCount;
 
+	/// <summary>
+	/// The road map of orders: an entry "SheetN" (Stage N) for each sheet begun, and an entry "Day"
+	/// (Stage N) for each day on it.
+	/// </summary>
+	public PlayerPrefsData<List<PlayerData.RoomItemState>> roadState;
+
 	public PlayerPrefsData<PlayerData.CurrentKnife> currentKnife;
 
 	public PlayerPrefsData<PlayerData.Tutorals> tutorials;
@@ -144,6 +150,10 @@ public class PlayerData : SerializedMonoBehaviour
 		public RoomItem.ItemType type;
 
 		public int level;
+
+		public string Text;
+
+		public int Stage;
 	}
 
 	/// <summary>
