@@ -1,5 +1,6 @@
 /// <summary>
-/// The game's flow; the money it pays out is kept in the one store, PlayerData.money.
+/// The game's flow; the money it pays out is kept in the one store, PlayerData.money, the level in
+/// PlayerData.level.
 /// </summary>
 public class GameController : Singleton<GameController>
 {
@@ -11,5 +12,13 @@ public class GameController : Singleton<GameController>
 	public static void PlayMoney(int money)
 	{
 		PlayerData.Instance.money.Value += money;
+	}
+
+	/// <summary>
+	/// The player moves on to the next level, in the one store of the level, PlayerData.level.
+	/// </summary>
+	public void IncreaseLevel()
+	{
+		PlayerData.Instance.level.Value++;
 	}
 }

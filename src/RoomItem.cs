@@ -146,6 +146,8 @@ public class RoomItem : MonoBehaviour
 		if (showUpgradeAnimation && stateInstance != null)
 			stateInstance.transform.DOPunchScale(Vector3.one * 0.2f, 0.5f);
 		UpdateButton();
+		Idle.IdleModel.Instance.ModifyUpdate();
+		Idle.IdleModel.Instance.IdleProgress.UpdateDisplay(upgradeButton);
 	}
 
 	private void ShowNotEnoughMoneyText()

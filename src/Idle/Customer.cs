@@ -6,7 +6,7 @@ namespace Idle
 {
     public class Customer : MonoBehaviour
     {
-        [SerializeField] private Animator animator;
+        public Animator animator;
         /// <summary>
         /// The hash is computed once so animator calls avoid string lookups.
         /// </summary>

@@ -10,6 +10,10 @@ namespace Idle
         public float Multiplier => pathCreator.path.length;
 
         [SerializeField] PathCreator pathCreator;
+        /// <summary>
+        /// Where the slot's customer stands.
+        /// </summary>
+        public Transform pointer;
         RoomItem item;
 
         private void Awake()

@@ -126,11 +126,17 @@ namespace Idle
 			public long LastTimeReward => lastTimeReward;
 
 			/// <summary>
-			/// The customer starts walking: it moves on once every walkSpeed times 10 seconds from now.
+			/// The customer starts walking: it moves on once every walkSpeed times 10 seconds from now,
+			/// and pays once every delayReward seconds.
 			/// </summary>
 			private void requestMove()
 			{
 				lastTimeMove = DateTime.Now.ToUnixTimeSeconds();
+				// A new customer's reward time starts with its walk.
+				if (lastTimeReward == 0)
+				{
+					lastTimeReward = lastTimeMove;
+				}
 			}
 
 			public float CollectReward()
@@ -245,17 +251,19 @@ namespace Idle
 
 		/// <summary>
 		/// What the customers would have paid while the game was closed, at the offline rate and
-		/// no more than the cap of the player's level, is offered in the offline income widget.
+		/// no more than the cap of the player's level, is offered in the room by the offline income
+		/// widget.
 		/// </summary>
 		private IEnumerator CollectOfflineReward()
 		{
-			yield return null;
 			long now = DateTime.Now.ToUnixTimeSeconds();
 			float seconds = cutomers.Where(x => x.LastTimeReward > 0).Sum(x => now - x.LastTimeReward);
 			float reward = seconds / Mathf.Max(delayReward, 1f) * IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * modify * offlineMultiplier;
 			offlineRewardMoney.Value = Mathf.Min(Mathf.FloorToInt(reward), capReward[Mathf.Clamp(PlayerData.Instance.level, 0, capReward.Count - 1)]);
+			yield return null;
 			if (offlineRewardMoney > 0)
 			{
+				UIScreens.Instance.GoToScreen(TypeScreen.ROOM_SCREEN);
 				WidgetOfflineIncome widget = FindObjectOfType<WidgetOfflineIncome>(true);
 				widget.UpdateMoneyCount(offlineRewardMoney);
 				widget.Show(false);
@@ -274,12 +282,11 @@ namespace Idle
 		}
 
 		/// <summary>
-		/// The rewards grow with the room's upgrades, and so does the progress bar.
+		/// The rewards grow with the room's upgrades.
 		/// </summary>
 		public void ModifyUpdate()
 		{
 			modify = room.GetMultiplier();
-			IdleProgress.UpdateDisplay();
 		}
 
 		public void Launch()
