@@ -32,6 +32,13 @@ public class Database : Singleton<Database>
     public List<T> GetItemsByType<T>() where T : Item
 		=> Items.Where(x => x.GetType() == typeof(T)).Cast<T>().ToList();
 
+    /// <summary>
+    /// Writes each item with the names of its draped foods, one a line, to the items file.
+    /// </summary>
+    public void SaveToFile()
+        => System.IO.File.WriteAllLines(System.IO.Path.Combine(Application.persistentDataPath, "items.txt"),
+            Items.Select(x => x.ItemName + ":" + string.Join(",", x.DrapedFoods.Select(f => f.ItemName))));
+
     protected override void Setup()
     {
         SetStarterPackItems();

@@ -16,7 +16,7 @@ public class DecorationPhaseData : GamePhase
 	public override void Execute()
 	{
 		// The phase runs only when the inventory holds this item; otherwise it completes at once.
-		if (Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Item.References.Kek.ItemGuid))
+		if (Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid))
 		{
 			phaseInstance = GameObject.Instantiate(PrefabController.Instance.DecorationPhasePrefab).GetComponent<DecorationPhase>();
 			phaseInstance.SetDecorators(commonDecorators, rewardDecorator);
@@ -39,6 +39,7 @@ public class DecorationPhaseData : GamePhase
 
 	private void OnComplete()
 	{
+		CompletePhase();
 	}
 
 	#endregion

@@ -124,7 +124,7 @@ public class FoodBox : MonoBehaviour
 				button.Key.Food = item.Food;
 				button.Key.DrapedFoods = item.DrapedFoods;
 				button.Key.Object.drapedObject = item.DrapedFoods[0].Food.GetDecorator();
-				button.Key.IsBought = true;
+				button.Key.Buyed = true;
 			}
 		}
 

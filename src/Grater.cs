@@ -131,6 +131,8 @@ public class Grater : MonoBehaviour
     {
 		foodTransform = food;
 		this.food = food != null ? food.GetComponent<Food>() : null;
+		food.SetParent(foodPos, false);
+		this.food.OnGet();
 		StartCoroutine(SetFoodCoroutine());
 	}
 
@@ -195,7 +197,7 @@ public class Grater : MonoBehaviour
 		if ((Mathf.Abs(distanceCounter) > distanceToGeneratePieces) && foodTransform != null)
 		{
 			distanceCounter = 0;
-			food.Cutted.GenerateParticles(typeOfPieces);
+			food.Cutted.GeneratePieces(typeOfPieces);
 			MMVibrationManager.Haptic(HapticTypes.LightImpact);
 		}
 

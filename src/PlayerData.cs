@@ -114,6 +114,8 @@ public class PlayerData : SerializedMonoBehaviour
 
 	public PlayerPrefsData<bool> canCollectTeabank;
 
+	public PlayerPrefsData<int> countOfWatchedRewards;
+
 	/// <summary>
 	/// Inventory items are identified only by name.
 	/// </summary>

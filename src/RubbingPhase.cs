@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using MoreMountains.NiceVibrations;
 using Food = Rubbing.Food;
-using Tutorial;
 
 public class RubbingPhase : MonoBehaviour
 {
@@ -43,15 +42,14 @@ public class RubbingPhase : MonoBehaviour
 		CountDropParticles = 0;
 
 		CreateFoodBox();
-		CreateGrater();
 		CybedexTutorial.Instance.ShowAction = null;
 
-		if (Tutorial.Tutorial.SelectOrderPhaseType ==
+		if (Tutorial.SelectOrderPhaseType ==
 #if UNITY_EDITOR
 			Tutorial.TutorialType.Rubbing)
 			ApplicationManager.Instance.AppState = ApplicationState.Pause;
 #else
-			Tutorial.TutorialType.Rubbing && ApplicationManager.Instance.AppState == ApplicationState.Pause)
+			Tutorial.TutorialType.Rubbing && AGameState.CurrentMode == GameMode.Pause)
 			return;
 #endif
 	}
@@ -70,6 +68,7 @@ public class RubbingPhase : MonoBehaviour
 
 		foodBox.SetFood(drapedFood);
 		foodBox.SetRewardFood(rewardDrapedFood);
+		CreateGrater();
 	}
 
 	// Return random food
@@ -119,7 +118,7 @@ public class RubbingPhase : MonoBehaviour
 		var food = mechanicItem.RewardFood;
 		var random = Random.Range(0, food.DrapedFoods.Count);
 		var drapedFood = food.DrapedFoods[random];
-		if(food.DrapedFoods.Count >1 && DataController.Instance.PlayerData.CountOfWatchedRewards != 0)
+		if(food.DrapedFoods.Count >1 && PlayerData.Instance.countOfWatchedRewards != 0)
 			food.DrapedFoods.RemoveAt(random);
 
 		return drapedFood;
@@ -140,6 +139,7 @@ public class RubbingPhase : MonoBehaviour
 	{
 		var go = GameObject.Find("=== Graters ===").GetComponentInChildren<Grater>(true).gameObject;
 		grater = go.GetComponent<Grater>();
+		foodBox.TryGetFood(foodBox.GetComponentInChildren<Food>().transform, food => { grater.SetFood(food); currentFood = grater.CurrentFood; });
 		go.SetActive(true);
     }
 
@@ -216,6 +216,7 @@ public class RubbingPhase : MonoBehaviour
 
 	private void OnComplete()
 	{
+		currentFood = null;
 		StopAllCoroutines();
 		StartCoroutine(CompleteCoroutine());
 
@@ -229,8 +230,8 @@ public class RubbingPhase : MonoBehaviour
 		Order.Steppers.MaxSteps = Order.Steppers.Value;
 		var intro = Intro.Intro.Instance;
 		intro.StopAllCoroutines();
-		for (int i = 0; i < foodBox.graterPrefab.transform.childCount; i++)
-			foodBox.graterPrefab.transform.GetChild(i).DOPause();
+		for (int i = 0; i < grater.transform.childCount; i++)
+			grater.transform.GetChild(i).DOPause();
 		intro.StartCoroutine(intro.Sequence(sizeProgress, OnCompleteAction));
 	}
 }

@@ -10,25 +10,23 @@ public class RubbingPhaseData : GamePhase
 
     private RubbingPhase phaseInstance;
 
-    /// <summary>
-    /// Only unsubscribes from the phase instance; nothing here subscribes, so this is a no-op
-    /// unless the handler was attached elsewhere.
-    /// </summary>
     public override void Clear()
     {
         if (phaseInstance != null)
         {
-            phaseInstance.OnComplete -= OnComplete;
+            Destroy(phaseInstance.gameObject);
         }
     }
 
     public override void Execute()
     {
-        phaseInstance.StartPhase();
+        phaseInstance.SetFood(commonFood, rewardFood);
+        phaseInstance.Launch(OnComplete);
     }
 
     public override void Prepare(LevelData levelData)
     {
+        phaseInstance = Instantiate(PrefabController.Instance.RubbingPhasePrefab).GetComponent<RubbingPhase>();
     }
 
     private void OnComplete()

@@ -11,6 +11,17 @@ public class Tutorial : Singleton<Tutorial>
         Right
     }
 
+    public enum TutorialType
+    {
+        None,
+        Rubbing
+    }
+
+    /// <summary>
+    /// The phase whose tutorial is being shown, None when no tutorial is.
+    /// </summary>
+    public static TutorialType SelectOrderPhaseType { get; set; }
+
     [SerializeField] private SpriteRenderer spriteRenderer;
 
     public void SetOnlySprite(float x, float y, PositionType positionType, Sprite sprite)

@@ -13,5 +13,7 @@ namespace Inventory
 		public List<Grater> withGratersWorks;
 		public bool isRewardFood;
 		public bool isBonusLevelFood;
+
+		public Transform DecoratorPrefab => foodPrefab.transform;
 	}
 }

@@ -42,6 +42,7 @@ namespace Inventory
         public MechanicIngredientType type;
 
         public string ItemName => name;
+        public string ItemGuid => name;
 
         /// <summary>
         /// Owned while the player's saved inventory lists the item by its name.
@@ -57,6 +58,33 @@ namespace Inventory
                     inventory.Value.Add(new PlayerData.Item { name = ItemName });
                 inventory.Save();
             }
+        }
+
+        [Header("Food Params")]
+        public Rubbing.Food Food;
+        /// <summary>
+        /// The foods that go with this item (the grater's foods), and the item whose foods a reward
+        /// gives.
+        /// </summary>
+        public List<DrapedFood> DrapedFoods = new List<DrapedFood>();
+        public Item RewardFood;
+        /// <summary>
+        /// How the item shows on its inventory button.
+        /// </summary>
+        public ItemObject Object = new ItemObject();
+
+        /// <summary>
+        /// The items the game's code asks for by name: Kek opens the decoration.
+        /// </summary>
+        public static class References
+        {
+            public static Item Kek => Database.Instance.GetItemByName(nameof(Kek));
+        }
+
+        [System.Serializable]
+        public class ItemObject
+        {
+            public GameObject drapedObject;
         }
     }
 }

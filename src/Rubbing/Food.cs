@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DG.Tweening;
 using UnityEngine;
 
 namespace Rubbing
@@ -98,31 +99,136 @@ namespace Rubbing
 		/// </summary>
 		public int CountDropParticles { get; set; } = 25;
 		
+		[SerializeField]
+		private Transform cameraPoint;
+
+		private Transform piecesContainer;
+
+		private bool isOnGrater;
+
+		private Vector3 lastPosition;
+
+		private float piecesDistance;
+
+		/// <summary>
+		/// The point of the food that meets the grater, in the world and in the food's own frame.
+		/// </summary>
+		public Transform InCutPos => cutPlane;
+
+		public Vector3 InCutPosLocal => cutPlane.localPosition;
+
+		/// <summary>
+		/// Where the camera looks at the food from.
+		/// </summary>
+		public Transform Camera => cameraPoint;
+
+		/// <summary>
+		/// The food as it is cut: its pieces and its cut are its own.
+		/// </summary>
+		public Food Cutted => this;
+
+		/// <summary>
+		/// Holds a container per batch of pieces; a container goes once its pieces have dropped.
+		/// </summary>
+		public Transform PiecesContainer => piecesContainer;
+
+		public bool IsCutted => isRubbed;
+
+		/// <summary>
+		/// The pieces grated off so far.
+		/// </summary>
+		public int PieceCount { get; private set; }
+
+		public Tween DOPath { get; private set; }
+
 		private void Awake() {
+			renderer = model.GetComponentInChildren<Renderer>();
+			startRotation = transform.localRotation;
+			startLocalModelOffset = currentModelLocalPosition = model.localPosition;
+			// The model wears away toward the cut plane.
+			forwardDiraction = (cutPlane.localPosition - model.localPosition).normalized;
+			piecesContainer = new GameObject(name + " Pieces").transform;
 		}
 		
+		/// <summary>
+		/// While on the grater, the way the food is rubbed along wears it down.
+		/// </summary>
 		private void Update() {
+			if (isOnGrater)
+				MoveModelToPlane(Vector3.Distance(lastPosition, transform.position) * force * cutSpeedMultiplier);
+			lastPosition = transform.position;
 		}
 		
+		/// <summary>
+		/// A batch of pieces of the given type falls from the cut, if the food was worn since the last
+		/// batch; each piece drops away within a second.
+		/// </summary>
 		public void GeneratePieces(PieceType pieceType) {
+			if (currentDistance <= piecesDistance)
+				return;
+			piecesDistance = currentDistance;
+			var container = new GameObject("Batch").transform;
+			container.SetParent(piecesContainer, false);
+			foreach (GameObject prefab in foodPieces.Find(x => x.type == pieceType).prefabs)
+				Destroy(Instantiate(prefab, cutPlane.position, Quaternion.identity, container), UnityEngine.Random.Range(0.3f, 0.9f));
+			PieceCount += container.childCount;
+			Destroy(container.gameObject, 1f);
+			MoreMountains.NiceVibrations.MMVibrationManager.Haptic(_hapticType);
 		}
 		
+		/// <summary>
+		/// Wears the model the given distance toward the cut plane; worn by cutLength, it is rubbed.
+		/// </summary>
 		public void MoveModelToPlane(float distance) {
+			currentDistance = Mathf.Min(currentDistance + distance, cutLength);
+			currentModelLocalPosition = startLocalModelOffset + forwardDiraction * currentDistance;
+			model.localPosition = currentModelLocalPosition;
+			isRubbed = currentDistance >= cutLength;
 		}
 		
 		public void OnReturn() {
+			isOnGrater = false;
+			SetBoxTransform();
 		}
 		
 		public void OnGet() {
+			isOnGrater = true;
+			lastPosition = transform.position;
+			SetGraterTransform();
+		}
+		
+		/// <summary>
+		/// The cut shows: the model slides onto the cut plane, at once or animated.
+		/// </summary>
+		/// <summary>
+		/// The food as a decorator shows: its model.
+		/// </summary>
+		public GameObject GetDecorator() => model.gameObject;
+
+		public void GenerateMesh(bool animate) {
+			DOPath = model.DOMove(cutPlane.position, animate ? 0.3f : 0f);
+		}
+		
+		/// <summary>
+		/// The food's particles, in its colour, burst where the model is.
+		/// </summary>
+		public void GenerateParticles() {
+			var effect = Instantiate(particles, model.position, Quaternion.identity).GetComponent<ParticleSystem>();
+			var main = effect.main;
+			main.startColor = particlesColor;
+			Destroy(effect.gameObject, 2f);
 		}
 		
 		private void OnDrawGizmos() {
 		}
 		
 		public void SetBoxTransform() {
+			transform.localPosition = foodBoxOffset;
+			transform.localRotation = Quaternion.Euler(rotationOnBox);
 		}
 		
 		public void SetGraterTransform() {
+			transform.localRotation = startRotation;
 		}
 		
 		[Serializable]
