@@ -10,6 +10,13 @@ public class Administrator : Singleton<Administrator>
 
     public Substance Substance => substance;
     public PlayerSettings Settings { get; } = new PlayerSettings();
+    public GameState CurrentGameState => GameStateManager.State;
+
+    /// <summary>
+    /// The prefab of the given name in a folder of the game's resources.
+    /// </summary>
+    public GameObject GetPrefabFromResources(string folder, string prefabName)
+        => Resources.Load<GameObject>($"{folder}/{prefabName}");
 
     public class PlayerSettings
     {

@@ -10,6 +10,8 @@ public class Flavoring : MonoBehaviour
 
     public bool IsShaking { get; private set; }
 
+    public bool IsCompleted => isCompleted;
+
     [SerializeField] private List<GameObject> defaultFlavorings;
     [SerializeField] private float durationShaking;
     
@@ -40,6 +42,12 @@ public class Flavoring : MonoBehaviour
     
     private void OnEnable()
     {
+        if (rewardSpicePlace.childCount > 0)
+        {
+            rewardSpiceGO = rewardSpicePlace.GetChild(0).gameObject;
+            rewardSpice = rewardSpiceGO.GetComponentInChildren<RewardSpice>();
+        }
+
         foreach (var item in commonSpicesPlace)
         {
             item.DOLocalRotate(new Vector3(0, 0, -45), 1f)
@@ -123,6 +131,16 @@ public class Flavoring : MonoBehaviour
             // defaultFlavorings.
             spice.GetComponent<SlicedSpicesPlace>().sliceSpice = Administrator.Instance.GetPrefabFromResources("Spices/Prefabs", $"{spice.name} {slicedRolls[index].name}");
         }
+    }
+
+    /// <summary>
+    /// The finger shakes the spice while it is down; once let go, the spices are checked.
+    /// </summary>
+    private void Update()
+    {
+        IsShaking = Input.GetMouseButton(0);
+        InputCheck(IsShaking);
+        Shake();
     }
 
     private void InputCheck(bool isShaking)

@@ -9,6 +9,8 @@ using UnityEngine;
 /// </summary>
 public class NigiriPhase : MonoBehaviour, IOrder
 {
+    public event System.Action OnComplete;
+
     [SerializeField] public ExtruderMachine extruderMachine;
     
     [SerializeField] public NigiriLevel level;
@@ -62,7 +64,7 @@ public class NigiriPhase : MonoBehaviour, IOrder
     public void Launch()
     {
         // The machine gets this phase before Launch, so it already has it when it starts.
-        extruderMachine.SetupPhase(this);
+        extruderMachine.Prepare(this);
         extruderMachine.Launch();
         
         _phaseProgressBar = 
@@ -128,6 +130,8 @@ public class NigiriPhase : MonoBehaviour, IOrder
                     fish.BaseHitMaterial();
             }
 
+            _isOverPlate = level.plates.Exists(plate => plate.IntersectRay(new Ray(level.extruder.transform.position, Vector3.down)));
+
             // A tap stops the machine only while over a plate. The return skips the exception-area
             // check, so only one DoStop starts this frame.
             if (InputController.Instance.GetInput() && _isOverPlate)
@@ -156,7 +160,9 @@ public class NigiriPhase : MonoBehaviour, IOrder
         yield return new WaitForEndOfFrame();
         AudioEffectPlayer.Instance.StopFX.Play();
         isLaunch = false;
-        extruderMachine.End();
+        yield return StartCoroutine(extruderMachine.Stop());
+        GetResult();
+        OnComplete?.Invoke();
     }
 
     IEnumerator PrepareNigiri()

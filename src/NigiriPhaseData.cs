@@ -42,6 +42,7 @@ public class NigiriPhaseData : GamePhase
             nigiriPhase.SetupShapeData(_shapeData);
             
             nigiriPhase.Prepare(level);
+            nigiriPhase.OnComplete += CompletePhase;
         }
     }
 }

@@ -11,6 +11,7 @@ using UnityEngine;
 /// </summary>
 public class NigiriSurvingPhase : MonoBehaviour
 {
+    public event System.Action OnComplete;
 
     [SerializeField] private Camera eyeAnchor;
 
@@ -316,7 +317,7 @@ public class NigiriSurvingPhase : MonoBehaviour
             yield return new WaitForSeconds(0.9f);
         }
 
-        yield break;
+        OnComplete?.Invoke();
     }
 
     /// <summary>

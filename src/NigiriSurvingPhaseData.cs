@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class NigiriSurvingPhaseData : GamePhase
 {
-    NigiriSurvingPhase nigiriSliceSurvingPhase;
+    [SerializeField] NigiriSurvingPhase nigiriSliceSurvingPhase;
     [SerializeField] ExtruderShapeData fishShapeData;
 
     public OrderPhaseType PhaseType
@@ -34,6 +34,7 @@ public class NigiriSurvingPhaseData : GamePhase
                 Instantiate(nigiriSliceSurvingPhase,Vector3.zero,Quaternion.identity);
 
             nigiriSliceSurvingPhase.Prepare();
+            nigiriSliceSurvingPhase.OnComplete += CompletePhase;
         }
     }
 }

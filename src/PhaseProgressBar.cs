@@ -38,6 +38,27 @@ public class PhaseProgressBar : MonoBehaviour
     public bool IsWaveBlock { get; set; }
     public bool IsProgress { get; set; }
 
+    /// <summary>
+    /// While set, the bar records the time since, and shows it.
+    /// </summary>
+    public bool IsStartRecord { get; set; }
+    private float _recordTime;
+
+    /// <summary>
+    /// The recorded time in hundredths of a second.
+    /// </summary>
+    public float GetTimeFormat() => _recordTime * 100f;
+
+    /// <summary>
+    /// The recorded time has passed the allowed area's end (in seconds).
+    /// </summary>
+    public bool IsExceptionArea(float min, float max) => _recordTime > max;
+
+    public void Blink()
+    {
+        _progressImage.DOFade(0f, 0.1f).SetLoops(4, LoopType.Yoyo);
+    }
+
     public void AddFill(float fill)
     {
         _fill += fill;
@@ -51,6 +72,12 @@ public class PhaseProgressBar : MonoBehaviour
 
     private void Update()
     {
+        if (IsStartRecord)
+        {
+            _recordTime += Time.deltaTime;
+            _progressImage.fillAmount = _recordTime;
+        }
+
         // The pour is over once the bar is full or has not risen for a second.
         if (_fill > 0f && (_fill >= 1f || Time.time - _lastFillTime > 1f))
             Complete();

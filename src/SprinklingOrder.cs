@@ -10,6 +10,7 @@ public class SprinklingOrder : MonoBehaviour, IOrder
 
     private void Start()
     {
+        Order.Register(this);
     }
 
     public int GetResult()

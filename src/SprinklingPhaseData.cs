@@ -15,10 +15,17 @@ public class SprinklingPhaseData : GamePhase
   public override void Execute()
   {
     // A new phase instance is built on every run.
-    phaseInstance = new SprinklingPhase(commonSpice: commonSpice, specialRewardSpice: specialRewardSpice);
+    phaseInstance = SprinklingPhase.Create(commonSpice: commonSpice, specialRewardSpice: specialRewardSpice);
+    SprinklingPhase.OnComplete += OnComplete;
 
 
     phaseInstance.Execute();
+  }
+
+  private void OnComplete()
+  {
+    SprinklingPhase.OnComplete -= OnComplete;
+    CompletePhase();
   }
 
   public override void Clear()
