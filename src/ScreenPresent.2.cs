@@ -1,17 +1,17 @@
 using System.Collections;
 using System.Collections.Generic;
-using Core.AssetManagement;
 using Coffee.UIExtensions;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using PvZ.Utils;
 using VelneRen;
 
 public partial class ScreenPresent : MonoBehaviour, IScreenElement
 {
     public void CloseScreen()
     {
-        UIManager.Instance.HideCurrentScreen();
+        UIScreens.Instance.HideCurrentScreen();
     }
 
     void IScreenElement.Prepare()
@@ -123,4 +123,6 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
     [SerializeField] private UIParticle coinEffect;
 
     [SerializeField] private TMPro.TextMeshProUGUI _rewardText, _rewardText1;
+
+    private readonly SequencePool _sequencePool = new SequencePool();
 }

@@ -25,6 +25,10 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
     public GameObject presentObj;
     void Start()
     {
+        openPresentButton.Click(GetPresent);
+        rewardOpenPresentButton.Click(GetPresentByReward);
+        takePresentButton.Click(TakePresent);
+        noThxButton.Click(SkipPresent);
     }
 
     public void Show(bool immediately)
@@ -52,15 +56,22 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
         gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// The present opens once the rewarded ad has been watched.
+    /// </summary>
     private void GetPresentByReward()
     {
+        AdsController.Instance.ShowRewardVideo("present_open", "", rewarded =>
+        {
+            if (rewarded)
+                GetPresent();
+        });
     }
 
     private void TakePresent()
     {
 
-        var confeti = GameManager.Instance.MainManager.ObjectsProvider.GetParticleObject("ConfettiPresent");
-        confeti.transform.position = topText.transform.position;
+        GameManager.Instance.Particle("ConfettiPresent", false, topText.transform.position);
         takePresentButton.gameObject.SetActive(false);
     }
 
@@ -78,16 +89,13 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
         // Hides this screen first, then routes the flow: a lost level reopens the revive prompt,
         // and any other state goes to the Progress screen.
         this.Hide(false);
-        var level = GameManager.Instance.CurrentLevel;
-        // The null-conditional means a UIManager that is not a GameUIManager shows nothing on a
-        // loss.
-        if (level.CurrentLevelState == GameState.Lose)
+        if (GameStateManager.State == GameState.Lose)
         {
-            (level.UIManager as GameUIManager)?.ShowRevive(true);
+            UIScreens.Instance.GoToScreen(TypeScreen.FAIL_GAME, true);
         }
         else
         {
-            level.UIManager.ShowScreen(ScreenType.Progress);
+            UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS);
         }
     }
 
@@ -126,7 +134,7 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
         DOTween.Sequence().Append(topText.transform.DOScale(1, 0.3f)).AppendInterval(0.2f);
         yield return new WaitForSeconds(0.25f);
         DOTween.Sequence().Append(takePresentButton.transform.DOScale(1, 0.2f));
-        DOTween.Sequence().Append(UIMaster.FadeAlpha(takePresentButton.GetComponent<CanvasGroup>(), 1f, 0.2f));
+        DOTween.Sequence().Append(takePresentButton.GetComponent<CanvasGroup>().DOFade(1f, 0.2f));
        
     }
     private void MechanicPresent()
@@ -145,7 +153,6 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
     }
     private IEnumerator GetPresentCoroutine()
     {
-        var manager = GameManager.Instance.MainManager;
       
         noThxButton.gameObject.SetActive(false);
         // Fixed waits totaling 1.2 s before the buttons are hidden, which lets the ButtonHide
@@ -184,7 +191,6 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
         {
            
 
-            var obj = manager.ObjectsProvider.GetParticleObject(item.Type.ToString());
             if (item.Type == models.RewardBundleItemType.Currency)
             {
                 name = "Coins";
@@ -230,8 +236,8 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
                     imgname = "ScratchedKnifeIcon";
                     desc = "Knife";
                 }
-                // Only Present rewards are added to manager.Presents, keyed by ContentId.
-                manager.Presents.TryAddPart(item.ContentId, true);
+                // Only Present rewards join the inventory: the chest's present item.
+                Chest.Instance.Present.Buyed = true;
             }
             _presentName.text = name;
             // Removes icons left over from the previous item before a new one is added. The true
@@ -264,7 +270,7 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
 
 
 
-            obj.transform.position = lightImage.transform.position;
+            GameManager.Instance.Particle(item.Type.ToString(), false, lightImage.transform.position);
             _presentTypeTitle.gameObject.SetActive(true);
             _presentTypeTitle.text = desc;
 

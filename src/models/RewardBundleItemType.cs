@@ -1,0 +1,9 @@
+namespace models
+{
+    public enum RewardBundleItemType
+    {
+        Currency,
+        Item,
+        Present
+    }
+}
