@@ -6,14 +6,18 @@ public class AnimationSound : UnityEngine.MonoBehaviour
 	// Methods
 	public void PlaySoundEffect(SoundEffect effect)
 	{
+		effect.Play();
 	}
 	public void PlaySoundEffect3D(SoundEffect effect)
 	{
+		effect.Play3D(transform.position);
 	}
 	public void PlaySoundGroup(SoundGroup soundGroup)
 	{
+		soundGroup.Play();
 	}
 	public void PlaySoundGroup3D(SoundGroup soundGroup)
 	{
+		soundGroup.Play3D(transform.position);
 	}
 }

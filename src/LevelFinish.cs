@@ -1,6 +1,6 @@
 using System.Collections;
 using DG.Tweening;
-using Sounds.NewSoundSystem;
+using NewSoundSystem;
 using UnityEngine;
 
 public class LevelFinish : MonoBehaviour

@@ -1,7 +1,7 @@
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
-using Sounds.NewSoundSystem;
+using NewSoundSystem;
 using Debug = UnityEngine.Debug;
 
 /// <summary>

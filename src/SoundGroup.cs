@@ -20,9 +20,13 @@ public class SoundGroup : ScriptableObject
     [HorizontalGroup] [Button]
     public void Play()
     {
+        if (soundEffects.Count > 0)
+            soundEffects[Random.Range(0, soundEffects.Count)].Play(volume);
     }
     
     public void Play3D(Vector3 position)
     {
+        if (soundEffects.Count > 0)
+            soundEffects[Random.Range(0, soundEffects.Count)].Play3D(position, volume);
     }
 }

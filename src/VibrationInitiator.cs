@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MoreMountains.NiceVibrations;
+using SaveSystem;
 using UnityEngine;
 
 /// <summary>
@@ -39,8 +40,8 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
 
     private int _currentX = 0;
     
-    private bool _isActive;
-    
+    public static int light, medium, heavy, success, warning, failure, selection;
+
     private Coroutine _vibrationCoroutine;
     private ComplexSurface.IngredientTypes currentIngredient;
     
@@ -65,6 +66,7 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
 
     protected override void Setup()
     {
+        MMVibrationManager.SetHapticsActive(SaveController.IsVibrationOn);
     }
 
     #endregion
@@ -180,13 +182,14 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
         Vibrate(0, 0);
         if(_vibrationCoroutine != null)
             StopCoroutine(_vibrationCoroutine);
+        _vibrationCoroutine = null;
     }
 
     private IEnumerator Vibrating()
     {
         while (true)
         {
-            if (!_isActive)
+            if (!isActive)
             {
                 StopVibration();
                 // The loop clears its own handle before exiting, so a later update can start a new
