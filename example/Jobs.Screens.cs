@@ -47,7 +47,7 @@ public static partial class Jobs
         ui.GoToScreen(TypeScreen.BONUS_GAME_HUD);
         Expect("GoToScreen(BONUS_GAME_HUD)", "ScreenBonusGameplay");
         Tap(UnityEngine.Object.FindObjectOfType<ScreenBonusGameplay>(), "homeButton");
-        Expect("bonus: home");
+        Expect("bonus: home", "ScreenStartSlice");
 
         ui.GoToScreen(TypeScreen.GAME_HUD);
         Expect("GoToScreen(GAME_HUD)", "ScreenGameplay");
