@@ -27,7 +27,7 @@ public static partial class Jobs
         Pointer.Click(GameObject.Find("soundButton"));
         Pointer.Click(GameObject.Find("vibrationButton"));
         Engine.Step(40);
-        Console.WriteLine($"switched off: saved sound {PlayerPrefs.GetInt(SaveController.MusicKey)}, vibration {PlayerPrefs.GetInt(SaveController.VibrationKey)}; "
+        Console.WriteLine($"switched off: saved {PlayerPrefs.GetString(nameof(PlayerData.settings))}; "
             + $"off marks at scale {GameObject.Find("soundButtonOff").transform.localScale.x}, {GameObject.Find("vibrationButtonOff").transform.localScale.x}");
         Engine.Step(30);
         chef.PlaySoundEffect(effect);

@@ -1,30 +1,45 @@
 using MoreMountains.NiceVibrations;
-using UnityEngine;
 
 namespace SaveSystem
 {
     /// <summary>
-    /// The player's sound and vibration switches, kept in the save (PlayerPrefs); both are on until
-    /// the player turns them off.
+    /// The player's sound and vibration switches, kept in the save (PlayerData.settings); the first
+    /// run turns both on.
     /// </summary>
     public static class SaveController
     {
-        public const string MusicKey = "Settings.IsMusicOn";
-        public const string VibrationKey = "Settings.IsVibrationOn";
-
         public static bool IsMusicOn
         {
-            get => PlayerPrefs.GetInt(MusicKey, 1) == 1;
-            set => PlayerPrefs.SetInt(MusicKey, value ? 1 : 0);
+            get => Settings.isSoundEnable;
+            set
+            {
+                Settings.isSoundEnable = value;
+                PlayerData.Instance.settings.Save();
+            }
         }
 
         public static bool IsVibrationOn
         {
-            get => PlayerPrefs.GetInt(VibrationKey, 1) == 1;
+            get => Settings.isVibrationEnable;
             set
             {
-                PlayerPrefs.SetInt(VibrationKey, value ? 1 : 0);
+                Settings.isVibrationEnable = value;
+                PlayerData.Instance.settings.Save();
                 MMVibrationManager.SetHapticsActive(value);
+            }
+        }
+
+        private static PlayerData.Settings Settings
+        {
+            get
+            {
+                PlayerPrefsData<PlayerData.Settings> data = PlayerData.Instance.settings;
+                if (!data.Value.isFirstRunActivated)
+                {
+                    data.Value.isSoundEnable = data.Value.isVibrationEnable = data.Value.isFirstRunActivated = true;
+                    data.Save();
+                }
+                return data.Value;
             }
         }
     }
