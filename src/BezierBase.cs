@@ -11,6 +11,11 @@ public class BezierBase
     public Vector3 p1;
     public Vector3 p2;
 
+    /// <summary>
+    /// Points sampled along the curve when it is followed step by step.
+    /// </summary>
+    public int sampleCount = 10;
+
     float t;
 
     /// <summary>

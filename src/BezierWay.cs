@@ -8,7 +8,29 @@ public partial class BezierWay : MonoBehaviour
     /// <summary>
     /// Each process tracks distance travelled and the normalized t = distance / length.
     /// </summary>
-    public List<BezierProcess> bezierProcesses;
+    public List<BezierProcess> bezierProcesses = new List<BezierProcess>();
+
+    [SerializeField]
+    private BezierBase bezier = new BezierBase();
+
+    /// <summary>
+    /// Point of the way's own curve at t, in world space.
+    /// </summary>
+    public Vector3 evaluate(float t)
+    {
+        return bezier.GetPoint(t, transform.localToWorldMatrix);
+    }
+
+    /// <summary>
+    /// Where the process following these points has got to: the quadratic Bezier at its t, which
+    /// stops at point3.
+    /// </summary>
+    private Vector3 GetPositionInBezier(Vector3 point1, Vector3 point2, Vector3 point3)
+    {
+        var process = bezierProcesses.Find(x => x.point1 == point1 && x.point2 == point2 && x.point3 == point3);
+        float t = Mathf.Clamp01(process.t);
+        return (1 - t) * (1 - t) * point1 + 2 * (1 - t) * t * point2 + t * t * point3;
+    }
 
     public void FollowWay(Transform obj, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
     {

@@ -34,6 +34,16 @@ public partial class ComplexSurface : MonoBehaviour
     [SerializeField]
     private SoundEffect rollSfxOverride;
 
+    [SerializeField]
+    private SurfaceType surfaceType;
+
+    [SerializeField]
+    private int damageMultiplier = 1;
+
+    public GameObject ingredient;
+
+    private Collider complexCollider;
+
     [SerializeField, MinMaxSlider(0, 1f)]
     private Vector2 clip;
 
@@ -88,8 +98,48 @@ public partial class ComplexSurface : MonoBehaviour
     public float Angle => (calculatedBounds.center - StartPosition).GetAngle();
     public NewRollingSurface[] Surfaces => this.surfaces;
     public Vector3 StartPosition => _startPosition;
+    public Collider ComplexCollider => complexCollider != null ? complexCollider : complexCollider = GetComponentInChildren<Collider>();
+    public bool IsOpen { get; private set; }
+    public float LengthForLevel => RollLength;
+    /// <summary>
+    /// Length of the part left after slicing: the clip range of the full length.
+    /// </summary>
+    public float PoliedLenght => Lenght * (ClipMax - ClipMin);
+    public float Thickness => meshBounds.size.y;
+    public SurfaceType SurfaceType => surfaceType;
+    public int DamageMultiplier => damageMultiplier;
     private void Start(){
         Setup();
+    }
+
+    private void Setup()
+    {
+        _startPosition = transform.position;
+        Evaluate();
+    }
+
+    /// <summary>
+    /// Opens the layer for rolling when its level starts.
+    /// </summary>
+    public void Launch(Vector3 finishPosition)
+    {
+        IsOpen = true;
+    }
+
+    public Data GetData()
+    {
+        return new Data { length = PoliedLenght };
+    }
+
+    /// <summary>
+    /// Fits the rolled layers to the roll's radius and winds them up to the current normalize.
+    /// </summary>
+    public void ApplyRadius(float radius, Matrix4x4 rollMatrix)
+    {
+        foreach (NewRollingSurface surface in surfaces)
+        {
+            surface.ApplyRadius(radius);
+        }
     }
 
     public void OnRegister()
@@ -393,6 +443,14 @@ public partial class ComplexSurface : MonoBehaviour
         Noodles = 18,
         FishClean = 19,
         Nigiri = 20,
-        All = 21
+        All = 21,
+        Berry = 22,
+        Matcha = 23,
+        Yellow = 24
+    }
+
+    public struct Data
+    {
+        public float length;
     }
 }

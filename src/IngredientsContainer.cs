@@ -9,8 +9,31 @@ public class IngredientsContainer : Singleton<IngredientsContainer>
 {
     public List<Ingredient> ingredients;
 
+    [SerializeField]
+    private int ingredientSpawnCount;
+
+    public List<Ingredient> IngredientsList => ingredients;
+
+    /// <summary>
+    /// How many ingredient bars appear one after another; the rest appear with the last.
+    /// </summary>
+    public int IngredientSpawnCount => ingredientSpawnCount;
+
     protected override void Setup()
     {
+    }
+
+    /// <summary>
+    /// Scale of the ingredient's item in the UI; null for a type the container does not hold.
+    /// </summary>
+    public float? GetIngredientSize(ComplexSurface.IngredientTypes type)
+    {
+        return ingredients.Find(x => x.ingredientType == type)?.uiSize;
+    }
+
+    public Sprite RequestUISprite(ComplexSurface.IngredientTypes type)
+    {
+        return ingredients.Find(x => x.ingredientType == type)?.sprite;
     }
     
     /// <summary>
@@ -19,7 +42,9 @@ public class IngredientsContainer : Singleton<IngredientsContainer>
     [Serializable]
     public class Ingredient
     {
-        public ComplexSurface.IngredientTypes type;
+        public ComplexSurface.IngredientTypes ingredientType;
         public Sprite sprite;
+        public float uiSize = 1f;
+        public int quantity = 1;
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Every lookup by name returns null regardless of the list contents.
+/// The knife prefabs, looked up by name.
 /// </summary>
 public class KnifeDatabaseOld : Singleton<KnifeDatabaseOld>
 {
@@ -10,7 +10,7 @@ public class KnifeDatabaseOld : Singleton<KnifeDatabaseOld>
 
     public GameObject GetKnife(string name)
     {
-        return null;
+        return knifes.Find(x => x.name == name);
     }
     protected override void Setup()
     {

@@ -5,6 +5,7 @@ public class KnifeTrail : MonoBehaviour
 {
 	private void Start()
 	{
+		_trails = GetComponentsInChildren<TrailRenderer>();
 		for (int i = 0; i < _trails.Length; i++)
 		{
 			_trails[i].emitting = false;

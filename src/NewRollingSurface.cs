@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 [ExecuteInEditMode]
@@ -32,6 +33,8 @@ public partial class NewRollingSurface : MonoBehaviour
 	private Matrix4x4 rollWorldMatrix;
 
 	public Bounds calculatedBounds;
+
+	public Vector3 worldCenter;
 
 	private ComplexSurface parentSurface;
 
@@ -277,14 +280,140 @@ public partial class NewRollingSurface : MonoBehaviour
 
 	public void EvaluateClip()
 	{
+		this.Evaluate();
 	}
 
 	public void Evaluate()
 	{
-		this.EvaluateRollup(this.normalize);
+		this.EvaluateBakeRollup(this.normalize);
 	}
 
+	/// <summary>
+	/// Winds the layer up from its max z end onto a spiral that starts at baseRadius and grows by
+	/// the layer's thickness each turn; the rest of the layer stays flat, and the rolled part sits
+	/// on it at the roll front. Only the triangles inside the parent's clip range are kept.
+	/// </summary>
 	public void EvaluateBakeRollup(float normalize)
 	{
+		Vector3[] source = this.mesh.vertices;
+		int[] triangles = this.mesh.triangles;
+		float step = this.meshBounds.size.y / (2f * Mathf.PI);
+		float rolled = Mathf.Clamp01(normalize) * this.meshBounds.size.z;
+		float front = this.meshBounds.max.z - rolled;
+		float frontAngle = this.SpiralAngle(rolled, step);
+		this.additveRadius = step * frontAngle;
+		Vector3[] vertices = new Vector3[source.Length];
+		for (int i = 0; i < source.Length; i++)
+		{
+			Vector3 vertex = source[i];
+			float length = this.meshBounds.max.z - vertex.z;
+			if (length >= rolled)
+			{
+				vertices[i] = vertex;
+				continue;
+			}
+			float angle = this.SpiralAngle(length, step);
+			float layerRadius = this.baseRadius + step * angle - (vertex.y - this.meshBounds.min.y);
+			float turn = angle - frontAngle;
+			vertices[i] = new Vector3(vertex.x, this.meshBounds.min.y + this.baseRadius + this.additveRadius - layerRadius * Mathf.Cos(turn), front - layerRadius * Mathf.Sin(turn));
+		}
+		List<int> clipped = new List<int>();
+		for (int i = 0; i < triangles.Length; i += 3)
+		{
+			float z = (source[triangles[i]].z + source[triangles[i + 1]].z + source[triangles[i + 2]].z) / 3f;
+			float position = (this.meshBounds.max.z - z) / this.meshBounds.size.z;
+			if (position >= this.parentSurface.ClipMin && position <= this.parentSurface.ClipMax)
+			{
+				clipped.Add(triangles[i]);
+				clipped.Add(triangles[i + 1]);
+				clipped.Add(triangles[i + 2]);
+			}
+		}
+		this.instanceMesh.triangles = new int[0];
+		this.instanceMesh.vertices = vertices;
+		this.instanceMesh.triangles = clipped.ToArray();
+		this.instanceMesh.RecalculateNormals();
+		this.instanceMesh.RecalculateBounds();
+		this.normalize = normalize;
+		this.isBaked = true;
+	}
+
+	/// <summary>
+	/// Angle of the spiral r = baseRadius + step * angle at the given arc length from its start.
+	/// </summary>
+	private float SpiralAngle(float length, float step)
+	{
+		if (step <= 0f)
+		{
+			return length / this.baseRadius;
+		}
+		return (Mathf.Sqrt(this.baseRadius * this.baseRadius + 2f * step * length) - this.baseRadius) / step;
+	}
+
+	public Bounds Bounds => this.mesh == null ? new Bounds(Vector3.zero, new Vector3(-1f, -1f, -1f)) : this.GetClippedBounds(0f);
+
+	/// <summary>
+	/// World bounds of the part still lying flat when the layer is rolled up to normalize.
+	/// </summary>
+	public Bounds GetClippedBounds(float normalize)
+	{
+		Vector3 max = this.meshBounds.max;
+		max.z -= Mathf.Clamp01(normalize) * this.meshBounds.size.z;
+		Bounds bounds = new Bounds(base.transform.TransformPoint(this.meshBounds.min), Vector3.zero);
+		bounds.Encapsulate(base.transform.TransformPoint(max));
+		return bounds;
+	}
+
+	/// <summary>
+	/// Outer radius of the rolled part, scaled.
+	/// </summary>
+	public float CalcRadius(float scale)
+	{
+		return (this.baseRadius + this.additveRadius) * scale;
+	}
+
+	public void ApplyRadius(float radius)
+	{
+		this.baseRadius = radius;
+		this.Normalzie = this.parentSurface.Normalize;
+	}
+
+	/// <summary>
+	/// Makes a rolling surface of every mesh under the parent, starting at the given radius.
+	/// </summary>
+	public static NewRollingSurface[] Create(int radius, ComplexSurface parent)
+	{
+		MeshFilter[] filters = parent.GetComponentsInChildren<MeshFilter>();
+		NewRollingSurface[] surfaces = new NewRollingSurface[filters.Length];
+		for (int i = 0; i < filters.Length; i++)
+		{
+			NewRollingSurface surface = filters[i].gameObject.AddComponent<NewRollingSurface>();
+			surface.parentSurface = parent;
+			surface.radius = radius;
+			surface.meshFilter = filters[i];
+			surface.meshRenderer = filters[i].GetComponent<MeshRenderer>();
+			surface.OnRegister();
+			surface.baseRadius = surface.Radius;
+			surfaces[i] = surface;
+		}
+		return surfaces;
+	}
+
+	/// <summary>
+	/// Moves the layer's drawing to the baked object: it shows the rolled mesh in the layer's colour
+	/// while the source renderer is turned off.
+	/// </summary>
+	public void Setup(Color color, bool isBad, GameObject bakeObject, Vector3 origin)
+	{
+		bakeObject.transform.SetPositionAndRotation(base.transform.position, base.transform.rotation);
+		bakeObject.AddComponent<MeshFilter>().sharedMesh = this.instanceMesh;
+		MeshRenderer bakeRenderer = bakeObject.AddComponent<MeshRenderer>();
+		bakeRenderer.sharedMaterial = this.meshRenderer.sharedMaterial;
+		this.materialProperty = new MaterialPropertyBlock();
+		this.materialProperty.SetColor("_Color", color);
+		bakeRenderer.SetPropertyBlock(this.materialProperty);
+		this.meshRenderer.enabled = false;
+		this.worldCenter = this.Bounds.center;
+		this.Evaluate();
 	}
 }

@@ -51,7 +51,7 @@ public class Order : Singleton<Order>
 		{
 			return;
 		}
-		LevelData.GoodIngredient goodIngredient = _goodIngredients.Find((LevelData.GoodIngredient x) => x.Type == ingredient.Ingredient);
+		LevelData.GoodIngredient goodIngredient = _goodIngredients.Find((LevelData.GoodIngredient x) => x.Type == ingredient.IngredientType);
 		// Find returns null when the type is not a good ingredient, so this dereference assumes a
 		// match exists.
 		if (goodIngredient.Length > 0f)
@@ -59,13 +59,13 @@ public class Order : Singleton<Order>
 			float length = ingredient.GetData().length;
 			// Progress is the slice length as a percent of what remains: a 2 slice of 8 remaining
 			// adds 25.
-			UpdateIngredientByType(ingredient.Ingredient, length / goodIngredient.Length * 100f);
+			UpdateIngredientByType(ingredient.IngredientType, length / goodIngredient.Length * 100f);
 			// Remaining length shrinks by length times the damage multiplier, clamped at zero;
 			// once zero, further slices of this type fall through to the bad-ingredient branch.
 			goodIngredient.Length = Mathf.Max(0f, goodIngredient.Length - length * damageMultiplier);
 			return;
 		}
-		ComplexSurface.IngredientTypes arg = _badIngredients.Find((ComplexSurface.IngredientTypes x) => x == ingredient.Ingredient);
+		ComplexSurface.IngredientTypes arg = _badIngredients.Find((ComplexSurface.IngredientTypes x) => x == ingredient.IngredientType);
 		UpdateIngredientByType(arg, 100f);
 	}
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// One customer in the line. Serialized references tie it to its own renderer, animators, neck,
@@ -35,12 +34,32 @@ public class Person : MonoBehaviour
 
 		private Renderer renderer;
 
+		/// <summary>
+		/// Triggers the emotion's animation, shows its objects and puts on its texture, keeping the
+		/// renderer's own texture for Clear.
+		/// </summary>
 		public void Play(Animator animator, Renderer renderer)
 		{
+			this.renderer = renderer;
+			animator.SetTrigger(animationTriggerName);
+			emotionObjects.ForEach(x => x.SetActive(true));
+			emotionObjectsMove.ForEach(x => x.SetActive(true));
+			if (customTexture != null)
+			{
+				originTexture = renderer.material.mainTexture;
+				renderer.material.mainTexture = customTexture;
+			}
 		}
 
 		public void Clear()
 		{
+			emotionObjects.ForEach(x => x.SetActive(false));
+			emotionObjectsMove.ForEach(x => x.SetActive(false));
+			if (originTexture != null)
+			{
+				renderer.material.mainTexture = originTexture;
+				originTexture = null;
+			}
 		}
 	}
 
@@ -63,7 +82,14 @@ public class Person : MonoBehaviour
 		AirPods = 10,
 		Rings = 11,
 		Habibo = 12,
-		BrownRice = 13
+		BrownRice = 13,
+		Normal = 14,
+		dislike = 15,
+		lowRating = 16,
+		happy = 17,
+		delighted = 18,
+		bonusLevel = 19,
+		madmanLevel = 20
 	}
 
 	[SerializeField]
@@ -131,30 +157,44 @@ public class Person : MonoBehaviour
 	private DishMainEffect _dishEffect;
 	public string personAdRewardName;
 
-	public Transform OrderBubbleAnchor => null;
+	public Transform OrderBubbleAnchor => orderBubbleAnchor;
 
-	public Renderer CharacterRenderer => null;
+	public Renderer CharacterRenderer => characterRenderer;
 
-	public Transform NeckTransform => null;
+	public Transform NeckTransform => _neckTransform;
 
 	public void DisableSpicyEffects()
 	{
+		foreach (GameObject effect in _spicyEffects)
+		{
+			effect.SetActive(false);
+		}
 	}
 
 	public void UpdatePersonPosition(Vector3 targetPosition, float delay, bool isFirstInQueue = false)
 	{
+		MoveToPosition(targetPosition, delay, isFirstInQueue);
 	}
 
+	/// <summary>
+	/// Puts the person at the queue's start; it leaves the same way it came in.
+	/// </summary>
 	public void InitializePersonInQueue(Vector3 startPosition, PersonsQueue queue)
 	{
+		_personsQueue = queue;
+		_exitPosition = startPosition;
+		transform.position = startPosition;
 	}
 
 	private void ClearAllEmojis()
 	{
+		emotions.ForEach(x => x.Clear());
 	}
 
 	public void PlayEmotion(EmotionType emotionType)
 	{
+		ClearAllEmojis();
+		emotions.Find(x => x.emotionType == emotionType)?.Play(_animator, characterRenderer);
 	}
 
 	private void Update()
@@ -181,15 +221,37 @@ public class Person : MonoBehaviour
 		return null;
 	}
 
+	/// <summary>
+	/// Walks to the position after the delay, turned toward it; the first in the queue then turns
+	/// back to face along the queue, toward the counter.
+	/// </summary>
 	private void MoveToPosition(Vector3 targetPosition, float delay, bool isFirstInQueue = false)
 	{
+		moveTweener?.Kill();
+		rotateTweener?.Kill();
+		Vector3 direction = targetPosition - transform.position;
+		moveTweener = transform.DOMove(targetPosition, _moveDuration).SetDelay(delay);
+		if (direction.sqrMagnitude > 0f)
+		{
+			rotateTweener = transform.DORotateQuaternion(Quaternion.LookRotation(direction), _moveDuration * 0.5f).SetDelay(delay);
+		}
+		if (isFirstInQueue)
+		{
+			moveTweener.OnComplete(() => rotateTweener = transform.DORotateQuaternion(Quaternion.LookRotation(_personsQueue.QueueStartPosition.forward), _moveDuration * 0.5f));
+		}
 	}
 
 	public void MoveToExit()
 	{
+		_isGoingOut = true;
+		ClearAllEmojis();
+		MoveToPosition(_exitPosition, 0f);
+		moveTweener.OnComplete(() => Destroy(gameObject));
 	}
 
 	public void CompleteTweens()
 	{
+		moveTweener?.Complete();
+		rotateTweener?.Complete();
 	}
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class PersonsQueue : SerializedMonoBehaviour
 {
-	public Transform QueueStartPosition => null;
+	public Transform QueueStartPosition => _queueStartPosition;
 
 	[SerializeField]
 	private Transform _queueStartPosition;
@@ -41,26 +41,51 @@ public class PersonsQueue : SerializedMonoBehaviour
 
 	private Person _personToExit;
 
-	public Person FirstPersonInQueue => null;
+	public Person FirstPersonInQueue => _personList.Count > 0 ? _personList.Peek() : null;
 
+	/// <summary>
+	/// The customer of the next level after the last one in the line joins at its end.
+	/// </summary>
 	public void AddPersonToLastQueue()
 	{
+		AddPersonToQueueFromLevel(++_lastLevelNumber);
+		UpdatePlayersPositions();
 	}
 
+	/// <summary>
+	/// The customer at the counter leaves the line; ExitPersonFromOrder sends it out.
+	/// </summary>
 	public void FreePersonFromOrder()
 	{
+		_personToExit = _personList.Dequeue();
+		UpdatePlayersPositions();
 	}
 
 	public void ExitPersonFromOrder()
 	{
+		_personToExit.MoveToExit();
+		_personToExit = null;
 	}
 
 	public void CompleteAllAnimations()
 	{
+		foreach (Person person in _personList)
+		{
+			person.CompleteTweens();
+		}
 	}
 
+	/// <summary>
+	/// Each customer walks to its place in the line, _queueOffset apart behind the start.
+	/// </summary>
 	public void UpdatePlayersPositions()
 	{
+		int index = 0;
+		foreach (Person person in _personList)
+		{
+			person.UpdatePersonPosition(_queueStartPosition.position - _queueStartPosition.forward * (_queueOffset * index), 0.1f * index, index == 0);
+			index++;
+		}
 	}
 
 	/// <summary>
@@ -70,21 +95,45 @@ public class PersonsQueue : SerializedMonoBehaviour
 
 	private void DisableSpicyEffects()
 	{
+		foreach (Person person in _personList)
+		{
+			person.DisableSpicyEffects();
+		}
 	}
 
 	private void ExecutePersonMood(Person.EmotionType emotionType)
 	{
+		FirstPersonInQueue.PlayEmotion(emotionType);
 	}
 
+	/// <summary>
+	/// Fills the line with the customers of the current level and the ones after it.
+	/// </summary>
 	public void InitializeQueueOfPersons()
 	{
+		_personList = new Queue<Person>();
+		_lastLevelNumber = _currentLevelNumber + _personsInQueue - 1;
+		for (int i = 0; i < _personsInQueue; i++)
+		{
+			AddPersonToQueueFromLevel(_currentLevelNumber + i);
+		}
+		InitializePersonsPosition();
 	}
 
 	private void AddPersonToQueueFromLevel(int levelNumber)
 	{
 	}
 
+	/// <summary>
+	/// Each customer starts at its spawn position and walks into the line.
+	/// </summary>
 	private void InitializePersonsPosition()
 	{
+		int index = 0;
+		foreach (Person person in _personList)
+		{
+			person.InitializePersonInQueue(_personPositions[index++ % _personPositions.Length].position, this);
+		}
+		UpdatePlayersPositions();
 	}
 }

@@ -163,7 +163,7 @@ public class Roll : MonoBehaviour
         rollSurafacePosition = rollSurface.transform.position;
         currentObjects = new HashSet<ComplexRollingObject>();
         
-        if (rollSurface.ingredientType == ComplexSurface.IngredientTypes.Berry)
+        if (rollSurface.IngredientType == ComplexSurface.IngredientTypes.Berry)
         {
             // The berry ingredient is reparented under the moisture emitter and shrunk on X over
             // the rolling timeout. SetTarget(this) ties the tween to this roll, so tweens can be
@@ -174,7 +174,7 @@ public class Roll : MonoBehaviour
                 .SetEase(GameBalance.GoodSpeed.Ease).SetTarget(this);
         }
         
-        if (rollSurface.ingredientType == ComplexSurface.IngredientTypes.Matcha)
+        if (rollSurface.IngredientType == ComplexSurface.IngredientTypes.Matcha)
         {
             rollSurface.StartCoroutine(DetectingBadTouch(0.25f));
             player.isMoveDeck = false;
@@ -187,7 +187,7 @@ public class Roll : MonoBehaviour
     {
         // Only trigger colliders get the aberration pulse; a solid collider ends the coroutine at
         // once.
-        if (rollSurface.collider.isTrigger == false)
+        if (rollSurface.ComplexCollider.isTrigger == false)
         {
             yield break;
         }
@@ -228,10 +228,10 @@ public class Roll : MonoBehaviour
     /// together cover all rolled surfaces.
     /// </summary>
     public float TotalLenghtGoodSurfaces =>
-        rolledSurfaces.Where(x => x.ingredientType != ComplexSurface.IngredientTypes.Matcha).Sum(x => x.LengthForLevel);
+        rolledSurfaces.Where(x => x.IngredientType != ComplexSurface.IngredientTypes.Matcha).Sum(x => x.LengthForLevel);
 
     public float TotalLenghtBadSurfaces =>
-        rolledSurfaces.Where(x => x.ingredientType == ComplexSurface.IngredientTypes.Matcha).Sum(x => x.LengthForLevel);
+        rolledSurfaces.Where(x => x.IngredientType == ComplexSurface.IngredientTypes.Matcha).Sum(x => x.LengthForLevel);
 
     public float GetLengthRollingSurface(ComplexSurface.IngredientTypes type)
     {
@@ -241,7 +241,7 @@ public class Roll : MonoBehaviour
         if(type == ComplexSurface.IngredientTypes.None)
             length = rolledSurfaces.Select(x => x.LengthForLevel).Sum();
         else
-            length = rolledSurfaces.Where(x => x.ingredientType == type).Select(x => x.LengthForLevel).Sum();
+            length = rolledSurfaces.Where(x => x.IngredientType == type).Select(x => x.LengthForLevel).Sum();
         
         return length;
     }

@@ -166,7 +166,7 @@ public class RollOrder : MonoBehaviour, IOrder
     {
         if (!_registeredSurfaces.Exists(x => x == ingredient)) RegisterSurface(ingredient);
 
-        UpdateIngredientByType(ingredient.IngredientType, ingredient.FullLenght);
+        UpdateIngredientByType(ingredient.IngredientType, ingredient.Lenght);
     }
 
     // Start is called before the first frame update
@@ -210,7 +210,7 @@ public class RollOrder : MonoBehaviour, IOrder
     {
         // The cast applies to the summed length. For example, 2.6 + 3.7 = 6.3 becomes 6, and with
         // a penalty of 2 the result is 4. The result can be negative.
-        return (int)_registeredSurfaces.Sum(x => x.FullLenght) - _badEffectValue;
+        return (int)_registeredSurfaces.Sum(x => x.Lenght) - _badEffectValue;
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using TalreLin.Tycoon;
 using UnityEngine;
@@ -24,6 +25,26 @@ public partial class ShaderRollSurafece : MonoBehaviour
     public Bounds OriginalBounds => meshFilter.sharedMesh.bounds;
 
     public Bounds RenderBounds => meshRenderer.bounds;
+
+    /// <summary>Triangles of the source mesh taken by this piece, three vertex indices each.</summary>
+    public List<int> TriangleIndices { get; } = new List<int>();
+
+    /// <summary>A new empty piece of a split roll, with the radius and bounds of its source.</summary>
+    public static ShaderRollSurafece PrepairInstance(float radius, Bounds bounds)
+    {
+        var gameObject = new GameObject("ShaderRollSurafece", typeof(MeshFilter), typeof(MeshRenderer));
+        var instance = gameObject.AddComponent<ShaderRollSurafece>();
+        instance.meshFilter = gameObject.GetComponent<MeshFilter>();
+        instance.meshRenderer = gameObject.GetComponent<MeshRenderer>();
+        instance.radius = radius;
+        instance.meshBounds = bounds;
+        return instance;
+    }
+
+    private void InternalSlice(MarchingTrisManager.Vertex[] triangle)
+    {
+        TriangleIndices.AddRange(triangle.Select(x => x.Index));
+    }
 
 
     #region ProceduralMesh
@@ -132,6 +153,7 @@ public partial class ShaderRollSurafece : MonoBehaviour
         var bounds = MeshFilter.sharedMesh.bounds;
         neg = ShaderRollSurafece.PrepairInstance(radius, bounds);
         pos = ShaderRollSurafece.PrepairInstance(radius, bounds);
+        MarchingTrisManager.I.Source = MeshFilter.sharedMesh;
 
         // Walks triangle by triangle, taking three indices per step.
         for (var i3 = 0; i3 < meshFilter.sharedMesh.triangles.Length; i3 += 3)

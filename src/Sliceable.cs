@@ -1,8 +1,4 @@
-using Dreamteck.Splines;
-using Malee;
 using UnityEngine;
-using TalreLin.Tycoon;
-using Assets.Scripts.Surfaces;
 
 public class Sliceable : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UIController;
 
 namespace FishCleaning {
 	public partial class Cleaner : MonoBehaviour {
@@ -60,6 +59,7 @@ namespace FishCleaning {
 		
 		private PhaseProgressBar _phaseProgressBar;
 		public Fish CurrentFish { get; private set; }
+		public Transform Knife => knife;
 		private bool isLaunch;
 		public enum UpdateType { Move, CutMove }
 		private ParticleSystem particleSystemCut;
@@ -77,6 +77,7 @@ namespace FishCleaning {
 			knife = Instantiate(knifePrefab).transform;
 			knifeMesh = knife.Find("Blade");
 			bladeMeshRenderer = knife.Find("Blade/Squama_ 11").GetComponent<MeshRenderer>();
+			particleSystemCut = Instantiate(cutFX, transform).GetComponent<ParticleSystem>();
 		}
 
 		public void SetFish(GameObject fishPrefab) {
@@ -120,6 +121,20 @@ namespace FishCleaning {
 			isLaunch = true;
 		}
 
+		/// <summary>
+		/// The fish is clean: it flies off along the bezier way, then the complete action runs.
+		/// </summary>
+		public void Complete() {
+			isOver = true;
+			StartCoroutine(ToNextPhase());
+		}
+
+		private void PointerEnterOrExitEvent(EventTrigger eventTrigger, EventTriggerType type, System.Action<PointerEventData> action) {
+			EventTrigger.Entry entry = new EventTrigger.Entry { eventID = type };
+			entry.callback.AddListener(data => action((PointerEventData)data));
+			eventTrigger.triggers.Add(entry);
+		}
+
 		private void OnEnable() {
 			// A new EventTrigger is added on every enable and destroyed on disable, so
 			// enable/disable must stay paired or duplicate triggers accumulate.
@@ -127,9 +142,7 @@ namespace FishCleaning {
 
 			PointerEnterOrExitEvent(eventTrigger, EventTriggerType.BeginDrag, OnBeginDragEvent);
 			PointerEnterOrExitEvent(eventTrigger, EventTriggerType.EndDrag, OnEndDragEvent);
-			// The Drag entry is wired to the same handler as EndDrag; both store the pointer's
-			// horizontal delta in deltaMoveY.
-			PointerEnterOrExitEvent(eventTrigger, EventTriggerType.Drag, OnEndDragEvent);
+			PointerEnterOrExitEvent(eventTrigger, EventTriggerType.Drag, OnDragEvent);
 		}
 		
 		private void OnDisable() {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -11,6 +10,18 @@ namespace FishCleaning
     public class Fish : MonoBehaviour
     {
         public enum LayerStatus { Await, Progress, Done }
+
+        /// <summary>
+        /// Where the cleaner places the fish, and the offsets of the knife's way over it.
+        /// </summary>
+        [System.Serializable]
+        public struct FishData
+        {
+            public Vector3 localPosition;
+            public Quaternion localRotation;
+            public Vector3 localStartPositionOffset;
+            public Vector3 localEndPositionOffset;
+        }
 
         [System.Serializable]
         public class Layer
@@ -56,14 +67,33 @@ namespace FishCleaning
         [SerializeField] private GameObject fishDrop;
         [SerializeField] private GameObject fishLayout;
         [SerializeField] private GameObject fxFishAmputation;
+        [SerializeField] private FishData fishData;
 
         public System.Collections.Generic.List<Layer> layers;
         public Transform FirstSideScalesParent => firstSideScalesParent;
         public Transform SecondSideScalesParent => secondSideScalesParent;
+        public FishData FishDataValue => fishData;
 
         private int layerNumber = 0;
         private DG.Tweening.Tweener knifeTweener;
         private Transform knife;
+
+        /// <summary>
+        /// Moves every layer's knife markers by the knife way's offsets.
+        /// </summary>
+        public void Setup(Vector3 startOffset, Vector3 endOffset)
+        {
+            foreach (Layer layer in layers)
+            {
+                layer.startKnifePosition.localPosition += startOffset;
+                layer.targetKnifePosition.localPosition += endOffset;
+            }
+        }
+
+        public void SetKnife(Transform knife)
+        {
+            this.knife = knife;
+        }
 
         public IEnumerator Drop(bool auto)
         {
@@ -142,10 +172,7 @@ namespace FishCleaning
             // Turning the effect off then on makes it restart when it is already active.
             fxFishAmputation.SetActive(false);
             fxFishAmputation.SetActive(true);
-            if (layerNumber < layers.Count)
-            {
-                LayerSlice();
-            }
+            layer.status = LayerStatus.Progress;
         }
 
         private void Update()
@@ -204,8 +231,8 @@ namespace FishCleaning
             };
             layer.startKnifePosition.GetComponent<MeshRenderer>().enabled = true;
             Debug.Log(knifeTweener == null);
-            // When the knife reaches its target, the layer is ended, which chains into the next
-            // LayerSlice.
+            // When the knife reaches its target, the layer is ended and waits in Progress for the
+            // tap that cuts it.
             knifeTweener.onComplete = () =>
             {
                 EndLayerSlice(layer);
