@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays a sound effect found by its resource path.
+/// Plays a sound effect found by its resource path, once, on a source removed when it ends.
 /// </summary>
 public static class AudioController
 {
@@ -10,7 +10,9 @@ public static class AudioController
         AudioClip clip = Resources.Load<AudioClip>(path);
         if (clip != null)
         {
-            AudioSource.PlayClipAtPoint(clip, Vector3.zero);
+            AudioSource source = new GameObject(path).AddComponent<AudioSource>();
+            source.PlayOneShot(clip);
+            Object.Destroy(source.gameObject, clip.length);
         }
     }
 }

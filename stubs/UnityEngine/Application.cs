@@ -38,6 +38,7 @@ namespace UnityEngine
         public static void LogError(object message) => Write("error: ", message);
         public static void LogError(object message, Object context) => Write("error: ", message);
         public static void LogErrorFormat(string format, params object[] args) => Write("error: ", string.Format(format, args));
+        public static void LogErrorFormat(Object context, string format, params object[] args) => Write("error: ", string.Format(format, args));
         public static void LogException(Exception e) => Write("exception: ", e);
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }

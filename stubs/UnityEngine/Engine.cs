@@ -330,6 +330,7 @@ namespace UnityEngine
         internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3 position, Quaternion rotation, bool place = false)
         {
             if (original is ScriptableObject so) { var copy = so.Copy(); copy.name = so.name + "(Clone)"; return copy; }
+            if (original is Mesh mesh) { var copy = mesh.Copy(); copy.name = mesh.name + "(Clone)"; return copy; }
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject root = null;

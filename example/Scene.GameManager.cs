@@ -1,9 +1,0 @@
-using UnityEngine;
-
-public static partial class MainSceneBuilder
-{
-    private static void PartGameManager()
-    {
-        new GameObject("GameManager").AddComponent<GameManager>();
-    }
-}
