@@ -1,13 +1,36 @@
+using System.Collections.Generic;
+using Phases.Rolling;
 using UnityEngine;
 
 /// <summary>
-/// The game's manager in the scene: the current view and the system sounds.
+/// The game's manager in the scene: its cameras, the current view, the last rolled dish, and the
+/// named sounds and particles it plays.
 /// </summary>
 public class GameManager : Singleton<GameManager>
 {
-    [SerializeField] private SoundParameterization systemSfx;
+    [SerializeField] private AudioClip[] sounds;
+    [SerializeField] private List<ParticleSystem> particles;
 
-    public SoundParameterization SystemSfx => systemSfx;
+    public Camera customerControllerVisionCamera;
+    public Camera cameraGameplay;
+
+    public RollingLevelObject LastRollingDish { get; set; }
 
     public ViewManager ViewManager { get; } = new ViewManager();
+
+    public void PlaySound(string soundName)
+    {
+        GetComponent<AudioSource>().PlayOneShot(System.Array.Find(sounds, x => x.name == soundName));
+    }
+
+    /// <summary>
+    /// Plays the named particle at a position; unless kept, it is removed once it has played.
+    /// </summary>
+    public void Particle(string particleName, bool keep, Vector3 position)
+    {
+        ParticleSystem particle = Instantiate(particles.Find(x => x.name == particleName), position, Quaternion.identity);
+        particle.Play();
+        if (!keep)
+            Destroy(particle.gameObject, particle.main.duration);
+    }
 }

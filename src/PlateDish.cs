@@ -10,4 +10,6 @@ public class PlateDish : MonoBehaviour
     public GameObject Shadow => shadow;
 
     public Transform ShadowTransform => shadow.transform;
+
+    public Collider Collider => GetComponent<Collider>();
 }
