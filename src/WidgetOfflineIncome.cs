@@ -59,6 +59,7 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 		// Clamps the payout so a negative amount is never offered.
 		_defaultMoneyCount = Math.Max(_defaultMoneyCount, 0);
 		_isSpawnMoneyProcess = false;
+		_moneyTargetTransform = FindObjectOfType<WidgetWallet>().MoneyImageTransform;
 		
 		_rewardMoneyCount = _defaultMoneyCount + _rewardMoneyBoost;
         FxPoolManager.DeSpawnUIAll();
@@ -151,7 +152,7 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
         
 		// The reward is paid only when the ad callback reports it was watched. Marking the bonus
 		// claimed happens before the ad, whatever its result.
-		Application.adsManager.ShowRewardVideo(("business money income"), "", (rewarded) =>
+		AdsController.Instance.ShowRewardVideo(("business money income"), "", (rewarded) =>
 		{
 			if (rewarded)
 			{
@@ -240,19 +241,19 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 	private void UpdateMoneyWidgetField(int boostMoney, bool isAds, float durationUpdate, float delay= 0.5f)
 	{
 		
-		int currentMoney = IntervalsDataManager.int_money.Value;
+		int currentMoney = PlayerData.Instance.money.Value;
 		int targetMoney = currentMoney + boostMoney;
 
 		if (durationUpdate > 0)
 			DOTween.To(() => currentMoney, v =>
 				{
 					currentMoney = v;
-					IntervalsDataManager.int_money.Value = currentMoney;
+					PlayerData.Instance.money.Value = currentMoney;
 				}, targetMoney, durationUpdate)
 				.SetDelay(delay)
-				.OnComplete(() => IntervalsDataManager.int_money.Value = targetMoney);
+				.OnComplete(() => PlayerData.Instance.money.Value = targetMoney);
 		else
-			IntervalsDataManager.int_money.Value = targetMoney;
+			PlayerData.Instance.money.Value = targetMoney;
 	}
 
 }

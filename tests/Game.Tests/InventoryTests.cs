@@ -1,0 +1,41 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class InventoryTests
+{
+    private static void BootToMain()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+    }
+
+    private static void ReloadMain() => SceneManager.LoadScene(Player.MainScene);
+
+    [Fact]
+    public void PresentsJobSavesTheItemAndReadsItBack() => Assert.True(Jobs.Presents());
+
+    [Fact]
+    public void DatabaseLooksUpByLowercasedNameAndExactTypeAndOwnedOnly()
+    {
+        BootToMain();
+        Database db = Database.Instance;
+        Assert.Same(db.Items.First(x => x.ItemName == "GoldenKnife"), db.GetItemByName("GOLDENKNIFE"));
+        Assert.Null(db.GetItemByName("NoSuchItem"));
+        Assert.Empty(db.GetItemsByType<Inventory.Item>());
+        Assert.Equal(new[] { "ClassicKnife", "GoldenKnife" }, db.GetItemsByType<Inventory.Knife>().Select(x => x.ItemName));
+        Assert.Equal(new[] { "ClassicKnife" }, db.GetInventoryItems<Inventory.Knife>().Select(x => x.ItemName));
+    }
+
+    [Fact]
+    public void StarterPackIsGivenOnlyOnTheFirstPlay()
+    {
+        BootToMain();
+        PlayerData.Instance.isNewGame.Value = false;
+        Database.Instance.GetItemByName("WhitePlate").Buyed = false;
+        ReloadMain();
+        Assert.False(PlayerData.Instance.isNewGame.Value);
+        Assert.Equal(new[] { "ClassicKnife" }, Database.Instance.Items.Where(x => x.Buyed).Select(x => x.ItemName));
+    }
+}
