@@ -3,8 +3,8 @@ using Phases.Rolling;
 using UnityEngine;
 
 /// <summary>
-/// The game's manager in the scene: its cameras, the last rolled dish, and the named sounds and
-/// particles it plays.
+/// The game's manager in the scene: its cameras, the current view, the last rolled dish, and the
+/// named sounds and particles it plays.
 /// </summary>
 public class GameManager : Singleton<GameManager>
 {
@@ -15,6 +15,8 @@ public class GameManager : Singleton<GameManager>
     public Camera cameraGameplay;
 
     public RollingLevelObject LastRollingDish { get; set; }
+
+    public ViewManager ViewManager { get; } = new ViewManager();
 
     public void PlaySound(string soundName)
     {
