@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's level, as GameCycle keeps it: the zero-based index saved under "currentLevel".
+/// The player's level, as GameCycle keeps it: the zero-based index in the one store of the level,
+/// PlayerData.level.
 /// </summary>
 public class LevelsController : Singleton<LevelsController>
 {
     public int GetCurrentLevelNumber()
     {
-        return PlayerPrefs.GetInt("currentLevel", 0);
+        return PlayerData.Instance.level;
     }
 }
