@@ -10,11 +10,14 @@ public class GameManager : Singleton<GameManager>
 {
     [SerializeField] private AudioClip[] sounds;
     [SerializeField] private List<ParticleSystem> particles;
+    [SerializeField] private SoundParameterization systemSfx;
 
     public Camera customerControllerVisionCamera;
     public Camera cameraGameplay;
 
     public RollingLevelObject LastRollingDish { get; set; }
+
+    public SoundParameterization SystemSfx => systemSfx;
 
     public ViewManager ViewManager { get; } = new ViewManager();
 

@@ -55,6 +55,9 @@ namespace UnityEngine
             instanced = true;
         }
 
+        private readonly MaterialPropertyBlock propertyBlock = new MaterialPropertyBlock();
+        public void SetPropertyBlock(MaterialPropertyBlock properties) => propertyBlock.CopyFrom(properties);
+
         internal virtual Bounds LocalBounds() => default;
         public virtual Bounds bounds => BoundsMath.Transform(transform.localToWorldMatrix, LocalBounds());
     }

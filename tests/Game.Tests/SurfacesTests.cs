@@ -1,0 +1,187 @@
+using System.Collections.Generic;
+using System.Linq;
+using FishCleaning;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SurfacesTests
+{
+    // A layer 2 wide, 0.1 thick and 10 long (z -5..5): bottom and top strips of 20 rows.
+    private static Mesh Layer()
+    {
+        var vertices = new List<Vector3>();
+        var triangles = new List<int>();
+        for (int face = 0; face < 2; face++)
+        {
+            for (int row = 0; row <= 20; row++)
+            {
+                vertices.Add(new Vector3(-1f, face * 0.1f, -5f + row * 0.5f));
+                vertices.Add(new Vector3(1f, face * 0.1f, -5f + row * 0.5f));
+                if (row > 0)
+                {
+                    int i = vertices.Count - 4;
+                    triangles.AddRange(new[] { i, i + 2, i + 1, i + 1, i + 2, i + 3 });
+                }
+            }
+        }
+        var mesh = new Mesh { vertices = vertices.ToArray(), triangles = triangles.ToArray() };
+        mesh.RecalculateBounds();
+        return mesh;
+    }
+
+    private static ComplexSurface Surface()
+    {
+        Engine.Reset();
+        ComplexSurface surface = null;
+        Engine.Build(() =>
+        {
+            surface = new GameObject("Nori").AddComponent<ComplexSurface>();
+            Inspector.Set(surface, "clip", new Vector2(0f, 1f));
+            var layer = new GameObject("layer", typeof(MeshFilter), typeof(MeshRenderer));
+            layer.transform.SetParent(surface.transform, false);
+            layer.GetComponent<MeshFilter>().sharedMesh = Layer();
+        });
+        Engine.Step();
+        Assert.Empty(Engine.Exceptions);
+        return surface;
+    }
+
+    [Fact]
+    public void RollingUpWindsTheLayerOntoASpiralAtTheRollFront()
+    {
+        ComplexSurface surface = Surface();
+        NewRollingSurface rolling = surface.Surfaces.Single();
+        Mesh baked = surface.transform.Find("0").GetComponent<MeshFilter>().sharedMesh;
+        Vector3[] flat = Layer().vertices;
+        Assert.Equal(flat, baked.vertices);
+
+        surface.Normalize = 0.5f;
+        surface.ApplyRadius(0.5f, Matrix4x4.identity);
+
+        // Half the layer (z 0..5) is rolled; the roll stands on the front at z 0, its centre at
+        // the outer radius above the table.
+        float outer = rolling.CalcRadius(1f);
+        Assert.InRange(outer, 0.6f, 0.7f);
+        var centre = new Vector2(outer, 0f);
+        Vector3[] rolled = baked.vertices;
+        for (int i = 0; i < flat.Length; i++)
+        {
+            if (flat[i].z <= 0f)
+            {
+                Assert.Equal(flat[i], rolled[i]);
+                continue;
+            }
+            float distance = (new Vector2(rolled[i].y, rolled[i].z) - centre).magnitude;
+            Assert.InRange(distance, 0.5f - 0.1f - 1e-3f, outer + 1e-3f);
+            Assert.Equal(flat[i].x, rolled[i].x);
+        }
+        // The far edge's bottom is the spiral's start: baseRadius from the centre.
+        Assert.Equal(0.5f, (new Vector2(rolled[40].y, rolled[40].z) - centre).magnitude, 3);
+        Assert.Equal(80, baked.triangles.Length / 3);
+    }
+
+    [Fact]
+    public void ASliceKeepsOnlyTheTrianglesOfItsClipRange()
+    {
+        ComplexSurface surface = Surface();
+        surface.ClipMin = 0.25f;
+        surface.ClipMax = 0.75f;
+        surface.BakeRollup();
+        Mesh baked = surface.transform.Find("0").GetComponent<MeshFilter>().sharedMesh;
+        Assert.Equal(40, baked.triangles.Length / 3);
+        Assert.All(baked.triangles, i => Assert.InRange(baked.vertices[i].z, -2.5f, 2.5f));
+        Assert.Equal(5f * surface.Lenght / 10f, surface.PoliedLenght, 4);
+    }
+}
+
+public class FishCleaningTests
+{
+    private static GameObject Child(GameObject parent, string name, bool active = true, params System.Type[] components)
+    {
+        var child = new GameObject(name, components);
+        child.transform.SetParent(parent.transform, false);
+        child.SetActive(active);
+        return child;
+    }
+
+    private static GameObject FishPrefab()
+    {
+        var root = new GameObject("Fish", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));
+        ((RectTransform)Child(root, "Tap", true, typeof(RectTransform), typeof(Image)).transform).sizeDelta = new Vector2(4000f, 4000f);
+        var squama = Child(root, "Squama");
+        for (int i = 0; i < 2; i++)
+        {
+            Child(squama, "s" + i, true, typeof(MeshRenderer)).GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
+        }
+        var layers = new List<Fish.Layer>();
+        for (int i = 0; i < 3; i++)
+        {
+            layers.Add(new Fish.Layer
+            {
+                layer = i + 1,
+                renderer = Child(root, "Layer" + i, false, typeof(MeshRenderer)).GetComponent<MeshRenderer>(),
+                startKnifePosition = Child(root, "Start" + i, true, typeof(MeshRenderer)).transform,
+                targetKnifePosition = Child(root, "Target" + i, false).transform,
+                fxPosition = new List<Transform>()
+            });
+        }
+        var fish = root.AddComponent<Fish>();
+        fish.layers = layers;
+        Inspector.Set(fish, "fishDrop", Child(root, "Drop"));
+        Inspector.Set(fish, "fishLayout", Child(root, "Layout", false));
+        Inspector.Set(fish, "dropFishAnimator", Child(root, "DropAnimator", true, typeof(Animator)).GetComponent<Animator>());
+        Inspector.Set(fish, "layoutFishAnimator", Child(root, "LayoutAnimator", true, typeof(Animator)).GetComponent<Animator>());
+        Inspector.Set(fish, "fxFishAmputation", Child(root, "Fx"));
+        Inspector.Set(fish, "fishData", new Fish.FishData { localRotation = Quaternion.identity, localEndPositionOffset = Vector3.up });
+        return root;
+    }
+
+    private static void Tap()
+    {
+        Input.SetMouse(new Vector3(10f, 10f, 0f), true);
+        Engine.Step();
+        Input.SetMouse(new Vector3(10f, 10f, 0f), false);
+        Engine.Step(120);
+    }
+
+    [Fact]
+    public void EachTapCutsTheReadyLayerAndTheCleanFishLeaves()
+    {
+        Engine.Reset();
+        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+        new GameObject("GameManager").AddComponent<GameManager>();
+        GameObject knife = Engine.BuildAsset(() =>
+        {
+            var root = new GameObject("Knife");
+            Child(Child(root, "Blade"), "Squama_ 11", true, typeof(MeshRenderer));
+            return root;
+        });
+        GameObject fishPrefab = Engine.BuildAsset(FishPrefab);
+        Cleaner cleaner = null;
+        Engine.Build(() =>
+        {
+            cleaner = new GameObject("Cleaner").AddComponent<Cleaner>();
+            Inspector.Set(cleaner, "centerPointTransform", new GameObject("Centre").transform);
+            Inspector.Set(cleaner, "bezierWay", new GameObject("Way").AddComponent<BezierWay>());
+            Inspector.Set(cleaner, "cutFX", new GameObject("CutFx", typeof(ParticleSystem)));
+            var view = new GameObject("View").AddComponent<FishCleaningView>();
+            Inspector.Set(view, "cleaner", cleaner);
+            Inspector.Set(view, "knifePrefab", knife);
+        });
+        cleaner.SetFish(fishPrefab);
+        List<Fish.Layer> layers = cleaner.CurrentFish.layers;
+        bool completed = false;
+
+        Tap();
+        cleaner.Launch(() => completed = true);
+        Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Progress, Fish.LayerStatus.Await }, layers.Select(x => x.status));
+        Tap();
+        Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Done, Fish.LayerStatus.Progress }, layers.Select(x => x.status));
+        Assert.False(completed);
+        Tap();
+        Assert.All(layers, x => Assert.Equal(Fish.LayerStatus.Done, x.status));
+        Assert.True(Engine.StepUntil(() => completed, 300));
+        Assert.Empty(Engine.Exceptions);
+    }
+}
