@@ -17,7 +17,7 @@ public class RollsSurvingPhaseData : GamePhase
     {
         GameManager inst;
 
-        if ((inst = GameManager.instance) != null)
+        if ((inst = GameManager.Instance) != null)
             inst.LevelData.RollOrder = null;
     }
 
@@ -25,7 +25,7 @@ public class RollsSurvingPhaseData : GamePhase
     {
         // Falls back to the base phase only when there is neither a serving phase nor a current
         // level mesh; otherwise the cut is cancelled before serving starts.
-        if (_rollsSurvingPhase == null && GameManager.instance.CurrentLevelMesh == null)
+        if (_rollsSurvingPhase == null && GameManager.Instance.CurrentLevelMesh == null)
         {
             base.Execute();
         }
