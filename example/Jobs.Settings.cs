@@ -60,7 +60,7 @@ public static partial class Jobs
         Pointer.Click(GameObject.Find("vibrationButton"));
         haptics.VibrateByType(HapticTypes.Success);
         chef.PlaySoundEffect(effect);
-        Console.WriteLine($"back on: saved sound {SaveController.IsMusicOn}, vibration {SaveController.IsVibrationOn}; haptic {MMVibrationManager.LastHaptic}, sound {SoundPlaying()}");
+        Console.WriteLine($"back on: saved sound {SaveController.IsMusicOn}, vibration {SaveController.IsVibrationOn}; haptic {MMVibrationManager.LastHaptic} at {MMVibrationManager.LastHapticTime:0.00} s, sound {SoundPlaying()}");
         return repeated > 1 && SaveController.IsMusicOn && SaveController.IsVibrationOn && Engine.Exceptions.Count == 0;
     }
 

@@ -9,6 +9,7 @@ namespace MoreMountains.NiceVibrations
     {
         /// <summary>Stand-in only: the last haptic type played (None before any), and how many were played.</summary>
         public static HapticTypes LastHaptic = HapticTypes.None;
+        public static float LastHapticTime;
         public static int HapticCount;
         /// <summary>Stand-in only: the last transient haptic's intensity and sharpness, and how many were played.</summary>
         public static float LastIntensity, LastSharpness;
@@ -22,7 +23,7 @@ namespace MoreMountains.NiceVibrations
         /// <summary>Stand-in only: clears the records and turns haptics back on.</summary>
         public static void Reset()
         {
-            LastHaptic = HapticTypes.None; HapticCount = 0; LastIntensity = LastSharpness = 0f; TransientCount = 0;
+            LastHaptic = HapticTypes.None; LastHapticTime = 0f; HapticCount = 0; LastIntensity = LastSharpness = 0f; TransientCount = 0;
             SupportsTaptic = true; HapticsActive = true;
         }
 
@@ -34,6 +35,7 @@ namespace MoreMountains.NiceVibrations
         {
             if (!HapticsActive || type == HapticTypes.None) return;
             LastHaptic = type;
+            LastHapticTime = Time.time;
             HapticCount++;
         }
 
@@ -43,6 +45,7 @@ namespace MoreMountains.NiceVibrations
         {
             if (!HapticsActive) return;
             LastIntensity = intensity;
+            LastHapticTime = Time.time;
             LastSharpness = sharpness;
             TransientCount++;
         }
