@@ -84,7 +84,7 @@ public class FishSlicePhase : MonoBehaviour, IOrder
 
     public void RegisterOrder()
     {
-        Order<IOrder, OrderPhaseType>.Register(this);
+        Order.Register(this);
     }
 
     public int GetResult()

@@ -2,7 +2,7 @@ using Sirenix.OdinInspector;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static Inventory;
+using Inventory;
 using Sirenix.Serialization;
 
 [CreateAssetMenu(fileName = "LevelData", menuName = "Data/Level", order = 13)]
@@ -31,7 +31,7 @@ public class LevelData : SerializedScriptableObject
 	[Header("Chest Setting"), SerializeField] private ChestBox _chestBox;
 
     [SerializeField] private LevelOrderType _orderType;
-    [SerializeField] private UIElements.OrderIcon orderIcon;
+    [SerializeField] private UIElements.Icon orderIcon;
 
     [SerializeField] private bool rewardLevel;
     [SerializeField] private Sprite levelSprite;
@@ -42,6 +42,18 @@ public class LevelData : SerializedScriptableObject
 
     [Space, ListDrawerSettings(ShowFoldout = true), SerializeField] 
     private List<GamePhase> levelStages;
+
+    [Header("Order"), SerializeField] private List<GoodIngredient> goodIngredients = new List<GoodIngredient>();
+    [SerializeField] private List<ComplexSurface.IngredientTypes> badIngredients = new List<ComplexSurface.IngredientTypes>();
+    [SerializeField] private PersonsQueue leaders;
+    [SerializeField] private WidgetCollectIngredient ingredientsDisplay;
+    [SerializeField] private DishItem itemObjectSelectedData;
+
+    /// <summary>
+    /// The level's own scene prefab, used by a phase that has none set.
+    /// </summary>
+    public GameObject level;
+    public Transform[] positions;
 
     static string path = "Assets/LevelSerialize/";
 
@@ -62,7 +74,7 @@ public class LevelData : SerializedScriptableObject
     public Item ProgressItemPresent => progressItemPresent;
     public Person Person => _person;
     public LevelOrderType OrderType => _orderType;
-    public UIElements.OrderIcon OrderIcon => orderIcon;
+    public UIElements.Icon OrderIcon => orderIcon;
     public Character Character => character;
 
     /// <summary>
@@ -77,6 +89,19 @@ public class LevelData : SerializedScriptableObject
     }
 
     public List<GamePhase> LevelStages => levelStages;
+    public List<GamePhase> CookingPhases => levelStages;
+    public List<GoodIngredient> GoodIngredients => goodIngredients;
+    public List<ComplexSurface.IngredientTypes> BadIngredients => badIngredients;
+    public PersonsQueue Leaders => leaders;
+    public WidgetCollectIngredient IngredientsDisplay => ingredientsDisplay;
+    public DishItem ItemObjectSelectedData => itemObjectSelectedData;
+    public RollOrder RollOrder { get; set; }
+
+    /// <summary>
+    /// The number of the level being played, kept under "currentLevel" as GameCycle saves it.
+    /// </summary>
+    public static int levelIndex => PlayerPrefs.GetInt("currentLevel", 0);
+    public int currentLevel => levelIndex;
 
     /// <summary>
     /// Aligns each phase object's down and gun positions under its current transform, keeping only
@@ -98,5 +123,23 @@ public class LevelData : SerializedScriptableObject
     {
         public ComplexSurface.IngredientTypes _ingredientType;
         public float _length;
+        [NonSerialized] private float? _left;
+
+        public ComplexSurface.IngredientTypes Type => _ingredientType;
+        public float MaxLength => _length;
+        /// <summary>
+        /// The length still wanted; it starts at the full length and shrinks as slices come.
+        /// </summary>
+        public float Length { get => _left ?? _length; set => _left = value; }
+    }
+
+    /// <summary>
+    /// The dish chosen for the level, with its parts and their keywords.
+    /// </summary>
+    [Serializable]
+    public class DishItem
+    {
+        public List<DishItem> SubItems = new List<DishItem>();
+        public List<string> OtherKeywords = new List<string>();
     }
 }

@@ -21,6 +21,29 @@ public class Order : Singleton<Order>
 		}
 	}
 
+	/// <summary>
+	/// The phase the order is being cooked in now.
+	/// </summary>
+	public static MonoBehaviour Phase { get; set; }
+
+	/// <summary>
+	/// The order of each phase type run in the level, by the phase's registration.
+	/// </summary>
+	public static Dictionary<OrderPhaseType, IOrder> Orders { get; } = new Dictionary<OrderPhaseType, IOrder>();
+
+	public static void Register(IOrder order)
+	{
+		Orders[order.PhaseType] = order;
+	}
+
+	/// <summary>
+	/// Lets the customer take the dish once the phase is done.
+	/// </summary>
+	public void EnableTakeButton()
+	{
+		_takeButton.SetActive(true);
+	}
+
 	public PersonsQueue PersonsQueue
 	{
 		get
@@ -113,6 +136,9 @@ public class Order : Singleton<Order>
 	private WidgetCollectIngredient _ingredientsDisplay;
 
 	private PersonsQueue _personsQueue;
+
+	[SerializeField]
+	private GameObject _takeButton;
 
 	[SerializeField]
 	private List<Order.IngredientProgress> _ingredientProgresses;

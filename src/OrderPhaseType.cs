@@ -15,5 +15,13 @@ public enum OrderPhaseType
 	NigiriSurving,
 	Rubbing,
 	Kettle,
-	Plates
+	Plates,
+	Default,
+	ByingOrder,
+	BonusOrder,
+	Soup = Kettle,
+	Ingredient = Noodles,
+	Flavoring = Sprinkling,
+	Serving = NigiriSurving,
+	FrezePhase = FishSlice
 }

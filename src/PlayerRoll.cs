@@ -1,3 +1,4 @@
+using Assets.Scripts.Surfaces;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;

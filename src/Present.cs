@@ -1,5 +1,4 @@
 using Sirenix.OdinInspector;
-using UI;
 using UnityEngine;
 
 /// <summary>

@@ -1,34 +1,17 @@
-using AudioSystem;
 using DG.Tweening;
-using Dreamteck.Splines;
 using PathCreation;
 using Phases.Rolling;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using DallatorUtils;
 using Phases;
 /// <summary>
-/// Which kind of order a phase runs; RollOrder always reports ByingOrder.
-/// </summary>
-public enum OrderPhaseType
-{
-    Default,
-    ByingOrder,
-    BonusOrder
-}
-/// <summary>
-/// Contract an order exposes to the phases: its ingredient lists, its camera start, the penalty it
-/// gathers and its integer score.
+/// Contract an order exposes to the phases: its phase and its integer score.
 /// </summary>
 public interface IOrder
 {
     bool IsAccount { get; }
-    List<RollingPhaseData.GoodIngredient> GoodIngredients { get; }
-    List<ComplexSurface.IngredientTypes> BadIngredients { get; }
-    Transform StartCameraPosition { get; }
     OrderPhaseType PhaseType { get; }
-    void AddBadInfluence(int badEffect);
     int GetResult();
 }
 /// <summary>

@@ -1,4 +1,3 @@
-using Dreamteck.Splines;
 using PathCreation;
 using Phases.Rolling;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Drawing;
 using Sirenix.OdinInspector;
 using TMPro;
 using UnityEngine;
