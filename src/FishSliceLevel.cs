@@ -10,6 +10,16 @@ public class FishSliceLevel : MonoBehaviour
     public List<Slice> Slices { get; private set; }
 
     public FinishLine FinishLine { get; private set; }
+
+    /// <summary>
+    /// Slices sent to the knife per second.
+    /// </summary>
+    public float additionalFormula = 1f;
+
+    /// <summary>
+    /// Slices sent to the knife in this run.
+    /// </summary>
+    public int fishSliced;
     
     public void Prepare()
     {

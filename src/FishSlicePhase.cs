@@ -30,6 +30,19 @@ public class FishSlicePhase : MonoBehaviour, IOrder
 
     public SlicePlayer SlicePlayer => player;
 
+    [SerializeField]
+    private float trainForce = 1f;
+
+    /// <summary>
+    /// Strength the slices are sent to the knife with.
+    /// </summary>
+    public float TrainForce => trainForce;
+
+    /// <summary>
+    /// The level's slices in their order along the fish.
+    /// </summary>
+    public Slice[] FishSlices => Level.Slices.OrderBy(x => x.Order).ToArray();
+
     private PhaseProgressBar _phaseProgressBar;
 
     private void Update()

@@ -6,9 +6,12 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class MoveMouseGiver : MonoBehaviour
 {
+    private Vector2 lastPosition;
+
     private void Update()
     {
-        var eventData = new PointerEventData(EventSystem.current) { position = Input.mousePosition };
+        var eventData = new PointerEventData(EventSystem.current) { position = Input.mousePosition, delta = (Vector2)Input.mousePosition - lastPosition };
+        lastPosition = Input.mousePosition;
         if (Input.GetMouseButtonDown(0))
             GameEvents.touchStarted?.Invoke(eventData);
         else if (Input.GetMouseButton(0))

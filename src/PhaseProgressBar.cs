@@ -69,6 +69,15 @@ public class PhaseProgressBar : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    /// <summary>
+    /// Shows the share of the count that the order's result did not spoil.
+    /// </summary>
+    public void Prepare(int count, IOrder order)
+    {
+        gameObject.SetActive(true);
+        UpdatePgrogressBar(Mathf.Clamp01(1f - (float)order.GetResult() / count));
+    }
+
     public void Hide()
     {
         _progressImage.fillAmount = 0f;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
@@ -11,11 +12,9 @@ public class Slice : MonoBehaviour
 	// (get) Token: 0x0600086F RID: 2159 RVA: 0x0054BC0C File Offset: 0x0054BC0C
 	public float Widht
 	{
-		// Widht always returns zero, not the serialized width field, so any size derived from it
-		// is zero.
 		get
 		{
-			return 0f;
+			return width;
 		}
 	}
 
@@ -23,11 +22,9 @@ public class Slice : MonoBehaviour
 	// (get) Token: 0x06000870 RID: 2160 RVA: 0x0054BC14 File Offset: 0x0054BC14
 	public float Heigth
 	{
-		// Heigth always returns zero, not the serialized height field; products such as area come
-		// out zero.
 		get
 		{
-			return 0f;
+			return height;
 		}
 	}
 
@@ -37,9 +34,7 @@ public class Slice : MonoBehaviour
 	{
 		get
 		{
-			// Lenght always reads zero too, so a ratio with it as divisor yields infinity or NaN,
-			// never a throw.
-			return 0f;
+			return spaceSegments * lines.Count;
 		}
 	}
 
@@ -61,88 +56,219 @@ public class Slice : MonoBehaviour
 	// Token: 0x06000878 RID: 2168 RVA: 0x0054C054 File Offset: 0x0054C054
 	private GameObject GetFirstGameObject()
 	{
-		// GetFirstGameObject always returns null, so any caller has to handle a missing object.
-		return null;
+		return transform.childCount > 0 ? transform.GetChild(0).gameObject : null;
 	}
 
 	// Token: 0x06000879 RID: 2169 RVA: 0x0054C130 File Offset: 0x0054C130
 	public GameObject GetFirstGameObjectOfProceedSlice()
 	{
-		// GetFirstGameObjectOfProceedSlice also always returns null; nothing it returns can be
-		// dereferenced.
-		return null;
+		return sliceOther != null ? sliceOther.GetFirstGameObject() : GetFirstGameObject();
 	}
 
 	// Token: 0x0600087A RID: 2170 RVA: 0x0054C154 File Offset: 0x0054C154
 	public int GetResult()
 	{
-		// GetResult always reports zero and does not sum the results of the lines held in lines.
-		return 0;
+		return lines.Sum(x => x.GetResult());
 	}
 
 	// Token: 0x0600087B RID: 2171 RVA: 0x0054C27C File Offset: 0x0054C27C
 	public void Prepare()
 	{
+		IsSelected = false;
+		PrepareLine();
+		GenerateLine();
+		CalcucalteBounds();
+	}
+
+	/// <summary>
+	/// Puts the slice and its parts on the layer the knife's ray looks for, then prepares it.
+	/// </summary>
+	public void Prepare(int layer)
+	{
+		foreach (Transform part in GetComponentsInChildren<Transform>(true))
+		{
+			part.gameObject.layer = layer;
+		}
+		Prepare();
 	}
 
 	// Token: 0x0600087C RID: 2172 RVA: 0x0054EA80 File Offset: 0x0054EA80
 	private void CalcucalteBounds()
 	{
+		bounds = new Bounds(linesPoints[0][0], Vector3.zero);
+		foreach (Vector3 point in linesPoints.SelectMany(x => x).Concat(pointsA).Concat(pointsB))
+		{
+			bounds.Encapsulate(point);
+			bounds.Encapsulate(point - Vector3.up * height);
+		}
+		foreach (Slice.Line line in lines)
+		{
+			line.bounds = new Bounds(line.points[0], Vector3.zero);
+			foreach (Vector3 point in line.points)
+			{
+				line.bounds.Encapsulate(point);
+			}
+		}
 	}
 
 	// Token: 0x0600087D RID: 2173 RVA: 0x0054F524 File Offset: 0x0054F524
+	/// <summary>
+	/// Takes the line nearest the knife as the one being cut.
+	/// </summary>
 	public void BeginCut(SlicePlayer player)
 	{
+		previusPoint = transform.InverseTransformPoint(player.KnifeRoot.position);
+		currentLine = lines.OrderBy(x => Mathf.Abs(x.points[0].x - previusPoint.x)).First();
+		currentLine.isContains = isLineContains = true;
+		OnEnterLine?.Invoke(currentLine);
 	}
 
 	// Token: 0x0600087E RID: 2174 RVA: 0x0054F744 File Offset: 0x0054F744
 	private void Clear()
 	{
+		foreach (Slice.Line line in lines)
+		{
+			line.isDone = new bool[line.points.Length];
+			line.Release = 0f;
+			line.isContains = false;
+		}
+		currentLine = null;
+		isLineContains = false;
 	}
 
 	// Token: 0x0600087F RID: 2175 RVA: 0x0054FBA4 File Offset: 0x0054FBA4
 	public void EndCut(SlicePlayer player)
 	{
+		if (currentLine == null)
+		{
+			return;
+		}
+		currentLine.isContains = isLineContains = false;
+		OnExitLine?.Invoke(currentLine);
 	}
 
 	// Token: 0x06000880 RID: 2176 RVA: 0x0054EB90 File Offset: 0x0054EB90
+	/// <summary>
+	/// Each line runs across the slice along z, bent sideways by the curve, the lines spaceSegments
+	/// apart.
+	/// </summary>
 	private void PrepareLine()
 	{
+		linesPoints = new List<List<Vector3>>();
+		for (int l = 0; l < lines.Count; l++)
+		{
+			List<Vector3> points = new List<Vector3>();
+			for (int i = 0; i <= countSegments; i++)
+			{
+				points.Add(GetCurvedPoint(i) + Vector3.right * spaceSegments * l);
+			}
+			linesPoints.Add(points);
+			lines[l].points = points.ToArray();
+		}
+		Clear();
 	}
 
 	// Token: 0x06000881 RID: 2177 RVA: 0x0054ED78 File Offset: 0x0054ED78
+	/// <summary>
+	/// Gives every line without a renderer one made from the line prefab, at the line's start.
+	/// </summary>
 	private void GenerateLine()
 	{
+		foreach (Slice.Line line in lines.Where(x => x.renderer == null))
+		{
+			line.renderer = Instantiate(linePrefab, transform).GetComponent<SliceLine>();
+			line.renderer.transform.localPosition = line.points[0];
+			line.renderer.Prepare(width);
+		}
 	}
 
 	// Token: 0x06000882 RID: 2178 RVA: 0x00550708 File Offset: 0x00550708
+	/// <summary>
+	/// Marks the points of the line the cut has passed; a cut going forward past a new point is a good
+	/// update, which also draws the trail on and buzzes at most once per vibrationDelay.
+	/// </summary>
 	public void Cut(SlicePlayer player)
 	{
+		Vector3 point = transform.InverseTransformPoint(player.KnifeRoot.position);
+		deltaPoint = point - previusPoint;
+		previusPoint = point;
+		int done = Mathf.FloorToInt(currentLine.Release * (currentLine.points.Length - 1));
+		if (!currentLine.IsReverse && !currentLine.isDone[done])
+		{
+			for (int i = 0; i <= done; i++)
+			{
+				currentLine.isDone[i] = true;
+			}
+			currentLine.IsUpdateGood = true;
+			intersectPoint = transform.TransformPoint(currentLine.points[done]);
+			currentLine.renderer.AddPosition(intersectPoint);
+			if (Time.time - lastTimeVibration > vibrationDelay)
+			{
+				lastTimeVibration = Time.time;
+				MMVibrationManager.Haptic(HapticTypes.LightImpact);
+			}
+		}
+		OnUpdateLine?.Invoke(currentLine);
 	}
 
 	// Token: 0x06000883 RID: 2179 RVA: 0x00551FF4 File Offset: 0x00551FF4
 	public bool Contains(Vector3 point)
 	{
-		// Contains ignores the point it is given and always answers false, even for a point inside
-		// bounds.
-		return false;
+		return bounds.Contains(transform.InverseTransformPoint(point));
 	}
 
 	// Token: 0x06000884 RID: 2180 RVA: 0x005502B0 File Offset: 0x005502B0
 	private Vector3 GetCurvedPoint(int i)
 	{
-		// GetCurvedPoint ignores its index and always returns the origin, so no index is out of
-		// range here.
-		return Vector3.zero;
+		float t = (float)i / countSegments;
+		return new Vector3(curve.Evaluate(t) * curveWidth, 0f, t * width);
 	}
 
 	// Token: 0x06000885 RID: 2181 RVA: 0x00552060 File Offset: 0x00552060
 	private void OnDrawGizmos()
 	{
+		Gizmos.matrix = transform.localToWorldMatrix;
+		Gizmos.DrawWireCube(bounds.center, bounds.size);
 	}
 
 	// Token: 0x04000766 RID: 1894
 	private Bounds bounds;
+
+	[SerializeField]
+	private float forceDistanse;
+
+	[SerializeField]
+	private int order;
+
+	/// <summary>
+	/// A bad slice is spoiled and is not sent to the knife.
+	/// </summary>
+	public bool isBad;
+
+	[SerializeField]
+	private float trainForce = 1f;
+
+	public SliceVisual visual;
+
+	public ExtruderShapeData extruderShapeData;
+
+	public float ForceDistanse => forceDistanse;
+	public int Order => order;
+	public float TrainForce => trainForce;
+	public SliceVisual Visual => visual;
+	public VisualLine VisualLine => visual.visualLine;
+	public SliceGraber Grabber { get; set; }
+	public bool IsSelected { get; private set; }
+
+	/// <summary>
+	/// The line under the knife.
+	/// </summary>
+	public Slice.Line CurrentLine => currentLine;
+
+	public void Selected()
+	{
+		IsSelected = true;
+	}
 
 	// Token: 0x04000767 RID: 1895
 	[SerializeField]
@@ -245,11 +371,60 @@ public class Slice : MonoBehaviour
 	public class Line
 	{
 		// Token: 0x0600132E RID: 4910 RVA: 0x00553028 File Offset: 0x00553028
+		/// <summary>
+		/// The share of the line's points cut, in percent.
+		/// </summary>
 		public int GetResult()
 		{
-			// Line.GetResult always returns zero, whatever is held in isDone or points for that
-			// line.
-			return 0;
+			return isDone == null || isDone.Length == 0 ? 0 : 100 * isDone.Count(x => x) / isDone.Length;
+		}
+
+		/// <summary>
+		/// Size of a slice piece, which the cut's release and the piece's mesh are measured against.
+		/// </summary>
+		public static float TotalSlice = 1f;
+
+		/// <summary>
+		/// From the line's first point to its last, on the slice's x/z plane.
+		/// </summary>
+		public Vector2 FullLine => new Vector2(points[points.Length - 1].x - points[0].x, points[points.Length - 1].z - points[0].z);
+		public Vector2 SliceNormal => new Vector2(-FullLine.y, FullLine.x);
+		public float HalfMagnitude => FullLine.magnitude / 2f;
+
+		/// <summary>
+		/// How far along the line the cut has got, from 0 to 1.
+		/// </summary>
+		public float Release { get; set; }
+		public bool IsReverse { get; set; }
+		public bool IsUpdateGood { get; set; }
+
+		public Slice.Line.Point[] Points => points.Select(x => new Slice.Line.Point { Pos = x }).ToArray();
+
+		/// <summary>
+		/// The cut part of the line, in parts of TotalSlice.
+		/// </summary>
+		public List<Vector3> NormalizedPoints => CutPoints.Select(x => x / TotalSlice).ToList();
+
+		/// <summary>
+		/// The two edges of the cut, half a line's width to each side of it.
+		/// </summary>
+		public List<Vector3> LeftChain => CutPoints.Select(x => x - Vector3.right * renderer.sizeZ).ToList();
+		public List<Vector3> RightChain => CutPoints.Select(x => x + Vector3.right * renderer.sizeZ).ToList();
+
+		private IEnumerable<Vector3> CutPoints => points.Take(Mathf.FloorToInt(Release * (points.Length - 1)) + 1);
+
+		/// <summary>
+		/// Takes the drawn cut away once the slice is done.
+		/// </summary>
+		public void Dispose()
+		{
+			isContains = false;
+			Destroy(renderer.gameObject);
+		}
+
+		public struct Point
+		{
+			public Vector3 Pos;
 		}
 
 		// Token: 0x0400103D RID: 4157

@@ -24,6 +24,50 @@ public partial class SliceLine : MonoBehaviour
     private List<Vector2> uvs;
     private List<int> traingles;
 
+    /// <summary>
+    /// Whether the trail turns left at each point, from the point before it to the one after.
+    /// </summary>
+    private List<bool> turnLefts = new List<bool>();
+
+    private void Awake()
+    {
+        mesh = new Mesh();
+        GetComponent<MeshFilter>().mesh = mesh;
+        vertices = new List<Vector3>();
+        uvs = new List<Vector2>();
+        traingles = new List<int>();
+    }
+
+    /// <summary>
+    /// Turns every point to face the next one and measures how far and which way the trail bends
+    /// there.
+    /// </summary>
+    private void UpdatePoints()
+    {
+        turnLefts.Clear();
+        for (var index = 0; index < points.Count; index++)
+        {
+            var point = points[index];
+            var next = points[Mathf.Min(index + 1, points.Count - 1)].position;
+            var previous = points[Mathf.Max(index - 1, 0)].position;
+            if (next != previous)
+                point.rotation = Quaternion.LookRotation(next - previous) * Quaternion.Euler(0, -90, 0);
+            var turn = Vector3.Cross(point.position - previous, next - point.position).y;
+            point.offsetX = Mathf.Abs(turn);
+            turnLefts.Add(turn < 0);
+            points[index] = point;
+        }
+    }
+
+    /// <summary>
+    /// Bursts the cut's particles where the trail is split.
+    /// </summary>
+    private void SplitPoint(Point point)
+    {
+        particle.transform.position = point.position;
+        particle.Emit(10);
+    }
+
 
 
     /// <summary>

@@ -34,6 +34,20 @@ public class SlicePlayer : MonoBehaviour
 
     [SerializeField]
     private GameObject defaultKnifePrefab;
+
+    [SerializeField] private AnimationCurve cutWidthsCurve = AnimationCurve.Linear(0, 1, 1, 1);
+    [SerializeField] private float durationDroping = 0.5f;
+    [SerializeField] private SoundEffect timerSfx;
+    [SerializeField] private SoundEffect slicedSfx;
+    public GameObject effects;
+
+    /// <summary>
+    /// The player of the fish slicing; its trail's widths are read by every cut line.
+    /// </summary>
+    public static SlicePlayer SingletonStatic { get; private set; }
+    public float[] cutWidthsCurveBaked { get; private set; }
+    public float DurationDroping => durationDroping;
+    public bool IsSimulate { get; private set; }
     
     public bool IsDive { get; private set; }
     public SliceGraber CurrentSliceGraber { get; private set; }
@@ -74,12 +88,53 @@ public class SlicePlayer : MonoBehaviour
 
     List<DG.Tweening.Tweener> tweeners = new List<Tweener>();
 
+    private void Awake()
+    {
+        SingletonStatic = this;
+        SliceGrabers = new List<SliceGraber>();
+        cutWidthsCurveBaked = new float[16];
+        for (int i = 0; i < cutWidthsCurveBaked.Length; i++)
+            cutWidthsCurveBaked[i] = cutWidthsCurve.Evaluate(i / (cutWidthsCurveBaked.Length - 1f));
+    }
+
+    /// <summary>
+    /// Takes the level's slices to cut; the grabbers the player launches hold them.
+    /// </summary>
+    public void Initialize(FishSliceLevel level, bool isSimulate, bool isDive)
+    {
+        Prepare();
+        IsSimulate = isSimulate;
+        IsDive = isDive;
+        SliceGrabers.Clear();
+        sliceGraber.Prepare(this);
+    }
+
+    public void StopSimulate()
+    {
+        IsSimulate = false;
+        Stop();
+    }
+
+    public void LaunchPhysicsKnife(GameObject knifePrefab)
+    {
+        SetKnife(knifePrefab);
+    }
+
+    /// <summary>
+    /// Carries the knife with the cut slices down to the drop position.
+    /// </summary>
+    public void PlayFinish(Vector3 position)
+    {
+        Stop();
+        knifeRoot.DOMove(position, durationDroping);
+    }
+
     private void OnEnable()
     {
-        Events.OnEndDrag += OnEndDragEvent;
-        Events.OnBeginDrag += OnBeginDragEvent;
+        GameEvents.touchEnded += OnEndDragEvent;
+        GameEvents.touchStarted += OnBeginDragEvent;
         
-        Events.OnDrag += OnDragEvent;
+        GameEvents.touchMoved += OnDragEvent;
         
     }
 
@@ -87,10 +142,10 @@ public class SlicePlayer : MonoBehaviour
 
     private void OnDisable()
     {
-        Events.OnEndDrag -= OnEndDragEvent;
-        Events.OnBeginDrag -= OnBeginDragEvent;
+        GameEvents.touchEnded -= OnEndDragEvent;
+        GameEvents.touchStarted -= OnBeginDragEvent;
         
-        Events.OnDrag -= OnDragEvent;
+        GameEvents.touchMoved -= OnDragEvent;
     }
   
 
@@ -110,7 +165,7 @@ public class SlicePlayer : MonoBehaviour
     {
         // Half of the line's unit direction, laid onto the XZ plane, plus one unit forward, gives
         // the point the cut plane passes through.
-        var normal = slice.Line.FullLine.normalized / 2;
+        var normal = slice.CurrentLine.FullLine.normalized / 2;
         var p = slice.transform.position + new Vector3(normal.x, 0, normal.y) + Vector3.forward;
         return p;
     }
@@ -163,11 +218,11 @@ public class SlicePlayer : MonoBehaviour
         // Total run length is the slice count divided by the level's additionalFormula. For
         // example, 20 slices at 4 gives 5 seconds. A zero divisor gives an infinite or NaN
         // duration.
-        var duration = fishSlicePhase.FishSlices.Length / (float)GameWorld.Instance.Player.Level.additionalFormula;
+        var duration = fishSlicePhase.FishSlices.Length / (float)fishSlicePhase.Level.additionalFormula;
         var b = fishSlicePhase.TrainForce;
 
         // Waits for the video-close sequence to finish before the countdown starts.
-        var focusOut = Events.OnVideoClose();
+        var focusOut = GameEvents.OnVideoClose();
         while (focusOut.MoveNext())
         {
             yield return null;
@@ -176,7 +231,7 @@ public class SlicePlayer : MonoBehaviour
         var coundown = new float[] { 3, 2, 1, 0 };
         foreach (var time in coundown)
         {
-            SoundManager.Game.PlayShort(SoundID.Timer,0.9f,1.1f);
+            timerSfx.Play();
             counterLabel.text = $"{time}";
             // Killing the previous pulse first fires its OnKill, which resets the scale, so each
             // tick starts from scale one.
@@ -190,13 +245,13 @@ public class SlicePlayer : MonoBehaviour
                 counterLabel.transform.localScale = Vector3.one;
             });
             
-            Events.StartGameCountdown(time);
+            GameEvents.StartGameCountdown(time);
             // Each count value shows for one second, so 3,2,1,0 takes four seconds.
             yield return new WaitForSeconds(1);
         }
         SlicePlayer.sliceOffset = 0;
         counterLabel.text = string.Empty;
-        Events.StartGame();
+        GameEvents.StartGame();
 
         var progress = 1f;
         // The shared grab counter is reset before any slice is grabbed in this run.
@@ -227,8 +282,8 @@ public class SlicePlayer : MonoBehaviour
             
             var eyeAnchorPos = eyeAnchor.transform.position;
             // Launch strength grows with camera x+y relative to the map's maxMapY.
-            var mag = s * (((eyeAnchorPos.x + eyeAnchorPos.y)) / (MapConfig.Instance.maxMapY));
-            GameWorld.Instance.fishSliced += 1;
+            var mag = s * (((eyeAnchorPos.x + eyeAnchorPos.y)) / (maxY));
+            fishSlicePhase.Level.fishSliced += 1;
             // Every launch tween uses the same 0.8 s duration and 0.1 s delay, so all grabs fire
             // together in the same fixed step, not one after another.
             var tweener = DOTween.To(() => progress, (value) =>
@@ -287,6 +342,11 @@ public class SlicePlayer : MonoBehaviour
         {
             _knifePrefab = knifePrefab;
         }
+
+        if (knife != null)
+            Destroy(knife.gameObject);
+        knife = Instantiate(_knifePrefab, knifeRoot).GetComponent<SliceBaseKnife>();
+        knife.Prepare(this);
     }
 
     private void MoveCamera()
@@ -341,7 +401,7 @@ public class SlicePlayer : MonoBehaviour
                 if (sl == null || sl.IsSelected || sl.visual == null || this.currentSlice == sl) return;
                 var newSlice = sl != this.currentSlice;
                 currentSlice = sl;
-                if (G.Config.Settings.Graphics.SliceFinger.Level >= 1)
+                if (GameConfig.Instance.Settings.Graphics.SliceFinger.Level >= 1)
                 {
                     CurrentSliceGraber.Magnet(this.knifeRoot.position);
                 }
@@ -355,7 +415,7 @@ public class SlicePlayer : MonoBehaviour
             }
             else if (currentSlice != null)
             {
-                OnExitLine(currentSlice.Line);
+                OnExitLine(currentSlice.CurrentLine);
             }
         }
 
@@ -391,9 +451,10 @@ public class SlicePlayer : MonoBehaviour
             CurrentSliceGraber.BeginSlice();
             // Adds handlers each time a slice is entered. They are never removed here, so entering
             // the same line again adds duplicates.
-            this.CurrentSlice.Line.OnEnterLineAction += OnEnterLine;
-            this.CurrentSlice.Line.OnUpdateLineAction += OnUpdateLine;
-            this.CurrentSlice.Line.OnExitLineAction += OnExitLine;
+            this.CurrentSlice.OnEnterLine += OnEnterLine;
+            this.CurrentSlice.OnUpdateLine += OnUpdateLine;
+            this.CurrentSlice.OnExitLine += OnExitLine;
+            this.CurrentSlice.BeginCut(this);
         }
     }
 
@@ -416,11 +477,11 @@ public class SlicePlayer : MonoBehaviour
     {
         if (line.IsUpdateGood)
         {
-            var visualLine = GameWorld.Instance.Player.Inventory.CurrentInventoryItem.Ld().visualLine;
+            var visualLine = CurrentSlice.VisualLine;
             
             // A release past the item's releaseXStart scores as perfect (cut count 3); anything
             // else scores as good (2).
-            if (CurrentSlice.Line.Release > visualLine.releaseXStart)
+            if (CurrentSlice.CurrentLine.Release > visualLine.releaseXStart)
             {
                 this.CurrentSliceGraber.CutCount(3);
                 this.CurrentSliceGraber.PlayerWord(this.perfectWordsColorGradient, this.bestWords);
@@ -453,7 +514,7 @@ public class SlicePlayer : MonoBehaviour
 
         if (this.currentSlice != null)
         {
-            var normal = currentSlice.Line.SliceNormal.normalized;
+            var normal = currentSlice.CurrentLine.SliceNormal.normalized;
             var normalT = currentSlice.transform.TransformVector(new Vector3(normal.x, 0, normal.y));
             
             var p = GetPoint(currentSlice);
@@ -466,7 +527,7 @@ public class SlicePlayer : MonoBehaviour
                 var relased = plane.Release(hit.point);
                 var release = Mathf.Abs( (relased.x * normalT.x + relased.z* normalT.z) / Slice.Line.TotalSlice);
 
-                var line = this.currentSlice.Line;
+                var line = this.currentSlice.CurrentLine;
 
                 if (line.Release > release)
                 {
@@ -477,11 +538,11 @@ public class SlicePlayer : MonoBehaviour
                     line.IsReverse = false;
                 }
                 // Release can only grow, by at most a quarter of the full line length per frame.
-                line.Release = Mathf.Clamp(release, line.Release, line.Release + Mathf.Abs(currentSlice.Line.FullLine.magnitude/4));
+                line.Release = Mathf.Clamp(release, line.Release, line.Release + Mathf.Abs(currentSlice.CurrentLine.FullLine.magnitude/4));
                 CurrentSliceGraber.visual.ShowVisual();
                 
                 
-                Events.OnBeginCut(line);
+                currentSlice.Cut(this);
             }
             else
             {
@@ -497,13 +558,13 @@ public class SlicePlayer : MonoBehaviour
                     KillAllTweeners();
                 }
 
-                this.OnExitLine(this.currentSlice.Line);
+                this.OnExitLine(this.currentSlice.CurrentLine);
             }
         }
 
         if (this.currentSlice != null)
         {
-            var normal = currentSlice.Line.SliceNormal.normalized;
+            var normal = currentSlice.CurrentLine.SliceNormal.normalized;
             CurrentSliceGraber = currentSlice.Grabber;
 
             var p = GetPoint(currentSlice);
@@ -517,10 +578,10 @@ public class SlicePlayer : MonoBehaviour
                 var itemRes = relased.normalized;
                 // Recomputes Release from scratch and clamps it to 0..1, overriding the value
                 // clamped above.
-                currentSlice.Line.Release = Mathf.Clamp01(
+                currentSlice.CurrentLine.Release = Mathf.Clamp01(
                     Vector3.Dot(t.right, itemRes + Vector3.right + Vector3.forward) *
-                    (currentSlice.Line.HalfMagnitude));
-                Events.OnBeginCut(currentSlice.Line);
+                    (currentSlice.CurrentLine.HalfMagnitude));
+                currentSlice.Cut(this);
             }
         }
     }
@@ -542,13 +603,14 @@ public class SlicePlayer : MonoBehaviour
                 // Every held grabber is finalised, dropped and disposed on release. SliceGrabers
                 // must be non-null by this point.
                 s.Selected();
-                if (s.Line.Release != 0)
+                s.EndCut(this);
+                if (s.CurrentLine.Release != 0)
                 {
-                    SoundManager.Game.PlayShort(SoundID.knifeSliced01,0.9f,1.1f);
+                    slicedSfx.Play();
                 }
 
                 s.Grabber.Drop();
-                s.Line.Dispose();
+                s.CurrentLine.Dispose();
 
                 if (s.Visual != null)
                 {
@@ -560,20 +622,20 @@ public class SlicePlayer : MonoBehaviour
                             if (GameConfig.Instance.Settings.Graphics.Slice.Level == 2)
                             {
                                 view.visualLine.visualPlane.GetComponent<SliceRender>()
-                                    .PopulateMesh(s.Line.LeftChain, s.Line.RightChain, Slice.Line.TotalSlice, s.VisualLine.visualPlane.width,Slice.Line.TotalSlice,true);
+                                    .PopulateMesh(s.CurrentLine.LeftChain, s.CurrentLine.RightChain, Slice.Line.TotalSlice, s.VisualLine.visualPlane.width,Slice.Line.TotalSlice,true);
                             }
                             else
                             {
                                 // Angle of the line from up in the YZ plane, mapped to 0..1; for
                                 // example, 90° gives 0.5.
-                                var dir = (s.Line.Points[^1].Pos - s.Line.Points[0].Pos).normalized;
+                                var dir = (s.CurrentLine.Points[^1].Pos - s.CurrentLine.Points[0].Pos).normalized;
                                 var angle01 = Vector2.Angle(Vector2.up, new Vector2(dir.y, dir.z)) / 180;
 
-                                view.PopulateMesh(s.Line.NormalizedPoints, 0.02f, Slice.Line.TotalSlice,
+                                view.PopulateMesh(s.CurrentLine.NormalizedPoints, 0.02f, Slice.Line.TotalSlice,
                                     angle01);
                             }
 
-                            view.Length = s.Line.Release;
+                            view.Length = s.CurrentLine.Release;
                             
                             view.ShowVisual(false);
                             

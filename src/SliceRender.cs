@@ -16,6 +16,18 @@ public class SliceRender : MonoBehaviour
     [SerializeField] private Side topBottom;
     [SerializeField] private Side frontBack;
 
+    /// <summary>
+    /// The slice's width, as the cut is built on this plane.
+    /// </summary>
+    public float width = 1f;
+
+    private void Awake()
+    {
+        mesh = new Mesh();
+        GetComponent<MeshFilter>().mesh = mesh;
+        traingles.Add(new List<int>());
+    }
+
     public void PopulateMesh(List<Vector3> pointsA, List<Vector3> pointsB, float width, float height, float lenght,
         bool useUv)
     {
@@ -169,9 +181,9 @@ public class SliceRender : MonoBehaviour
                 box.Lowwer = Vector3.zero;
                 box.Upper = new Vector3(width, height, -lenght);
                 var walls = BoxUtility.CreateWalls(box,
-                    this.rightLeft.u == SliceRender.UVType.Streach ? global::Side.UvMode.UNFACE_STRECH : global::Side.UvMode.NO_FACEUV,
-                    this.topBottom.u == SliceRender.UVType.Streach ? global::Side.UvMode.UNFACE_STRECH : global::Side.UvMode.NO_FACEUV,
-                    this.frontBack.u == SliceRender.UVType.Streach ? global::Side.UvMode.UNFACE_STRECH : global::Side.UvMode.NO_FACEUV,
+                    this.rightLeft.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
+                    this.topBottom.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
+                    this.frontBack.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
                     new Vector3(1, 1.3f, 1));
                 for (int i = 0; i < walls.Length; i++)
                 {
@@ -192,6 +204,9 @@ public class SliceRender : MonoBehaviour
                 walls[2].materialIndex = 4;
                 walls[3].materialIndex = 3;
 
+                foreach (var wall in walls)
+                    for (int k = 0; k < wall.Count; k++)
+                        wall[k] += vertices.Count;
                 this.vertices.AddRange(box.s);
                 // Wall lists are appended after the existing ones on every call, so traingles
                 // grows on each rebuild.
@@ -199,7 +214,6 @@ public class SliceRender : MonoBehaviour
             }
         }
 
-        // mesh is never assigned in this class, so it must be set before the first call.
         mesh.Clear();
         mesh.SetVertices(vertices);
         mesh.SetUVs(0, uvs);
@@ -350,9 +364,9 @@ public class SliceRender : MonoBehaviour
                 box.Lowwer = Vector3.zero;
                 box.Upper = new Vector3(Slice.Line.TotalSlice, Slice.Line.TotalSlice, -Slice.Line.TotalSlice);
                 var walls = BoxUtility.CreateWalls(box,
-                    this.rightLeft.u == SliceRender.UVType.Streach ? global::Side.UvMode.UNFACE_STRECH : global::Side.UvMode.NO_FACEUV,
-                    this.topBottom.u == SliceRender.UVType.Streach ? global::Side.UvMode.UNFACE_STRECH : global::Side.UvMode.NO_FACEUV,
-                    this.frontBack.u == SliceRender.UVType.Streach ? global::Side.UvMode.UNFACE_STRECH : global::Side.UvMode.NO_FACEUV,
+                    this.rightLeft.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
+                    this.topBottom.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
+                    this.frontBack.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
                     new Vector3(1, 1.3f, 1));
                 for (int i = 0; i < walls.Length; i++)
                 {
@@ -371,6 +385,9 @@ public class SliceRender : MonoBehaviour
                 walls[2].materialIndex = 4;
                 walls[3].materialIndex = 3;
 
+                foreach (var wall in walls)
+                    for (int k = 0; k < wall.Count; k++)
+                        wall[k] += vertices.Count;
                 this.vertices.AddRange(box.s);
                 traingles.AddRange(walls);
             }
@@ -414,6 +431,12 @@ public class SliceRender : MonoBehaviour
         public Material material;
         public UVType u;
         public UVType v;
+
+        public enum UvMode
+        {
+            NO_FACEUV,
+            UNFACE_STRECH
+        }
     }
 
     public enum UVType

@@ -14,6 +14,8 @@ namespace UnityEngine
         public static string identifier { get; set; } = "com.example.cookinggame";
         public static string version { get; set; } = "1.0";
         public static bool isPlaying => true;
+        /// <summary>Stand-in only: set by the start or a test while the game is out of focus.</summary>
+        public static bool isFocused { get; set; } = true;
         public static bool isEditor => false;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath => System.IO.Path.GetTempPath();
