@@ -4,5 +4,7 @@
 public enum AudioData
 {
     machineMove,
-    LongVarka
+    LongVarka,
+    BallDrop,
+    Rotating
 }

@@ -31,6 +31,20 @@ public class CameraTarget : MonoBehaviour {
     private Tweener noiseTweener;
     private float radius;
 
+    [SerializeField]
+    private float moveDuration = 1f;
+
+    public bool IsMoving { get; private set; }
+
+    /// <summary>
+    /// Flies the camera along the path; IsMoving holds until it arrives.
+    /// </summary>
+    public void StartMove(BezierBase path)
+    {
+        IsMoving = true;
+        path.DoMoveFroward(transform, moveDuration).OnComplete(() => IsMoving = false);
+    }
+
     public void Prepare() {
         // This is a fixed starting pose, used before any player is assigned.
         this.transform.position = new Vector3(0, 30, 34);

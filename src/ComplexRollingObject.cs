@@ -27,6 +27,37 @@ public class ComplexRollingObject : MonoBehaviour
     public float DepleteLenght => _depleteLenght;
     public int BadEffect => _badEffect;
 
+    /// <summary>
+    /// The length a bad obstacle takes off the roll once it is rolled in.
+    /// </summary>
+    public float AfterSValue => _depleteLenght * _badEffect;
+
+    /// <summary>
+    /// After the delay the obstacle's rollers are registered and it takes part in the level.
+    /// </summary>
+    public void Launch(float delay)
+    {
+        StartCoroutine(DoLaunch(delay));
+    }
+
+    private System.Collections.IEnumerator DoLaunch(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        foreach (RollingObject rollingObject in GetComponentsInChildren<RollingObject>())
+        {
+            RegisterRollingObject(rollingObject);
+        }
+        OnRegister();
+    }
+
+    /// <summary>
+    /// Sits the rolled-in obstacle on the roll's surface at its radius.
+    /// </summary>
+    public void ApplyRadius(float radius, Matrix4x4 rollMatrix)
+    {
+        transform.localPosition = rollMatrix.MultiplyPoint(Vector3.up * radius);
+    }
+
     public ObjectType ObjectTyp => _objectType;
 
     private void Start()

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Lean.Pool;
 using PathCreation;
 using UnityEngine;
 
@@ -32,6 +33,36 @@ public class LevelObject : MonoBehaviour
     public Vector3 EndingPoint => transform.position - (Vector3.forward * Finish.finishLength);
     public List<ComplexSurface> Surfaces { get; private set; }
     public List<ComplexRollingObject> Objects { get; private set; }
+
+    /// <summary>
+    /// The object the level lies under.
+    /// </summary>
+    public GameObject Owner
+    {
+        get => transform.parent != null ? transform.parent.gameObject : null;
+        set => transform.SetParent(value.transform, true);
+    }
+
+    public RollOrder RollOrder => GetComponentInChildren<RollOrder>();
+
+    /// <summary>
+    /// Takes the level's surfaces and obstacles and launches them for the rolling phase.
+    /// </summary>
+    public void LaunchByRollingPhaseData(RollingPhaseData rollingPhaseData)
+    {
+        Surfaces = GetComponentsInChildren<ComplexSurface>().ToList();
+        Objects = GetComponentsInChildren<ComplexRollingObject>().ToList();
+        Reset();
+        Launch();
+    }
+
+    /// <summary>
+    /// Gives the level back to the pool it came from.
+    /// </summary>
+    public void Kill()
+    {
+        LeanPool.Despawn(gameObject);
+    }
 
     /// <summary>
     /// Path distance at the creator's current point, shortened by 3 units.

@@ -34,6 +34,7 @@ public class PhaseProgressBar : MonoBehaviour
     public float FillAmount => _progressImage.fillAmount;
 
     public event Action OnComplete;
+    public bool Active { get => gameObject.activeSelf; set => gameObject.SetActive(value); }
     public WaveData WaveData { get; set; }
     public bool IsWaveBlock { get; set; }
     public bool IsProgress { get; set; }

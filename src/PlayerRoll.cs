@@ -17,6 +17,31 @@ public class PlayerRoll : MonoBehaviour
 
     [SerializeField] private float maxHeightPosition;
 
+    [SerializeField] private float inDeckPosition;
+    [SerializeField] private float pathToCenter = 8f;
+
+    public bool InDeck { get; set; }
+    public bool IsOnDeck => InDeck;
+    /// <summary>
+    /// Whether the roll may move on the deck; a bad ingredient stops it.
+    /// </summary>
+    public bool isMoveDeck = true;
+    public bool IsBalance { get; set; }
+    /// <summary>
+    /// The roll sinks by this height while it is in the deck.
+    /// </summary>
+    public float InDeckPosition => InDeck ? inDeckPosition : 0f;
+    public float RollScale => transform.localScale.y;
+    public float PathToCenter => pathToCenter;
+    public Rigidbody Rig3D => GetComponent<Rigidbody>();
+    public RollAnimation Animation => GetComponentInChildren<RollAnimation>();
+    public MergedObjects MergedObjects { get; } = new MergedObjects();
+
+    /// <summary>
+    /// The ingredient the roll is rolling up now.
+    /// </summary>
+    public event System.Action<ComplexSurface.IngredientTypes> OnRollupChanging;
+
     public float MaxHeightPosition => maxHeightPosition;
     /// <summary>
     /// The allowed height band is fixed at 1.4 units below the maximum.
@@ -62,10 +87,10 @@ public class PlayerRoll : MonoBehaviour
     public bool IsRuning { get; private set; }
 
     /// <summary>
-    /// Get-only auto properties with no initializer, so they always read 0.
+    /// The good and bad lengths rolled up by the roll.
     /// </summary>
-    public float TotalLenghtGoodSurfaces { get; }
-    public float TotalLenghtBadSurfaces { get; }
+    public float TotalLenghtGoodSurfaces => Roll.TotalLenghtGoodSurfaces;
+    public float TotalLenghtBadSurfaces => Roll.TotalLenghtBadSurfaces;
 
     private List<Roll> _hidedRolls = new List<Roll>();
     public LevelObject CurrentRollLevelObject => _rollingPhaseData.LevelObject;
@@ -78,8 +103,32 @@ public class PlayerRoll : MonoBehaviour
 
     public void Awake()
     {
-        // This requires PlayerManager.singleton to exist before this Awake runs.
-        PlayerManager.singleton.playerRoll = this;
+        // This requires PlayerManager.Instance to exist before this Awake runs.
+        PlayerManager.Instance.playerRoll = this;
+        startZPosition = transform.position.z;
+    }
+
+    public void SurfaceChanged(ComplexSurface surface)
+    {
+        OnRollupChanging?.Invoke(surface.IngredientType);
+    }
+
+    /// <summary>
+    /// The speed trail shows while the multiplier is being collected.
+    /// </summary>
+    public void Boosting(bool isBoosting)
+    {
+        Roll.EmissionSpeed(isBoosting);
+    }
+
+    /// <summary>
+    /// A new roll from the prefab, grown from the player.
+    /// </summary>
+    private void CreateRoll()
+    {
+        Roll = Instantiate(rollPrefab, transform).GetComponent<Roll>();
+        Roll.Setup(this);
+        Roll.InnerIngradient = innerIngraident.GetComponent<Ingradient>();
     }
 
     [Sirenix.OdinInspector.Button]
@@ -130,7 +179,7 @@ public class PlayerRoll : MonoBehaviour
     {
         _rollingPhaseData.RightRollGate.gameObject.SetActive(true);
         _rollingPhaseData.LeftRollGate.gameObject.SetActive(true);
-        // The z position is reset to startZPosition, which nothing shown here ever assigns.
+        // The z position is reset to startZPosition, the roll's z when it was made.
         transform.position = new Vector3(transform.position.x, transform.position.y, startZPosition);
 
         _rollingPhaseData.RightRollGate.RollHighlighter.gameObject.SetActive(false);
@@ -162,6 +211,7 @@ public class PlayerRoll : MonoBehaviour
     public void Launch(RollingPhaseData rollingPhaseData)
     {
         _rollingPhaseData = rollingPhaseData;
+        CreateRoll();
 
         // The initial rotation is added to the current rotation in local space, and
         // SetLocalPositionAndRotation then sets the rotation to identity.
@@ -173,7 +223,7 @@ public class PlayerRoll : MonoBehaviour
 
         // The level holder is offset by the negative of the level object's position, so that level
         // sits at the origin.
-        LevelManager.singleton.levelObjectHolder.position = -_rollingPhaseData.LevelObject.transform.position;
+        LevelManager.Instance.levelObjectHolder.position = -_rollingPhaseData.LevelObject.transform.position;
         IsRuning = false;
         Mover.IsRollStoped = true;
     }
@@ -185,12 +235,13 @@ public class PlayerRoll : MonoBehaviour
         DestroyRoll();
 
         _rollingPhaseData = rollingPhaseData;
+        CreateRoll();
 
         transform.localScale = Vector3.one * 0.01f;
         transform.DORotate(rollingPhaseData.InitialRotation.eulerAngles, 0, RotateMode.LocalAxisAdd);
         transform.SetLocalPositionAndRotation(_rollingPhaseData.RollStart.transform.position, Quaternion.identity);
 
-        LevelManager.singleton.levelObjectHolder.position = -_rollingPhaseData.LevelObject.transform.position;
+        LevelManager.Instance.levelObjectHolder.position = -_rollingPhaseData.LevelObject.transform.position;
         IsRuning = false;
         Mover.IsRollStoped = true;
     }
@@ -224,7 +275,7 @@ public class PlayerRoll : MonoBehaviour
         IsRuning = false;
         Mover.IsRollStoped = true;
         
-        PlayerManager.singleton.lookAtMode = LookAtMode.AutoLookAt;
+        PlayerManager.Instance.lookAtMode = LookAtMode.AutoLookAt;
     }
 
     private void OnDrawGizmosSelected()

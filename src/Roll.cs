@@ -95,6 +95,9 @@ public class Roll : MonoBehaviour
 
     private Ingradient innerIngradient;
 
+    public Ingradient InnerIngradient { set { innerIngradient = value; } }
+    public bool IsHint { get; set; }
+
     public void StopEmissionAll()
     {
         moisture.Stop();
@@ -178,7 +181,7 @@ public class Roll : MonoBehaviour
         {
             rollSurface.StartCoroutine(DetectingBadTouch(0.25f));
             player.isMoveDeck = false;
-            Player.Instance.SelSpeed(0);
+            player.Mover.MoveSpeed = 0;
         }
             
     }
@@ -205,7 +208,7 @@ public class Roll : MonoBehaviour
         
         // Clears the aberration only when no game state is active, so other state effects are not
         // overridden.
-        if (StateController.Instance.GameState == (int)GameState.None)
+        if (GameStateManager.State == GameState.None)
         {
             CamEffectsController.Instance.ChromaticAberration(0f, 1f);
         }
@@ -260,17 +263,17 @@ public class Roll : MonoBehaviour
             // remainders 1, 2, 0; the counter is static, so the cycle carries across rolls.
             if (LevelsGameParameters.countOfText % 3 == 1)
             {
-                UiController.DisplayText(TextTypes.Good);
+                UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
             }
 
             if (LevelsGameParameters.countOfText % 3 == 2)
             {
-                UiController.DisplayText(TextTypes.Nice);
+                UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
             }
 
             if (LevelsGameParameters.countOfText % 3 == 0)
             {
-                UiController.DisplayText(TextTypes.Cool);
+                UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
             }
             
 
@@ -282,7 +285,7 @@ public class Roll : MonoBehaviour
             // for later touches.
             isGoodStart = true;
         }
-        UiController.DisplayText(TextTypes.FirstTouch);
+        UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
 
     }
 

@@ -6,6 +6,16 @@ using UnityEngine;
 /// </summary>
 public class RollGateChanger : MonoBehaviour
 {
+	[SerializeField]
+	private Transform rollHighlighter;
+
+	[SerializeField]
+	private Transform innerIngraidentHighlighter;
+
+	public Transform RollHighlighter => rollHighlighter;
+
+	public Transform InnerIngraidentHighlighter => innerIngraidentHighlighter;
+
 	public PlayerRoll PlayerRoll
 	{
 		get

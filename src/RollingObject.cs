@@ -12,8 +12,7 @@ public class RollingObject : MonoBehaviour
 {
     public bool IsRollNow { get; private set; } = false;
 
-    [SerializeField]
-    private Bounds bounds;
+    public Bounds bounds;
 
     public virtual void OnRolled(Roll roll)
     {

@@ -82,6 +82,12 @@ public class RollingPhaseData : GamePhase
     public List<GoodIngredient> GoodIngredients => _goodIngredients;
     public List<ComplexSurface.IngredientTypes> BadIngredients => _badIngredients;
     public RollOrder RollOrder => _levelObject.RollOrder;
+    private RollingLevelObject RollingLevelObject => _levelObject as RollingLevelObject;
+    private RollStorage _startRollingStorage => RollingLevelObject.StartRollingStorage;
+    public Transform RollStart => RollingLevelObject.RollStart;
+    public Quaternion InitialRotation => RollingLevelObject.InitialRotation;
+    public RollGateChanger RightRollGate => RollingLevelObject.RightRollGate;
+    public RollGateChanger LeftRollGate => RollingLevelObject.LeftRollGate;
     public bool IsBonus => _isBonus;
     /// <summary>
     /// The order field shows only for a non-bonus phase that has an order.
@@ -107,7 +113,7 @@ public class RollingPhaseData : GamePhase
         _startRollingStorage.IsBalance = true;
 
         PlayerRoll.IsBalance = true;
-        UIManager.instance.Chain.SetXSystem(XSystem);
+        UIManager.Instance.Chain.SetXSystem(XSystem);
 
         // RollSkin returns the serialized prefab reference, so this activates that object itself.
         RollSkin.SetActive(true);
@@ -120,14 +126,14 @@ public class RollingPhaseData : GamePhase
         // Adds a LocalizationManager only when none exists anywhere, inactive objects included, so
         // there is never a second one.
         if (Resources.FindObjectsOfTypeAll<LocalizationManager>().Length == 0) GameManager.instance.gameObject.AddComponent<LocalizationManager>();
-        UIManager.instance.Progress.Active = true;
+        UIManager.Instance.Progress.Active = true;
 
         ReleaseHelper.SetActiveRoadHelper(false);
 
 
-        AudioManager.Instance.StopBallDrop();
+        AudioManager.Instance.StopSound(AudioData.BallDrop);
 
-        AudioManager.Instance.RotatingStop();
+        AudioManager.Instance.StopSound(AudioData.Rotating);
 
         var buffStar = FindObjectOfType<BuffStar>();
         if (buffStar) buffStar.StopIdle();
@@ -159,7 +165,9 @@ public class RollingPhaseData : GamePhase
     private void LaunchPhase()
     {
         _rollingPhase = _levelObject.GetComponentInChildren<Phases.Rolling.RollingPhase>();
-        _rollingPhase.LaunchPhase();
+        _rollingPhase.OnComplete += CompletePhase;
+        _rollingPhase.Launch();
+        _rollingPhase.LaunchOrder(this);
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ public class XSystem : SerializedMonoBehaviour
         isNowCollect = false;
         _multiplier = 1;
         
-        _widgetXBoost.SetMultiplier(this);
+        _widgetXBoost.ResetSystem();
     }
 
     public void Stop()
@@ -106,7 +106,7 @@ public class XSystem : SerializedMonoBehaviour
         Step++;
         var step = Step;
 
-        _widgetXBoost.Step(this);
+        _widgetXBoost.SetProgressValue(Step);
         
         // Rounds up to one decimal, so 0.9 stays 0.9 and 0.91 becomes 1.0.
         _multiplier = Mathf.Ceil(GetMultiplierAtStep(step) * 10) / 10;
@@ -129,7 +129,7 @@ public class XSystem : SerializedMonoBehaviour
         _multiplier = 1;
         Step = 0;
         
-        _widgetXBoost.Break(this);
+        _widgetXBoost.ResetSystem();
         
         EventProcess.MultiplierChanged(this, oldMultiplier, _multiplier);
     }
@@ -181,7 +181,7 @@ public class XSystem : SerializedMonoBehaviour
 
         if (stage != null)
         {
-            stage.OnUpdate(this);
+            stage.OnStay();
         }
     }
 }

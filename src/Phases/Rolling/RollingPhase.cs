@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
@@ -40,23 +41,57 @@ namespace Phases.Rolling
 
 		public PhaseProgressBar PhaseProgressBar => _phaseProgressBar;
 
+		/// <summary>
+		/// Raised once, when the roll reaches the level's end.
+		/// </summary>
+		public event Action OnComplete;
+
+		/// <summary>
+		/// Makes the roll and its multiplier from their prefabs.
+		/// </summary>
 		public void Launch() {
+			_isCompleted = false;
+			_playerRoll = Instantiate(_playerRollPrefab, transform);
+			_xSystem = Instantiate(_xSystemPrefab, transform);
+			_xSystem.InitializeWithRoll(_playerRoll);
+			StartCoroutine(ActivateProgressBar());
 		}
 		
+		/// <summary>
+		/// Takes the level's order for this phase and puts the roll at the level's start.
+		/// </summary>
 		public void LaunchOrder(RollingPhaseData rollingPhaseData) {
+			_rollOrder = rollingPhaseData.RollOrder;
+			_rollOrder.RegisterOrder(rollingPhaseData);
+			_playerRoll.Launch(rollingPhaseData);
 		}
 		
 		/// <summary>
 		/// LateUpdate runs after every Update this frame.
 		/// </summary>
 		private void LateUpdate() {
+			if (!_isCompleted)
+				CheckForFinish();
 		}
 		
+		/// <summary>
+		/// The bar comes one frame after the launch, once the HUD is up.
+		/// </summary>
 		private IEnumerator ActivateProgressBar() {
-			return null;
+			yield return null;
+			_phaseProgressBar = Instantiate(_phaseProgressBarPrefab, transform);
 		}
 		
+		/// <summary>
+		/// The roll has finished when it passes the level's end.
+		/// </summary>
 		private void CheckForFinish() {
+			if (_playerRoll.transform.position.z < GetComponentInParent<LevelObject>().EndingPoint.z)
+				return;
+			_isCompleted = true;
+			_playerRoll.Stop();
+			_xSystem.Stop();
+			OnComplete?.Invoke();
 		}
 	}
 }

@@ -32,6 +32,18 @@ namespace Assets.Scripts.Surfaces
 
         public bool IsDiving { get; private set; } = false;
 
+        /// <summary>
+        /// A stopped roll waits for the level to go on.
+        /// </summary>
+        public bool IsRollStoped { get; set; }
+
+        /// <summary>
+        /// The sticks that carry the roll along a path.
+        /// </summary>
+        public Sticks PathCut { get; set; }
+
+        [SerializeField] private float pathDuration = 1f;
+
         public float MoveSpeed { get; set; }
         private PlayerRoll playerRoll;
         private float defaultSpeed;
@@ -40,7 +52,7 @@ namespace Assets.Scripts.Surfaces
         public bool touchUp;
         private float lastTap;
         private bool _isScaling;
-        public static List<ScaleSettings> scales;
+        public static List<ScaleSettings> scales = new List<ScaleSettings>();
         public class ScaleSettings
         {
             public ComplexSurface.IngredientTypes type;
@@ -83,6 +95,32 @@ namespace Assets.Scripts.Surfaces
                 InternationalConsole.GameSettings.IsTutorialCompleted = true;
                 Time.timeScale = 1;
             }
+        }
+
+        private void PlayerRoll_OnRollupChanging(ComplexSurface.IngredientTypes ingredientType)
+        {
+            UpdateScale(ingredientType);
+        }
+
+        private void MergedObjects_OnNewObjectAdded(ComplexRollingObject rollingObject)
+        {
+            playerRoll.CurrentRollLevelObject.RegisterObject(rollingObject);
+            rollingObject.rollSfxPlay();
+        }
+
+        private void MergedObjects_OnObjectDissolved(ComplexRollingObject rollingObject)
+        {
+            playerRoll.CurrentRollLevelObject.UnregisterObject(rollingObject);
+        }
+
+        public void PathCutMove(BezierBase path)
+        {
+            path.DoMoveFroward(PathCut.transform, pathDuration);
+        }
+
+        public void PathMove(BezierBase path)
+        {
+            path.DoMoveFroward(transform, pathDuration);
         }
 
         private void OnDisable()
