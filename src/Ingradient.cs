@@ -15,6 +15,14 @@ public class Ingradient : MonoBehaviour
     }
 
     public Color EmisionColor => color;
+
+    /// <summary>
+    /// Puts the ingredient's model inside this one.
+    /// </summary>
+    public void SetIngradient(GameObject ingradient)
+    {
+        Instantiate(ingradient, transform);
+    }
     private void OnDrawGizmosSelected()
     {
         Gizmos.color = color;

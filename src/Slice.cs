@@ -248,6 +248,9 @@ public class Slice : MonoBehaviour
 	[SerializeField]
 	private float trainForce = 1f;
 
+	/// <summary>
+	/// What shows the slice once a grabber holds it; none before.
+	/// </summary>
 	public SliceVisual visual;
 
 	public ExtruderShapeData extruderShapeData;

@@ -49,12 +49,14 @@ public class SliceGraber : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes hold of the slice: it goes under the grabber and is shown by the grabber's visual.
+	/// Takes hold of the slice: it is shown by the grabber's visual from now on, so the knife can
+	/// take it.
 	/// </summary>
 	public void SetFish(Slice slice)
 	{
 		Slice = slice;
 		slice.Grabber = this;
+		slice.visual = visual;
 		transform.position = slice.transform.position;
 		Track(slice.GetComponent<SlicePhysic>());
 	}

@@ -107,6 +107,7 @@ public class SlicePlayer : MonoBehaviour
         IsDive = isDive;
         SliceGrabers.Clear();
         sliceGraber.Prepare(this);
+        CurrentSliceGraber = sliceGraber;
     }
 
     public void StopSimulate()

@@ -91,6 +91,24 @@ namespace Rubbing
 
 		public bool IsRubbed => isRubbed;
 
+		[SerializeField]
+		private bool isDrinks;
+
+		/// <summary>
+		/// A drink is served standing, not grated.
+		/// </summary>
+		public bool IsDrinks => isDrinks;
+
+		/// <summary>
+		/// The kitchen the food was taken from.
+		/// </summary>
+		public Transform ParentKitchen { get; private set; }
+
+		public void SetParentKitchen(Transform parentKitchen)
+		{
+			ParentKitchen = parentKitchen;
+		}
+
 		public MoreMountains.NiceVibrations.HapticTypes HapticType => _hapticType;
 
 		/// <summary>
