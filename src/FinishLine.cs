@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The end of a level: its points mark the line, and the roll stops finishLength before the level's
-/// origin.
+/// The finish of a level, placed in the level's prefab; finishLength is the level's length to it,
+/// and its points mark the line.
 /// </summary>
 public class FinishLine : MonoBehaviour
 {
