@@ -11,6 +11,8 @@ public interface ISurvDish
 	public Transform StartSurvPosition { get; }
 	public Vector3 DishPosition { get; set; }
 	public Transform CollectBagPosition { get; }
+	public GameObject WokMesh { get; }
+	public GameObject WokCapMesh { get; }
 
 	public Bounds GetBounds();
 	public void LaunchOnStartPhase(WokSurvingStartPhase wokPhase);

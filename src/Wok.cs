@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using DG.Tweening;
 using Rubbing;
 using UnityEngine;
 
@@ -29,6 +30,13 @@ public class Wok : MonoBehaviour, ISurvDish
 
 	public GameObject DishObject => gameObject;
 
+	public GameObject WokMesh => boundingBoxMR.gameObject;
+
+	public GameObject WokCapMesh => _wokCapMesh;
+
+	[SerializeField]
+	private GameObject _wokCapMesh;
+
 	[SerializeField]
 	private List<GameObject> _foodsInWok;
 	private WokTransformer _wokTransformer;
@@ -47,21 +55,43 @@ public class Wok : MonoBehaviour, ISurvDish
 		return boundingBoxMR.bounds;
 	}
 
+	/// <summary>
+	/// The wok is closed by the table's transformer; closing it completes the wok.
+	/// </summary>
 	private void OnEnable()
 	{
+		_animator = GetComponent<Animator>();
+		_wokTransformer = TransactionService.Container.Resolve<WokTransformer>();
+		_wokTransformer.OnWokTransformed += OnWokComplete;
 	}
 
 	private void OnDisable()
 	{
+		_wokTransformer.OnWokTransformed -= OnWokComplete;
 	}
 
+	/// <summary>
+	/// The wok drops onto the table: its animator plays one frame, then the camera waits.
+	/// </summary>
 	public void LaunchOnStartPhase(WokSurvingStartPhase wokPhase)
 	{
+		_wokSurvingStartPhase = wokPhase;
+		StartCoroutine(DisablingAnimator());
 	}
 
+	/// <summary>
+	/// The foods drop to the wok's bottom; a complete fall puts them there at once.
+	/// </summary>
 	public void AnimateFalling(bool isCompelteFall = false)
 	{
 		Debug.Log($"AnimateFalling: {_foodsInWok.Count}");
+		foreach (GameObject food in _foodsInWok)
+		{
+			if (isCompelteFall)
+				food.transform.localPosition = new Vector3(food.transform.localPosition.x, 0f, food.transform.localPosition.z);
+			else
+				food.transform.DOLocalMoveY(0f, 0.5f);
+		}
 	}
 
 	/// <summary>
@@ -76,8 +106,13 @@ public class Wok : MonoBehaviour, ISurvDish
 			yield return (new WaitForSeconds(Game.WaitAtStartCamMovingWok));
 	}
 
+	/// <summary>
+	/// The foods in the wok are handed to the transformer to be served.
+	/// </summary>
 	public void LaunchOnSurving(WokSurvingPhase wokPhase)
 	{
+		_wokSurvingPhase = wokPhase;
+		InitializeWokTransformer();
 	}
 
 	/// <summary>
@@ -131,9 +166,11 @@ public class Wok : MonoBehaviour, ISurvDish
 
 	private void SetAsCildOf(Transform newParent)
 	{
+		transform.SetParent(newParent, true);
 	}
 
 	private void OnWokComplete()
 	{
+		AnimateFalling(true);
 	}
 }

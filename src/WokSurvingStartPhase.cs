@@ -87,7 +87,7 @@ public class WokSurvingStartPhase : MonoBehaviour
         var wokManager = container.Resolve<WokManager>();
         var wokMover = container.Resolve<WokTransformer>();
         var wokFollowTouch = container.Resolve<WokTouchFollower>();
-        var survingStage = container.Resolve<SurvingStage>();
+        var survingStage = container.Resolve<WokSurvingPhase>();
         var soundService = container.Resolve<GameSoundService>();
         var cameraTransformer = container.Resolve<CameraTransformer>();
         var wokCapManager = container.Resolve<WokCapManager>();
