@@ -120,6 +120,7 @@ public class Slice : MonoBehaviour
 		previusPoint = transform.InverseTransformPoint(player.KnifeRoot.position);
 		currentLine = lines.OrderBy(x => Mathf.Abs(x.points[0].x - previusPoint.x)).First();
 		currentLine.isContains = isLineContains = true;
+		player.Knife.BeginCut();
 		OnEnterLine?.Invoke(currentLine);
 	}
 
@@ -144,6 +145,7 @@ public class Slice : MonoBehaviour
 			return;
 		}
 		currentLine.isContains = isLineContains = false;
+		player.Knife.EndCut();
 		OnExitLine?.Invoke(currentLine);
 	}
 
@@ -202,6 +204,7 @@ public class Slice : MonoBehaviour
 			currentLine.IsUpdateGood = true;
 			intersectPoint = transform.TransformPoint(currentLine.points[done]);
 			currentLine.renderer.AddPosition(intersectPoint);
+			player.Knife.Cut();
 			if (Time.time - lastTimeVibration > vibrationDelay)
 			{
 				lastTimeVibration = Time.time;

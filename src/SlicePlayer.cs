@@ -76,6 +76,7 @@ public class SlicePlayer : MonoBehaviour
 
     public Slice CurrentSlice => currentSlice;
     public Transform KnifeRoot => knifeRoot;
+    public SliceBaseKnife Knife => knife;
     public FishSlicePhase FishSlicePhase => fishSlicePhase;
 
 
