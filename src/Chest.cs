@@ -3,7 +3,6 @@ using System.Linq;
 using DG.Tweening;
 using Sirenix.OdinInspector;
 using TMPro;
-using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -17,6 +16,11 @@ public class Chest : Singleton<Chest>
 
     private Inventory.Item present;
     public Inventory.Item Present => present;
+
+    /// <summary>
+    /// The count of each of the town's seven item slots, slot 6 being the daily present's.
+    /// </summary>
+    private int[] itemCounts = new int[7];
 
 
     /// <summary>
@@ -47,16 +51,16 @@ public class Chest : Singleton<Chest>
         MatResources.Instance.AddSkinPreview(HomeForge.Instance.characterCurrentItem);
         // Only for the daily present popup: sync slot 6 of the item counts from the saved
         // buildings map for the current location, defaulting to 0.
-        if (PopupController.Instance.IsPopupOpend<DailyPresent>())
+        if (UIScreens.Instance.GetElement<ScreenIdlePresent>().gameObject.activeSelf)
         {
             if (!PlayerData.Instance.CurrentPlayerData.BuildingsMap.ContainsKey(PlayerData.Instance.CurrentPlayerData
                     .CurrentIndexLocation))
-                Chess.Instance.itemCounts[6] = 0;
+                itemCounts[6] = 0;
             else if (!PlayerData.Instance.CurrentPlayerData
                          .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation].ContainsKey(6))
-                Chess.Instance.itemCounts[6] = 0;
+                itemCounts[6] = 0;
             else
-                Chess.Instance.itemCounts[6] =
+                itemCounts[6] =
                     PlayerData.Instance.CurrentPlayerData
                         .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation][6];
             if (PlayerData.Instance.CurrentPlayerData.BuildingsMap
@@ -65,12 +69,12 @@ public class Chest : Singleton<Chest>
                 if (PlayerData.Instance.CurrentPlayerData
                     .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation]
                     .ContainsKey(6))
-                    Chess.Instance.itemCounts[6] =
+                    itemCounts[6] =
                         PlayerData.Instance.CurrentPlayerData
                             .BuildingsMap[PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation][6];
             }
-            else if (Chess.Instance.itemCounts != null && Chess.Instance.itemCounts[6] <= 0)
-                Chess.Instance.itemCounts[6] = 1;
+            else if (itemCounts != null && itemCounts[6] <= 0)
+                itemCounts[6] = 1;
         }
         if (withoutPresentScreen)
         {
@@ -94,8 +98,8 @@ public class Chest : Singleton<Chest>
         // callback directly.
         this.AfterGiveAction = AfterGiveAction;
 
+        // EnableChest opens the present screen itself.
         ChestRender.Instance.EnableChest();
-        PopupController.Instance.OpenPopup<PresentPopup>();
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -61,7 +60,7 @@ public class ChestRender : Singleton<ChestRender>
     public void EnableChest()
     {
         present.SetActive(true);
-        PopupController.Instance.turnCanvas.SetActive(true);
+        UIScreens.Instance.canvas.gameObject.SetActive(true);
         // On the coin bank at location 0 with extra power, an interstitial ad is shown and the
         // upgrade is granted without opening the popup. The flag is cleared so this happens once.
         if (PlayerData.Instance.CurrentPlayerData.HasExtraPower &&
@@ -72,7 +71,7 @@ public class ChestRender : Singleton<ChestRender>
             Chest.Instance.ExitFromChest(true);
         }
         else
-            PopupController.Instance.OpenPopup<PresentPopup>("fromHome");
+            UIScreens.Instance.GoToScreen(TypeScreen.PRESENT_HUD);
     }
 
     public void SetEnable(bool enable)
