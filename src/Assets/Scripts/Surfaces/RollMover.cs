@@ -83,7 +83,7 @@ namespace Assets.Scripts.Surfaces
         private IEnumerator TutorialCoroutine()
         {
             yield return new WaitForEndOfFrame();
-            if (InternationalConsole.GameSettings.IsTutorialCompleted == false)
+            if (PlayerData.Instance.tutorials.Value.isShowedRolling == false)
             {
                 var timeScale = 0.4f;
                 Time.timeScale = timeScale;
@@ -92,7 +92,8 @@ namespace Assets.Scripts.Surfaces
                 {
                     yield return null;
                 }
-                InternationalConsole.GameSettings.IsTutorialCompleted = true;
+                PlayerData.Instance.tutorials.Value.isShowedRolling = true;
+                PlayerData.Instance.tutorials.Save();
                 Time.timeScale = 1;
             }
         }
@@ -199,7 +200,7 @@ namespace Assets.Scripts.Surfaces
                     StopAllCoroutines();
                     scaleTweener.Kill();
                     transform.localScale = Vector3.one;
-                    GameManager.AudioManager.PlaySound(SoundManagerObj.SoundName.Dynamic);
+                    SoundController.Instance.SFXPlay("Dynamic");
                     playerRoll.Animation.StopRolling();
                 }
                 else
@@ -211,7 +212,7 @@ namespace Assets.Scripts.Surfaces
         private IEnumerator ScalingRoll(float duration, float xForce, float yForce)
         {
             var scaleBeforeCoroutine = transform.localScale;
-            GameManager.AudioManager.PlaySound(SoundManagerObj.SoundName.Swap);
+            SoundController.Instance.SFXPlay("Swap");
             playerRoll.Animation.StartRolling(0.6f);
             _isScaling = true;
             yield return new WaitForEndOfFrame();
