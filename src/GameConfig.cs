@@ -1,10 +1,14 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// The game's settings; the graphics levels pick how slices are found and drawn.
+/// The game's settings: the fixed ones, and the graphics levels that pick how slices are found and
+/// drawn.
 /// </summary>
 public class GameConfig
 {
+    public static readonly Color DEFAULT_NEXT_BUTTON_COLOR = Color.white;
+
     public static GameConfig Instance { get; } = new GameConfig();
 
     public ConfigSettings Settings = new ConfigSettings();
