@@ -46,7 +46,7 @@ public class Chest : Singleton<Chest>
         // present's.
         if (!isAdded)
             HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
-        SoundController.Instance.SEPlay(VoiceController.Instance.NoobCommentSounds["65"]);
+        GameManager.Instance.PlaySound("65");
         PlayerData.Instance.CurrentPlayerData.NoobCommentDictionary[65].isPlayed = true;
         MatResources.Instance.AddSkinPreview(HomeForge.Instance.characterCurrentItem);
         // Only for the daily present popup: sync slot 6 of the item counts from the saved

@@ -98,11 +98,11 @@ public class ComplexRollingObject : MonoBehaviour
     {
         if (ObjectTyp == ObjectType.Pin)
         {
-            SoundController.Instance.SFXPlay("iron_sq");
+            GameManager.Instance.PlaySound("iron_sq");
         }
         else
         {
-            SoundController.Instance.SFXPlay("animal_sq");
+            GameManager.Instance.PlaySound("animal_sq");
         }
     }
     public bool Intersects(Bounds bounds)

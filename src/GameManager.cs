@@ -16,6 +16,14 @@ public class GameManager : Singleton<GameManager>
 
     public RollingLevelObject LastRollingDish { get; set; }
 
+    /// <summary>
+    /// A copy of the prefab from the pool, under the manager.
+    /// </summary>
+    public GameObject InstantiateNewByPool(GameObject prefab)
+    {
+        return Lean.Pool.LeanPool.Spawn(prefab, transform);
+    }
+
     public void PlaySound(string soundName)
     {
         GetComponent<AudioSource>().PlayOneShot(System.Array.Find(sounds, x => x.name == soundName));

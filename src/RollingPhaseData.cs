@@ -125,7 +125,7 @@ public class RollingPhaseData : GamePhase
     {
         // Adds a LocalizationManager only when none exists anywhere, inactive objects included, so
         // there is never a second one.
-        if (Resources.FindObjectsOfTypeAll<LocalizationManager>().Length == 0) GameManager.instance.gameObject.AddComponent<LocalizationManager>();
+        if (Resources.FindObjectsOfTypeAll<LocalizationManager>().Length == 0) GameManager.Instance.gameObject.AddComponent<LocalizationManager>();
         UIManager.Instance.Progress.Active = true;
 
         ReleaseHelper.SetActiveRoadHelper(false);
@@ -151,11 +151,11 @@ public class RollingPhaseData : GamePhase
     {
         // Taken from the pool and placed at the player's current position, owned by the
         // GameManager object.
-        GameObject _levelObjectObj = GameManager.instance.InstantiateNewByPool(_levelPrefab);
+        GameObject _levelObjectObj = GameManager.Instance.InstantiateNewByPool(_levelPrefab);
         _levelObject = _levelObjectObj.GetComponent<LevelObject>();
 
-        _levelObject.transform.position = GameManager.instance.PlayerController.transform.position;
-        _levelObject.Owner = GameManager.instance.gameObject;
+        _levelObject.transform.position = PlayerManager.Instance.transform.position;
+        _levelObject.Owner = GameManager.Instance.gameObject;
         _levelObject.LaunchByRollingPhaseData(this);
     }
 

@@ -200,7 +200,7 @@ namespace Assets.Scripts.Surfaces
                     StopAllCoroutines();
                     scaleTweener.Kill();
                     transform.localScale = Vector3.one;
-                    SoundController.Instance.SFXPlay("Dynamic");
+                    GameManager.Instance.PlaySound("Dynamic");
                     playerRoll.Animation.StopRolling();
                 }
                 else
@@ -212,7 +212,7 @@ namespace Assets.Scripts.Surfaces
         private IEnumerator ScalingRoll(float duration, float xForce, float yForce)
         {
             var scaleBeforeCoroutine = transform.localScale;
-            SoundController.Instance.SFXPlay("Swap");
+            GameManager.Instance.PlaySound("Swap");
             playerRoll.Animation.StartRolling(0.6f);
             _isScaling = true;
             yield return new WaitForEndOfFrame();
