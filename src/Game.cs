@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's root: its manager and its camera.
+/// The game's root: its camera.
 /// </summary>
 public class Game : Singleton<Game>
 {
@@ -12,6 +12,5 @@ public class Game : Singleton<Game>
 
     [SerializeField] private CameraController cameraController;
 
-    public GameManager GameManager => GameManager.Instance;
     public CameraController CameraController => cameraController;
 }

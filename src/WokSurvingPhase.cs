@@ -79,7 +79,7 @@ public class WokSurvingPhase : MonoBehaviour, IOrder
 			return;
 		TutorialCanvas tutorialCanvas;
 
-		tutorialCanvas = Game.Instance.GameManager.UIManager.TutorialCanvas;
+		tutorialCanvas = UIManager.Instance.TutorialCanvas;
 		tutorialCanvas.IsActive = false;
 		tutorialCanvas.IsActive = true;
 		tutorialCanvas.IsActive = false;
@@ -107,7 +107,7 @@ public class WokSurvingPhase : MonoBehaviour, IOrder
 	{
 		_tutorialInShow = true;
 		yield return (new WaitForSeconds(_tutorialAppearTime));
-		Game.Instance.GameManager.UIManager.TutorialCanvas.IsActive = true;
+		UIManager.Instance.TutorialCanvas.IsActive = true;
 		_tutorialInShow = false;
 	}
 
