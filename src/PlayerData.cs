@@ -94,6 +94,12 @@ public class PlayerData : SerializedMonoBehaviour
 
 	private static PlayerData _instance;
 
+	public PlayerPrefsData<PlayerSaveData> playerSaveData;
+
+	public PlayerSaveData CurrentPlayerData => playerSaveData.Value;
+
+	public PlayerSaveData.PresentsTemplate presentsDictionary = new PlayerSaveData.PresentsTemplate();
+
 	public PlayerPrefsData<int> level;
 
 	/// <summary>

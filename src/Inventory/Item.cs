@@ -41,7 +41,29 @@ namespace Inventory
         public int id;
         public MechanicIngredientType type;
 
+        [Header("Skin Params")]
+        public ItemTypes itemTypes;
+        /// <summary>
+        /// Name of the particle the present opens with.
+        /// </summary>
+        public string particlePresentTypes;
+        public float CoinMultiply = 1f;
+        /// <summary>
+        /// An extra power: its level and its strength, (0, 0) for none.
+        /// </summary>
+        public (int, int) haveExtraPower;
+
         public string ItemName => name;
+        public GameObject ItemModel => presentPrefab;
+        public MechanicIngredientType ItemType => type;
+
+        /// <summary>
+        /// A copy of the item, to change without touching the asset.
+        /// </summary>
+        public object Clone()
+        {
+            return Instantiate(this);
+        }
 
         /// <summary>
         /// Owned while the player's saved inventory lists the item by its name.
