@@ -26,6 +26,17 @@ public class ExtruderShapeData : ScriptableObject
     public List<int> nigiriParts = new List<int>();
 
     /// <summary>
+    /// The shape's extrusion: where its end lies from its start.
+    /// </summary>
+    public ShapeSpan data = new ShapeSpan();
+
+    [System.Serializable]
+    public class ShapeSpan
+    {
+        public Vector3 To;
+    }
+
+    /// <summary>
     /// The shapes between the first and the last, in turn; a list of one or two has only its first.
     /// </summary>
     public ExtruderShape MiddleShape
