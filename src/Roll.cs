@@ -59,6 +59,7 @@ public class Roll : MonoBehaviour
     public void Setup(PlayerRoll playerRoll) 
     {
         player = playerRoll;
+        LevelObject = playerRoll.CurrentRollLevelObject;
 
 		// Initial geometry setup
 		baseRadius = root.localScale.x * 0.5f;
@@ -160,6 +161,8 @@ public class Roll : MonoBehaviour
 
         player.SurfaceChanged(rollingSurface);
         rollSurface = rollingSurface;
+        rollSurface.SetRoll(this);
+        rolledSurfaces.Add(rollSurface);
 
         // Caches the surface position and starts a fresh object set, so objects from the previous
         // surface do not carry over.
@@ -214,9 +217,16 @@ public class Roll : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The surface is wound into the roll, which grows by a layer, and goes to the order.
+    /// </summary>
     private void EndRoll(ComplexSurface rollingSurface)
     {
         rollSurface.SetRoll(null);
+        rollSurface = null;
+        CalculatedRadius += LayerThickness;
+        UpdateRoll();
+        player.RollingPhaseData.RollOrder.UpdateIngredient(rollingSurface);
     }
 
     private HashSet<ComplexRollingObject> currentObjects;
@@ -346,10 +356,27 @@ public class Roll : MonoBehaviour
 
     public void Update()
     {
+        // Coming onto a surface starts rolling it up; leaving it ends its roll.
+        hoverSurface = GetHoverSurface();
+        if (hoverSurface != rollSurface)
+        {
+            if (rollSurface != null)
+                EndRoll(rollSurface);
+            if (hoverSurface != null)
+                StartRoll(hoverSurface, false);
+        }
+
         // Bounds only track the roll surface while it is open; otherwise they keep their last
         // value.
         if(rollSurface != null && rollSurface.IsOpen)
          UpdateBounds();
+
+        // The surface is wound up to the furthest point the roll has reached on it.
+        if (rollSurface != null)
+        {
+            rollSurface.Normalize = Mathf.Max(rollSurface.Normalize, Mathf.Clamp(rollSurface.GetNormalizePosition(root.position), rollSurface.ClipMin, rollSurface.ClipMax));
+            rollSurface.EvaluateRollup(rollSurface.Normalize);
+        }
     }
 
     private void UpdateBounds()
@@ -367,9 +394,12 @@ public class Roll : MonoBehaviour
     [ShowInInspector, ReadOnly]
     private ComplexSurface rollSurface;
     private Vector3 rollSurafacePosition;
+    /// <summary>
+    /// The open surface under the roll's root.
+    /// </summary>
     private ComplexSurface GetHoverSurface()
     {
-        return null;
+        return LevelObject.Surfaces.FirstOrDefault(x => x.IsOpen && x.ComplexCollider.bounds.Contains(new Vector3(root.position.x, x.ComplexCollider.bounds.center.y, root.position.z)));
     }
 
     [Button("Get splited rolls")]
