@@ -83,10 +83,10 @@ namespace Phases.Rolling
 		}
 		
 		/// <summary>
-		/// The roll has finished when it passes the level's end.
+		/// The rolling ends when the last good ingredient is rolled into the roll.
 		/// </summary>
 		private void CheckForFinish() {
-			if (_playerRoll.transform.position.z < GetComponentInParent<LevelObject>().EndingPoint.z)
+			if (GetComponentInParent<LevelObject>().Surfaces.Exists(x => x.IsOpen && !x.IsBad))
 				return;
 			_isCompleted = true;
 			_playerRoll.Stop();
