@@ -8,6 +8,8 @@ public class AdsController : Singleton<AdsController>
 {
 	private const string RewardedAdUnit = "rewarded";
 
+	private const string InterstitialAdUnit = "interstitial";
+
 	public static event Action<bool> OnRewardedClosed;
 
 	private static Action<bool> onClosed;
@@ -29,6 +31,11 @@ public class AdsController : Singleton<AdsController>
 	public void ShowRewarded()
 	{
 		ShowRewardVideo("rewarded", "", null);
+	}
+
+	public void ShowInterstitial(string placement)
+	{
+		MaxSdk.ShowInterstitial(InterstitialAdUnit, placement);
 	}
 
 	public void ShowRewardVideo(string placement, string customData, Action<bool> onClosed)

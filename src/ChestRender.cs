@@ -66,7 +66,7 @@ public class ChestRender : Singleton<ChestRender>
         if (PlayerData.Instance.CurrentPlayerData.HasExtraPower &&
             PlayerData.Instance.CurrentPlayerData.CameFromBuilding == AchievementBuilding.BuildingType.BankOfCoin && PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation == 0)
         {
-            MaxCfg.INSTANCE.ShowIntersititalInternal("normal_show_ad", false, false);
+            AdsController.Instance.ShowInterstitial("normal_show_ad");
             PlayerData.Instance.CurrentPlayerData.HasExtraPower = false;
             Chest.Instance.ExitFromChest(true);
         }

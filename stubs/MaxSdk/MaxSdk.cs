@@ -1,4 +1,4 @@
-// Stand-in for AppLovin MAX's rewarded ads: shows nothing; a shown ad reports its reward and then its closing, as if watched to the end, unless the outside has set it to close early.
+// Stand-in for AppLovin MAX's ads: shows nothing; a shown rewarded ad reports its reward and then its closing, as if watched to the end, unless the outside has set it to close early; an interstitial is not shown.
 using System;
 using UnityEngine;
 
@@ -8,6 +8,8 @@ public static class MaxSdk
     public static bool ClosesEarly;
 
     static MaxSdk() { Engine.ResetAll += () => ClosesEarly = false; }
+
+    public static void ShowInterstitial(string adUnitIdentifier, string placement = null) { }
 
     public static void ShowRewardedAd(string adUnitIdentifier, string placement = null, string customData = null)
     {
