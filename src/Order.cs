@@ -31,6 +31,13 @@ public class Order : Singleton<Order>
 	/// </summary>
 	public static Dictionary<OrderPhaseType, IOrder> Orders { get; } = new Dictionary<OrderPhaseType, IOrder>();
 
+	/// <summary>
+	/// The order's steps and its scrolled progress, on the order's canvas.
+	/// </summary>
+	public static Steppers Steppers => Instance._steppers;
+
+	public static OrderScrollRect ScrollRect => Instance._scrollRect;
+
 	public static void Register(IOrder order)
 	{
 		Orders[order.PhaseType] = order;
@@ -139,6 +146,12 @@ public class Order : Singleton<Order>
 
 	[SerializeField]
 	private GameObject _takeButton;
+
+	[SerializeField]
+	private Steppers _steppers;
+
+	[SerializeField]
+	private OrderScrollRect _scrollRect;
 
 	[SerializeField]
 	private List<Order.IngredientProgress> _ingredientProgresses;
