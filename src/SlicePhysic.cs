@@ -103,6 +103,12 @@ public class SlicePhysic : MonoBehaviour
         public float halfWidth;
 
         /// <summary>
+        /// Where the cut comes into the chain and where it leaves it.
+        /// </summary>
+        public Vector3 inPoint => a;
+        public Vector3 outPoint => b;
+
+        /// <summary>
         /// AR equals BR and AL equals BL: all are offset from the midpoint, not from a or b.
         /// </summary>
         public Vector3 AR => position + rotation * new Vector3(halfWidth, 0, 0);
