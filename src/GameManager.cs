@@ -10,6 +10,7 @@ public class GameManager : Singleton<GameManager>
 {
     [SerializeField] private AudioClip[] sounds;
     [SerializeField] private List<ParticleSystem> particles;
+    [SerializeField] private SoundParameterization systemSfx;
 
     public Camera customerControllerVisionCamera;
     public Camera cameraGameplay;
@@ -23,6 +24,8 @@ public class GameManager : Singleton<GameManager>
     {
         return Lean.Pool.LeanPool.Spawn(prefab, transform);
     }
+
+    public SoundParameterization SystemSfx => systemSfx;
 
     public ViewManager ViewManager { get; } = new ViewManager();
 
