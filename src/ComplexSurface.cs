@@ -142,6 +142,18 @@ public partial class ComplexSurface : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The roll rolling the layer up; once it lets go the layer is rolled in and closes.
+    /// </summary>
+    public Roll Roll { get; private set; }
+
+    public void SetRoll(Roll roll)
+    {
+        Roll = roll;
+        if (roll == null)
+            IsOpen = false;
+    }
+
     public void OnRegister()
     {
         // Edit mode only; during play the bounds come from BakeRollup instead.

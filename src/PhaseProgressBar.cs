@@ -34,6 +34,7 @@ public class PhaseProgressBar : MonoBehaviour
     public float FillAmount => _progressImage.fillAmount;
 
     public event Action OnComplete;
+    public bool Active { get => gameObject.activeSelf; set => gameObject.SetActive(value); }
     public WaveData WaveData { get; set; }
     public bool IsWaveBlock { get; set; }
     public bool IsProgress { get; set; }
@@ -94,6 +95,15 @@ public class PhaseProgressBar : MonoBehaviour
     void Awake()
     {
         gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// Shows the share of the count that the order's result did not spoil.
+    /// </summary>
+    public void Prepare(int count, IOrder order)
+    {
+        gameObject.SetActive(true);
+        UpdatePgrogressBar(Mathf.Clamp01(1f - (float)order.GetResult() / count));
     }
 
     public void Hide()

@@ -99,7 +99,7 @@ public class RollOrder : MonoBehaviour, IOrder
     /// Unit values for display
     /// </summary>
     [SerializeField]
-    private List<IngredientProgress> _ingredientProgresses;
+    private List<IngredientProgress> _ingredientProgresses = new List<IngredientProgress>();
 
     /// <summary>
     /// Camera position for this phase

@@ -54,6 +54,14 @@ public class WidgetXBoost : MonoBehaviour, IScreenElement
 	{
 	}
 
+	/// <summary>
+	/// Shows the roll's multiplier system from its current step.
+	/// </summary>
+	public void SetXSystem(XSystem xSystem)
+	{
+		SetProgressValue(xSystem.Step);
+	}
+
 	public void ResetSystem()
 	{
 	}

@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The assets of the fish slicing, as the project holds them in Unity: the level of slices, the
+/// knife, the slice player with its grabber, and the phase that runs them.
+/// </summary>
+public static class FishSliceParts
+{
+    /// <summary>
+    /// The level: three slices in a row along z, each with one cut line, and the finish.
+    /// </summary>
+    public static GameObject Level() => Engine.BuildAsset(() =>
+    {
+        var material = new Material((Shader)null) { name = "Salmon", color = new Color(1f, 0.5f, 0.4f) };
+        var cutLine = new GameObject("CutLine", typeof(MeshFilter), typeof(MeshRenderer)).AddComponent<SliceLine>();
+        cutLine.sizeY = 0.1f;
+        cutLine.sizeZ = 0.05f;
+        Inspector.Set(cutLine, "particle", Child(cutLine.gameObject, "Split").AddComponent<ParticleSystem>());
+        var level = new GameObject("FishSliceLevel").AddComponent<FishSliceLevel>();
+        for (int i = 0; i < 3; i++)
+        {
+            var slice = Child(level.gameObject, "Slice" + i);
+            slice.transform.localPosition = new Vector3(0f, 0f, 20f + 10f * i);
+            slice.AddComponent<BoxCollider>().size = new Vector3(4f, 1f, 4f);
+            slice.AddComponent<MeshRenderer>().sharedMaterial = material;
+            var s = slice.AddComponent<Slice>();
+            Inspector.Set(s, "countSegments", 8);
+            Inspector.Set(s, "width", 2f);
+            Inspector.Set(s, "height", 0.5f);
+            Inspector.Set(s, "curve", AnimationCurve.Linear(0f, 0f, 1f, 0f));
+            Inspector.Set(s, "linePrefab", cutLine.gameObject);
+            Inspector.Set(s, "lines", new List<Slice.Line> { new Slice.Line() });
+            Inspector.Set(s, "pointsA", new List<Vector3>());
+            Inspector.Set(s, "pointsB", new List<Vector3>());
+        }
+        Child(level.gameObject, "Finish").AddComponent<FinishLine>();
+        return level.gameObject;
+    });
+
+    /// <summary>
+    /// The phase as the scene holds it: the slice player above the board, its eye looking down past
+    /// the knife at the raised level.
+    /// </summary>
+    public static FishSlicePhase Phase()
+    {
+        var material = new Material((Shader)null);
+        var eye = new GameObject("EyeAnchor", typeof(Camera));
+        eye.transform.position = new Vector3(0f, 20f, -20f);
+        eye.transform.LookAt(new Vector3(0f, 40f, 20f));
+        var player = new GameObject("SlicePlayer");
+        player.transform.position = new Vector3(0f, 30f, 0f);
+        var graber = Child(player, "SliceGraber").AddComponent<SliceGraber>();
+        Inspector.Set(graber, "wordLabel", Child(graber.gameObject, "Word").AddComponent<TMPro.TextMeshPro>());
+        graber.visual = Child(graber.gameObject, "Visual").AddComponent<SliceVisual>();
+        var plane = Child(graber.visual.gameObject, "Plane");
+        plane.AddComponent<MeshFilter>();
+        plane.AddComponent<MeshRenderer>().sharedMaterials = new[] { material };
+        var render = plane.AddComponent<SliceRender>();
+        foreach (var side in new[] { "rightLeft", "topBottom", "frontBack" })
+            Inspector.Set(render, side, new SliceRender.Side { material = material });
+        graber.visual.visualLine = new VisualLine { visualPlane = render };
+        var slicePlayer = player.AddComponent<SlicePlayer>();
+        Inspector.Set(slicePlayer, "knifeRoot", Child(player, "KnifeRoot").transform);
+        Inspector.Set(slicePlayer, "minY", 25f);
+        Inspector.Set(slicePlayer, "maxY", 35f);
+        Inspector.Set(slicePlayer, "moveYSpeed", 0.05f);
+        Inspector.Set(slicePlayer, "sliceGraber", graber);
+        Inspector.Set(slicePlayer, "eyeAnchor", eye.GetComponent<Camera>());
+        Inspector.Set(slicePlayer, "counterLabel", Child(player, "Counter").AddComponent<TMPro.TextMeshPro>());
+        Inspector.Set(slicePlayer, "defaultKnifePrefab", Knife());
+        foreach (var sound in new[] { "timerSfx", "slicedSfx" })
+            Inspector.Set(slicePlayer, sound, ScriptableObject.CreateInstance<SoundEffect>());
+        Inspector.Set(slicePlayer, "bestWords", new[] { "Perfect!" });
+        Inspector.Set(slicePlayer, "goodWords", new[] { "Good" });
+        slicePlayer.effects = Child(player, "Effects");
+        var phase = new GameObject(nameof(FishSlicePhase)).AddComponent<FishSlicePhase>();
+        Inspector.Set(phase, "player", slicePlayer);
+        Inspector.Set(phase, "_phaseProgressBarPrefab", KettleNoodleParts.ProgressBar());
+        return phase;
+    }
+
+    /// <summary>The fish knife, sparking while it cuts.</summary>
+    public static GameObject Knife() => Engine.BuildAsset(() =>
+    {
+        var knife = new GameObject("FishKnife").AddComponent<SliceKnife>();
+        Inspector.Set(knife, "sparks", Child(knife.gameObject, "Sparks").AddComponent<ParticleSystem>());
+        foreach (var sound in new[] { "cutSfx", "endCutSfx", "cutInitSfx" })
+            Inspector.Set(knife, sound, ScriptableObject.CreateInstance<SoundEffect>());
+        return knife.gameObject;
+    });
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        var child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+}

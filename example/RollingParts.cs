@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The assets of the rolling, as the project holds them in Unity: the player's roll and its
+/// multiplier, and a level of ingredient layers with its order, made into a rolling phase.
+/// </summary>
+public static class RollingParts
+{
+    /// <summary>The rolling phase of a level whose layers lie along z, each 4 long, one after another.</summary>
+    public static RollingPhaseData Phase(params ComplexSurface.IngredientTypes[] layers)
+    {
+        var phase = ScriptableObject.CreateInstance<RollingPhaseData>();
+        Inspector.Set(phase, "_levelPrefab", Level(layers));
+        Inspector.Set(phase, "_rollSkinPrefab", Engine.BuildAsset(() => new GameObject("RollSkin", typeof(MeshRenderer))));
+        Inspector.Set(phase, "_haveOrder", true);
+        Inspector.Set(phase, "_goodIngredients", new List<RollingPhaseData.GoodIngredient>());
+        Inspector.Set(phase, "_badIngredients", new List<ComplexSurface.IngredientTypes> { ComplexSurface.IngredientTypes.Matcha });
+        return phase;
+    }
+
+    public static GameObject Level(ComplexSurface.IngredientTypes[] layers) => Engine.BuildAsset(() =>
+    {
+        var level = new GameObject("RollingLevel").AddComponent<Phases.Rolling.RollingLevelObject>();
+        Child(level.gameObject, "Cover");
+        var rolling = Child(level.gameObject, "RollingPhase").AddComponent<Phases.Rolling.RollingPhase>();
+        var icon = Child(rolling.gameObject, "CircleIcon");
+        icon.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = "Rolling" };
+        Inspector.Set(rolling.gameObject.AddComponent<Phases.Game.BasePhase>(), "circleIcon", icon);
+        Inspector.Set(rolling, "_playerRollPrefab", PlayerRoll());
+        Inspector.Set(rolling, "_xSystemPrefab", Engine.BuildAsset(() => new GameObject("XSystem").AddComponent<XSystem>()));
+        Inspector.Set(rolling, "_phaseProgressBarPrefab", KettleNoodleParts.ProgressBar());
+        Child(level.gameObject, "RollOrder").AddComponent<RollOrder>();
+        Child(level.gameObject, "Finish").AddComponent<FinishLine>();
+        Inspector.Set(level, "rollStart", Child(level.gameObject, "RollStart").transform);
+        Inspector.Set(level, "startRollingStorage", Child(level.gameObject, "Storage").AddComponent<RollStorage>());
+        for (int i = 0; i < layers.Length; i++)
+            Layer(level.gameObject, layers[i], -4f * i);
+        return level.gameObject;
+    });
+
+    /// <summary>A layer of an ingredient, a flat strip from z + 2 down to z - 2, with its collider.</summary>
+    private static void Layer(GameObject level, ComplexSurface.IngredientTypes type, float z)
+    {
+        var layer = Child(level, type + "Layer");
+        layer.transform.localPosition = new Vector3(0f, 0f, z);
+        layer.AddComponent<BoxCollider>().size = new Vector3(1f, 0.1f, 4f);
+        var surface = layer.AddComponent<ComplexSurface>();
+        Inspector.Set(surface, "_ingredientType", type);
+        Inspector.Set(surface, "isBad", type == ComplexSurface.IngredientTypes.Matcha);
+        Inspector.Set(surface, "clip", new Vector2(0f, 1f));
+        var strip = Child(layer, "Strip");
+        var mesh = new Mesh { vertices = new[] { new Vector3(-0.5f, 0f, -2f), new Vector3(0.5f, 0f, -2f), new Vector3(-0.5f, 1f, 2f), new Vector3(0.5f, 1f, 2f) }, triangles = new[] { 0, 2, 1, 1, 2, 3 } };
+        strip.AddComponent<MeshFilter>().sharedMesh = mesh;
+        strip.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = type.ToString() };
+    }
+
+    /// <summary>The player's roll: it rolls on a rigidbody, turns with its animator and grows a roll from the roll prefab.</summary>
+    public static PlayerRoll PlayerRoll() => Engine.BuildAsset(() =>
+    {
+        var player = new GameObject("PlayerRoll", typeof(Rigidbody));
+        var playerRoll = player.AddComponent<PlayerRoll>();
+        player.AddComponent<Assets.Scripts.Surfaces.RollMover>();
+        var animation = Child(player, "Animation").AddComponent<RollAnimation>();
+        Inspector.Set(animation, "animator", animation.gameObject.AddComponent<Animator>());
+        Inspector.Set(playerRoll, "rollPrefab", Roll());
+        Inspector.Set(playerRoll, "innerIngraident", Engine.BuildAsset(() => new GameObject("InnerIngradient").AddComponent<Ingradient>().gameObject));
+        return playerRoll;
+    });
+
+    private static GameObject Roll() => Engine.BuildAsset(() =>
+    {
+        var roll = new GameObject("Roll").AddComponent<Roll>();
+        var root = Child(roll.gameObject, "Root");
+        root.transform.localScale = Vector3.one * 0.6f;
+        Child(root, "LightBlocker");
+        Inspector.Set(roll, "root", root.transform);
+        Inspector.Set(roll, "layerThickness", 0.1f);
+        foreach (var field in new[] { "moisture", "breakTrail", "speedTrail", "slap" })
+            Inspector.Set(roll, field, Child(roll.gameObject, field).AddComponent<ParticleSystem>());
+        return roll.gameObject;
+    });
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        var child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+using Xunit;
+
+public class KnotTests
+{
+    [Fact]
+    public void DraggingTheKnifeAcrossALaunchedSliceBuildsTheCutSliceMesh()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        var phase = FishSliceParts.Phase();
+        phase.Prepare(FishSliceParts.Level());
+        phase.SetKnife(null);
+        phase.Launch();
+        phase.SlicePlayer.Launch(phase);
+        Engine.Step(300);
+
+        Input.SetMouse(new Vector3(100f, 100f, 0f), true);
+        for (int i = 0; i < 20; i++)
+        {
+            Engine.Step();
+            Input.SetMouse(new Vector3(100f, 105f + 5f * i, 0f), true);
+        }
+        Slice slice = phase.SlicePlayer.CurrentSlice;
+        Assert.NotNull(slice);
+        Assert.Contains(slice.Grabber, phase.SlicePlayer.SliceGrabers);
+        Input.SetMouse(new Vector3(100f, 200f, 0f), false);
+        Engine.Step(30);
+
+        Assert.True(slice.IsSelected);
+        Assert.Equal(100, slice.GetResult());
+        Mesh mesh = slice.Visual.visualLine.visualPlane.GetComponent<MeshFilter>().mesh;
+        // Four quads of the cut surface before the 24 corners of the slice's walls.
+        Assert.Equal(16 + 24, mesh.vertexCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
+
+public class RollingKnotTests
+{
+    [Fact]
+    public void RollingOverTheLayersRollsThemUpIntoTheOrderAndCompletesThePhase()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.tutorials.Value.isShowedRolling = true;
+        var phase = RollingParts.Phase(ComplexSurface.IngredientTypes.Salmon, ComplexSurface.IngredientTypes.Cucumber);
+        bool completed = false;
+        phase.Completed = () => completed = true;
+        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        phase.Execute();
+        Engine.Step(2);
+
+        // The player steers the roll along the level, across both layers and off their end.
+        Transform roll = phase.PlayerRoll.transform;
+        for (float z = 2.5f; z > -7f && !completed; z -= 0.25f)
+        {
+            roll.position = new Vector3(0f, 0.3f, z);
+            Engine.Step();
+        }
+
+        Assert.True(completed);
+        var layers = phase.LevelObject.Surfaces;
+        Assert.All(layers, x => Assert.False(x.IsOpen));
+        // The order counts the whole length of every layer rolled in: two of 4 each.
+        Assert.Equal(8, phase.RollOrder.GetResult());
+        Assert.Equal((int)(layers[0].Lenght + layers[1].Lenght), phase.RollOrder.GetResult());
+        Assert.True(phase.PlayerRoll.TotalLenghtGoodSurfaces > 0f);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
