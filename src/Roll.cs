@@ -59,6 +59,7 @@ public class Roll : MonoBehaviour
     public void Setup(PlayerRoll playerRoll) 
     {
         player = playerRoll;
+        LevelObject = playerRoll.CurrentRollLevelObject;
 
 		// Initial geometry setup
 		baseRadius = root.localScale.x * 0.5f;
@@ -94,6 +95,9 @@ public class Roll : MonoBehaviour
     private bool isGoodStart = false;
 
     private Ingradient innerIngradient;
+
+    public Ingradient InnerIngradient { set { innerIngradient = value; } }
+    public bool IsHint { get; set; }
 
     public void StopEmissionAll()
     {
@@ -157,6 +161,8 @@ public class Roll : MonoBehaviour
 
         player.SurfaceChanged(rollingSurface);
         rollSurface = rollingSurface;
+        rollSurface.SetRoll(this);
+        rolledSurfaces.Add(rollSurface);
 
         // Caches the surface position and starts a fresh object set, so objects from the previous
         // surface do not carry over.
@@ -178,7 +184,7 @@ public class Roll : MonoBehaviour
         {
             rollSurface.StartCoroutine(DetectingBadTouch(0.25f));
             player.isMoveDeck = false;
-            Player.Instance.SelSpeed(0);
+            player.Mover.MoveSpeed = 0;
         }
             
     }
@@ -205,15 +211,22 @@ public class Roll : MonoBehaviour
         
         // Clears the aberration only when no game state is active, so other state effects are not
         // overridden.
-        if (StateController.Instance.GameState == (int)GameState.None)
+        if (GameStateManager.State == GameState.None)
         {
             CamEffectsController.Instance.ChromaticAberration(0f, 1f);
         }
     }
 
+    /// <summary>
+    /// The surface is wound into the roll, which grows by a layer, and goes to the order.
+    /// </summary>
     private void EndRoll(ComplexSurface rollingSurface)
     {
         rollSurface.SetRoll(null);
+        rollSurface = null;
+        CalculatedRadius += LayerThickness;
+        UpdateRoll();
+        player.RollingPhaseData.RollOrder.UpdateIngredient(rollingSurface);
     }
 
     private HashSet<ComplexRollingObject> currentObjects;
@@ -260,17 +273,17 @@ public class Roll : MonoBehaviour
             // remainders 1, 2, 0; the counter is static, so the cycle carries across rolls.
             if (LevelsGameParameters.countOfText % 3 == 1)
             {
-                UiController.DisplayText(TextTypes.Good);
+                UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
             }
 
             if (LevelsGameParameters.countOfText % 3 == 2)
             {
-                UiController.DisplayText(TextTypes.Nice);
+                UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
             }
 
             if (LevelsGameParameters.countOfText % 3 == 0)
             {
-                UiController.DisplayText(TextTypes.Cool);
+                UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
             }
             
 
@@ -282,7 +295,7 @@ public class Roll : MonoBehaviour
             // for later touches.
             isGoodStart = true;
         }
-        UiController.DisplayText(TextTypes.FirstTouch);
+        UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);
 
     }
 
@@ -343,10 +356,27 @@ public class Roll : MonoBehaviour
 
     public void Update()
     {
+        // Coming onto a surface starts rolling it up; leaving it ends its roll.
+        hoverSurface = GetHoverSurface();
+        if (hoverSurface != rollSurface)
+        {
+            if (rollSurface != null)
+                EndRoll(rollSurface);
+            if (hoverSurface != null)
+                StartRoll(hoverSurface, false);
+        }
+
         // Bounds only track the roll surface while it is open; otherwise they keep their last
         // value.
         if(rollSurface != null && rollSurface.IsOpen)
          UpdateBounds();
+
+        // The surface is wound up to the furthest point the roll has reached on it.
+        if (rollSurface != null)
+        {
+            rollSurface.Normalize = Mathf.Max(rollSurface.Normalize, Mathf.Clamp(rollSurface.GetNormalizePosition(root.position), rollSurface.ClipMin, rollSurface.ClipMax));
+            rollSurface.EvaluateRollup(rollSurface.Normalize);
+        }
     }
 
     private void UpdateBounds()
@@ -364,9 +394,12 @@ public class Roll : MonoBehaviour
     [ShowInInspector, ReadOnly]
     private ComplexSurface rollSurface;
     private Vector3 rollSurafacePosition;
+    /// <summary>
+    /// The open surface under the roll's root.
+    /// </summary>
     private ComplexSurface GetHoverSurface()
     {
-        return null;
+        return LevelObject.Surfaces.FirstOrDefault(x => x.IsOpen && x.ComplexCollider.bounds.Contains(new Vector3(root.position.x, x.ComplexCollider.bounds.center.y, root.position.z)));
     }
 
     [Button("Get splited rolls")]
