@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -61,18 +60,18 @@ public class ChestRender : Singleton<ChestRender>
     public void EnableChest()
     {
         present.SetActive(true);
-        PopupController.Instance.turnCanvas.SetActive(true);
+        UIScreens.Instance.canvas.gameObject.SetActive(true);
         // On the coin bank at location 0 with extra power, an interstitial ad is shown and the
         // upgrade is granted without opening the popup. The flag is cleared so this happens once.
         if (PlayerData.Instance.CurrentPlayerData.HasExtraPower &&
             PlayerData.Instance.CurrentPlayerData.CameFromBuilding == AchievementBuilding.BuildingType.BankOfCoin && PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation == 0)
         {
-            MaxCfg.INSTANCE.ShowIntersititalInternal("normal_show_ad", false, false);
+            AdsController.Instance.ShowInterstitial("normal_show_ad");
             PlayerData.Instance.CurrentPlayerData.HasExtraPower = false;
             Chest.Instance.ExitFromChest(true);
         }
         else
-            PopupController.Instance.OpenPopup<PresentPopup>("fromHome");
+            UIScreens.Instance.GoToScreen(TypeScreen.PRESENT_HUD);
     }
 
     public void SetEnable(bool enable)
