@@ -52,12 +52,12 @@ public class ExtruderMachine : MonoBehaviour
     }
 
     /// <summary>
-    /// The machine starts, and a moment later the rice comes out onto the level.
+    /// The machine starts, and the rice comes out onto the level once the level's timer runs.
     /// </summary>
     private IEnumerator DoLaunch()
     {
         machineAnimator.SetBool("Launch", true);
-        yield return new WaitForSeconds(0.1f);
+        yield return new WaitUntil(() => nigiriPhase.level.enableTimer);
         isLaunch = true;
         lastTime = Time.time;
         extruder.Extrude(nigiriPhase.level.transform, true);

@@ -132,7 +132,6 @@ public class Grater : MonoBehaviour
 		foodTransform = food;
 		this.food = food != null ? food.GetComponent<Food>() : null;
 		food.SetParent(foodPos, false);
-		this.food.OnGet();
 		StartCoroutine(SetFoodCoroutine());
 	}
 
@@ -153,6 +152,7 @@ public class Grater : MonoBehaviour
 			moveTweener.Kill();
 			moveTweener = null;
 		}
+		food.OnGet();
 	}
 
 	// Update. Animating food on the plane

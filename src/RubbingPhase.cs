@@ -216,7 +216,7 @@ public class RubbingPhase : MonoBehaviour
 
 	private void OnComplete()
 	{
-		currentFood = null;
+		enabled = false;
 		StopAllCoroutines();
 		StartCoroutine(CompleteCoroutine());
 

@@ -3,7 +3,7 @@ using Lean.Pool;
 using UnityEngine;
 
 /// <summary>
-/// A spice shaker: while on, it sprinkles a batch every interval; off, it goes to its place.
+/// A spice shaker: while on, it sprinkles a batch every interval; turned off, it goes to its place.
 /// </summary>
 public class SlicedSpice : MonoBehaviour, IPoolPrefab
 {
@@ -21,8 +21,13 @@ public class SlicedSpice : MonoBehaviour, IPoolPrefab
         InvokeRepeating(nameof(Sprinkle), 0f, interval);
     }
 
+    /// <summary>
+    /// A spice that is on stops and goes to its place; one already off stays as it is.
+    /// </summary>
     public void OffSpawner()
     {
+        if (!IsInvoking(nameof(Sprinkle)))
+            return;
         CancelInvoke();
         transform.DOMove(currentSlP.localSpicesPlace.position, returnTime);
     }
