@@ -63,6 +63,8 @@ public class NigiriPhase : MonoBehaviour, IOrder
     
     public void Launch()
     {
+        Order.Register(this);
+
         // The machine gets this phase before Launch, so it already has it when it starts.
         extruderMachine.Prepare(this);
         extruderMachine.Launch();
