@@ -17,6 +17,14 @@ public class GameManager : Singleton<GameManager>
 
     public RollingLevelObject LastRollingDish { get; set; }
 
+    /// <summary>
+    /// A copy of the prefab from the pool, under the manager.
+    /// </summary>
+    public GameObject InstantiateNewByPool(GameObject prefab)
+    {
+        return Lean.Pool.LeanPool.Spawn(prefab, transform);
+    }
+
     public SoundParameterization SystemSfx => systemSfx;
 
     public ViewManager ViewManager { get; } = new ViewManager();

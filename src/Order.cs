@@ -21,6 +21,36 @@ public class Order : Singleton<Order>
 		}
 	}
 
+	/// <summary>
+	/// The phase the order is being cooked in now.
+	/// </summary>
+	public static MonoBehaviour Phase { get; set; }
+
+	/// <summary>
+	/// The order of each phase type run in the level, by the phase's registration.
+	/// </summary>
+	public static Dictionary<OrderPhaseType, IOrder> Orders { get; } = new Dictionary<OrderPhaseType, IOrder>();
+
+	/// <summary>
+	/// The order's steps and its scrolled progress, on the order's canvas.
+	/// </summary>
+	public static Steppers Steppers => Instance._steppers;
+
+	public static OrderScrollRect ScrollRect => Instance._scrollRect;
+
+	public static void Register(IOrder order)
+	{
+		Orders[order.PhaseType] = order;
+	}
+
+	/// <summary>
+	/// Lets the customer take the dish once the phase is done.
+	/// </summary>
+	public void EnableTakeButton()
+	{
+		_takeButton.SetActive(true);
+	}
+
 	public PersonsQueue PersonsQueue
 	{
 		get
@@ -113,6 +143,15 @@ public class Order : Singleton<Order>
 	private WidgetCollectIngredient _ingredientsDisplay;
 
 	private PersonsQueue _personsQueue;
+
+	[SerializeField]
+	private GameObject _takeButton;
+
+	[SerializeField]
+	private Steppers _steppers;
+
+	[SerializeField]
+	private OrderScrollRect _scrollRect;
 
 	[SerializeField]
 	private List<Order.IngredientProgress> _ingredientProgresses;

@@ -32,6 +32,18 @@ namespace Assets.Scripts.Surfaces
 
         public bool IsDiving { get; private set; } = false;
 
+        /// <summary>
+        /// A stopped roll waits for the level to go on.
+        /// </summary>
+        public bool IsRollStoped { get; set; }
+
+        /// <summary>
+        /// The sticks that carry the roll along a path.
+        /// </summary>
+        public Sticks PathCut { get; set; }
+
+        [SerializeField] private float pathDuration = 1f;
+
         public float MoveSpeed { get; set; }
         private PlayerRoll playerRoll;
         private float defaultSpeed;
@@ -40,7 +52,7 @@ namespace Assets.Scripts.Surfaces
         public bool touchUp;
         private float lastTap;
         private bool _isScaling;
-        public static List<ScaleSettings> scales;
+        public static List<ScaleSettings> scales = new List<ScaleSettings>();
         public class ScaleSettings
         {
             public ComplexSurface.IngredientTypes type;
@@ -71,7 +83,7 @@ namespace Assets.Scripts.Surfaces
         private IEnumerator TutorialCoroutine()
         {
             yield return new WaitForEndOfFrame();
-            if (InternationalConsole.GameSettings.IsTutorialCompleted == false)
+            if (PlayerData.Instance.tutorials.Value.isShowedRolling == false)
             {
                 var timeScale = 0.4f;
                 Time.timeScale = timeScale;
@@ -80,9 +92,36 @@ namespace Assets.Scripts.Surfaces
                 {
                     yield return null;
                 }
-                InternationalConsole.GameSettings.IsTutorialCompleted = true;
+                PlayerData.Instance.tutorials.Value.isShowedRolling = true;
+                PlayerData.Instance.tutorials.Save();
                 Time.timeScale = 1;
             }
+        }
+
+        private void PlayerRoll_OnRollupChanging(ComplexSurface.IngredientTypes ingredientType)
+        {
+            UpdateScale(ingredientType);
+        }
+
+        private void MergedObjects_OnNewObjectAdded(ComplexRollingObject rollingObject)
+        {
+            playerRoll.CurrentRollLevelObject.RegisterObject(rollingObject);
+            rollingObject.rollSfxPlay();
+        }
+
+        private void MergedObjects_OnObjectDissolved(ComplexRollingObject rollingObject)
+        {
+            playerRoll.CurrentRollLevelObject.UnregisterObject(rollingObject);
+        }
+
+        public void PathCutMove(BezierBase path)
+        {
+            path.DoMoveFroward(PathCut.transform, pathDuration);
+        }
+
+        public void PathMove(BezierBase path)
+        {
+            path.DoMoveFroward(transform, pathDuration);
         }
 
         private void OnDisable()
@@ -161,7 +200,7 @@ namespace Assets.Scripts.Surfaces
                     StopAllCoroutines();
                     scaleTweener.Kill();
                     transform.localScale = Vector3.one;
-                    GameManager.AudioManager.PlaySound(SoundManagerObj.SoundName.Dynamic);
+                    GameManager.Instance.PlaySound("Dynamic");
                     playerRoll.Animation.StopRolling();
                 }
                 else
@@ -173,7 +212,7 @@ namespace Assets.Scripts.Surfaces
         private IEnumerator ScalingRoll(float duration, float xForce, float yForce)
         {
             var scaleBeforeCoroutine = transform.localScale;
-            GameManager.AudioManager.PlaySound(SoundManagerObj.SoundName.Swap);
+            GameManager.Instance.PlaySound("Swap");
             playerRoll.Animation.StartRolling(0.6f);
             _isScaling = true;
             yield return new WaitForEndOfFrame();
