@@ -7,9 +7,9 @@ using UnityEngine.EventSystems;
 public static partial class Jobs
 {
     /// <summary>
-    /// The decoration phase as DecorationPhaseData starts it: a shaker comes from the box into the
-    /// hand, the player drags it over the dish and lets go, it goes back to its slot and the phase
-    /// completes.
+    /// The decoration, as the level runs its step (the player holds the Kek item that opens it):
+    /// a shaker comes from the box into the hand, the player drags it over the dish and lets go, it
+    /// goes back to its slot and the phase completes.
     /// </summary>
     public static bool Decoration()
     {
@@ -17,10 +17,12 @@ public static partial class Jobs
         Player.RunUntilMain();
         GameStateManager.State = GameState.Game;
         bool completed = false;
-        var shakers = Enumerable.Range(0, 6).Select(i => DecorationParts.Shaker("Shaker" + i)).ToList();
-        var phase = UnityEngine.Object.Instantiate(DecorationParts.Phase(shakers));
-        phase.Launch(() => completed = true);
-        var mover = phase.GetComponentInChildren<DecoratorMover>(true);
+        Inventory.Item.References.Kek.Buyed = true;
+        var data = DecorationData();
+        data.Completed = () => completed = true;
+        data.Prepare(null);
+        data.Execute();
+        var mover = UnityEngine.Object.FindObjectOfType<DecorationPhase>().GetComponentInChildren<DecoratorMover>(true);
         Engine.StepUntil(() => mover.enabled, 120);
         Decorator shaker = mover.CurrentDecorator;
         Vector3 slot = shaker.RotationTarget.position;
@@ -35,6 +37,15 @@ public static partial class Jobs
         Engine.StepUntil(() => completed, 600);
         Console.WriteLine(completed ? "decoration phase completed" : "decoration phase did not complete");
         return completed && shaker.transform.position == slot;
+    }
+
+    /// <summary>The level's decoration step, as its asset holds it: six shakers and the reward one.</summary>
+    public static DecorationPhaseData DecorationData()
+    {
+        var data = ScriptableObject.CreateInstance<DecorationPhaseData>();
+        Inspector.Set(data, "commonDecorators", Enumerable.Range(0, 6).Select(i => DecorationParts.Shaker("Shaker" + i)).ToList());
+        Inspector.Set(data, "rewardDecorator", DecorationParts.Shaker("GoldShaker"));
+        return data;
     }
 
     /// <summary>Presses the touch area over a world point.</summary>

@@ -99,6 +99,11 @@ public class Roll : MonoBehaviour
     public Ingradient InnerIngradient { set { innerIngradient = value; } }
     public bool IsHint { get; set; }
 
+    /// <summary>
+    /// Where the particles of the spice sprinkled on this roll show.
+    /// </summary>
+    [HideInInspector] public Transform slicedSpicesParticlePos;
+
     public void StopEmissionAll()
     {
         moisture.Stop();

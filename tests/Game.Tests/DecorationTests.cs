@@ -14,10 +14,11 @@ public class DecorationTests : System.IDisposable
         Player.Boot().Fill(1f);
         Assert.True(Player.RunUntilMain());
         GameStateManager.State = GameState.Game;
-        var shakers = Enumerable.Range(0, 6).Select(i => DecorationParts.Shaker("Shaker" + i)).ToList();
-        var phase = Object.Instantiate(DecorationParts.Phase(shakers));
-        phase.Launch(() => completed = true);
-        var mover = phase.GetComponentInChildren<DecoratorMover>(true);
+        Inventory.Item.References.Kek.Buyed = true;
+        var data = Jobs.DecorationData();
+        data.Completed = () => completed = true;
+        data.Execute();
+        var mover = Object.FindObjectOfType<DecorationPhase>().GetComponentInChildren<DecoratorMover>(true);
         Assert.True(Engine.StepUntil(() => mover.enabled, 120));
         return mover;
     }
@@ -43,6 +44,18 @@ public class DecorationTests : System.IDisposable
         Assert.True(Engine.StepUntil(() => completed, 600));
         Assert.True(DecoratorMover.runFast);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WithoutTheKekItemTheDecorationIsDoneAtOnce()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        var data = Jobs.DecorationData();
+        data.Completed = () => completed = true;
+        data.Execute();
+        Assert.True(completed);
+        Assert.Null(Object.FindObjectOfType<DecorationPhase>());
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -41,5 +42,58 @@ public class NigiriTests
         Engine.Step(5);
         Assert.True(links[0].position.y < y);
         Assert.Empty(Engine.Exceptions);
+    }
+}
+
+public class NigiriPhaseTests : System.IDisposable
+{
+    public void Dispose() => GameStateManager.State = GameState.None;
+
+    private NigiriPhase Launch(out System.Func<bool> completed)
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        GameStateManager.State = GameState.Level;
+        var (nigiri, _) = NigiriParts.Data();
+        bool done = false;
+        nigiri.Completed = () => done = true;
+        completed = () => done;
+        nigiri.Prepare(null);
+        nigiri.Execute();
+        return Object.FindObjectOfType<NigiriPhase>();
+    }
+
+    private static void Tap()
+    {
+        Input.SetMouse(Vector3.zero, true);
+        Engine.Step();
+        Input.SetMouse(Vector3.zero, false);
+    }
+
+    [Fact]
+    public void ATapBeforeThePlateIsIgnoredAndATapOverItStopsTheRiceThere()
+    {
+        NigiriPhase phase = Launch(out var completed);
+        Extruder extruder = phase.level.extruder;
+        Assert.True(Engine.StepUntil(() => extruder.currentTube != null, 60));
+        Tap();
+        Engine.Step(5);
+        Assert.NotNull(extruder.currentTube);
+        Assert.True(Engine.StepUntil(() => extruder.transform.position.z >= 0.7f, 120));
+        Tap();
+        Assert.True(Engine.StepUntil(completed, 300));
+        Assert.InRange(extruder.transform.position.z, 0.7f, 0.8f);
+        Assert.Equal(50, phase.GetResult());
+        Assert.Equal(new List<int> { NigiriFinalPart.SMALLEST }, phase.ExtruderShapeData.nigiriParts);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WithNoTapTheMachineStopsItselfOnceTheBarPassesTheJudgeArea()
+    {
+        NigiriPhase phase = Launch(out var completed);
+        Assert.True(Engine.StepUntil(completed, 300));
+        Assert.Equal(1f, phase.level.extruder.lastFitPosition);
+        Assert.Equal(50, phase.GetResult());
     }
 }

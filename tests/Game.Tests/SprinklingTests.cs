@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SprinklingTests : System.IDisposable
+{
+    public void Dispose() => GameStateManager.State = GameState.None;
+
+    private static void Sprinkle(SlicedSpicesPlace place)
+    {
+        Vector3 screen = Camera.main.WorldToScreenPoint(place.rollPos.position);
+        Input.SetMouse(screen, true);
+        Engine.Step(20);
+        Assert.True(place.sliceSpice.activeSelf);
+        Assert.True(Timer.Instance.TimeMulti > 1f);
+        Input.SetMouse(screen, false);
+        Engine.Step(30);
+        Assert.True(place.localSpicesPlace.position == place.sliceSpice.transform.position);
+    }
+
+    [Fact]
+    public void EachRollTakesItsOwnSpiceAndThePhaseCompletesOnceEverySpiceIsBack()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        GameStateManager.State = GameState.Game;
+        SprinklingParts.RollsOnPlate();
+        bool completed = false;
+        var data = SprinklingParts.Data();
+        data.Completed = () => completed = true;
+        data.Prepare(Jobs.SprinklingLevel());
+        data.Execute();
+        Engine.Step();
+        var places = Object.FindObjectsOfType<SlicedSpicesPlace>();
+        Assert.NotSame(places[0].sliceSpice, places[1].sliceSpice);
+
+        Sprinkle(places[0]);
+        Assert.Equal(1f, Timer.Instance.TimeMulti, 2);
+        Assert.False(completed);
+        Sprinkle(places[1]);
+        Assert.True(Engine.StepUntil(() => completed, 60));
+        Assert.Same(GameStash.RollsOnPlate[0].GetComponent<Roll>().slicedSpicesParticlePos, places[0].slicedSpiceParticlePos);
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Sprinkle(Clone)");
+        Assert.Empty(Engine.Exceptions);
+    }
+}
