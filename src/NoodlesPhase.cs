@@ -98,7 +98,7 @@ public class NoodlesPhase : MonoBehaviour, IOrder
 
     public void Launch(GameObject noodlesMachinePrefab)
     {
-        GameObject freezingBoxObject = LevelController.instance.LevelPrefab.freezingBox;
+        GameObject freezingBoxObject = LevelController.Instance.LevelPrefab.freezingBox;
 
         var freezingBox =
             freezingBoxObject.GetComponent<FreezingBox>();
@@ -118,7 +118,7 @@ public class NoodlesPhase : MonoBehaviour, IOrder
 
         freezingBox.noodlesPhase = gameObject;
 
-        smilesCount = LevelController.instance.LevelData.globalData.smilesCount;
+        smilesCount = LevelController.Instance.LevelData.globalData.smilesCount;
 
         if (MachineMap.instance.CachUpgradeableMachine.machineData.machineType ==
             (int)MechanicType.Noodles)
@@ -146,7 +146,7 @@ public class NoodlesPhase : MonoBehaviour, IOrder
     {
         if (!isCompleted)
             return;
-        var freezingBoxObject = LevelController.instance.LevelPrefab.freezingBox;
+        var freezingBoxObject = LevelController.Instance.LevelPrefab.freezingBox;
 
         var freezingBox =
             freezingBoxObject.GetComponentInChildren<FreezingBoxController>();
@@ -186,7 +186,7 @@ public class NoodlesPhase : MonoBehaviour, IOrder
     private IEnumerator ActivateProgressBar()
     {
         var progressPrefab = Instantiate(_phaseProgressBarPrefab,
-                LevelController.instance.LevelPrefab.progtressBarSlot.transform)
+                LevelController.Instance.LevelPrefab.progtressBarSlot.transform)
             .GetComponent<PhaseProgressBar>();
         _phaseProgressBar = progressPrefab;
 

@@ -18,13 +18,13 @@ public class NoodlesPhaseData : GamePhase
 
     public override void Execute()
     {
-        phaseGameObject = LevelController.instance.LevelPrefab.noodleStove;
+        phaseGameObject = LevelController.Instance.LevelPrefab.noodleStove;
 
         phaseGameObject.SetActive(true);
 
         noodlesPhase = phaseGameObject.GetComponentInChildren<NoodlesPhase>();
 
-        int smiles = LevelController.instance.LevelData.globalData.smilesCount;
+        int smiles = LevelController.Instance.LevelData.globalData.smilesCount;
 
         // Upgraded noodle machines past their smile threshold use the level texture; a threshold
         // of 0 counts as no upgrade.

@@ -19,6 +19,8 @@ public class PhaseProgressBar : MonoBehaviour
     [SerializeField] private Image _goodSmileBackground;
     [SerializeField] private Color _startColor;
     [SerializeField] private Color _targetColor;
+    public Text progressPhaseDescTxt;
+    public Text fillAmountText;
     private bool _isBadSmilePulsed;
     private bool _isGoodSmilePulsed;
     private float _startSmileWidth;
