@@ -1,4 +1,3 @@
-using Dreamteck.Splines;
 using PathCreation;
 using Phases.Rolling;
 using System.Collections.Generic;
@@ -83,6 +82,12 @@ public class RollingPhaseData : GamePhase
     public List<GoodIngredient> GoodIngredients => _goodIngredients;
     public List<ComplexSurface.IngredientTypes> BadIngredients => _badIngredients;
     public RollOrder RollOrder => _levelObject.RollOrder;
+    private RollingLevelObject RollingLevelObject => _levelObject as RollingLevelObject;
+    private RollStorage _startRollingStorage => RollingLevelObject.StartRollingStorage;
+    public Transform RollStart => RollingLevelObject.RollStart;
+    public Quaternion InitialRotation => RollingLevelObject.InitialRotation;
+    public RollGateChanger RightRollGate => RollingLevelObject.RightRollGate;
+    public RollGateChanger LeftRollGate => RollingLevelObject.LeftRollGate;
     public bool IsBonus => _isBonus;
     /// <summary>
     /// The order field shows only for a non-bonus phase that has an order.
@@ -108,7 +113,7 @@ public class RollingPhaseData : GamePhase
         _startRollingStorage.IsBalance = true;
 
         PlayerRoll.IsBalance = true;
-        UIManager.instance.Chain.SetXSystem(XSystem);
+        UIManager.Instance.Chain.SetXSystem(XSystem);
 
         // RollSkin returns the serialized prefab reference, so this activates that object itself.
         RollSkin.SetActive(true);
@@ -121,14 +126,14 @@ public class RollingPhaseData : GamePhase
         // Adds a LocalizationManager only when none exists anywhere, inactive objects included, so
         // there is never a second one.
         if (Resources.FindObjectsOfTypeAll<LocalizationManager>().Length == 0) GameManager.Instance.gameObject.AddComponent<LocalizationManager>();
-        UIManager.instance.Progress.Active = true;
+        UIManager.Instance.Progress.Active = true;
 
         ReleaseHelper.SetActiveRoadHelper(false);
 
 
-        AudioManager.Instance.StopBallDrop();
+        AudioManager.Instance.StopSound(AudioData.BallDrop);
 
-        AudioManager.Instance.RotatingStop();
+        AudioManager.Instance.StopSound(AudioData.Rotating);
 
         var buffStar = FindObjectOfType<BuffStar>();
         if (buffStar) buffStar.StopIdle();
@@ -149,7 +154,7 @@ public class RollingPhaseData : GamePhase
         GameObject _levelObjectObj = GameManager.Instance.InstantiateNewByPool(_levelPrefab);
         _levelObject = _levelObjectObj.GetComponent<LevelObject>();
 
-        _levelObject.transform.position = GameManager.Instance.PlayerController.transform.position;
+        _levelObject.transform.position = PlayerManager.Instance.transform.position;
         _levelObject.Owner = GameManager.Instance.gameObject;
         _levelObject.LaunchByRollingPhaseData(this);
     }
@@ -160,7 +165,9 @@ public class RollingPhaseData : GamePhase
     private void LaunchPhase()
     {
         _rollingPhase = _levelObject.GetComponentInChildren<Phases.Rolling.RollingPhase>();
-        _rollingPhase.LaunchPhase();
+        _rollingPhase.OnComplete += CompletePhase;
+        _rollingPhase.Launch();
+        _rollingPhase.LaunchOrder(this);
     }
 
     /// <summary>
