@@ -28,7 +28,7 @@ public class KettlePhaseData : GamePhase
     {
         // Only when the first cooking phase is slicing is the camera position saved; otherwise
         // Clear restores to the default zero vector.
-        if (levelData.CookingPhases.Count > 0 && (levelData.CookingPhases[0] is SliceFoodPhaseData))
+        if (levelData.CookingPhases.Count > 0 && (levelData.CookingPhases[0] is FishSlicePhaseData))
         {
             position = Camera.main.transform.position;
             phaseInstance = new GameObject(nameof(KettlePhase));

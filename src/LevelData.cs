@@ -90,6 +90,7 @@ public class LevelData : SerializedScriptableObject
 
     public List<GamePhase> LevelStages => levelStages;
     public List<GamePhase> CookingPhases => levelStages;
+    public GlobalData globalData = new GlobalData();
     public List<GoodIngredient> GoodIngredients => goodIngredients;
     public List<ComplexSurface.IngredientTypes> BadIngredients => badIngredients;
     public PersonsQueue Leaders => leaders;
