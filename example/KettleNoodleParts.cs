@@ -67,6 +67,18 @@ public static class KettleNoodleParts
         return phase;
     }
 
+    /// <summary>The kettle phase of a level, as its asset holds it.</summary>
+    public static KettlePhaseData KettlePhaseData()
+    {
+        var water = WaterEffect();
+        var soup = Soup(water);
+        var data = ScriptableObject.CreateInstance<KettlePhaseData>();
+        Inspector.Set(data, "kettlePrefab", Kettle(soup, water));
+        Inspector.Set(data, "soupSubstanceData", soup);
+        Inspector.Set(data, "phaseProgressBarPrefab", ProgressBar());
+        return data;
+    }
+
     /// <summary>
     /// A noodle machine: a box of dough (the filler) over one extruder whose noodle is rendered
     /// as rings.

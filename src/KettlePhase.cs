@@ -15,9 +15,10 @@ public class KettlePhase : MonoBehaviour
     private Kettle kettle;
     private Mover mover;
 
-    public void SetKettle(GameObject kettlePrefab, SoupSubstanceData soupSubstanceData)
+    public void SetKettle(GameObject kettlePrefab, SoupSubstanceData soupSubstanceData, PhaseProgressBar progressBarPrefab = null)
     {
         this.kettlePrefab = kettlePrefab;
+        phaseProgressBarPrefab = progressBarPrefab ?? phaseProgressBarPrefab;
         this.soupSubstanceData = soupSubstanceData;
     }
 

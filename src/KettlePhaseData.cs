@@ -5,6 +5,7 @@ public class KettlePhaseData : GamePhase
 {
     [SerializeField] private GameObject kettlePrefab;
     [SerializeField] private SoupSubstanceData soupSubstanceData;
+    [SerializeField] private PhaseProgressBar phaseProgressBarPrefab;
     private GameObject phaseInstance;
     private KettlePhase soupPhase;
     private Vector3 position;
@@ -35,14 +36,14 @@ public class KettlePhaseData : GamePhase
             // Kept inactive until Execute so the phase does not run early.
             phaseInstance.SetActive(false);
             soupPhase = phaseInstance.AddComponent<KettlePhase>();
-            soupPhase.SetKettle(kettlePrefab, soupSubstanceData);
+            soupPhase.SetKettle(kettlePrefab, soupSubstanceData, phaseProgressBarPrefab);
         }
         else
         {
             phaseInstance = new GameObject(nameof(KettlePhase));
             phaseInstance.SetActive(false);
             soupPhase = phaseInstance.AddComponent<KettlePhase>();
-            soupPhase.SetKettle(kettlePrefab, soupSubstanceData);
+            soupPhase.SetKettle(kettlePrefab, soupSubstanceData, phaseProgressBarPrefab);
         }
 
     }
