@@ -53,6 +53,8 @@ public static class KettleNoodleParts
         Inspector.Set(bar, "_borderSlider", Child(bar.gameObject, "Border").AddComponent<Slider>());
         Inspector.Set(bar, "_badSmileTransform", (RectTransform)Child(bar.gameObject, "BadSmile").AddComponent<Animator>().transform);
         Inspector.Set(bar, "_goodSmileTransform", (RectTransform)Child(bar.gameObject, "GoodSmile").AddComponent<Animator>().transform);
+        bar.fillAmountText = Child(bar.gameObject, "FillAmount").AddComponent<Text>();
+        bar.progressPhaseDescTxt = Child(bar.gameObject, "Description").AddComponent<Text>();
         return bar;
     });
 
@@ -76,6 +78,17 @@ public static class KettleNoodleParts
         Inspector.Set(data, "kettlePrefab", Kettle(soup, water));
         Inspector.Set(data, "soupSubstanceData", soup);
         Inspector.Set(data, "phaseProgressBarPrefab", ProgressBar());
+        return data;
+    }
+
+    /// <summary>The noodle phase of a level: the default machine, with a noodle form.</summary>
+    public static NoodlesPhaseData NoodlesPhaseData()
+    {
+        var data = ScriptableObject.CreateInstance<NoodlesPhaseData>();
+        var form = ScriptableObject.CreateInstance<NoodleData>();
+        form.segmentRadius = 0.1f;
+        form.segmentLenght = 0.2f;
+        Inspector.Set(data, "noodleForm", form);
         return data;
     }
 

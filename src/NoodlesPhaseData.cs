@@ -57,11 +57,13 @@ public class NoodlesPhaseData : GamePhase
 
         noodlesPhase.SetNoodleForm(noodleForm);
 
+        EventManager.StartListening((int)TriggerAttributes.PhaseCompleted, CompletePhase);
         noodlesPhase.Launch(machine);
     }
 
     public override void Clear()
     {
+        EventManager.StopListening((int)TriggerAttributes.PhaseCompleted, CompletePhase);
         // Destroys the shared stove object taken from the level prefab.
         Destroy(phaseGameObject);
     }
