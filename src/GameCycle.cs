@@ -42,7 +42,7 @@ public class GameCycle : Singleton<GameCycle>
     {
         // Every phase has run, so the next level starts. Phase 1 runs at once and phaseNumber
         // moves to 2 for the next call.
-        if (phaseNumber > level.phases.Count)
+        if (phaseNumber > level.LevelStages.Count)
         {
             int lvl = PlayerData.Instance.level;
             // From 1008 upward only the saved counter grows and level keeps its current data.
@@ -65,8 +65,8 @@ public class GameCycle : Singleton<GameCycle>
             return;
         }
         
-        // phaseNumber counts from 1, so phase n is element n - 1 of level.phases.
-        if (phaseNumber <= level.phases.Count)
+        // phaseNumber counts from 1, so phase n is element n - 1 of level.LevelStages.
+        if (phaseNumber <= level.LevelStages.Count)
         {
             realPhaseNumber = phaseNumber;
             ExecutePhase(phaseNumber);
@@ -98,9 +98,10 @@ public class GameCycle : Singleton<GameCycle>
             }
         }
 
-        GamePhase gamePhase = level.phases[number - 1];
+        GamePhase gamePhase = level.LevelStages[number - 1];
         CurrentGamePhase = gamePhase;
-        gamePhase.Completed = ToNextPhase;
+        // The last phase completes the level.
+        gamePhase.Completed = number < level.LevelStages.Count ? (Action)ToNextPhase : () => { StartCoroutine(Complete()); };
         gamePhase.Prepare(level);
         gamePhase.Execute();
 
@@ -112,7 +113,7 @@ public class GameCycle : Singleton<GameCycle>
 
     private void ClearPhases()
     {
-
+        level.LevelStages.ForEach(x => x.Clear());
     }
 
     protected override void Setup()
@@ -129,9 +130,16 @@ public class GameCycle : Singleton<GameCycle>
         Prepare(level);
     }
 
+    /// <summary>
+    /// The level is finished, its phases cleared, and the player moves on to the next level.
+    /// </summary>
     public IEnumerator Complete()
     {
-        yield break;
+        levelFinish = Runtime.Instance.LevelFinishModule;
+        yield return levelFinish.FinishCoroutine();
+        ClearPhases();
+        GameController.Instance.IncreaseLevel();
+        ToNextPhase();
     }
 
     public void RestartCurrentPhase()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Phases.Rolling;
 using UnityEngine;
@@ -43,5 +44,29 @@ public class GameManager : Singleton<GameManager>
         particle.Play();
         if (!keep)
             Destroy(particle.gameObject, particle.main.duration);
+    }
+
+    public bool IsFinish { get; set; }
+    public bool IsOrderResult { get; set; }
+    public bool IsDoctorMan { get; set; }
+    public PrefabBank.DoctorType DoctorID { get; set; }
+    public Action GenerateNextAction { get; set; }
+    public float SpeedCoeff { get; private set; } = 1f;
+
+    /// <summary>
+    /// The levels go round: the saved level number past the last level starts the list again.
+    /// </summary>
+    public LevelData CurrentLevelData => GameResources.Instance.levels[PlayerData.Instance.level % GameResources.Instance.levels.Count];
+    public LevelData NextLevelData => GameResources.Instance.levels[(PlayerData.Instance.level + 1) % GameResources.Instance.levels.Count];
+    public int LevelCircle => PlayerData.Instance.level / GameResources.Instance.levels.Count;
+
+    public int CurrentBankSize => PlayerData.Instance.teaBankMoney;
+
+    /// <summary>
+    /// The game runs faster the longer it is played: a tenth more for every half hour.
+    /// </summary>
+    public void SetSpeedCoeff(float playTime)
+    {
+        SpeedCoeff = 1f + playTime / 18000f;
     }
 }

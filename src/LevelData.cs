@@ -99,9 +99,9 @@ public class LevelData : SerializedScriptableObject
     public RollOrder RollOrder { get; set; }
 
     /// <summary>
-    /// The number of the level being played, kept under "currentLevel" as GameCycle saves it.
+    /// The number of the level being played, from the one store of the level, PlayerData.level.
     /// </summary>
-    public static int levelIndex => PlayerPrefs.GetInt("currentLevel", 0);
+    public static int levelIndex => PlayerData.Instance.level;
     public int currentLevel => levelIndex;
 
     /// <summary>

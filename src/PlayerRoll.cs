@@ -34,7 +34,7 @@ public class PlayerRoll : MonoBehaviour
     public float RollScale => transform.localScale.y;
     public float PathToCenter => pathToCenter;
     public Rigidbody Rig3D => GetComponent<Rigidbody>();
-    public RollAnimation Animation => GetComponentInChildren<RollAnimation>();
+    public RollAnimation Animation => GetComponentInChildren<RollAnimation>(true);
     public MergedObjects MergedObjects { get; } = new MergedObjects();
 
     /// <summary>

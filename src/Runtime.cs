@@ -106,7 +106,7 @@ public class Runtime : Singleton<Runtime>
     public void AfterTeabankAction()
     {
         LevelFinishModule.ShowRewardedVideoTeabank();
-        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS);
+        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
 
         // Boosted is set by TeaBank.TrackRewardedOffer and cleared here after the reward video and
         // continue screen.
@@ -116,7 +116,7 @@ public class Runtime : Singleton<Runtime>
     public void AfterPresentAction()
     {
         LevelFinishModule.ShowRewardedVideoPresent();
-        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS);
+        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
 
         Boosted = false;
     }
