@@ -11,6 +11,11 @@ public class CakeController : MonoBehaviour
 
     [SerializeField] private GameObject[] wings;
 
+    public void Dispose()
+    {
+        Destroy(gameObject);
+    }
+
     public void DisableWingsBeforeDispenser()
     {
         foreach (GameObject wing in wings)

@@ -9,6 +9,8 @@ public class CustomerController : Singleton<CustomerController>
     [SerializeField] private Transform body;
     [SerializeField] private PlateStack stack;
     [SerializeField] private FinishDish finishDish;
+    [SerializeField] private HealthController healthController;
+    [SerializeField] private FaceController faceController;
 
     public float goodMorsWeight;
     public float badMorsWeight;
@@ -17,4 +19,6 @@ public class CustomerController : Singleton<CustomerController>
     public Transform Body => body;
     public PlateStack Stack => stack;
     public FinishDish FinishDish => finishDish;
+    public HealthController HealthController => healthController;
+    public FaceController FaceController => faceController;
 }

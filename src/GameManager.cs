@@ -46,6 +46,7 @@ public class GameManager : Singleton<GameManager>
             Destroy(particle.gameObject, particle.main.duration);
     }
 
+    public GameData GameData { get; } = new GameData();
     public bool IsFinish { get; set; }
     public bool IsOrderResult { get; set; }
     public bool IsDoctorMan { get; set; }

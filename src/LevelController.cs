@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -11,4 +12,26 @@ public class LevelController : Singleton<LevelController>
     public LevelPrefab LevelPrefab => levelPrefab;
 
     public LevelData LevelData => levelData;
+
+    /// <summary>
+    /// Set while the dish goes to the customer, as the level may yet be lost.
+    /// </summary>
+    public bool isPreparingToFail;
+
+    public bool HeyEmojiSpawned { get; private set; }
+
+    /// <summary>
+    /// The level object of the phase being played.
+    /// </summary>
+    public LevelObject CurrentLevel => FindObjectOfType<LevelObject>();
+
+    /// <summary>
+    /// The customer greets the dish with a "hey" over its head, once a level.
+    /// </summary>
+    public IEnumerator SpawnHeyEmoji()
+    {
+        HeyEmojiSpawned = true;
+        yield return new WaitForSeconds(0.2f);
+        GameManager.Instance.Particle("HeyEmoji", false, CustomerController.Instance.Body.position + Vector3.up);
+    }
 }

@@ -39,9 +39,9 @@ public class LevelFinish : MonoBehaviour
             // the customer and dispose of the stack and the cake.
             if(winStars >= 2)
             {
-                SoundManager.Instance.PlayEvent("uq_RateBlock_Anim");
+                SoundManager.Instance.PlaySoundFromPool("uq_RateBlock_Anim");
                 ProgressUI progressUI = ControllerHelper.Instance.ProgressUI;
-                progressUI.RateUsUI.GetComponentInChildren<RateUsUIManager>(true).SetShowed();
+                progressUI.RateUsUI.GetComponentInChildren<WidgetRateUs>(true).SetShowed();
             }
             else
             {
@@ -64,5 +64,21 @@ public class LevelFinish : MonoBehaviour
         newCleanPivot.y = 0;
         GameManager.Instance.customerControllerVisionCamera.transform.position = newCleanPivot;
         Debug.Log($"sad -> {GameManager.Instance.customerControllerVisionCamera.transform.position}  {CustomerController.Instance.transform.localPosition}", gameObject);
+    }
+
+    /// <summary>
+    /// The tea bank pays out three times for a rewarded video watched to the end, else once.
+    /// </summary>
+    public void ShowRewardedVideoTeabank()
+    {
+        AdsController.Instance.ShowRewardVideo("teabank", "", rewarded => GameCycle.Instance.ActiveOrderTable.teaBank.ClearBank(rewarded ? 3 : 1));
+    }
+
+    /// <summary>
+    /// The chest's present is upgraded for a rewarded video watched to the end.
+    /// </summary>
+    public void ShowRewardedVideoPresent()
+    {
+        AdsController.Instance.ShowRewardVideo("present", "", rewarded => Chest.Instance.ExitFromChest(rewarded));
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
-using NewSoundSystem;
 using Debug = UnityEngine.Debug;
 
 /// <summary>
@@ -95,11 +94,11 @@ public class LevelOrder : MonoBehaviour
         Debug.Log("sad final 11");
         if(ConfigHelper.Instance.EnableRateUs)
         {
-            SoundManager.Instance.PlayEvent("sceneReward_SFX", null);
+            SoundManager.Instance.PlaySoundFromPool("sceneReward_SFX");
         }
         else
         {
-            SoundManager.Instance.PlayEvent("Play_ResultsUI_Spiral_02", null);
+            SoundManager.Instance.PlaySoundFromPool("Play_ResultsUI_Spiral_02");
         }
         Debug.Log("sad final 12");
         if (!LevelController.Instance.HeyEmojiSpawned)

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,5 +17,23 @@ public class PlateStack : MonoBehaviour
     public GameObject LastPlate()
     {
         return plates[plates.Count - 1];
+    }
+
+    /// <summary>
+    /// The plates are stacked one on the other before the dish is given, a frame for each.
+    /// </summary>
+    public IEnumerator PrepareStack()
+    {
+        for (int i = 0; i < plates.Count; i++)
+        {
+            plates[i].transform.localPosition = Vector3.up * (0.05f * i);
+            yield return null;
+        }
+    }
+
+    public void Dispose()
+    {
+        plates.ForEach(plate => Destroy(plate));
+        plates.Clear();
     }
 }

@@ -88,7 +88,7 @@ public class ScreenStartSlice : MonoBehaviour, IScreenElement
 
     private void OnTapToStart()
     {
-       
+        GameCycle.Instance.LoadFirst();
     }
 
     private void SetSettingsButtons()
