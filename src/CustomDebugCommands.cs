@@ -3,13 +3,13 @@ using System.Linq;
 using MobileConsole;
 using MobileConsole.UI;
 using Nigiri;
-using PathCreation;
+using Assets.Scripts.Surfaces;
 using UnityEngine;
 using UnityEngine.UI;
 #pragma warning disable IDE0051
 
 /// <summary>
-/// Console command that opens the level panel; no level switching happens here.
+/// Console command that opens the level panel.
 /// </summary>
 [ExecutableCommand]
 public class LevelCommand : Command
@@ -77,8 +77,14 @@ public class LevelCommand : Command
             LoadLevel(-1);
         }
 
+        /// <summary>
+        /// Steps the saved level (never below the first) and loads the game again at it.
+        /// </summary>
         private void LoadLevel(int direction)
-        { }
+        {
+            PlayerPrefs.SetInt("currentLevel", Mathf.Max(0, LevelsController.Instance.GetCurrentLevelNumber() + direction));
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        }
 
         private void ReloadInfo()
         { }
@@ -403,7 +409,7 @@ public class PlateSwitcherSettings : Command
     }
 
     /// <summary>
-    /// The two speeds are parsed as floats. The animation type is kept as raw text.
+    /// The two speeds are parsed as floats, the animation type as an int.
     /// </summary>
     public class SettingsView : ViewBuilder
     {
@@ -415,19 +421,19 @@ public class PlateSwitcherSettings : Command
                 new InputNode()
                 {
                     name = "Drop speed",
-                    value = PlateSwitcher.dropSpeed.ToString(),
+                    value = Plate.DropSpeed.ToString(),
                     onEndEdited = ChangeDropSpeed
                 },
                 new InputNode()
                 {
                     name = "Drop animation speed",
-                    value = PlateSwitcher.dropAnimationSpeed.ToString(),
+                    value = Plate.DropAnimationSpeed.ToString(),
                     onEndEdited = ChangeDropAnimationSpeed
                 },
                 new InputNode()
                 {
                     name = "Drop animation type",
-                    value = PlateSwitcher.dropAnimationType.ToString(),
+                    value = Plate.DropAnimationType.ToString(),
                     onEndEdited = ChangeDropAnimationType
                 },
             };
@@ -435,23 +441,19 @@ public class PlateSwitcherSettings : Command
 
         private void ChangeDropSpeed(InputNodeView node)
         {
-            PlateSwitcher.dropSpeed = float.Parse(node.value);
+            Plate.DropSpeed = float.Parse(node.value);
             Command.Find("Save", console).Execute(new string[] { name, "DropSpeed", node.value });
         }
 
         private void ChangeDropAnimationSpeed(InputNodeView node)
         {
-            PlateSwitcher.dropAnimationSpeed = float.Parse(node.value);
+            Plate.DropAnimationSpeed = float.Parse(node.value);
             Command.Find("Save", console).Execute(new string[] { name, "DropAnimationSpeed", node.value });
         }
 
-        /// <summary>
-        /// The text is stored as entered, with no parsing, so any string, including an empty one,
-        /// is applied and saved.
-        /// </summary>
         private void ChangeDropAnimationType(InputNodeView node)
         {
-            PlateSwitcher.dropAnimationType = node.value;
+            Plate.DropAnimationType = int.Parse(node.value);
             Command.Find("Save", console).Execute(new string[] { name, "DropAnimationType", node.value });
         }
     }

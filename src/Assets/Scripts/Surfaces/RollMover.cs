@@ -11,6 +11,7 @@ namespace Assets.Scripts.Surfaces
         public static float deckInfluanceSpeed;
         public static float diveSpeed;
         public static float restSpeed;
+        public static float scale, rollSpopScale, rollTopHeight, rollSignDiff, strength;
 
 
         [SerializeField] private LayerMask movementConstraintLayer;
@@ -60,6 +61,8 @@ namespace Assets.Scripts.Surfaces
             public float xForce;
             public float yForce;
             public ABVersion version;
+            public float scale, delay;
+            public static ScaleSettings down = new ScaleSettings(), up = new ScaleSettings();
         }
         private Tweener scaleTweener;
         private void Awake()
