@@ -13,9 +13,10 @@ public static class Program
     public static int Main(string[] args)
     {
         string job = args.Length > 0 ? args[0] : "level";
-        // A job "fish-slicing" is played by Jobs.FishSlicing.
+        // A job "fish-slicing" is played by Jobs.FishSlicing; "console" by Jobs.ConsoleJob (Jobs.Console would hide System.Console).
         string method = string.Concat(job.Split('-').Select(w => char.ToUpper(w[0]) + w.Substring(1)));
-        MethodInfo run = typeof(Jobs).GetMethod(method, BindingFlags.Public | BindingFlags.Static);
+        MethodInfo run = typeof(Jobs).GetMethod(method, BindingFlags.Public | BindingFlags.Static)
+            ?? typeof(Jobs).GetMethod(method + "Job", BindingFlags.Public | BindingFlags.Static);
         if (run == null)
         {
             Console.WriteLine($"unknown job '{job}'");
