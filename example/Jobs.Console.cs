@@ -3,6 +3,7 @@ using Assets.Scripts.Surfaces;
 using MobileConsole;
 using MobileConsole.UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public static partial class Jobs
 {
@@ -12,7 +13,7 @@ public static partial class Jobs
         Player.Boot().Fill(1f);
         if (!Player.RunUntilMain())
             return false;
-        UnityEngine.Object.FindObjectOfType<GameDebug>().Switch();
+        Pointer.Click(GameObject.Find("GameDebug"));
         LogConsole console = VCPanel.Instance.console;
         Console.WriteLine($"console shown: {VCPanel.Instance.IsShown}");
         bool ok = true;

@@ -1,5 +1,4 @@
 using MobileConsole;
-using TMPro;
 using UnityEngine;
 
 public class GameDebug : MonoBehaviour
