@@ -2,6 +2,7 @@ using MobileConsole;
 using MobileConsole.UI;
 using FishCleaning;
 using UnityEngine;
+using UnityEngine.Serialization;
 
 /// <summary>
 /// Registered with Mobile Console as the "Fish settings" command.
