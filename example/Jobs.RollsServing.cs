@@ -5,7 +5,7 @@ using UnityEngine;
 public static partial class Jobs
 {
     /// <summary>
-    /// The rolls' serving from RollsSurvingPhase.Launch: the finished dish comes, each slice's sauce
+    /// The level's rolls-serving phase (RollsSurvingPhaseData prepared and executed): the finished dish comes, each slice's sauce
     /// drop flies to its place on the dish and splashes there, then the dish shape shows.
     /// </summary>
     public static bool RollsServing()
@@ -13,8 +13,12 @@ public static partial class Jobs
         Player.Boot().Fill(1f);
         Player.RunUntilMain();
         GameManager.Instance.LastRollingDish = ServingParts.CutRoll(3);
-        var phase = UnityEngine.Object.Instantiate(ServingParts.Phase());
-        phase.Launch();
+        var data = ServingParts.PhaseData();
+        bool completed = false;
+        data.Completed = () => completed = true;
+        data.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        data.Execute();
+        var phase = data.RollsSurvingPhase;
         Console.WriteLine($"finished dish at {phase.FinishDish.transform.position}");
         var shape = phase.FinishDish.transform.Find("Shape").gameObject;
         var surving = phase.GetComponent<SouceSurving>();
@@ -27,6 +31,8 @@ public static partial class Jobs
         }
         Engine.StepUntil(() => shape.activeSelf, 60);
         Console.WriteLine(shape.activeSelf ? "the dish shape shows" : "the dish shape did not show");
-        return shape.activeSelf;
+        Engine.StepUntil(() => completed, 10);
+        Console.WriteLine(completed ? "rolls-serving phase completed" : "rolls-serving phase did not complete");
+        return shape.activeSelf && completed;
     }
 }

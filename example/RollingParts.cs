@@ -36,6 +36,10 @@ public static class RollingParts
         Inspector.Set(level, "startRollingStorage", Child(level.gameObject, "Storage").AddComponent<RollStorage>());
         for (int i = 0; i < layers.Length; i++)
             Layer(level.gameObject, layers[i], -4f * i);
+        // The plane the roll is held to, its top 0.3 above the layers.
+        var plane = Child(level.gameObject, "RollPlane");
+        plane.layer = LayerMask.NameToLayer("PlaneForm");
+        plane.AddComponent<BoxCollider>().size = new Vector3(20f, 0.6f, 40f);
         return level.gameObject;
     });
 
@@ -59,8 +63,11 @@ public static class RollingParts
     public static PlayerRoll PlayerRoll() => Engine.BuildAsset(() =>
     {
         var player = new GameObject("PlayerRoll", typeof(Rigidbody));
+        player.GetComponent<Rigidbody>().useGravity = false;
         var playerRoll = player.AddComponent<PlayerRoll>();
-        player.AddComponent<Assets.Scripts.Surfaces.RollMover>();
+        Inspector.Set(player.AddComponent<Assets.Scripts.Surfaces.RollMover>(), "movementConstraintLayer", (LayerMask)LayerMask.GetMask("PlaneForm"));
+        Assets.Scripts.Surfaces.RollMover.moveSpeed = Assets.Scripts.Surfaces.RollMover.deckInfluanceSpeed = 4f;
+        Assets.Scripts.Surfaces.RollMover.diveSpeed = Assets.Scripts.Surfaces.RollMover.restSpeed = 4f;
         var animation = Child(player, "Animation").AddComponent<RollAnimation>();
         Inspector.Set(animation, "animator", animation.gameObject.AddComponent<Animator>());
         Inspector.Set(playerRoll, "rollPrefab", Roll());

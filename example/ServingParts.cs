@@ -43,6 +43,14 @@ public static class ServingParts
         return phase;
     });
 
+    /// <summary>The level's rolls-serving phase, which makes its serving phase from the prefab.</summary>
+    public static RollsSurvingPhaseData PhaseData()
+    {
+        var data = ScriptableObject.CreateInstance<RollsSurvingPhaseData>();
+        Inspector.Set(data, "_rollsSurvingPhasePrefab", Phase());
+        return data;
+    }
+
     /// <summary>The rolled dish as the cutting leaves it: its slices in its slicing system, in a row.</summary>
     public static RollingLevelObject CutRoll(int slices)
     {

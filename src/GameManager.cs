@@ -16,6 +16,11 @@ public class GameManager : Singleton<GameManager>
     public Camera cameraGameplay;
 
     public RollingLevelObject LastRollingDish { get; set; }
+    /// <summary>
+    /// The rolled dish whose slices are served; none until a rolling has been played.
+    /// </summary>
+    public RollingLevelObject CurrentLevelMesh => LastRollingDish;
+    public LevelData LevelData { get; set; }
 
     /// <summary>
     /// A copy of the prefab from the pool, under the manager.

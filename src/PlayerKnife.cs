@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using DG.Tweening;
 using MoreMountains.NiceVibrations;
-using Console;
 using System.Linq;
 
 public partial class PlayerKnife : MonoBehaviour
@@ -82,7 +81,7 @@ public partial class PlayerKnife : MonoBehaviour
         // sequence before any tween is touched.
         for (int i = 0; i < 3; i++)
         {
-            if (PlayerManager.singleton.playerRoll.IsInPickUpProcess == false)
+            if (PlayerManager.Instance.playerRoll.IsInPickUpProcess == false)
             {
                 print("PickUpEnded");
                 yield break;
@@ -96,7 +95,7 @@ public partial class PlayerKnife : MonoBehaviour
         while (knifeTweener.IsPlaying())
         {
             yield return null;
-            if (PlayerManager.singleton.playerRoll.IsInPickUpProcess == false)
+            if (PlayerManager.Instance.playerRoll.IsInPickUpProcess == false)
             {
                 print("PickUpEnded");
                 yield break;
@@ -106,7 +105,7 @@ public partial class PlayerKnife : MonoBehaviour
         animator.SetBool("Hit", false);
         // With an empty stash there is nothing to cut, so the knife animation is stopped and no
         // board or camera move starts.
-        if (PlayerManager.singleton.playerRoll.StashRolls.Count <= 0)
+        if (PlayerManager.Instance.playerRoll.StashRolls.Count <= 0)
         {
             yield break;
         }
@@ -114,14 +113,14 @@ public partial class PlayerKnife : MonoBehaviour
         
         placeTweener = placeOrgin.DOLocalMoveZ(-7.5f, 0.7f);
             cameraTweener = cameraPivot.DOMoveY(knifeOrgin.transform.position.y, 0.65f);
-            PlayerManager.singleton.AllowTalkt();
+            PlayerManager.Instance.AllowTalkt();
             // The loop ends on the first frame the button is held. The following block then snaps
             // to the cutting pose, and that pose is only applied if the slow tween was still
             // running.
             while (placeTweener.IsPlaying() && Input.GetMouseButton(0) == false)
             {
             yield return null;
-            if (PlayerManager.singleton.playerRoll.IsInPickUpProcess == false)
+            if (PlayerManager.Instance.playerRoll.IsInPickUpProcess == false)
                 {
                     print("PickUpEnded");
                     animator.SetBool("Hit", false);
@@ -165,7 +164,7 @@ public partial class PlayerKnife : MonoBehaviour
     }
 
     private void KnifeServingCutSfx() =>
-        AudioManager.singleton.PlaySfx(AudioClipTag.KnifeServingCut);
+        AudioManager.Instance.PlaySfx(AudioClipTag.KnifeServingCut);
 
     /// <summary>
     /// Sets up one cut. It returns at once, and asks for the next cutting data, when the cut step
@@ -176,13 +175,13 @@ public partial class PlayerKnife : MonoBehaviour
     {
         SetCutStep();
 
-        if (_cutStep >= PlayerManager.singleton.playerRoll.RollingPhaseData.KnifeCutPath.Sticks.Length)
+        if (_cutStep >= PlayerManager.Instance.playerRoll.RollingPhaseData.KnifeCutPath.Sticks.Length)
         {
-            PlayerManager.singleton.playerRoll.RollingPhaseData.GetDataForNextCuttingProcess(false);
+            PlayerManager.Instance.playerRoll.RollingPhaseData.GetDataForNextCuttingProcess(false);
             yield break;
         }
 
-        PlayerManager.singleton.playerRoll.GetComponent<RollVelocityController>().enabled = false;
+        PlayerManager.Instance.playerRoll.GetComponent<RollVelocityController>().enabled = false;
         isPossibleEff = false;
         isPossibleSlice = false;
         time = 0;
@@ -212,7 +211,7 @@ public partial class PlayerKnife : MonoBehaviour
             preparationTime += Time.deltaTime;
         }
         knifeRoot.localRotation = rotation;
-        AudioManager.singleton.PlaySfx(AudioClipTag.KnifeSliceReady);
+        AudioManager.Instance.PlaySfx(AudioClipTag.KnifeSliceReady);
         yield return null;
         // In autoplay this wait and the isSliced wait below are both skipped, so the method
         // carries straight on to its end.
@@ -233,25 +232,25 @@ public partial class PlayerKnife : MonoBehaviour
         isInputEnable = true;
         isGuillotineSlice = false;
         Vector3 firstCameraTarget = cameraPivot.position;
-        PlayerManager.singleton.DOLookOnTarget(cameraPivot.position, .15f); 
+        PlayerManager.Instance.DOLookOnTarget(cameraPivot.position, .15f); 
         // When the look target has any name other than "LookTarget", it is replaced with the
         // camera pivot. The line after the wait then writes the saved world position into that
         // target's localPosition.
-        if (PlayerManager.singleton.lookTarget.name != "LookTarget") { PlayerManager.singleton.lookTarget = cameraPivot; }
+        if (PlayerManager.Instance.lookTarget.name != "LookTarget") { PlayerManager.Instance.lookTarget = cameraPivot; }
 
         while (isSliced == false && AutoPlayController.SharpRollAutoPlay == false)
         {
-            PlayerManager.singleton.DOLookOnTarget(cameraPivot.position);
+            PlayerManager.Instance.DOLookOnTarget(cameraPivot.position);
             yield return null;
         }
-        PlayerManager.singleton.lookTarget.localPosition = firstCameraTarget;
-        PlayerManager.singleton.playerRoll.GetComponent<RollVelocityController>().enabled = true;
-        AudioManager.singleton.PlaySfx(AudioClipTag.CameraCut);
+        PlayerManager.Instance.lookTarget.localPosition = firstCameraTarget;
+        PlayerManager.Instance.playerRoll.GetComponent<RollVelocityController>().enabled = true;
+        AudioManager.Instance.PlaySfx(AudioClipTag.CameraCut);
         // These flags are set only after the cut is confirmed. Update reads them to allow the next
         // release.
         isPossibleEff = true;
         isPossibleSlice = true;
-        PlayerManager.singleton.lookAtMode = LookAtMode.FollowPlayerLookAsTarget;
+        PlayerManager.Instance.lookAtMode = LookAtMode.FollowPlayerLookAsTarget;
     }
 
     /// <summary>
@@ -273,37 +272,37 @@ public partial class PlayerKnife : MonoBehaviour
 
         if (AutoPlayController.SharpRollAutoPlay == false)
         {
-            PlayerManager.singleton.DOLookOnTarget(PlayerManager.singleton.cameraHelper.transform.position);
-            PlayerManager.singleton.cameraHelper.State = CameraState.Finish;
+            PlayerManager.Instance.DOLookOnTarget(PlayerManager.Instance.cameraHelper.transform.position);
+            PlayerManager.Instance.cameraHelper.State = CameraState.Finish;
         }
 
-        PlayerManager playerManager = PlayerManager.singleton;
+        PlayerManager playerManager = PlayerManager.Instance;
 
-        playerManager.cameraHelper.CameraHelperProsition = PlayerManager.singleton.cameraHelper.transform.position;
+        playerManager.cameraHelper.CameraHelperProsition = PlayerManager.Instance.cameraHelper.transform.position;
 
         // When nothing has been sliced, or the level has no arrow keys, the arrow stage is skipped
         // and the roll ends here.
-        if (slicedRolls.Count == 0 || PlayerManager.singleton.playerRoll.CurrentRollLevelObject.LevelData.ArrowKey.Count == 0)
+        if (slicedRolls.Count == 0 || PlayerManager.Instance.playerRoll.CurrentRollLevelObject.LevelData.ArrowKey.Count == 0)
         {
             playerManager.PauseSpawn();
             playerManager.EndRoll();
             return;
         }
 
-        LevelManager.singleton.InitialazePatterns();
+        LevelManager.Instance.InitialazePatterns();
         // The tutorial and arrow-preparation panels open only while the saved choppedSushi count
         // is zero.
-        if (PlayerManager.singleton.saveManager.saveData.choppedSushi == 0)
+        if (PlayerManager.Instance.saveManager.saveData.choppedSushi == 0)
         {
-            UIManager.singleton.OpenPanel(PanelTag.Tutorial);
-            UIManager.singleton.OpenPanel(PanelTag.PrepareArrow);
+            UIManager.Instance.OpenPanel(PanelTag.Tutorial);
+            UIManager.Instance.OpenPanel(PanelTag.PrepareArrow);
         }
     }
 
     private void OnSlicied()
     {
-        PlayerManager playerManager = PlayerManager.singleton;
-        Roll roll = PlayerManager.singleton.playerRoll.Roll;
+        PlayerManager playerManager = PlayerManager.Instance;
+        Roll roll = PlayerManager.Instance.playerRoll.Roll;
 
         InitiateParticle();
 
@@ -324,9 +323,9 @@ public partial class PlayerKnife : MonoBehaviour
 
         if (roll.PartType != RollPartType.Inner || roll.State==SurfaceState.Playable)
         {
-            if (PlayerManager.singleton.playerRoll.RollingPhaseData.IsLastCut)
+            if (PlayerManager.Instance.playerRoll.RollingPhaseData.IsLastCut)
             {
-                AudioManager.singleton.PlaySfx(AudioClipTag.SwisherCut);
+                AudioManager.Instance.PlaySfx(AudioClipTag.SwisherCut);
             }
         }
 
@@ -336,8 +335,8 @@ public partial class PlayerKnife : MonoBehaviour
 
             if (roll.State == SurfaceState.Playable)
             {
-                AudioManager.singleton.StopSound("SliceInner");
-                CutEffect effect = PlayerManager.singleton.cutEffect;
+                AudioManager.Instance.StopSound("SliceInner");
+                CutEffect effect = PlayerManager.Instance.cutEffect;
                 DOTween.Kill("InnerGlow");
                 // The highlight material is copied before its alpha is zeroed. The copy is then
                 // assigned to both the dash and the roll, so the later glow fades both of them
@@ -346,9 +345,9 @@ public partial class PlayerKnife : MonoBehaviour
                 tempMat.SetColor(ShaderPropertyID._Color, new Color(tempMat.color.r, tempMat.color.g, tempMat.color.b, 0));
                 effect.dash.HighlitableMatFX.sharedMaterial = tempMat;
                 playerManager.innerHighlighter.transform.localScale = new Vector3(0.22f, 0.1f, 0.22f);
-                if (PlayerManager.singleton.playerRoll.IsInPickUpProcess == false)
+                if (PlayerManager.Instance.playerRoll.IsInPickUpProcess == false)
                 {
-                    AudioManager.singleton.PlaySfx(AudioClipTag.InnerIngraidentCut);
+                    AudioManager.Instance.PlaySfx(AudioClipTag.InnerIngraidentCut);
                 }
                 roll.HighlitableMatFX.sharedMaterial = tempMat;
                 playerManager.innerHighlighter.transform.positionRelative(roll.transform);
@@ -370,7 +369,7 @@ public partial class PlayerKnife : MonoBehaviour
                     {
                         // The glow tween can outlive the scene. The null check keeps the setter
                         // from running once the manager is gone.
-                        if (PlayerManager.singleton == null)
+                        if (PlayerManager.Instance == null)
                             return;
 
                         playerManager.InnerDecorater.Mat.SetColor(ShaderPropertyID._Color, x);
@@ -390,7 +389,7 @@ public partial class PlayerKnife : MonoBehaviour
             }
             else
             {
-                AudioManager.singleton.PlaySfx(AudioClipTag.SliceInner);
+                AudioManager.Instance.PlaySfx(AudioClipTag.SliceInner);
             }
         }
         else
@@ -401,12 +400,12 @@ public partial class PlayerKnife : MonoBehaviour
              
 
                 Vibration.Medium();
-                AudioManager.singleton.PlayLoopInnerIngraidnet(AudioClipTag.InnerIngraidentWait);
+                AudioManager.Instance.PlayLoopInnerIngraidnet(AudioClipTag.InnerIngraidentWait);
             }
             else 
             {
                 Vibration.Medium();
-                AudioManager.singleton.PlaySfx(AudioClipTag.SliceInner);
+                AudioManager.Instance.PlaySfx(AudioClipTag.SliceInner);
             }
         }
     }
@@ -484,27 +483,27 @@ public partial class PlayerKnife : MonoBehaviour
                     // the roll's far end. For example, with a gap of 0.98 and RollLength 1, the
                     // second distance is 0.02, which is inside an offset of 0 plus the 0.036
                     // margin.
-                    if (Mathf.Min(Mathf.Abs(knifeOrgin.position.x - PlayerManager.singleton.playerRoll.Roll.transform.position.x), Mathf.Abs(Mathf.Abs(knifeOrgin.position.x - PlayerManager.singleton.playerRoll.Roll.transform.position.x) - PlayerManager.singleton.playerRoll.RollingPhaseData.RollLength)) < _rollsOffset + 0.036f && !PlayerManager.singleton.playerRoll.RollingPhaseData.IsLastCut)
+                    if (Mathf.Min(Mathf.Abs(knifeOrgin.position.x - PlayerManager.Instance.playerRoll.Roll.transform.position.x), Mathf.Abs(Mathf.Abs(knifeOrgin.position.x - PlayerManager.Instance.playerRoll.Roll.transform.position.x) - PlayerManager.Instance.playerRoll.RollingPhaseData.RollLength)) < _rollsOffset + 0.036f && !PlayerManager.Instance.playerRoll.RollingPhaseData.IsLastCut)
                     {
-                        AudioManager.singleton.PlaySfx(AudioClipTag.SliceInGuillotineZone);
+                        AudioManager.Instance.PlaySfx(AudioClipTag.SliceInGuillotineZone);
                     }
                     KnifeServingCutSfx();
                     // The last-cut check uses a tighter 0.03 margin and reads the stick after
                     // _cutStep. That stick must exist within Sticks.
-                    if (Mathf.Min(Mathf.Abs(knifeOrgin.position.x - PlayerManager.singleton.playerRoll.Roll.transform.position.x), Mathf.Abs(Mathf.Abs(knifeOrgin.position.x - PlayerManager.singleton.playerRoll.Roll.transform.position.x) - PlayerManager.singleton.playerRoll.RollingPhaseData.RollLength)) < _rollsOffset + 0.03f && PlayerManager.singleton.playerRoll.RollingPhaseData.IsLastCut && !PlayerManager.singleton.playerRoll.RollingPhaseData.IsFirstCut)
+                    if (Mathf.Min(Mathf.Abs(knifeOrgin.position.x - PlayerManager.Instance.playerRoll.Roll.transform.position.x), Mathf.Abs(Mathf.Abs(knifeOrgin.position.x - PlayerManager.Instance.playerRoll.Roll.transform.position.x) - PlayerManager.Instance.playerRoll.RollingPhaseData.RollLength)) < _rollsOffset + 0.03f && PlayerManager.Instance.playerRoll.RollingPhaseData.IsLastCut && !PlayerManager.Instance.playerRoll.RollingPhaseData.IsFirstCut)
                     {
                         
                             
-                        if (PlayerManager.singleton.playerRoll.RollingPhaseData.KnifeCutPath.Sticks[_cutStep+1].IsInnerIngradient)
+                        if (PlayerManager.Instance.playerRoll.RollingPhaseData.KnifeCutPath.Sticks[_cutStep+1].IsInnerIngradient)
                         {
-                            AudioManager.singleton.PlaySfx(AudioClipTag.SliceInGuillotineZone);
+                            AudioManager.Instance.PlaySfx(AudioClipTag.SliceInGuillotineZone);
                         }
                         else
                         {
-                            AudioManager.singleton.PlaySfx(AudioClipTag.SlicedOnInner);
+                            AudioManager.Instance.PlaySfx(AudioClipTag.SlicedOnInner);
                             // This flag makes End skip OnLastSushiCut.
                             isGuillotineSlice = true;
-                            PlayerManager.singleton.SpawnJumpup();
+                            PlayerManager.Instance.SpawnJumpup();
                         }
                          
                         

@@ -20,6 +20,10 @@ public class PlayerRoll : MonoBehaviour
     [SerializeField] private float inDeckPosition;
     [SerializeField] private float pathToCenter = 8f;
 
+    public Material materialIleri;
+    public Material materialGeri;
+    public Vector3 possition => transform.position;
+
     public bool InDeck { get; set; }
     public bool IsOnDeck => InDeck;
     /// <summary>
@@ -106,6 +110,15 @@ public class PlayerRoll : MonoBehaviour
         // This requires PlayerManager.Instance to exist before this Awake runs.
         PlayerManager.Instance.playerRoll = this;
         startZPosition = transform.position.z;
+    }
+
+    /// <summary>
+    /// The touches steer the roll each frame while it is not stopped.
+    /// </summary>
+    private void Update()
+    {
+        if (!Mover.IsRollStoped)
+            Mover.UpdateMove(IsOnDeck);
     }
 
     public void SurfaceChanged(ComplexSurface surface)

@@ -88,6 +88,8 @@ public class Roll : MonoBehaviour
     [SerializeField] private ParticleSystem breakTrail;
     [SerializeField] private ParticleSystem speedTrail;
     [SerializeField] private ParticleSystem slap;
+    [SerializeField] private ParticleSystem chargeParticle;
+    public ParticleSystem ChargeParticle => chargeParticle;
     private int isEmissionBreak = -1;
     private bool isEmissionSpeed = false;
 

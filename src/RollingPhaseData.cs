@@ -113,6 +113,7 @@ public class RollingPhaseData : GamePhase
         _startRollingStorage.IsBalance = true;
 
         PlayerRoll.IsBalance = true;
+        PlayerRoll.Mover.IsRollStoped = false;
         UIManager.Instance.Chain.SetXSystem(XSystem);
 
         // RollSkin returns the serialized prefab reference, so this activates that object itself.

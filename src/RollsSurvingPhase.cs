@@ -19,6 +19,11 @@ public class RollsSurvingPhase : MonoBehaviour
 
     public FinishDish FinishDish { get; private set; }
 
+    /// <summary>
+    /// Raised once every slice is served and the dish shape shows.
+    /// </summary>
+    public event System.Action OnComplete;
+
     public void Launch()
     {
         // The finished plate is spawned at a fixed point 5 units above the origin.
@@ -49,6 +54,7 @@ public class RollsSurvingPhase : MonoBehaviour
         SetFinishDishMesh(true);
 
         yield return null;
+        OnComplete?.Invoke();
     }
 
     private void SetFinishDishMesh(bool state)

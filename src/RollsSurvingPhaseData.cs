@@ -8,6 +8,8 @@ public class RollsSurvingPhaseData : GamePhase
     /// </summary>
     private RollsSurvingPhase _rollsSurvingPhase;
 
+    [SerializeField] private RollsSurvingPhase _rollsSurvingPhasePrefab;
+
     public RollsSurvingPhase RollsSurvingPhase => _rollsSurvingPhase;
 
     /// <summary>
@@ -41,5 +43,8 @@ public class RollsSurvingPhaseData : GamePhase
 
     public override void Prepare(LevelData levelData)
     {
+        GameManager.Instance.LevelData = levelData;
+        _rollsSurvingPhase = Instantiate(_rollsSurvingPhasePrefab);
+        _rollsSurvingPhase.OnComplete += CompletePhase;
     }
 }

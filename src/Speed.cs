@@ -61,7 +61,7 @@ public class Speed1 : IXSystemStage
     
     private void UpdateCameraBoost()
     {
-        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + SceneManager.Instance.BoostTopLeftOffset);
+        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + PlayerManager.Instance.BoostTopLeftOffset);
     }
 
     public void OnExit(int direction)
@@ -70,7 +70,7 @@ public class Speed1 : IXSystemStage
         if (!_decreaseMode)
             return;
             
-        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + SceneManager.Instance.DecraseTopLeftOffset);
+        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + PlayerManager.Instance.DecraseTopLeftOffset);
     }
 
     public void OnPrepare(PlayerRoll playerRoll)
@@ -108,7 +108,7 @@ public class Speed2 : IXSystemStage
     
     private void UpdateCameraBoost()
     {
-        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + SceneManager.Instance.BoostTopLeftOffset);
+        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + PlayerManager.Instance.BoostTopLeftOffset);
     }
 
     public void OnExit(int direction)
@@ -116,7 +116,7 @@ public class Speed2 : IXSystemStage
         if (!_decreaseMode)
             return;
             
-        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + SceneManager.Instance.DecraseTopLeftOffset);
+        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + PlayerManager.Instance.DecraseTopLeftOffset);
     }
 
     public void OnPrepare(PlayerRoll playerRoll)
@@ -171,7 +171,7 @@ public class Speed3 : IXSystemStage
     
     private void UpdateCameraBoost()
     {
-        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + SceneManager.Instance.BoostTopLeftOffset);
+        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x,  _playerRoll.possition.y + PlayerManager.Instance.BoostTopLeftOffset);
     }
 
     public void OnExit(int direction)
@@ -184,7 +184,7 @@ public class Speed3 : IXSystemStage
         if (!_decreaseMode)
             return;
       
-        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x, _playerRoll.possition.y + SceneManager.Instance.DecraseTopLeftOffset);
+        PlayerManager.Instance.AfterGameSpace = new Vector2(_playerRoll.possition.x, _playerRoll.possition.y + PlayerManager.Instance.DecraseTopLeftOffset);
     }
     
     public void OnPrepare(PlayerRoll playerRoll)

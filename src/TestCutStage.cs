@@ -25,7 +25,8 @@ public class TestCutStage : MonoBehaviour
 	{
 		int i = 0;
 
-		yield return level.Prepare(i);
+		level.Prepare();
+		yield return i;
 
 		while (true)
 		{

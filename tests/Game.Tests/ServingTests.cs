@@ -12,14 +12,19 @@ public class ServingTests
         var roll = ServingParts.CutRoll(3);
         var slices = roll.GetComponentInChildren<SlicingSystem>().Container.ToList();
         GameManager.Instance.LastRollingDish = roll;
-        var phase = Object.Instantiate(ServingParts.Phase());
-        phase.Launch();
+        var data = ServingParts.PhaseData();
+        bool completed = false;
+        data.Completed = () => completed = true;
+        data.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        data.Execute();
+        var phase = data.RollsSurvingPhase;
         FinishDish dish = phase.FinishDish;
         var shape = dish.transform.Find("Shape").gameObject;
         Engine.Step(20);
         Assert.False(shape.activeSelf);
 
         Assert.True(Engine.StepUntil(() => shape.activeSelf, 300));
+        Assert.True(Engine.StepUntil(() => completed, 10));
         var splashes = dish.transform.Cast<Transform>().Where(t => t.name.StartsWith("SauceSplash")).ToList();
         Assert.Equal(new[] { dish.Base.position, dish.Sauce.position, dish.Salad.position }, splashes.Select(t => t.position));
         Assert.All(phase.GetComponent<SouceSurving>().Souces.Take(3), s => Assert.Equal(dish.transform, s.Owner));

@@ -183,7 +183,7 @@ namespace Assets.Scripts.Surfaces
             if (Physics.Raycast(new Ray(pos.normalized * pos.magnitude * 10, Vector3.zero - pos.normalized),
                 out var hit, Mathf.Infinity, movementConstraintLayer.value))
             {
-                var distance = Vector3.Distance(pos, hit.point);
+                var distance = Vector3.Distance(playerRoll.transform.position, hit.point);
                 playerRoll.Rig3D.velocity = (hit.point - playerRoll.transform.position).normalized * Mathf.Min(distance / Time.deltaTime, targetSpeed);
                 var dir = (playerRoll.Rig3D.velocity.y * Vector3.zero + playerRoll.Rig3D.velocity.z * -Vector3.right).normalized;
                 playerRoll.transform.rotation = Quaternion.Lerp(playerRoll.transform.rotation, Quaternion.LookRotation(dir, Vector3.up), 5 * Time.deltaTime);

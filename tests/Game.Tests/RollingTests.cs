@@ -1,0 +1,30 @@
+using UnityEngine;
+using Xunit;
+
+public class RollingTests
+{
+    [Fact]
+    public void AFingerOnTheLeftSteersTheRollOverTheLayersUntilThePhaseCompletes()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.tutorials.Value.isShowedRolling = true;
+        var phase = RollingParts.Phase(ComplexSurface.IngredientTypes.Salmon, ComplexSurface.IngredientTypes.Matcha, ComplexSurface.IngredientTypes.Cucumber);
+        bool completed = false;
+        phase.Completed = () => completed = true;
+        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        phase.Execute();
+        Engine.Step(2);
+        Transform roll = phase.PlayerRoll.transform;
+        roll.position = new Vector3(0f, 0.3f, 2.5f);
+        var touch = new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Stationary };
+        Input.SetTouches(touch);
+        Engine.Step(10);
+        Assert.True(roll.position.z < 2.5f && Mathf.Abs(roll.position.y - 0.3f) < 0.01f);
+
+        Assert.True(Engine.StepUntil(() => { Input.SetTouches(touch); return completed; }, 600));
+        Assert.True(phase.PlayerRoll.TotalLenghtBadSurfaces > 0f);
+        Assert.True(phase.PlayerRoll.Mover.IsRollStoped);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
