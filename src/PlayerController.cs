@@ -3,7 +3,8 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// The player's hands at the counter: they pull the finished dish over to the customer.
+/// The player's tools in the scene (its knife controller), and its hands at the counter: they pull
+/// the finished dish over to the customer.
 /// </summary>
 public class PlayerController : Singleton<PlayerController>
 {
