@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityPackages.CodeBase.Patterns.EventAggregator;
@@ -18,6 +19,9 @@ public static partial class Jobs
         try
         {
             int first = PlayerData.Instance.level;
+            // A player past the rolling's tutorial: it waits for a touch beginning and ending in one
+            // frame, which no finger makes, with the time slowed (RollMover.TutorialCoroutine).
+            PlayerData.Instance.tutorials.Value.isShowedRolling = true;
             Engine.Step();
             Pointer.Click(Inspector.Get<UnityEngine.UI.Button>(UnityEngine.Object.FindObjectOfType<ScreenStartSlice>(), "holdToStartButton").gameObject);
             Console.WriteLine($"tap to start: screen {UIScreens.Instance.CurrentScreen}");
@@ -29,15 +33,13 @@ public static partial class Jobs
                 for (int i = 0; i < data.LevelStages.Count; i++)
                 {
                     GamePhase phase = data.LevelStages[i];
-                    if (GameCycle.Instance.CurrentGamePhase != phase) return false;
                     Console.WriteLine($"  phase {i + 1} started: {phase.GetType().Name}");
-                    Func<string> result = Result(phase);
-                    Play(phase, () => GameCycle.Instance.CurrentGamePhase != phase || PlayerData.Instance.level != level);
-                    Console.WriteLine($"  phase {i + 1} done: {result()}");
+                    string result = Play(phase, () => GameCycle.Instance.CurrentGamePhase != phase || PlayerData.Instance.level != level);
+                    Console.WriteLine($"  phase {i + 1} done: {result}");
                 }
                 if (!Engine.StepUntil(() => PlayerData.Instance.level == level + 1, 600)) return false;
                 int next = PlayerData.Instance.level;
-                Console.WriteLine($"level {level + 1} finished: money {PlayerData.Instance.money.Value}; next level {next + 1} \"{GameResources.Instance.levels[next].name}\" started");
+                Console.WriteLine($"level {level + 1} finished: {LevelController.Instance.CurrentLevel.GetResultStars()} stars, money {PlayerData.Instance.money.Value}, tea bank {PlayerData.Instance.teaBankMoney.Value}; next level {next + 1} \"{GameResources.Instance.levels[next].name}\" started");
             }
             Console.WriteLine($"phases posted by the cycle: {string.Join(", ", posted)}");
             return PlayerData.Instance.level == first + count && Engine.Exceptions.Count == 0;
@@ -48,31 +50,58 @@ public static partial class Jobs
         }
     }
 
-    /// <summary>Plays a phase as the player would until it is done.</summary>
-    private static void Play(GamePhase phase, Func<bool> done)
+    /// <summary>Plays a phase as the player would until it is done; returns its result.</summary>
+    private static string Play(GamePhase phase, Func<bool> done)
     {
         Engine.Step(2);
-        if (phase is RollingPhaseData rolling)
+        switch (phase)
         {
-            // The player steers the roll along the level, across every layer and off their end.
-            Transform roll = rolling.PlayerRoll.transform;
-            for (float z = 2.5f; z > -20f && !done(); z -= 0.25f)
-            {
-                roll.position = new Vector3(0f, 0.3f, z);
-                Engine.Step();
-            }
+            case RollingPhaseData rolling:
+                // The player steers the roll along the level, across every layer and off their end.
+                RollOrder order = rolling.RollOrder;
+                LevelObject level = rolling.LevelObject;
+                Transform roll = rolling.PlayerRoll.transform;
+                for (float z = 2.5f; z > -20f && !done(); z -= 0.25f)
+                {
+                    roll.position = new Vector3(0f, 0.3f, z);
+                    Engine.Step();
+                }
+                return $"rolled {order.GetResult()} of the order, {level.GetResultStars()} stars";
+            case RubbingPhaseData _:
+                RubbingDrag(UnityEngine.Object.FindObjectOfType<Grater>().CurrentFood, 10);
+                var rubbing = UnityEngine.Object.FindObjectOfType<RubbingOrder>();
+                Engine.StepUntil(done, 600);
+                return $"{rubbing.GetResult()} pieces grated";
+            case KettlePhaseData _:
+                var bar = Inspector.Get<PhaseProgressBar>(UnityEngine.Object.FindObjectOfType<KettlePhase>(), "phaseProgressBar");
+                Engine.StepUntil(() => bar.IsProgress, 600);
+                Hold(done, () => Input.SetMouse(Vector3.zero, true), () => Input.SetMouse(Vector3.zero, false));
+                return $"kettle poured, bar {bar.FillAmount:0.00}";
+            case NoodlesPhaseData _:
+                int links = 0;
+                Hold(() => { links = Math.Max(links, UnityEngine.Object.FindObjectOfType<NoodlePhysic>()?.CountChain ?? 0); return done(); },
+                    () => Input.SetMouseButton(Vector3.zero, 2, true), () => Input.SetMouseButton(Vector3.zero, 2, false));
+                return $"{links} noodle links squeezed";
+            case NigiriPhaseData _:
+                // A tap once the nozzle is over the plate stops the rice.
+                var nigiri = UnityEngine.Object.FindObjectOfType<NigiriPhase>();
+                Engine.StepUntil(() => nigiri.level.extruder.transform.position.z >= 0.7f, 300);
+                Hold(() => true, () => Input.SetMouse(Vector3.zero, true), () => Input.SetMouse(Vector3.zero, false));
+                Engine.StepUntil(done, 600);
+                return $"rice on {nigiri.GetResult()}% of the plate";
+            case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
+                return "no Kek decorator in the inventory: done at once";
         }
         Engine.StepUntil(done, 600);
+        return "done";
     }
 
-    /// <summary>How the phase's result reads once it is done, from the parts it plays with.</summary>
-    private static Func<string> Result(GamePhase phase)
+    private static void Hold(Func<bool> done, Action press, Action release)
     {
-        if (phase is RollingPhaseData rolling)
-        {
-            RollOrder order = rolling.RollOrder;
-            return () => $"rolled {order.GetResult()} of the order";
-        }
-        return () => "done";
+        press();
+        Engine.Step();
+        Engine.StepUntil(done, 600);
+        release();
+        Engine.Step();
     }
 }

@@ -11,8 +11,14 @@ public static partial class MainSceneBuilder
     /// </summary>
     private static void PartLevel()
     {
-        var levels = new List<LevelData> { Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber)), Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
-            Level("Avocado roll", RollingParts.Phase(Avocado, Salmon)) };
+        var (nigiri, nigiriServing) = NigiriParts.Data();
+        var levels = new List<LevelData>
+        {
+            Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), Jobs.DecorationData()),
+            Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData()),
+            Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData()),
+            Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
+        };
         new GameObject("GameResources").AddComponent<GameResources>().levels = levels;
         var location = ScriptableObject.CreateInstance<Location>();
         location.name = "Sushi bar";
@@ -26,6 +32,8 @@ public static partial class MainSceneBuilder
         new GameObject("GameCycle").AddComponent<GameCycle>().currentPhaseTransform = new GameObject("CurrentPhase").transform;
 
         new GameObject("ConfigHelper").AddComponent<ConfigHelper>();
+        // The level's own object, which rates the dish when no rolling level is out.
+        new GameObject("Level").AddComponent<LevelObject>();
         var customer = new GameObject("Customer").AddComponent<CustomerController>();
         var body = new GameObject("Body");
         body.transform.SetParent(customer.transform, false);

@@ -57,11 +57,12 @@ public class GameCycle : Singleton<GameCycle>
                 level = GameResources.Instance.levels[PlayerData.Instance.level];
             }
             
-            ExecutePhase(1);
+            // The counter moves on before the phase runs, as a phase may complete at once.
             realPhaseNumber = 1;
             phaseNumber = 2;
             
             EventProcess.LevelStarted();
+            ExecutePhase(1);
             return;
         }
         
@@ -69,14 +70,14 @@ public class GameCycle : Singleton<GameCycle>
         if (phaseNumber <= level.LevelStages.Count)
         {
             realPhaseNumber = phaseNumber;
-            ExecutePhase(phaseNumber);
+            phaseNumber++;
             EventAggregator.Post(this, new GamePhaseEvent
             {
-                GamePhase = phaseNumber,
+                GamePhase = realPhaseNumber,
                 Order = ActiveOrderTable,
                 PersonsQueue = ActivePersonsQueue
             });
-            phaseNumber++;
+            ExecutePhase(realPhaseNumber);
         }
         else
         {
