@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using static ComplexSurface.IngredientTypes;
 
@@ -29,7 +30,9 @@ public static partial class MainSceneBuilder
         new GameObject("MenuUI").AddComponent<MenuUI>();
         new GameObject("SetupSound").AddComponent<SetupSound>();
         new GameObject("ReportWithTime").AddComponent<ReportWithTime>();
-        new GameObject("GameCycle").AddComponent<GameCycle>().currentPhaseTransform = new GameObject("CurrentPhase").transform;
+        var cycle = new GameObject("GameCycle").AddComponent<GameCycle>();
+        cycle.currentPhaseTransform = new GameObject("CurrentPhase").transform;
+        Inspector.Set(cycle, "personsQueue", Queue());
 
         new GameObject("ConfigHelper").AddComponent<ConfigHelper>();
         // The level's own object, which rates the dish when no rolling level is out.
@@ -61,12 +64,52 @@ public static partial class MainSceneBuilder
         Inspector.Set(table.teaBank, "rewardFX", new GameObject("RewardFX"));
     }
 
-    /// <summary>A level of the given phases, played one after the other.</summary>
+    /// <summary>A level of the given phases, played one after the other; its customer orders 4 of each of the rolling's good layers.</summary>
     private static LevelData Level(string name, params GamePhase[] phases) => Engine.BuildAsset(() =>
     {
         var level = ScriptableObject.CreateInstance<LevelData>();
         level.name = name;
         Inspector.Set(level, "levelStages", new List<GamePhase>(phases));
+        Inspector.Set(level, "_person", Customer(name));
+        foreach (var rolling in phases.OfType<RollingPhaseData>())
+            foreach (var layer in Inspector.Get<GameObject>(rolling, "_levelPrefab").GetComponentsInChildren<ComplexSurface>(true).Where(x => !x.IsBad))
+                level.GoodIngredients.Add(new LevelData.GoodIngredient { _ingredientType = layer.IngredientType, _length = 4f });
         return level;
+    });
+
+    /// <summary>The customers' line at the counter, three long, coming from the door on the left.</summary>
+    private static PersonsQueue Queue()
+    {
+        var queue = new GameObject("PersonsQueue").AddComponent<PersonsQueue>();
+        var start = new GameObject("QueueStart").transform;
+        start.position = new Vector3(0f, 0f, 6f);
+        var door = new GameObject("Door").transform;
+        door.position = new Vector3(-8f, 0f, 8f);
+        Inspector.Set(queue, "_queueStartPosition", start);
+        Inspector.Set(queue, "_exitPosition", door);
+        Inspector.Set(queue, "_queueOffset", 1.5f);
+        Inspector.Set(queue, "_personsInQueue", 3);
+        Inspector.Set(queue, "_personPositions", new[] { door });
+        return queue;
+    }
+
+    /// <summary>A customer with an emoji over its head for each way it can like the order.</summary>
+    private static Person Customer(string level) => Engine.BuildAsset(() =>
+    {
+        var person = new GameObject("Customer of " + level, typeof(Animator), typeof(MeshRenderer)).AddComponent<Person>();
+        var emotions = new List<Person.Emotion>();
+        foreach (var type in new[] { Person.EmotionType.dislike, Person.EmotionType.lowRating, Person.EmotionType.happy, Person.EmotionType.delighted })
+        {
+            var emoji = new GameObject("Emoji " + type);
+            emoji.transform.SetParent(person.transform, false);
+            emoji.SetActive(false);
+            emotions.Add(new Person.Emotion { emotionType = type, animationTriggerName = type.ToString(), emotionObjects = new List<GameObject> { emoji }, emotionObjectsMove = new List<GameObject>() });
+        }
+        Inspector.Set(person, "emotions", emotions);
+        Inspector.Set(person, "_animator", person.GetComponent<Animator>());
+        Inspector.Set(person, "characterRenderer", person.GetComponent<MeshRenderer>());
+        Inspector.Set(person, "_moveDuration", 0.5f);
+        Inspector.Set(person, "_spicyEffects", new GameObject[0]);
+        return person;
     });
 }

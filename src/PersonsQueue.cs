@@ -89,9 +89,21 @@ public class PersonsQueue : SerializedMonoBehaviour
 	}
 
 	/// <summary>
-	/// A coroutine that must be started with StartCoroutine to run.
+	/// A coroutine that must be started with StartCoroutine to run. The customer at the counter
+	/// shows how it likes the order (up to 50% dislike, up to 75% a low rating, then happy, and
+	/// delighted with all of it), leaves, and the next customer joins the line.
 	/// </summary>
-	public IEnumerator MakePersonMood() { return null; }
+	public IEnumerator MakePersonMood()
+	{
+		int percent = Order.Instance.GetOrderCompleteResult();
+		GameStash.PersonFinishEmotion = percent <= 50 ? Person.EmotionType.dislike : percent <= 75 ? Person.EmotionType.lowRating : percent < 100 ? Person.EmotionType.happy : Person.EmotionType.delighted;
+		DisableSpicyEffects();
+		ExecutePersonMood(GameStash.PersonFinishEmotion);
+		yield return new WaitForSeconds(1f);
+		FreePersonFromOrder();
+		ExitPersonFromOrder();
+		AddPersonToLastQueue();
+	}
 
 	private void DisableSpicyEffects()
 	{
@@ -120,8 +132,13 @@ public class PersonsQueue : SerializedMonoBehaviour
 		InitializePersonsPosition();
 	}
 
+	/// <summary>
+	/// The customer of that level, the levels going round.
+	/// </summary>
 	private void AddPersonToQueueFromLevel(int levelNumber)
 	{
+		List<LevelData> levels = GameResources.Instance.levels;
+		_personList.Enqueue(Instantiate(levels[levelNumber % levels.Count].Person, transform));
 	}
 
 	/// <summary>

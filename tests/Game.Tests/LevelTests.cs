@@ -8,3 +8,9 @@ public class LevelTests
     [Fact]
     public void TeabankJobFillsTheBankAndPaysItOutThreeTimesOrOnce() => Assert.True(Jobs.Teabank());
 }
+
+public class OrderTests
+{
+    [Fact]
+    public void OrderJobRatesTheDishAndTheCustomerLeavesForTheNext() => Assert.True(Jobs.Order());
+}
