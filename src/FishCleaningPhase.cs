@@ -73,6 +73,7 @@ public class FishCleaningPhase : MonoBehaviour, IOrder
         StartCoroutine(ActivateProgressBar());
         
         _skipCut = skipCut;
+        RegisterOrder();
         
         var target = TutorialManager.Instance.IsTutorial ? TutorialManager.Instance.GlowTarget : gameObject;
         var sprite = TutorialManager.Instance.IsTutorial ? tutorialSprite : _defaultItem.icon;

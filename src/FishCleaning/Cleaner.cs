@@ -46,6 +46,13 @@ namespace FishCleaning {
 		private float fishTopYPosition;
 		private bool isSecondSide;
 		public UpdateType updateType;
+		public GameObject Fish;
+		public Animator FishAnimator;
+		public GameObject Kitchenknife;
+		public Animator KitchenknifeAnimator;
+		public Transform knifeParent;
+		public Person.EmotionType emotion;
+		public CompletionEvent Moved = new CompletionEvent();
 
 		public struct Squama {
 			public GameObject gameObject;
@@ -313,6 +320,7 @@ namespace FishCleaning {
 			
 			
 			completeAction?.Invoke();
+			Moved.Complete();
 		}
 	}
 }

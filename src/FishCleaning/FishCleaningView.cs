@@ -10,10 +10,20 @@ namespace FishCleaning
     {
         [SerializeField] private Cleaner cleaner;
         [SerializeField] private GameObject knifePrefab;
+        [SerializeField] private GameObject fishPrefab;
 
         private void OnEnable()
         {
             GameManager.Instance.ViewManager.View = this;
+        }
+
+        /// <summary>
+        /// A view set with a fish lays it on the cleaner's table at its start.
+        /// </summary>
+        private void Start()
+        {
+            if (fishPrefab)
+                cleaner.SetFish(fishPrefab);
         }
 
         public void CreateKnife()
