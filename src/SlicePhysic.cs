@@ -3,6 +3,11 @@ using UnityEngine;
 
 public class SlicePhysic : MonoBehaviour
 {
+    /// <summary>
+    /// The knife that meets an obstacle; as an int, the sign its side gives a passed obstacle.
+    /// </summary>
+    public enum KnifeId { Upwards = -1, Downwards = 1 }
+
     private List<Chain> chains;
 
     private List<Vector3> pointsA;
