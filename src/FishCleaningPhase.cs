@@ -76,7 +76,7 @@ public class FishCleaningPhase : MonoBehaviour, IOrder
         RegisterOrder();
         
         var target = TutorialManager.Instance.IsTutorial ? TutorialManager.Instance.GlowTarget : gameObject;
-        var sprite = TutorialManager.Instance.IsTutorial ? tutorialSprite : _defaultItem.icon;
+        var sprite = TutorialManager.Instance.IsTutorial ? tutorialSprite : _defaultItem.sprite;
         
         TutorialManager.Instance.SetPlayableGlow(transform.parent, target, transform.parent.localScale, false, sprite);
     }

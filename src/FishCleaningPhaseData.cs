@@ -43,17 +43,17 @@ public class FishCleaningPhaseData : GamePhase
     public override void Prepare(LevelData levelData)
     {
         var inventory = Database.Instance.Items
-            .Where(x => x.type == InventoryItemType.FishCleaningPhase).ToList();
+            .Where(x => x.type == MechanicIngredientType.FishCleaningPhase).ToList();
         // When no FishCleaningPhase item is in the inventory this is null, and the next line then
         // throws.
-        fishCleaningPhase = inventory.Count != 0 ? inventory[0].prefab.GetComponent<FishCleaningPhase>() : null;
-        phaseGameObject = Instantiate(fishCleaningPhase.gameObject);
+        fishCleaningPhase = inventory.Count != 0 ? inventory[0].presentPrefab.GetComponent<FishCleaningPhase>() : null;
+        phaseGameObject = Instantiate(fishCleaningPhase.gameObject, GameCycle.Instance.currentPhaseTransform);
 
-        foreach (var item in PlayerData.Items.Where(x => x.ItemType != InventoryItemType.FishCleaningPhase))
+        foreach (var item in Database.Instance.Items.Where(x => x.Buyed && x.type != MechanicIngredientType.FishCleaningPhase))
         { 
             // Hides plate children named after item types the player owns, other than the phase
             // item itself.
-            var child = phaseGameObject.transform.Find("Plate/" + item.ItemType);
+            var child = phaseGameObject.transform.Find("Plate/" + item.type);
             if (child != null)
                 child.gameObject.SetActive(false);
         }

@@ -3,5 +3,6 @@
 /// </summary>
 public enum MechanicIngredientType
 {
-	Default
+	Default,
+	FishCleaningPhase
 }
