@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class MainSceneBuilder
+{
+    /// <summary>The tutorial's hints: the glow with its icon, off until a phase shows it.</summary>
+    private static void PartTutorial()
+    {
+        var tutorial = new GameObject("TutorialManager").AddComponent<TutorialManager>();
+        var glow = new GameObject("Glow");
+        glow.SetActive(false);
+        Inspector.Set(tutorial, "glow", glow);
+        Inspector.Set(tutorial, "glowIcon", glow.AddComponent<Image>());
+    }
+}
