@@ -40,6 +40,9 @@ public class SlicePlayer : MonoBehaviour
     [SerializeField] private SoundEffect timerSfx;
     [SerializeField] private SoundEffect slicedSfx;
     public GameObject effects;
+    [SerializeField] private Transform downwardsKnife;
+    [SerializeField] private Transform upwardsKnife;
+    [SerializeField] private ObstaclesManager obstaclesManager;
 
     /// <summary>
     /// The player of the fish slicing; its trail's widths are read by every cut line.
@@ -86,6 +89,14 @@ public class SlicePlayer : MonoBehaviour
        KillAllTweeners();
     }
     public Vector3 Velocity => velocity;
+    public Transform DownwardsKnife => downwardsKnife;
+    public Transform UpwardsKnife => upwardsKnife;
+    public ObstaclesManager ObstaclesManager => obstaclesManager;
+
+    /// <summary>
+    /// The knife going up cuts from below; otherwise the knife cuts downwards.
+    /// </summary>
+    public SlicePhysic.KnifeId CurrentKnifeId => velocity.y > 0 ? SlicePhysic.KnifeId.Upwards : SlicePhysic.KnifeId.Downwards;
 
     List<DG.Tweening.Tweener> tweeners = new List<Tweener>();
 
