@@ -34,7 +34,18 @@ public static class FishSliceParts
             Inspector.Set(s, "pointsA", new List<Vector3>());
             Inspector.Set(s, "pointsB", new List<Vector3>());
         }
-        Child(level.gameObject, "Finish").AddComponent<FinishLine>();
+        // The finish takes its point before the level is raised: at the slice player's height, past
+        // the last slice.
+        Child(Child(level.gameObject, "Finish").AddComponent<FinishLine>().gameObject, "Point").transform.localPosition = new Vector3(0f, 30f, 60f);
+        var obstacle = Child(level.gameObject, "Obstacle").AddComponent<SliceObstacle>();
+        obstacle.transform.localPosition = new Vector3(1f, -12f, 25f);
+        Inspector.Set(obstacle, "_smoothTimeToTarget", 0.1f);
+        foreach (var (marker, y) in new[] { ("_minY", -11f), ("_maxY", -2f), ("_minZ", -9f), ("_maxZ", -9f) })
+        {
+            var point = Child(level.gameObject, marker).transform;
+            point.localPosition = new Vector3(1f, y, 25f);
+            Inspector.Set(obstacle, marker, point);
+        }
         return level.gameObject;
     });
 
@@ -74,6 +85,11 @@ public static class FishSliceParts
         Inspector.Set(slicePlayer, "bestWords", new[] { "Perfect!" });
         Inspector.Set(slicePlayer, "goodWords", new[] { "Good" });
         slicePlayer.effects = Child(player, "Effects");
+        var obstacles = Child(player, "Obstacles").AddComponent<ObstaclesManager>();
+        Inspector.Set(obstacles, "strategyTargets", new[] { 1 });
+        Inspector.Set(slicePlayer, "obstaclesManager", obstacles);
+        Inspector.Set(slicePlayer, "downwardsKnife", Child(player, "DownwardsKnife").transform);
+        Inspector.Set(slicePlayer, "upwardsKnife", Child(player, "UpwardsKnife").transform);
         var phase = new GameObject(nameof(FishSlicePhase)).AddComponent<FishSlicePhase>();
         Inspector.Set(phase, "player", slicePlayer);
         Inspector.Set(phase, "_phaseProgressBarPrefab", KettleNoodleParts.ProgressBar());

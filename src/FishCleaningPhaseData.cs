@@ -47,7 +47,7 @@ public class FishCleaningPhaseData : GamePhase
         // When no FishCleaningPhase item is in the inventory this is null, and the next line then
         // throws.
         fishCleaningPhase = inventory.Count != 0 ? inventory[0].presentPrefab.GetComponent<FishCleaningPhase>() : null;
-        phaseGameObject = Instantiate(fishCleaningPhase.gameObject, GameCycle.Instance.currentPhaseTransform);
+        phaseGameObject = Instantiate(fishCleaningPhase.gameObject, Order.Instance.transform);
 
         foreach (var item in Database.Instance.Items.Where(x => x.Buyed && x.type != MechanicIngredientType.FishCleaningPhase))
         { 

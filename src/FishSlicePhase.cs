@@ -56,8 +56,8 @@ public class FishSlicePhase : MonoBehaviour, IOrder
             Level.transform.rotation *= Quaternion.Euler(moveVector);
         }
 
-        // Finish detection only runs once isFinish is set and the game state is no longer Level.
-        if (GameStateManager.State == GameState.Level || !isFinish)
+        // Finish detection runs until the finish is found, while the game state is not Level.
+        if (GameStateManager.State == GameState.Level || isFinish)
         {
             return;
         }
@@ -72,6 +72,7 @@ public class FishSlicePhase : MonoBehaviour, IOrder
             var position = lastSlice.transform.position +
                 new Vector3(Random.Range(-3f, 3f), 3, Random.Range(10f, 20f));
 
+            isFinish = true;
             StartCoroutine(ActivateProgressBar());
             SlicePlayer.PlayFinish(position);
             foreach (Slice item in slices)
@@ -141,8 +142,8 @@ public class FishSlicePhase : MonoBehaviour, IOrder
         }
         yield return new WaitForSeconds(SlicePlayer.DurationDroping);
         _phaseProgressBar.transform.localScale = Vector3.zero;
-        // isFinish only becomes true after two DurationDroping waits, so the progress bar starts
-        // at zero scale and is prepared with the slice count.
+        // After two DurationDroping waits the progress bar starts at zero scale and is prepared
+        // with the slice count.
         isFinish = true;
         _phaseProgressBar.Prepare(Level.Slices.Count,this);
         player.StopSimulate();

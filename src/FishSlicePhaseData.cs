@@ -27,6 +27,7 @@ public class FishSlicePhaseData : GamePhase
     public override void Execute()
     {
         fishSlicePhase.enabled = true;
+        fishSlicePhase.SlicePlayer.Launch(fishSlicePhase);
     }
 
     public override void Prepare(LevelData levelData)
