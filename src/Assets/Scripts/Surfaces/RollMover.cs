@@ -11,6 +11,7 @@ namespace Assets.Scripts.Surfaces
         public static float deckInfluanceSpeed;
         public static float diveSpeed;
         public static float restSpeed;
+        public static float scale, rollSpopScale, rollTopHeight, rollSignDiff, strength;
 
 
         [SerializeField] private LayerMask movementConstraintLayer;
@@ -60,6 +61,8 @@ namespace Assets.Scripts.Surfaces
             public float xForce;
             public float yForce;
             public ABVersion version;
+            public float scale, delay;
+            public static ScaleSettings down = new ScaleSettings(), up = new ScaleSettings();
         }
         private Tweener scaleTweener;
         private void Awake()
@@ -183,7 +186,7 @@ namespace Assets.Scripts.Surfaces
             if (Physics.Raycast(new Ray(pos.normalized * pos.magnitude * 10, Vector3.zero - pos.normalized),
                 out var hit, Mathf.Infinity, movementConstraintLayer.value))
             {
-                var distance = Vector3.Distance(pos, hit.point);
+                var distance = Vector3.Distance(playerRoll.transform.position, hit.point);
                 playerRoll.Rig3D.velocity = (hit.point - playerRoll.transform.position).normalized * Mathf.Min(distance / Time.deltaTime, targetSpeed);
                 var dir = (playerRoll.Rig3D.velocity.y * Vector3.zero + playerRoll.Rig3D.velocity.z * -Vector3.right).normalized;
                 playerRoll.transform.rotation = Quaternion.Lerp(playerRoll.transform.rotation, Quaternion.LookRotation(dir, Vector3.up), 5 * Time.deltaTime);
