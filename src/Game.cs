@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's root: its camera.
+/// The game's root: its camera and its kitchens.
 /// </summary>
 public class Game : Singleton<Game>
 {
@@ -13,4 +13,8 @@ public class Game : Singleton<Game>
     [SerializeField] private CameraController cameraController;
 
     public CameraController CameraController => cameraController;
+
+    [SerializeField] private KitchenController kitchenController;
+
+    public KitchenController KitchenController => kitchenController;
 }

@@ -42,6 +42,7 @@ public class WokSurvingPhase : MonoBehaviour, IOrder
 	/// </summary>
 	public void Launch()
 	{
+		_wok = TransactionService.Container.Resolve<Wok>();
 		RegisterOrder();
 		UpdateWokPosition();
 		UpdateCameraPosition();

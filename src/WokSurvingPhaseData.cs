@@ -22,5 +22,6 @@ public class WokSurvingPhaseData : GamePhase
 	public override void Prepare(LevelData levelData)
 	{
 		base.Prepare(levelData);
+		_wokSurvinghPhase = TransactionService.Container.Resolve<WokSurvingPhase>();
 	}
 }

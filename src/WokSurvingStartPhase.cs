@@ -1,3 +1,4 @@
+using System;
 using DG.Tweening;
 using UnityEngine;
 
@@ -17,6 +18,8 @@ public class WokSurvingStartPhase : MonoBehaviour
     [SerializeField] private GameObject _wokFallEffectPrefab;
     
     public ISurvDish Wok => _wok;
+
+    public event Action OnComplete;
 
     public WokPhaseType WokPhaseType => WokPhaseType.Start;
     
@@ -100,6 +103,7 @@ public class WokSurvingStartPhase : MonoBehaviour
         
         wokMover.LaunchTransformer();
         wokMover.OnWokTransformed += survingStage.Launch;
+        wokMover.OnWokTransformed += () => OnComplete?.Invoke();
 
         UpdateCameraPosition();
 

@@ -19,8 +19,8 @@ public class WokSurvingStartPhaseData : GamePhase
     {
         // Tips the wok and sinks wok and cap below the table over one second; the phase object is
         // destroyed after the same second so the tweens can finish.
-        _wokSurvingStartPhase.Wok.transform.Rotate(0, 0, 190);
-        _wokSurvingStartPhase.Wok.transform.DOMove(new Vector3(0, -2, 0), 1f);
+        _wokSurvingStartPhase.Wok.Transform.Rotate(0, 0, 190);
+        _wokSurvingStartPhase.Wok.Transform.DOMove(new Vector3(0, -2, 0), 1f);
         _wokSurvingStartPhase.Wok.WokCapMesh.transform.parent.DOMove(
             new Vector3(_wokSurvingStartPhase.Wok.WokMesh.transform.position.x, 
                 -7, _wokSurvingStartPhase.Wok.WokMesh.transform.position.z), 1f);
@@ -31,6 +31,7 @@ public class WokSurvingStartPhaseData : GamePhase
     {
         // Prepare must run first, since it creates _phaseObject and _dish.
         _wokSurvingStartPhase = _phaseObject.GetComponent<WokSurvingStartPhase>();
+        _wokSurvingStartPhase.OnComplete += CompletePhase;
         _wokSurvingStartPhase.Launch(_dish);
         
         UIModule.GetUi<HUD>(UIType.HUD).ShowLibraWidget();
