@@ -71,6 +71,19 @@ public static class NigiriWokParts
         return transformer;
     }
 
+    /// <summary>A wok to serve in: its body, its cap (under a lid holder) and one food inside.</summary>
+    public static GameObject WokDish() => Engine.BuildAsset(() =>
+    {
+        var dish = new GameObject("WokDish", typeof(Animator));
+        var wok = dish.AddComponent<Wok>();
+        Inspector.Set(wok, "boundingBoxMR", Child(dish, "WokMesh").AddComponent<MeshRenderer>());
+        Inspector.Set(wok, "_wokCapMesh", Child(Child(dish, "Lid"), "WokCap"));
+        var food = Child(dish, "Noodles");
+        food.transform.localPosition = new Vector3(0f, 0.4f, 0f);
+        Inspector.Set(wok, "_foodsInWok", new List<GameObject> { food });
+        return dish;
+    });
+
     private static GameObject Child(GameObject parent, string name)
     {
         var child = new GameObject(name);

@@ -31,4 +31,30 @@ public class WokTests
         Assert.Equal(0f, Quaternion.Angle(Quaternion.Euler(100f, 0f, 0f), transformer.transform.Find("Cap0").localRotation), 1);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void TheLevelsWokStartPhaseDropsTheWokAndCompletesWhenASwipeClosesIt()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        var phase = ScriptableObject.CreateInstance<WokSurvingStartPhaseData>();
+        Inspector.Set(phase, "_dishPrefab", NigiriWokParts.WokDish());
+        bool completed = false;
+        phase.Completed = () => completed = true;
+        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        phase.Execute();
+        var transformer = Object.FindObjectOfType<WokTransformer>();
+        Assert.True(Engine.StepUntil(() => transformer.enabled, 300));
+        var wok = Object.FindObjectOfType<Wok>();
+        Assert.Same(wok, Object.FindObjectOfType<WokManager>().Dishes[0]);
+        Assert.Equal(0.035f, wok.WokMesh.transform.position.y, 3);
+        Assert.False(completed);
+
+        Input.SetMouse(new Vector3(100f, 100f, 0f), true);
+        Engine.Step();
+        Input.SetMouse(new Vector3(300f, 120f, 0f), true);
+        Assert.True(Engine.StepUntil(() => completed, 120));
+        Assert.Equal(0f, wok.FoodsInWok[0].transform.localPosition.y);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
