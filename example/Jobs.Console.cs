@@ -33,7 +33,7 @@ public static partial class Jobs
             ok &= !Equals(before, after);
             Console.WriteLine($"{command} ({view.name}) '{field}': {before} -> {after}" + (saved == null ? "" : $", saved {saved} = {PlayerPrefs.GetString(saved)}"));
         }
-        Edit("NigiriSettings", "light speed", "2.5", () => Nigiri.NigiriFood.lightSpeed, "Nigiri.nigiriLightSpeed");
+        Edit("NigiriSettings", "light speed", "2.5", () => global::Nigiri.NigiriFood.lightSpeed, "Nigiri.nigiriLightSpeed");
         Edit("NoodleSettings", "slice offset", "0.3", () => NoodleFood.sliceOffset, "Noodle.noodleSliceOffset");
         Edit("OrderResultSettings", "Bad emotion border", "40", () => OrderResult.badEmotionBorder, "OrderResult.badEmotionBorder");
         Edit("PlateSwitcherSettings", "Drop speed", "2", () => Plate.DropSpeed, "PlateSwitcher.DropSpeed");
