@@ -41,6 +41,7 @@ public class SoupSurvingStartPhaseData : GamePhase
     {
         // The phase object is named after WokSurvingStartPhase and stays inactive until Execute.
         _phaseObject = new GameObject(nameof(WokSurvingStartPhase));
+        _dish = GetSurvDishFromPrefab<ISurvDish>();
 
         var soupPhase = _wokSurvingStartPhase.gameObject.GetComponent<SoupPhaseData>();
         // The dish spawns at the soup fill when a SoupPhaseData is found, otherwise at the product

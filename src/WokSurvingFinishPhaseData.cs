@@ -1,8 +1,9 @@
+using Rubbing;
 using UnityEngine;
 
 public class WokSurvingFinishPhaseData : GamePhase
 {
-	public WokSurvingFinishPhase WokSurvingStartPhase => _wokSurvingFinishPhase;
+	public WokSurvingFinishPhase WokSurvingFinishPhase => _wokSurvingFinishPhase;
 
 	public GameObject Wok => _survingDish;
 
@@ -45,7 +46,7 @@ public class WokSurvingFinishPhaseData : GamePhase
 			// value gives 1.
 			int getOrderedPlatesCount()
 			{
-				switch (Game.Instance.LevelManager.CurrentOrder.Plates)
+				switch (LevelManager.Instance.CurrentOrder.Plates)
 				{
 					case 2: return 2;
 					case 1: return 3;
@@ -127,6 +128,7 @@ public class WokSurvingFinishPhaseData : GamePhase
 	public override void Prepare(LevelData levelData)
 	{
 		base.Prepare(levelData);
-		_wokSurvingFinishPhase = Game.Instance.LevelManager.CurrentLevel.WokFinishSurvingPhase;
+		_wokSurvingFinishPhase = LevelManager.Instance.CurrentLevel.WokFinishSurvingPhase;
+		_survingDish = TransactionService.Container.Resolve<Wok>().gameObject;
 	}
 }
