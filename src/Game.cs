@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's root: its camera and its kitchens.
+/// The game's root: its camera, its kitchens and its shared assets.
 /// </summary>
 public class Game : Singleton<Game>
 {
@@ -17,4 +17,8 @@ public class Game : Singleton<Game>
     [SerializeField] private KitchenController kitchenController;
 
     public KitchenController KitchenController => kitchenController;
+
+    [SerializeField] private AssetData assetData;
+
+    public AssetData AssetData => assetData;
 }

@@ -45,6 +45,10 @@ public class LevelObject : MonoBehaviour
 
     public RollOrder RollOrder => GetComponentInChildren<RollOrder>();
 
+    [SerializeField] private WokSurvingFinishPhase wokFinishSurvingPhase;
+
+    public WokSurvingFinishPhase WokFinishSurvingPhase => wokFinishSurvingPhase;
+
     /// <summary>
     /// Takes the level's surfaces and obstacles and launches them for the rolling phase.
     /// </summary>

@@ -154,6 +154,11 @@ public class Order : Singleton<Order>
 	private OrderScrollRect _scrollRect;
 
 	[SerializeField]
+	private int _plates = 1;
+
+	public int Plates => _plates;
+
+	[SerializeField]
 	private List<Order.IngredientProgress> _ingredientProgresses;
 
 	[Serializable]

@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PoolObject : MonoBehaviour
 {
+    public TrailRenderer trails;
+
     public static GameObject Spawn(GameObject prefab, Vector3 position, Quaternion rotation)
     {
         return LeanPool.Spawn(prefab, position, rotation);

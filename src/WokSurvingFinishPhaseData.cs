@@ -46,7 +46,7 @@ public class WokSurvingFinishPhaseData : GamePhase
 			// value gives 1.
 			int getOrderedPlatesCount()
 			{
-				switch (LevelManager.Instance.CurrentOrder.Plates)
+				switch (Order.Instance.Plates)
 				{
 					case 2: return 2;
 					case 1: return 3;
@@ -66,7 +66,7 @@ public class WokSurvingFinishPhaseData : GamePhase
 			}
 			if (_survingDish != null)
 			{
-				var firstPlate = _wokSurvingFinishPhase.SurvingDish.GetComponent<Survivor>().FirstPlateObject;
+				var firstPlate = _survingDish.GetComponent<Survivor>().FirstPlateObject;
 				var plateCount = getOrderedPlatesCount();
 				int x = 0;
 				int z = 0;
