@@ -17,7 +17,8 @@ public static partial class Jobs
         Inspector.Set(phase, "_orangeZone", 0.3f);
         bool completed = false;
         phase.Completed = () => completed = true;
-        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        var level = ScriptableObject.CreateInstance<LevelData>();
+        phase.Prepare(level);
         phase.Execute();
         var transformer = TransactionService.Container.Resolve<WokTransformer>();
         Engine.StepUntil(() => transformer.enabled, 300);
@@ -30,6 +31,38 @@ public static partial class Jobs
         Input.SetMouse(new Vector3(300f, 120f, 0f), false);
         Engine.Step(10);
         Console.WriteLine($"swiped: the wok closed, phase completed: {completed}; {wok.FoodsInWok.Count} food fell to the wok's bottom (y {wok.FoodsInWok[0].transform.localPosition.y})");
-        return completed && wok.FoodsInWok[0].transform.localPosition.y == 0f;
+        return completed && wok.FoodsInWok[0].transform.localPosition.y == 0f && ServeWok(level);
+    }
+}
+
+public static partial class Jobs
+{
+    /// <summary>
+    /// The wok's serving after the start phase: the serving stage, then the finish, which puts the
+    /// ordered noodles on the client's plates and sets the wok on the serving plate.
+    /// </summary>
+    private static bool ServeWok(LevelData level)
+    {
+        var finish = new GameObject("FinishLevel").AddComponent<LevelObject>();
+        finish.transform.SetParent(LevelManager.Instance.levelObjectHolder, false);
+        var finishPhase = new GameObject("WokSurvingFinish").AddComponent<WokSurvingFinishPhase>();
+        Inspector.Set(finishPhase, "_camera", Camera.main);
+        Inspector.Set(finishPhase, "_dishPlate", new GameObject("DishPlate").transform);
+        Inspector.Set(finishPhase, "_wokSpawnPosition", new GameObject("FinishCamera").transform);
+        Inspector.Set(finish, "wokFinishSurvingPhase", finishPhase);
+        var noodles = new GameObject("Noodles", typeof(BoxCollider));
+        var other = new GameObject("Rice");
+        Survivors.Instance.OrderPhaseData.OrderPhase.FoodsOfPlates = new[] { new[] { noodles }, new[] { other, noodles }, new[] { other } };
+        var serving = ScriptableObject.CreateInstance<WokSurvingPhaseData>();
+        serving.Prepare(level);
+        serving.Execute();
+        var finishData = ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>();
+        finishData.Prepare(level);
+        finishData.Execute();
+        Engine.Step(30);
+        var plates = new[] { finishData.Wok.GetComponent<Survivor>().FirstPlateObject, Survivors.Instance.OrderPhaseData.SecondPlateObject };
+        Console.WriteLine($"served: noodles on the plates {plates[0].transform.childCount} and {plates[1].transform.childCount}; the wok on the serving plate at {finishData.Wok.transform.position}");
+        finishData.Clear();
+        return plates[0].transform.childCount == 1 && plates[1].transform.childCount == 1;
     }
 }

@@ -74,12 +74,18 @@ public static class NigiriWokParts
     /// <summary>A wok to serve in: its body, its cap (under a lid holder) and one food inside.</summary>
     public static GameObject WokDish() => Engine.BuildAsset(() =>
     {
-        var dish = new GameObject("WokDish", typeof(Animator));
+        var dish = new GameObject("WokDish", typeof(Animator), typeof(MeshRenderer));
         var wok = dish.AddComponent<Wok>();
         Inspector.Set(wok, "boundingBoxMR", Child(dish, "WokMesh").AddComponent<MeshRenderer>());
         Inspector.Set(wok, "_wokCapMesh", Child(Child(dish, "Lid"), "WokCap"));
         var food = Child(dish, "Noodles");
         food.transform.localPosition = new Vector3(0f, 0.4f, 0f);
+        food.AddComponent<PoolObject>().trails = food.AddComponent<TrailRenderer>();
+        var kept = food.AddComponent<Rubbing.Food>();
+        Inspector.Set(kept, "model", Child(food, "Model").transform);
+        Child(food, "Model").AddComponent<MeshRenderer>().transform.SetParent(kept.transform.Find("Model"), false);
+        Inspector.Set(kept, "cutPlane", Child(food, "CutPlane").transform);
+        Inspector.Set(dish.AddComponent<Survivor>(), "firstPlateObject", Child(dish, "FirstPlate"));
         Inspector.Set(wok, "_foodsInWok", new List<GameObject> { food });
         return dish;
     });

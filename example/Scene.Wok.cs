@@ -25,6 +25,15 @@ public static partial class MainSceneBuilder
         Inspector.Set(serving, "_tutorialAppearTime", 1f);
         if (Object.FindObjectOfType<UIManager>() == null)
             Inspector.Set(new GameObject("UIManager").AddComponent<UIManager>(), "tutorialCanvas", new GameObject("TutorialCanvas").AddComponent<TutorialCanvas>());
+        var game = new GameObject("Game").AddComponent<Game>();
+        Inspector.Set(game, "kitchenController", game.gameObject.AddComponent<KitchenController>());
+        Inspector.Set(game, "cameraController", Camera.main.gameObject.AddComponent<CameraController>());
+        Inspector.Set(game, "assetData", ScriptableObject.CreateInstance<AssetData>());
+        var order = new GameObject("OrderPhase").AddComponent<OrderPhaseData>();
+        Inspector.Set(order, "orderPhase", order.gameObject.AddComponent<OrderPhase>());
+        Inspector.Set(order, "secondPlateObject", new GameObject("SecondPlate"));
+        Inspector.Set(order, "thirdPlateObject", new GameObject("ThirdPlate"));
+        Inspector.Set(order.gameObject.AddComponent<Survivors>(), "orderPhaseData", order);
         var plate = new GameObject("WokPlate", typeof(BoxCollider)) { layer = LayerMask.NameToLayer("WokPlates") };
         var hud = new GameObject("HUD").AddComponent<HUD>();
         var libraWidget = new GameObject("LibraWidget");
