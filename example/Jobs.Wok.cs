@@ -43,16 +43,7 @@ public static partial class Jobs
     /// </summary>
     private static bool ServeWok(LevelData level)
     {
-        var finish = new GameObject("FinishLevel").AddComponent<LevelObject>();
-        finish.transform.SetParent(LevelManager.Instance.levelObjectHolder, false);
-        var finishPhase = new GameObject("WokSurvingFinish").AddComponent<WokSurvingFinishPhase>();
-        Inspector.Set(finishPhase, "_camera", Camera.main);
-        Inspector.Set(finishPhase, "_dishPlate", new GameObject("DishPlate").transform);
-        Inspector.Set(finishPhase, "_wokSpawnPosition", new GameObject("FinishCamera").transform);
-        Inspector.Set(finish, "wokFinishSurvingPhase", finishPhase);
-        var noodles = new GameObject("Noodles", typeof(BoxCollider));
-        var other = new GameObject("Rice");
-        Survivors.Instance.OrderPhaseData.OrderPhase.FoodsOfPlates = new[] { new[] { noodles }, new[] { other, noodles }, new[] { other } };
+        NigiriWokParts.WokFinishLevel();
         var serving = ScriptableObject.CreateInstance<WokSurvingPhaseData>();
         serving.Prepare(level);
         serving.Execute();

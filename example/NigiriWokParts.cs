@@ -90,6 +90,24 @@ public static class NigiriWokParts
         return dish;
     });
 
+    /// <summary>
+    /// The level's finish: its serving plate, and the client's order (noodles on the first two
+    /// plates, rice on the second and third).
+    /// </summary>
+    public static void WokFinishLevel()
+    {
+        var finish = new GameObject("FinishLevel").AddComponent<LevelObject>();
+        finish.transform.SetParent(LevelManager.Instance.levelObjectHolder, false);
+        var finishPhase = new GameObject("WokSurvingFinish").AddComponent<WokSurvingFinishPhase>();
+        Inspector.Set(finishPhase, "_camera", Camera.main);
+        Inspector.Set(finishPhase, "_dishPlate", new GameObject("DishPlate").transform);
+        Inspector.Set(finishPhase, "_wokSpawnPosition", new GameObject("FinishCamera").transform);
+        Inspector.Set(finish, "wokFinishSurvingPhase", finishPhase);
+        var noodles = new GameObject("Noodles", typeof(BoxCollider));
+        var other = new GameObject("Rice");
+        Survivors.Instance.OrderPhaseData.OrderPhase.FoodsOfPlates = new[] { new[] { noodles }, new[] { other, noodles }, new[] { other } };
+    }
+
     private static GameObject Child(GameObject parent, string name)
     {
         var child = new GameObject(name);

@@ -55,6 +55,16 @@ public class WokTests
         Input.SetMouse(new Vector3(300f, 120f, 0f), true);
         Assert.True(Engine.StepUntil(() => completed, 120));
         Assert.Equal(0f, wok.FoodsInWok[0].transform.localPosition.y);
+
+        // Two plates ordered: two noodles are served, on the first and second plates.
+        NigiriWokParts.WokFinishLevel();
+        Inspector.Set(Order.Instance, "_plates", 2);
+        var finish = ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>();
+        finish.Prepare(null);
+        finish.Execute();
+        Assert.Equal(1, wok.GetComponent<Survivor>().FirstPlateObject.transform.childCount);
+        Assert.Equal(1, Survivors.Instance.OrderPhaseData.SecondPlateObject.transform.childCount);
+        Assert.False(wok.GetComponent<Survivor>().FirstPlateObject.GetComponentInChildren<Collider>().enabled);
         Assert.Empty(Engine.Exceptions);
     }
 }
