@@ -48,7 +48,7 @@ public static partial class Jobs
         Edit("Fish settings", "Cut speed", "1.2", () => FishCleaning.Cleaner.cutSpeed, "Fish.cutSpeed");
         Edit("Grater settings", "Up speed", "0.2", () => Grater.UpSpeed, "Grater.upSpeed");
         Edit("Database", "MintLeaf", null, () => Database.Instance.Items.Find(i => i.ItemName == "MintLeaf").Buyed, nameof(PlayerData.inventory));
-        Edit("LevelCommand", "Next", null, () => LevelData.levelIndex, null);
+        Edit("LevelCommand", "Next", null, () => PlayerPrefs.GetString(nameof(PlayerData.level)), null);
         ok &= Player.RunUntilMain();
         Console.WriteLine($"level reloaded: \"{UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}\" at level {LevelsController.Instance.GetCurrentLevelNumber()}");
         return ok;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityPackages.CodeBase.Patterns.EventAggregator;
-using UnityPackages.CodeBase.Patterns.Localization;
 using Random = UnityEngine.Random;
 
 
@@ -12,7 +11,7 @@ public class GameCycle : Singleton<GameCycle>
 {
     [SerializeField, ReadOnly] private LevelData level;
 
-    private int phaseNumber;
+    private int phaseNumber = 1;
     
     private int realPhaseNumber;
 
@@ -43,19 +42,19 @@ public class GameCycle : Singleton<GameCycle>
     {
         // Every phase has run, so the next level starts. Phase 1 runs at once and phaseNumber
         // moves to 2 for the next call.
-        if (phaseNumber == level.phases.Count)
+        if (phaseNumber > level.LevelStages.Count)
         {
-            int lvl = PlayerPrefs.GetInt("currentLevel", 0);
+            int lvl = PlayerData.Instance.level;
             // From 1008 upward only the saved counter grows and level keeps its current data.
             if (lvl >= 1008)
             {
-                PlayerPrefs.SetInt("currentLevel", lvl + 1);
+                PlayerData.Instance.level.Value = lvl + 1;
             }
             else
             {
                 // Reads currentLevel without incrementing it, so the same level entry is loaded
                 // again.
-                level = GameResources.Instance.levels[PlayerPrefs.GetInt("currentLevel", 0)];
+                level = GameResources.Instance.levels[PlayerData.Instance.level];
             }
             
             ExecutePhase(1);
@@ -66,16 +65,16 @@ public class GameCycle : Singleton<GameCycle>
             return;
         }
         
-        // phaseNumber counts from 1, so phase n is element n - 1 of level.phases.
-        if (phaseNumber <= level.phases.Count)
+        // phaseNumber counts from 1, so phase n is element n - 1 of level.LevelStages.
+        if (phaseNumber <= level.LevelStages.Count)
         {
             realPhaseNumber = phaseNumber;
             ExecutePhase(phaseNumber);
             EventAggregator.Post(this, new GamePhaseEvent
             {
                 GamePhase = phaseNumber,
-                Order = level.phases[phaseNumber - 1].ActiveOrderTable,
-                PersonsQueue = level.phases[phaseNumber - 1].ActivePersonsQueue
+                Order = ActiveOrderTable,
+                PersonsQueue = ActivePersonsQueue
             });
             phaseNumber++;
         }
@@ -99,7 +98,10 @@ public class GameCycle : Singleton<GameCycle>
             }
         }
 
-        GamePhase gamePhase = level.phases[number - 1];
+        GamePhase gamePhase = level.LevelStages[number - 1];
+        CurrentGamePhase = gamePhase;
+        // The last phase completes the level.
+        gamePhase.Completed = number < level.LevelStages.Count ? (Action)ToNextPhase : () => { StartCoroutine(Complete()); };
         gamePhase.Prepare(level);
         gamePhase.Execute();
 
@@ -111,13 +113,15 @@ public class GameCycle : Singleton<GameCycle>
 
     private void ClearPhases()
     {
-
+        level.LevelStages.ForEach(x => x.Clear());
     }
 
     protected override void Setup()
     {
         // The saved index must be within GameResources.Instance.levels, or the lookup throws.
-        level = GameResources.Instance.levels[PlayerPrefs.GetInt("currentLevel", 0)];
+        level = GameResources.Instance.levels[PlayerData.Instance.level];
+        ActivePersonsQueue = personsQueue;
+        ActiveOrderTable = FindObjectOfType<OrderTable>();
     }
 
     public void LoadFirst()
@@ -126,14 +130,21 @@ public class GameCycle : Singleton<GameCycle>
         Prepare(level);
     }
 
+    /// <summary>
+    /// The level is finished, its phases cleared, and the player moves on to the next level.
+    /// </summary>
     public IEnumerator Complete()
     {
-        yield break;
+        levelFinish = Runtime.Instance.LevelFinishModule;
+        yield return levelFinish.FinishCoroutine();
+        ClearPhases();
+        GameController.Instance.IncreaseLevel();
+        ToNextPhase();
     }
 
     public void RestartCurrentPhase()
     {
-        PlayerProgress.RemoveAll();
+        PlayerData.Instance.ClearAll();
             
         LoadFirst();
     }

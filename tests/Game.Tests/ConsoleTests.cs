@@ -54,7 +54,7 @@ public class ConsoleTests : IDisposable
         var console = Boot();
         console.Execute("LevelCommand");
         console.CurrentView.Find<GenericNodeView>("Previus").Click();
-        Assert.Equal(0, LevelData.levelIndex);
         Assert.True(Player.RunUntilMain());
+        Assert.Equal(0, LevelData.levelIndex);
     }
 }
