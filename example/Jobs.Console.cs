@@ -45,7 +45,7 @@ public static partial class Jobs
         Edit("SoupSettings", "WaveStrength", "0.7", () => SoupFood.waveStrength, "Soup.WaveStrength");
         Edit("VersionCommand", "Versions", null, () => VersionLoader.currentVersion, null);
         Edit("VibrationSettings", "light", "30", () => VibrationInitiator.light, "Vibration.light");
-        Edit("Fish settings", "Cut speed", "1.2", () => FishCleaning.Cleaner.cutSpeed, "Fish.cutSpeed");
+        Edit("Fish settings", "Cut speed", "1.2", () => global::FishCleaning.Cleaner.cutSpeed, "Fish.cutSpeed");
         Edit("Grater settings", "Up speed", "0.2", () => Grater.UpSpeed, "Grater.upSpeed");
         Edit("Database", "MintLeaf", null, () => Database.Instance.Items.Find(i => i.ItemName == "MintLeaf").Buyed, nameof(PlayerData.inventory));
         Edit("LevelCommand", "Next", null, () => PlayerPrefs.GetString(nameof(PlayerData.level)), null);

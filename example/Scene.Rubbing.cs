@@ -43,6 +43,10 @@ public static partial class MainSceneBuilder
         scroll.content.sizeDelta = new Vector2(400f, 100f);
         Inspector.Set(order, "_steppers", steppers);
         Inspector.Set(order, "_scrollRect", scroll);
+        var take = new GameObject("TakeButton");
+        take.transform.SetParent(order.transform, false);
+        take.SetActive(false);
+        Inspector.Set(order, "_takeButton", take);
     }
 
     private static Transform Node(GameObject parent, string name, Vector3 localPosition)

@@ -148,6 +148,8 @@ public class FishSlicePhase : MonoBehaviour, IOrder
         _phaseProgressBar.Prepare(Level.Slices.Count,this);
         player.StopSimulate();
         player.effects.SetActive(true);
+        OrderManager.Instance.LastComplited = this;
+        OrderManager.Instance.CompliteGamePhase();
     }
 
     private void OnDrawGizmos()

@@ -59,6 +59,7 @@ public class FishSliceSurvingPhase : MonoBehaviour
         }
         yield return new WaitForSeconds(0.8f);
         DisableItems();
+        OrderManager.Instance.CompliteGamePhase();
     }
 
     private void DisableItems()

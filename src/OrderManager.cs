@@ -10,6 +10,6 @@ public class OrderManager : Singleton<OrderManager>
     {
         if (TutorialManager.Instance.IsTutorial)
             TutorialManager.Instance.EndTutorial();
-        GameCycle.Instance.ToNextPhase();
+        GameCycle.Instance.CurrentGamePhase.Completed();
     }
 }
