@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using FishCleaning;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class SurfacesTests
@@ -97,67 +96,14 @@ public class SurfacesTests
 
 public class FishCleaningTests
 {
-    private static GameObject Child(GameObject parent, string name, bool active = true, params System.Type[] components)
-    {
-        var child = new GameObject(name, components);
-        child.transform.SetParent(parent.transform, false);
-        child.SetActive(active);
-        return child;
-    }
-
-    private static GameObject FishPrefab()
-    {
-        var root = new GameObject("Fish", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));
-        ((RectTransform)Child(root, "Tap", true, typeof(RectTransform), typeof(Image)).transform).sizeDelta = new Vector2(4000f, 4000f);
-        var squama = Child(root, "Squama");
-        for (int i = 0; i < 2; i++)
-        {
-            Child(squama, "s" + i, true, typeof(MeshRenderer)).GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
-        }
-        var layers = new List<Fish.Layer>();
-        for (int i = 0; i < 3; i++)
-        {
-            layers.Add(new Fish.Layer
-            {
-                layer = i + 1,
-                renderer = Child(root, "Layer" + i, false, typeof(MeshRenderer)).GetComponent<MeshRenderer>(),
-                startKnifePosition = Child(root, "Start" + i, true, typeof(MeshRenderer)).transform,
-                targetKnifePosition = Child(root, "Target" + i, false).transform,
-                fxPosition = new List<Transform>()
-            });
-        }
-        var fish = root.AddComponent<Fish>();
-        fish.layers = layers;
-        Inspector.Set(fish, "fishDrop", Child(root, "Drop"));
-        Inspector.Set(fish, "fishLayout", Child(root, "Layout", false));
-        Inspector.Set(fish, "dropFishAnimator", Child(root, "DropAnimator", true, typeof(Animator)).GetComponent<Animator>());
-        Inspector.Set(fish, "layoutFishAnimator", Child(root, "LayoutAnimator", true, typeof(Animator)).GetComponent<Animator>());
-        Inspector.Set(fish, "fxFishAmputation", Child(root, "Fx"));
-        Inspector.Set(fish, "fishData", new Fish.FishData { localRotation = Quaternion.identity, localEndPositionOffset = Vector3.up });
-        return root;
-    }
-
-    private static void Tap()
-    {
-        Input.SetMouse(new Vector3(10f, 10f, 0f), true);
-        Engine.Step();
-        Input.SetMouse(new Vector3(10f, 10f, 0f), false);
-        Engine.Step(120);
-    }
-
     [Fact]
     public void EachTapCutsTheReadyLayerAndTheCleanFishLeaves()
     {
         Engine.Reset();
         new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         new GameObject("GameManager").AddComponent<GameManager>();
-        GameObject knife = Engine.BuildAsset(() =>
-        {
-            var root = new GameObject("Knife");
-            Child(Child(root, "Blade"), "Squama_ 11", true, typeof(MeshRenderer));
-            return root;
-        });
-        GameObject fishPrefab = Engine.BuildAsset(FishPrefab);
+        GameObject knife = FishCleaningParts.Knife();
+        GameObject fishPrefab = FishCleaningParts.Fish();
         Cleaner cleaner = null;
         Engine.Build(() =>
         {
@@ -173,13 +119,13 @@ public class FishCleaningTests
         List<Fish.Layer> layers = cleaner.CurrentFish.layers;
         bool completed = false;
 
-        Tap();
+        FishCleaningParts.Tap();
         cleaner.Launch(() => completed = true);
         Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Progress, Fish.LayerStatus.Await }, layers.Select(x => x.status));
-        Tap();
+        FishCleaningParts.Tap();
         Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Done, Fish.LayerStatus.Progress }, layers.Select(x => x.status));
         Assert.False(completed);
-        Tap();
+        FishCleaningParts.Tap();
         Assert.All(layers, x => Assert.Equal(Fish.LayerStatus.Done, x.status));
         Assert.True(Engine.StepUntil(() => completed, 300));
         Assert.Empty(Engine.Exceptions);
