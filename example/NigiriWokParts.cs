@@ -71,6 +71,43 @@ public static class NigiriWokParts
         return transformer;
     }
 
+    /// <summary>A wok to serve in: its body, its cap (under a lid holder) and one food inside.</summary>
+    public static GameObject WokDish() => Engine.BuildAsset(() =>
+    {
+        var dish = new GameObject("WokDish", typeof(Animator), typeof(MeshRenderer));
+        var wok = dish.AddComponent<Wok>();
+        Inspector.Set(wok, "boundingBoxMR", Child(dish, "WokMesh").AddComponent<MeshRenderer>());
+        Inspector.Set(wok, "_wokCapMesh", Child(Child(dish, "Lid"), "WokCap"));
+        var food = Child(dish, "Noodles");
+        food.transform.localPosition = new Vector3(0f, 0.4f, 0f);
+        food.AddComponent<PoolObject>().trails = food.AddComponent<TrailRenderer>();
+        var kept = food.AddComponent<Rubbing.Food>();
+        Inspector.Set(kept, "model", Child(food, "Model").transform);
+        Child(food, "Model").AddComponent<MeshRenderer>().transform.SetParent(kept.transform.Find("Model"), false);
+        Inspector.Set(kept, "cutPlane", Child(food, "CutPlane").transform);
+        Inspector.Set(dish.AddComponent<Survivor>(), "firstPlateObject", Child(dish, "FirstPlate"));
+        Inspector.Set(wok, "_foodsInWok", new List<GameObject> { food });
+        return dish;
+    });
+
+    /// <summary>
+    /// The level's finish: its serving plate, and the client's order (noodles on the first two
+    /// plates, rice on the second and third).
+    /// </summary>
+    public static void WokFinishLevel()
+    {
+        var finish = new GameObject("FinishLevel").AddComponent<LevelObject>();
+        finish.transform.SetParent(LevelManager.Instance.levelObjectHolder, false);
+        var finishPhase = new GameObject("WokSurvingFinish").AddComponent<WokSurvingFinishPhase>();
+        Inspector.Set(finishPhase, "_camera", Camera.main);
+        Inspector.Set(finishPhase, "_dishPlate", new GameObject("DishPlate").transform);
+        Inspector.Set(finishPhase, "_wokSpawnPosition", new GameObject("FinishCamera").transform);
+        Inspector.Set(finish, "wokFinishSurvingPhase", finishPhase);
+        var noodles = new GameObject("Noodles", typeof(BoxCollider));
+        var other = new GameObject("Rice");
+        Survivors.Instance.OrderPhaseData.OrderPhase.FoodsOfPlates = new[] { new[] { noodles }, new[] { other, noodles }, new[] { other } };
+    }
+
     private static GameObject Child(GameObject parent, string name)
     {
         var child = new GameObject(name);

@@ -73,9 +73,10 @@ public class FishCleaningPhase : MonoBehaviour, IOrder
         StartCoroutine(ActivateProgressBar());
         
         _skipCut = skipCut;
+        RegisterOrder();
         
         var target = TutorialManager.Instance.IsTutorial ? TutorialManager.Instance.GlowTarget : gameObject;
-        var sprite = TutorialManager.Instance.IsTutorial ? tutorialSprite : _defaultItem.icon;
+        var sprite = TutorialManager.Instance.IsTutorial ? tutorialSprite : _defaultItem.sprite;
         
         TutorialManager.Instance.SetPlayableGlow(transform.parent, target, transform.parent.localScale, false, sprite);
     }
