@@ -52,6 +52,12 @@ public class GameManager : Singleton<GameManager>
     }
 
     public GameData GameData { get; } = new GameData();
+
+    /// <summary>
+    /// The rewards the player has been given to open: the chest's present, by its kind.
+    /// </summary>
+    public List<models.RewardBundleItem> ReceivedBundleRewards => Chest.Instance.Present == null ? new List<models.RewardBundleItem>()
+        : new List<models.RewardBundleItem> { new models.RewardBundleItem { Type = models.RewardBundleItemType.Present, ContentId = Chest.Instance.Present.presentType.ToString() } };
     public bool IsFinish { get; set; }
     public bool IsOrderResult { get; set; }
     public bool IsDoctorMan { get; set; }
