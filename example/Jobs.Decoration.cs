@@ -7,21 +7,14 @@ using UnityEngine.EventSystems;
 public static partial class Jobs
 {
     /// <summary>
-    /// The decoration, as the level runs its step (the player holds the Kek item that opens it):
+    /// The decoration, as the level cycle runs it (the player holds the Kek item that opens it):
     /// a shaker comes from the box into the hand, the player drags it over the dish and lets go, it
     /// goes back to its slot and the phase completes.
     /// </summary>
     public static bool Decoration()
     {
-        Player.Boot().Fill(1f);
-        Player.RunUntilMain();
+        var data = StartLevelWith<DecorationPhaseData>(() => Inventory.Item.References.Kek.Buyed = true);
         GameStateManager.State = GameState.Game;
-        bool completed = false;
-        Inventory.Item.References.Kek.Buyed = true;
-        var data = DecorationData();
-        data.Completed = () => completed = true;
-        data.Prepare(null);
-        data.Execute();
         var mover = UnityEngine.Object.FindObjectOfType<DecorationPhase>().GetComponentInChildren<DecoratorMover>(true);
         Engine.StepUntil(() => mover.enabled, 120);
         Decorator shaker = mover.CurrentDecorator;
@@ -34,8 +27,7 @@ public static partial class Jobs
         DecorationRelease(new Vector3(1f, 0f, 0f));
         Engine.StepUntil(() => shaker.transform.parent == shaker.RotationTarget, 120);
         Console.WriteLine($"let go: back in its slot at {shaker.transform.position}");
-        Engine.StepUntil(() => completed, 600);
-        Console.WriteLine(completed ? "decoration phase completed" : "decoration phase did not complete");
+        bool completed = CycleMovesOn(data);
         return completed && shaker.transform.position == slot;
     }
 

@@ -5,27 +5,21 @@ using UnityEngine.EventSystems;
 public static partial class Jobs
 {
     /// <summary>
-    /// Grating, as the level runs its step: a food goes from the box onto the grater, the finger
+    /// Grating, as the level cycle runs it: a food goes from the box onto the grater, the finger
     /// rubs it to and fro until it is worn away, the pieces drop and the phase completes.
     /// </summary>
     public static bool Rubbing()
     {
-        Player.Boot().Fill(1f);
-        Player.RunUntilMain();
-        bool completed = false;
-        var data = RubbingParts.Data();
-        data.Completed = () => completed = true;
-        data.Prepare(null);
-        data.Execute();
+        var data = StartLevelWith<RubbingPhaseData>();
         var grater = UnityEngine.Object.FindObjectOfType<Grater>();
         Console.WriteLine($"{grater.CurrentFood.name} taken from the box onto the grater");
         int strokes = RubbingDrag(grater.CurrentFood, 10);
-        var phase = UnityEngine.Object.FindObjectOfType<RubbingPhase>();
+        var order = UnityEngine.Object.FindObjectOfType<RubbingOrder>();
         Console.WriteLine($"rubbed away in {strokes} strokes: {grater.CurrentFood.PieceCount} pieces grated");
-        Engine.StepUntil(() => completed, 600);
-        int result = phase.GetComponent<RubbingOrder>().GetResult();
-        Console.WriteLine($"pieces dropped (RubbingOrder): {result}; {(completed ? "rubbing phase completed" : "rubbing phase did not complete")}");
-        return completed && result > 0 && result == grater.CurrentFood.PieceCount;
+        bool completed = CycleMovesOn(data);
+        int result = order.GetResult();
+        Console.WriteLine($"pieces dropped (RubbingOrder): {result}");
+        return completed && result > 0 && result == grater.CurrentFood.PieceCount && FinishLevel();
     }
 
     /// <summary>Rubs the food to and fro on the grater, a stroke at a time, until it is cut or the strokes run out; returns the strokes made.</summary>

@@ -18,6 +18,8 @@ public static partial class MainSceneBuilder
             Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), Jobs.DecorationData()),
             Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData()),
             Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData()),
+            Level("Spiced roll", SprinklingParts.Data()),
+            Level("Decorated roll", Jobs.DecorationData()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
         };
         new GameObject("GameResources").AddComponent<GameResources>().levels = levels;

@@ -47,7 +47,7 @@ public class LevelData : SerializedScriptableObject
     [SerializeField] private List<ComplexSurface.IngredientTypes> badIngredients = new List<ComplexSurface.IngredientTypes>();
     [SerializeField] private PersonsQueue leaders;
     [SerializeField] private WidgetCollectIngredient ingredientsDisplay;
-    [SerializeField] private DishItem itemObjectSelectedData;
+    [SerializeField] private DishItem itemObjectSelectedData = new DishItem();
 
     /// <summary>
     /// The level's own scene prefab, used by a phase that has none set.

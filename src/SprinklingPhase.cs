@@ -48,6 +48,14 @@ public class SprinklingPhase : MonoBehaviour
     }
 
     /// <summary>
+    /// With the phase gone, nothing waits on its completion any more.
+    /// </summary>
+    private void OnDestroy()
+    {
+        OnComplete = null;
+    }
+
+    /// <summary>
     /// Once every spice is back in its place, the phase is done.
     /// </summary>
     private void Update()

@@ -28,7 +28,7 @@ public class SprinklingTests : System.IDisposable
         bool completed = false;
         var data = SprinklingParts.Data();
         data.Completed = () => completed = true;
-        data.Prepare(Jobs.SprinklingLevel());
+        data.Prepare(ScriptableObject.CreateInstance<LevelData>());
         data.Execute();
         Engine.Step();
         var places = Object.FindObjectsOfType<SlicedSpicesPlace>();

@@ -1,0 +1,19 @@
+using Xunit;
+
+/// <summary>Each phase's job, run by the level cycle as the player plays it.</summary>
+public class PhaseJobsTests : System.IDisposable
+{
+    public void Dispose() => GameStateManager.State = GameState.None;
+
+    [Fact]
+    public void NigiriJobStopsTheRiceOnThePlateAndServesItsNigiri() => Assert.True(Jobs.Nigiri());
+
+    [Fact]
+    public void RubbingJobGratesTheFoodAwayAndCountsItsPieces() => Assert.True(Jobs.Rubbing());
+
+    [Fact]
+    public void SprinklingJobSprinklesEachRollAndPutsTheSpicesBack() => Assert.True(Jobs.Sprinkling());
+
+    [Fact]
+    public void DecorationJobDragsAShakerOverTheDishAndBack() => Assert.True(Jobs.Decoration());
+}
