@@ -26,6 +26,6 @@ public static partial class Jobs
         var piece = GameObject.Find("Nigiris").transform.Cast<Transform>().FirstOrDefault();
         Engine.Step(60);
         Console.WriteLine($"served: {piece?.name} grown to {piece?.localScale}");
-        return nigiriDone && servingDone && result == 50 && piece != null && FinishLevel();
+        return nigiriDone && servingDone && result == 50 && piece != null && FinishLevel() && UnityEngine.Object.FindObjectOfType<NigiriPhase>() == null;
     }
 }

@@ -10,8 +10,16 @@ public class NigiriPhaseData : GamePhase
     
     public ExtruderShapeData ShapeData => _shapeData;
     
+    /// <summary>
+    /// The world and its level go with the level.
+    /// </summary>
     public override void Clear()
     {
+        if (nigiriPhase != null)
+        {
+            Destroy(nigiriPhase.level.gameObject);
+            Destroy(nigiriPhase.gameObject);
+        }
     }
 
     /// <summary>

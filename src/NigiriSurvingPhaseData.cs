@@ -11,6 +11,10 @@ public class NigiriSurvingPhaseData : GamePhase
     
     public override void Clear()
     {
+        if (nigiriSliceSurvingPhase is not null)
+        {
+            Destroy(nigiriSliceSurvingPhase.gameObject);
+        }
     }
 
     public override void Execute()
