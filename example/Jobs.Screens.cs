@@ -47,7 +47,35 @@ public static partial class Jobs
         ui.GoToScreen(TypeScreen.BONUS_GAME_HUD);
         Expect("GoToScreen(BONUS_GAME_HUD)", "ScreenBonusGameplay");
         Tap(UnityEngine.Object.FindObjectOfType<ScreenBonusGameplay>(), "homeButton");
-        Expect("bonus: home");
+        Expect("bonus: home", "ScreenStartGame");
+        var start = UnityEngine.Object.FindObjectOfType<ScreenStartGame>();
+        Engine.Step(90);
+        int lit = Inspector.Get<RectTransform[]>(start, "points").Count(p => p.gameObject.activeSelf);
+        Console.WriteLine($"start: level {PlayerData.Instance.level.Value}, {lit} map point(s) lit");
+        ok &= lit == PlayerData.Instance.level + 1;
+        Pointer.Click(start.transform.Find("Play").gameObject);
+        Expect("start: play");
+
+        ui.GoToScreen(TypeScreen.WIN_GAME);
+        Expect("GoToScreen(WIN_GAME)", "ScreenWinGame");
+        var win = UnityEngine.Object.FindObjectOfType<ScreenWinGame>();
+        int money = GameController.GetMoney();
+        Engine.StepUntil(() => GameController.GetMoney() != money, 600);
+        Engine.Step(90);
+        Console.WriteLine($"win: reward {Inspector.Get<TMPro.TextMeshProUGUI>(win, "rewardText").text} paid, money {money} -> {GameController.GetMoney()}");
+        ok &= GameController.GetMoney() == money + win.reward + PlayerData.Instance.level * 25;
+        Tap(win, "nextButton");
+        Expect("win: next");
+
+        ui.GoToScreen(TypeScreen.GAME_PROGRESS);
+        Expect("GoToScreen(GAME_PROGRESS)", "ScreenProgress");
+        var progress = UnityEngine.Object.FindObjectOfType<ScreenProgress>();
+        int level = PlayerData.Instance.level;
+        progress.StartLoading(1f);
+        ok &= Engine.StepUntil(() => PlayerData.Instance.level != level, 600);
+        Console.WriteLine($"progress: bar {Inspector.Get<UnityEngine.UI.Slider>(progress, "slider").value:0.##}, level {level} -> {PlayerData.Instance.level.Value}");
+        Tap(progress, "nextButton");
+        Expect("progress: next (rewarded ad)", "ScreenStartGame");
 
         ui.GoToScreen(TypeScreen.GAME_HUD);
         Expect("GoToScreen(GAME_HUD)", "ScreenGameplay");
@@ -58,7 +86,7 @@ public static partial class Jobs
         return ok && home == Player.BootScene && back;
     }
 
-    /// <summary>The screens of UIScreens whose objects are shown.</summary>
+    /// <summary>The screens of UIScreens whose objects are shown (and not faded out).</summary>
     public static string[] ShownScreens(UIScreens ui)
-        => ui.GetElements().Cast<MonoBehaviour>().Where(m => m.gameObject.activeSelf).Select(m => m.gameObject.name).ToArray();
+        => ui.GetElements().Cast<MonoBehaviour>().Where(m => m.gameObject.activeSelf && (m.GetComponent<CanvasGroup>()?.alpha ?? 1f) > 0f).Select(m => m.gameObject.name).ToArray();
 }

@@ -40,9 +40,50 @@ public static partial class MainSceneBuilder
         var pour = Ui("ScreenPour", canvas).AddComponent<ScreenPour>();
         var cleaning = Ui("ScreenFishCleaning", canvas).AddComponent<ScreenFishCleaning>();
 
+        var start = Ui("ScreenStartGame", canvas).AddComponent<ScreenStartGame>();
+        var points = new RectTransform[10];
+        for (int i = 0; i < points.Length; i++)
+            (points[i] = (RectTransform)Ui("Point" + i, start.gameObject).transform).gameObject.SetActive(false);
+        Inspector.Set(start, "points", points);
+        Ui("Play", start.gameObject, typeof(Image), typeof(Button)).GetComponent<Button>().onClick.AddListener(start.CloseScreen);
+
+        var win = Ui("ScreenWinGame", canvas).AddComponent<ScreenWinGame>();
+        foreach (string field in new[] { "resultItems", "starFlyCoins", "stars", "coins", "starCoin" })
+        {
+            var items = Ui(field, win.gameObject);
+            var list = new List<Image>();
+            for (int i = 0; i < 3; i++)
+                list.Add(Ui(field + i, items, typeof(Image)).GetComponent<Image>());
+            Inspector.Set(win, field, field == "resultItems" ? (object)list.ConvertAll(x => x.gameObject) : list);
+        }
+        Inspector.Set(win, "resultEffect", Ui("ResultEffect", win.gameObject).AddComponent<Coffee.UIExtensions.UIParticle>());
+        Inspector.Set(win, "rewardText", Ui("Reward", win.gameObject, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+        Inspector.Set(win, "hasProgressBar", true);
+        win.reward = 100;
+        var winNext = Ui("Next", win.gameObject, typeof(Image), typeof(Button)).GetComponent<Button>();
+        winNext.onClick.AddListener(win.CloseScreen);
+        Inspector.Set(win, "nextButton", winNext);
+
+        var progress = Ui("ScreenProgress", canvas, typeof(CanvasGroup)).AddComponent<ScreenProgress>();
+        progress.GetComponent<CanvasGroup>().alpha = 0f;
+        foreach (string field in new[] { "nextButton", "loseItButton" })
+            Inspector.Set(progress, field, Ui(field, progress.gameObject, typeof(Image), typeof(Button)).GetComponent<Button>());
+        Inspector.Set(progress, "_nextButtonImage", Inspector.Get<Button>(progress, "nextButton").GetComponent<Image>());
+        foreach (string field in new[] { "_defaultNextButtonTitle", "_rewardNextButtonTitle" })
+            Inspector.Set(progress, field, Ui(field, progress.gameObject, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+        Inspector.Set(progress, "slider", Ui("Slider", progress.gameObject, typeof(Slider)).GetComponent<Slider>());
+        Inspector.Set(progress, "imagePipe", Ui("Pipe", progress.gameObject, typeof(Image)).GetComponent<Image>());
+
+        new GameObject("GameController").AddComponent<GameController>();
+        var manager = Object.FindObjectOfType<GameManager>();
+        Inspector.Set(manager, "sounds", new[] { new AudioClip { name = "CoinFirstLoad" } });
+        Inspector.Set(manager, "particles", new List<ParticleSystem> { Effect("Star"), Effect("RunSpeed") });
+
         screens.compositions = new List<UIScreens.CompositionScreen>
         {
-            Composition(TypeScreen.START_GAME),
+            Composition(TypeScreen.START_GAME, start),
+            Composition(TypeScreen.WIN_GAME, win),
+            Composition(TypeScreen.GAME_PROGRESS, progress),
             Composition(TypeScreen.GAME_HUD, gameplay),
             Composition(TypeScreen.PAUSE_HUD, black),
             Composition(TypeScreen.BONUS_GAME_HUD, bonus),
@@ -51,7 +92,7 @@ public static partial class MainSceneBuilder
             Composition(TypeScreen.POUR_HUD, pour),
             Composition(TypeScreen.FISH_CLEANING, cleaning),
         };
-        foreach (MonoBehaviour screen in new MonoBehaviour[] { gameplay, bonus, fail, inventory, pour, cleaning })
+        foreach (MonoBehaviour screen in new MonoBehaviour[] { gameplay, bonus, fail, inventory, pour, cleaning, start, win })
             screen.gameObject.SetActive(false);
     }
 
@@ -62,6 +103,9 @@ public static partial class MainSceneBuilder
         foreach (var type in components) go.AddComponent(type);
         return go;
     }
+
+    private static ParticleSystem Effect(string name)
+        => Engine.BuildAsset(() => new GameObject(name).AddComponent<ParticleSystem>());
 
     private static CustomButton NewButton(GameObject parent, string name)
     {

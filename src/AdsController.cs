@@ -26,6 +26,21 @@ public class AdsController : Singleton<AdsController>
 		};
 	}
 
+	/// <summary>
+	/// Told whether the ad that ShowReward or ShowLevelEndRewarded shows was watched to the end.
+	/// </summary>
+	public Action<bool> RewardedCallback { get; set; }
+
+	public void ShowReward(string placement)
+	{
+		ShowRewardVideo(placement, "", RewardedCallback);
+	}
+
+	public void ShowLevelEndRewarded(string placement)
+	{
+		ShowReward(placement);
+	}
+
 	public void ShowRewarded()
 	{
 		ShowRewardVideo("rewarded", "", null);

@@ -1,5 +1,6 @@
 /// <summary>
-/// The game's flow; the money it pays out is kept in the one store, PlayerData.money.
+/// The game's flow; the money it pays out is kept in the one store, PlayerData.money, and the level
+/// in PlayerData.level, the one the level cycle reads.
 /// </summary>
 public class GameController : Singleton<GameController>
 {
@@ -11,5 +12,24 @@ public class GameController : Singleton<GameController>
 	public static void PlayMoney(int money)
 	{
 		PlayerData.Instance.money.Value += money;
+	}
+
+	public void IncreaseLevel()
+	{
+		PlayerData.Instance.level.Value++;
+	}
+
+	/// <summary>
+	/// The win's effects, the game manager's particles "Star" and "RunSpeed", played where the
+	/// controller stands.
+	/// </summary>
+	public void CreateStar()
+	{
+		GameManager.Instance.Particle("Star", false, transform.position);
+	}
+
+	public void CreateRunSpeed()
+	{
+		GameManager.Instance.Particle("RunSpeed", false, transform.position);
 	}
 }

@@ -135,6 +135,8 @@ public class PlayerData : SerializedMonoBehaviour
 
 	public PlayerPrefsData<PlayerData.Settings> settings;
 
+	public PlayerPrefsData<BattlePass> battlePass;
+
 	[Serializable]
 	public class Item
 	{

@@ -29,6 +29,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
     private IEnumerator HideCoroutine()
     {
         yield return new WaitForSeconds(0.1f);
+        canvasGroup.alpha = 1;
     }
 
     public void Show(bool immediately)
@@ -40,8 +41,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         }
         else
         {
-            // The animated path runs a 0.1 s wait that never restores the alpha, so the screen
-            // becomes visible only through an immediate show.
+            // The animated path shows the screen after a 0.1 s wait.
             StartCoroutine(HideCoroutine());
         }
         UpdateNextButtonDisplay();
@@ -85,6 +85,8 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
     private void Awake()
     {
         canvasGroup = GetComponent<CanvasGroup>();
+        nextButton.onClick.AddListener(OnNextButtonClick);
+        loseItButton.onClick.AddListener(OnLoseItButtonClick);
 
     }
     void OnNextButtonClick()
@@ -92,7 +94,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         // Blocks repeat taps while the rewarded ad runs. GoToNextLevel is called with the ad
         // result whether or not a reward was given.
         NextButton.interactable = false;
-        var ger = GameManager.Instance.MainManager.AdsManager;
+        var ger = AdsController.Instance;
         ger.RewardedCallback = (bool isRewarded) => GoToNextLevel(isRewarded);
         ger.ShowLevelEndRewarded("level_victory_button");
     }
@@ -102,31 +104,31 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         
         if (_isRewardButton)
         {
-            var adsManager = GameManager.Instance.MainManager.AdsManager;
+            var adsManager = AdsController.Instance;
             // In reward mode the ad result is ignored: a loss reopens revive, and any other state
             // returns to the menu.
             adsManager.RewardedCallback = (bool rewarded) =>
             {
-                if (GameManager.Instance.CurrentLevel.CurrentLevelState == GameState.Lose)
+                if (GameStateManager.State == GameState.Lose)
                 {
-                    (GameManager.Instance.CurrentLevel.UIManager as GameUIManager).ShowRevive(true);
+                    UIScreens.Instance.GoToScreen(TypeScreen.FAIL_GAME, true);
                 }
                 else
                 {
-                    GameManager.Instance.SwitchToState(GameState.Menu);
+                    UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
                 }
             };
             adsManager.ShowReward("level_lose_button");
         }
         else
         {
-            if (GameManager.Instance.CurrentLevel.CurrentLevelState == GameState.Lose)
+            if (GameStateManager.State == GameState.Lose)
             {
-                (GameManager.Instance.CurrentLevel.UIManager as GameUIManager).ShowRevive(true);
+                UIScreens.Instance.GoToScreen(TypeScreen.FAIL_GAME, true);
             }
             else
             {
-                GameManager.Instance.SwitchToState(GameState.Menu);
+                UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
             }
         }
        
@@ -135,28 +137,26 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
 
     private void HandleOpenMechanic(bool isRewarded)
     {
-        GameManager.Instance.CurrentLevel.UIManager.ShowScreen(ScreenType.Pour);
+        UIScreens.Instance.GoToScreen(TypeScreen.POUR_HUD);
     }
 
     private void GoToNextLevel(bool isAdsDone)
     {
-        var state = GameManager.Instance.CurrentLevel.CurrentLevelState;
+        var state = GameStateManager.State;
 
-        var gameUIManager = GameManager.Instance.CurrentLevel.UIManager as GameUIManager;
         switch (state)
         {
             // While the level is still running, nothing happens.
             case GameState.Level:
                 return;
             case GameState.Lose:
-                // Order matters: the end-level state changes first, then the Progress screen is
-                // shown, and the revive prompt opens last, on top.
-                gameUIManager.OnEndLevelScreenStateChange();
-                gameUIManager.ShowScreen(ScreenType.Progress);
-                gameUIManager.ShowRevive();
+                // Order matters: the Progress screen is shown first, and the revive prompt opens
+                // last, on top.
+                UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS);
+                UIScreens.Instance.GoToScreen(TypeScreen.FAIL_GAME);
                 break;
             default:
-                GameManager.Instance.SwitchToState(GameState.Menu);
+                UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
                 break;
         }
     }

@@ -4,6 +4,8 @@ using VelneRen;
 
 public partial class ScreenStartGame : MonoBehaviour, IScreenElement
 {
+    [SerializeField] private RectTransform[] points;
+
     public void CloseScreen()
     {
         StopAllCoroutines();
@@ -21,7 +23,7 @@ public partial class ScreenStartGame : MonoBehaviour, IScreenElement
 
         // Lights mapLevel + 1 markers 0.25 s apart; from index 10 on, marker 9 is lit again, so at
         // most 10 are ever lit.
-        for (int i = 0; i < GameController.Instance.user.mapLevel + 1; i++)
+        for (int i = 0; i < PlayerData.Instance.level + 1; i++)
         {
             if (i > 9)
             {
@@ -32,7 +34,7 @@ public partial class ScreenStartGame : MonoBehaviour, IScreenElement
                 points[i].gameObject.SetActive(true);
             }
 
-            SFXManager.Instance.Play("CoinFirstLoad");
+            GameManager.Instance.PlaySound("CoinFirstLoad");
             yield return Yielders.Get(.25f);
         }
     }

@@ -83,13 +83,14 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
         int rewardTmp = reward;
         if (hasProgressBar)
         {
-            rewardTmp += GameController.Instance.user.mapLevel * 25;
+            rewardTmp += PlayerData.Instance.level * 25;
         }
 
-        if (GameController.Instance.user.battlePass.State && GameController.Instance.user.battlePass.Level <= 20)
+        if (PlayerData.Instance.battlePass.Value.State && PlayerData.Instance.battlePass.Value.Level <= 20)
         {
             rewardTmp += 100;
-            GameController.Instance.user.battlePass.AddExperience(50);
+            PlayerData.Instance.battlePass.Value.AddExperience(50);
+            PlayerData.Instance.battlePass.Save();
         }
 
         int shownReward = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using DG.Tweening;
+using PvZ.Utils;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -81,16 +82,20 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
 
     private AwardPack awardPack;
 
+    private readonly SequencePool _sequencePool = new SequencePool();
+
     void Start()
     {
     }
 
     public void Hide(bool immediately)
     {
+        gameObject.SetActive(false);
     }
 
     public void Show(bool immediately)
     {
+        gameObject.SetActive(true);
     }
 
     private System.Collections.IEnumerator PrepareSnapshot()

@@ -3,8 +3,10 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class ScreensTests
+public class ScreensTests : System.IDisposable
 {
+    public void Dispose() => GameStateManager.State = GameState.None;
+
     [Fact]
     public void ScreensJobShowsOneScreenAtATimeAndTheButtonsLeadOn()
     {
@@ -28,5 +30,33 @@ public class ScreensTests
         Engine.Step(10);
         Assert.True(Pointer.Click(pause));
         Assert.Equal(TypeScreen.PAUSE_HUD, ui.CurrentScreen);
+    }
+
+    [Theory]
+    [InlineData(GameState.Level, TypeScreen.GAME_PROGRESS)]
+    [InlineData(GameState.Lose, TypeScreen.FAIL_GAME)]
+    [InlineData(GameState.Game, TypeScreen.START_GAME)]
+    public void ProgressNextWaitsWhileTheLevelRunsRevivesALossAndElseGoesToTheStart(GameState state, TypeScreen next)
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS, true);
+        GameStateManager.State = state;
+        Assert.True(Pointer.Click(Inspector.Get<Button>(Object.FindObjectOfType<ScreenProgress>(), "nextButton").gameObject));
+        Assert.Equal(next, UIScreens.Instance.CurrentScreen);
+    }
+
+    [Fact]
+    public void WinPaysTheMapBonusAndWhileThePassIsOnItsBonusAndExperience()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData data = PlayerData.Instance;
+        data.level.Value = 4;
+        data.battlePass.Value.State = true;
+        UIScreens.Instance.GoToScreen(TypeScreen.WIN_GAME);
+        Engine.Step(400);
+        Assert.Equal(100 + 4 * 25 + 100, data.money.Value);
+        Assert.Contains("\"Experience\":50", PlayerPrefs.GetString(nameof(PlayerData.battlePass)));
     }
 }
