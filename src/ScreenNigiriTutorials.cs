@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Hold-then-swipe tutorial; the FirstMap preference decides whether the hold hint shows.
+/// Hold-then-swipe tutorial; the saved nigiri-hold tutorial flag decides whether the hold hint shows.
 /// </summary>
 public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 {
@@ -51,7 +51,7 @@ public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 	{
 		// On the first map only the hold hint objects are shown; later maps give a light haptic
 		// and go straight to the swipe hint.
-		if (PlayerPrefsManager.FirstMap)
+		if (!PlayerData.Instance.tutorials.Value.isShowedNigiriHold)
 		{
 			if (immediately)
 			{
@@ -70,14 +70,14 @@ public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 		}
 		else
 		{
-			// Taptic impact is used on iOS; elsewhere a 40ms vibration is tried.
+			// Taptic impact is used on iOS; elsewhere the haptics manager's quick vibration.
 			if (MMVibrationManager.IOSSupportsTaptic())
 			{
 				MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.LightImpact);
 			}
 			else
 			{
-				MyVibrations.TryVibrate(40L);
+				VibrationInitiator.Instance.QuickVibrate();
 			}
 			HideHoldToPlayTutorial();
 		}
@@ -97,7 +97,8 @@ public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 			// The finger starts at (-120,120) and moves by +(120,120) relative, ending at (0,240).
 			_holdFinger.anchoredPosition = new Vector2(-120f, 120f);
 			// Cleared right away, so the hold hint is shown only on the first map.
-			PlayerPrefsManager.FirstMap = false;
+			PlayerData.Instance.tutorials.Value.isShowedNigiriHold = true;
+			PlayerData.Instance.tutorials.Save();
 			base.gameObject.SetActive(true);
 			// All Inserts are at time 0, so the fade-out and the hide callback start together with
 			// the fade-in.
