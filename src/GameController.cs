@@ -1,6 +1,6 @@
 /// <summary>
-/// The game's flow; the money it pays out is kept in the one store, PlayerData.money, and the level
-/// in PlayerData.level, the one the level cycle reads.
+/// The game's flow; the money it pays out is kept in the one store, PlayerData.money, the level in
+/// PlayerData.level.
 /// </summary>
 public class GameController : Singleton<GameController>
 {
@@ -14,6 +14,9 @@ public class GameController : Singleton<GameController>
 		PlayerData.Instance.money.Value += money;
 	}
 
+	/// <summary>
+	/// The player moves on to the next level, in the one store of the level, PlayerData.level.
+	/// </summary>
 	public void IncreaseLevel()
 	{
 		PlayerData.Instance.level.Value++;
