@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The screens' canvas: UIScreens with one composition per screen, the screens hidden until shown.</summary>
+/// <summary>The screens' canvas: UIScreens with one composition per screen, the screens hidden until shown; the game controller, and the sound and effects the screens ask the game manager for.</summary>
 public static partial class MainSceneBuilder
 {
     private static void PartScreens()
@@ -76,8 +76,11 @@ public static partial class MainSceneBuilder
 
         new GameObject("GameController").AddComponent<GameController>();
         var manager = Object.FindObjectOfType<GameManager>();
-        Inspector.Set(manager, "sounds", new[] { new AudioClip { name = "CoinFirstLoad" } });
-        Inspector.Set(manager, "particles", new List<ParticleSystem> { Effect("Star"), Effect("RunSpeed") });
+        var sounds = new List<AudioClip>(Inspector.Get<AudioClip[]>(manager, "sounds") ?? new AudioClip[0]) { new AudioClip { name = "CoinFirstLoad" } };
+        Inspector.Set(manager, "sounds", sounds.ToArray());
+        var particles = Inspector.Get<List<ParticleSystem>>(manager, "particles") ?? new List<ParticleSystem>();
+        particles.AddRange(new[] { Effect("Star"), Effect("RunSpeed") });
+        Inspector.Set(manager, "particles", particles);
 
         screens.compositions = new List<UIScreens.CompositionScreen>
         {
