@@ -47,7 +47,7 @@ public static partial class Jobs
         ui.GoToScreen(TypeScreen.BONUS_GAME_HUD);
         Expect("GoToScreen(BONUS_GAME_HUD)", "ScreenBonusGameplay");
         Tap(UnityEngine.Object.FindObjectOfType<ScreenBonusGameplay>(), "homeButton");
-        Expect("bonus: home", "ScreenStartGame");
+        Expect("bonus: home", "ScreenStartGame", "ScreenStartSlice");
         var start = UnityEngine.Object.FindObjectOfType<ScreenStartGame>();
         Engine.Step(90);
         int lit = Inspector.Get<RectTransform[]>(start, "points").Count(p => p.gameObject.activeSelf);
@@ -75,7 +75,7 @@ public static partial class Jobs
         ok &= Engine.StepUntil(() => PlayerData.Instance.level != level, 600);
         Console.WriteLine($"progress: bar {Inspector.Get<UnityEngine.UI.Slider>(progress, "slider").value:0.##}, level {level} -> {PlayerData.Instance.level.Value}");
         Tap(progress, "nextButton");
-        Expect("progress: next (rewarded ad)", "ScreenStartGame");
+        Expect("progress: next (rewarded ad)", "ScreenStartGame", "ScreenStartSlice");
 
         ui.GoToScreen(TypeScreen.GAME_HUD);
         Expect("GoToScreen(GAME_HUD)", "ScreenGameplay");

@@ -3,18 +3,23 @@ using Phases.Rolling;
 using UnityEngine;
 
 /// <summary>
-/// The game's manager in the scene: its cameras, the last rolled dish, and the named sounds and
-/// particles it plays.
+/// The game's manager in the scene: its cameras, the current view, the last rolled dish, and the
+/// named sounds and particles it plays.
 /// </summary>
 public class GameManager : Singleton<GameManager>
 {
     [SerializeField] private AudioClip[] sounds;
     [SerializeField] private List<ParticleSystem> particles;
+    [SerializeField] private SoundParameterization systemSfx;
 
     public Camera customerControllerVisionCamera;
     public Camera cameraGameplay;
 
     public RollingLevelObject LastRollingDish { get; set; }
+
+    public SoundParameterization SystemSfx => systemSfx;
+
+    public ViewManager ViewManager { get; } = new ViewManager();
 
     public void PlaySound(string soundName)
     {
