@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Console.Sounds;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
