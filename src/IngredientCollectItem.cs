@@ -2,22 +2,22 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One ingredient's bar in the collect widget: its icon, its slider with the good and bad fill, and
-/// the blast it plays when a bad one is rolled.
+/// One ingredient's bar in the order widget: its icon, its fill and the burst when it is hit.
 /// </summary>
 public class IngredientCollectItem : MonoBehaviour
 {
     [SerializeField] private Image ingredientImage;
     [SerializeField] private Slider slider;
+    [SerializeField] private CanvasGroup canvasGroup;
     [SerializeField] private ParticleSystem blastParticle;
     [SerializeField] private Sprite goodFillSprite;
     [SerializeField] private Sprite badFillSprite;
-    [SerializeField] private float localAppearTime = 0.25f;
+    [SerializeField] private float localAppearTime = 0.3f;
     [SerializeField] private float localFillTime = 1f;
 
     public Slider Slider => slider;
     public Transform SliderTransform => slider.transform;
-    public CanvasGroup CanvasGroup => GetComponent<CanvasGroup>();
+    public CanvasGroup CanvasGroup => canvasGroup;
     public ParticleSystem BlastParticle => blastParticle;
     public Sprite GoodFillSprite => goodFillSprite;
     public Sprite BadFillSprite => badFillSprite;
@@ -29,8 +29,8 @@ public class IngredientCollectItem : MonoBehaviour
         ingredientImage.sprite = sprite;
     }
 
-    public void SetEnabled(bool isEnabled)
+    public void SetEnabled(bool enabled)
     {
-        gameObject.SetActive(isEnabled);
+        gameObject.SetActive(enabled);
     }
 }
