@@ -5,6 +5,7 @@ public class KettlePhaseData : GamePhase
 {
     [SerializeField] private GameObject kettlePrefab;
     [SerializeField] private SoupSubstanceData soupSubstanceData;
+    [SerializeField] private PhaseProgressBar phaseProgressBarPrefab;
     private GameObject phaseInstance;
     private KettlePhase soupPhase;
     private Vector3 position;
@@ -28,21 +29,21 @@ public class KettlePhaseData : GamePhase
     {
         // Only when the first cooking phase is slicing is the camera position saved; otherwise
         // Clear restores to the default zero vector.
-        if (levelData.CookingPhases.Count > 0 && (levelData.CookingPhases[0] is SliceFoodPhaseData))
+        if (levelData.CookingPhases.Count > 0 && (levelData.CookingPhases[0] is FishSlicePhaseData))
         {
             position = Camera.main.transform.position;
             phaseInstance = new GameObject(nameof(KettlePhase));
             // Kept inactive until Execute so the phase does not run early.
             phaseInstance.SetActive(false);
             soupPhase = phaseInstance.AddComponent<KettlePhase>();
-            soupPhase.SetKettle(kettlePrefab, soupSubstanceData);
+            soupPhase.SetKettle(kettlePrefab, soupSubstanceData, phaseProgressBarPrefab);
         }
         else
         {
             phaseInstance = new GameObject(nameof(KettlePhase));
             phaseInstance.SetActive(false);
             soupPhase = phaseInstance.AddComponent<KettlePhase>();
-            soupPhase.SetKettle(kettlePrefab, soupSubstanceData);
+            soupPhase.SetKettle(kettlePrefab, soupSubstanceData, phaseProgressBarPrefab);
         }
 
     }
