@@ -82,7 +82,7 @@ public class LevelCommand : Command
         /// </summary>
         private void LoadLevel(int direction)
         {
-            PlayerPrefs.SetInt("currentLevel", Mathf.Max(0, LevelsController.Instance.GetCurrentLevelNumber() + direction));
+            PlayerData.Instance.level.Value = Mathf.Max(0, LevelsController.Instance.GetCurrentLevelNumber() + direction);
             UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         }
 
