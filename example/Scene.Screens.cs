@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The screens' canvas: UIScreens with one composition per screen, the screens hidden until shown; the game controller, and the sound and effects the screens ask the game manager for.</summary>
+/// <summary>The screens' canvas: UIScreens with one composition per screen, the screens hidden until shown; the sound and effects the screens ask the game manager for.</summary>
 public static partial class MainSceneBuilder
 {
     private static void PartScreens()
@@ -74,7 +74,6 @@ public static partial class MainSceneBuilder
         Inspector.Set(progress, "slider", Ui("Slider", progress.gameObject, typeof(Slider)).GetComponent<Slider>());
         Inspector.Set(progress, "imagePipe", Ui("Pipe", progress.gameObject, typeof(Image)).GetComponent<Image>());
 
-        new GameObject("GameController").AddComponent<GameController>();
         var manager = Object.FindObjectOfType<GameManager>();
         var sounds = new List<AudioClip>(Inspector.Get<AudioClip[]>(manager, "sounds") ?? new AudioClip[0]) { new AudioClip { name = "CoinFirstLoad" } };
         Inspector.Set(manager, "sounds", sounds.ToArray());
