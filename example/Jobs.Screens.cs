@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static partial class Jobs
 {
@@ -76,6 +77,17 @@ public static partial class Jobs
         Console.WriteLine($"progress: bar {Inspector.Get<UnityEngine.UI.Slider>(progress, "slider").value:0.##}, level {level} -> {PlayerData.Instance.level.Value}");
         Tap(progress, "nextButton");
         Expect("progress: next (rewarded ad)", "ScreenStartGame", "ScreenStartSlice");
+
+        ui.GoToScreen(TypeScreen.ORDER_RESULT);
+        Expect("GoToScreen(ORDER_RESULT)", "WidgetCustomerRating");
+        var rating = UnityEngine.Object.FindObjectOfType<WidgetCustomerRating>();
+        rating.ShowEmoji(Person.EmotionType.happy);
+        Engine.Step(30);
+        int emojis = rating.GetComponentsInChildren<RawImage>().Length;
+        LevelData played = GameManager.Instance.CurrentLevelData;
+        bool ordered = PlayerPrefs.GetInt($"{played.name}_{played.currentLevel}_isOrdered") == 1;
+        Console.WriteLine($"rating: happy, {emojis} emojis fly; \"{played.name}\" marked ordered: {ordered}");
+        ok &= emojis > 0 && ordered;
 
         ui.GoToScreen(TypeScreen.GAME_HUD);
         Expect("GoToScreen(GAME_HUD)", "ScreenGameplay");

@@ -74,6 +74,18 @@ public static partial class MainSceneBuilder
         Inspector.Set(progress, "slider", Ui("Slider", progress.gameObject, typeof(Slider)).GetComponent<Slider>());
         Inspector.Set(progress, "imagePipe", Ui("Pipe", progress.gameObject, typeof(Image)).GetComponent<Image>());
 
+        var rating = Ui("WidgetCustomerRating", canvas, typeof(CanvasGroup), typeof(GraphicRaycaster), typeof(UIHideComponent)).AddComponent<WidgetCustomerRating>();
+        rating.GetComponent<CanvasGroup>().alpha = 0f;
+        var spawn = (RectTransform)Ui("EmojiSpawn", rating.gameObject).transform;
+        spawn.sizeDelta = new Vector2(600f, 1200f);
+        Inspector.Set(rating, "emojiSpawnPosition", spawn);
+        Inspector.Set(rating, "emojiIconPrefab", (RectTransform)Engine.BuildAsset(() => Ui("Emoji", null, typeof(RawImage))).transform);
+        foreach (string field in new[] { "goodEmoji", "notBadEmoji", "badEmoji" })
+            Inspector.Set(rating, field, new Texture[] { new Texture2D(64, 64, TextureFormat.RGBA32, false) { name = field } });
+        Inspector.Set(rating, "likeParticles", new[] { Ui("Likes", rating.gameObject, typeof(ParticleSystem)).GetComponent<ParticleSystem>() });
+        new GameObject("Crab").AddComponent<CrabController>();
+        new GameObject("Curtains").AddComponent<CurtainManager>();
+
         var manager = Object.FindObjectOfType<GameManager>();
         var sounds = new List<AudioClip>(Inspector.Get<AudioClip[]>(manager, "sounds") ?? new AudioClip[0]) { new AudioClip { name = "CoinFirstLoad" } };
         Inspector.Set(manager, "sounds", sounds.ToArray());
@@ -86,6 +98,7 @@ public static partial class MainSceneBuilder
             Composition(TypeScreen.START_GAME, start),
             Composition(TypeScreen.WIN_GAME, win),
             Composition(TypeScreen.GAME_PROGRESS, progress),
+            Composition(TypeScreen.ORDER_RESULT, rating),
             Composition(TypeScreen.GAME_HUD, gameplay),
             Composition(TypeScreen.PAUSE_HUD, black),
             Composition(TypeScreen.BONUS_GAME_HUD, bonus),

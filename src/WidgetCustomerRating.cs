@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Console.Sounds;
 using DG.Tweening;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
@@ -51,9 +50,9 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
         _isTutorial = type == Person.EmotionType.dislike ||
                       type == Person.EmotionType.lowRating;
 
-        var level = LevelsContainer.CurrentLevel;
+        var level = GameManager.Instance.CurrentLevelData;
         // Marks the current level as ordered in PlayerPrefs, keyed by its name and order.
-        PlayerPrefs.SetInt($"{level.name}_{level.order}_isOrdered", 1);
+        PlayerPrefs.SetInt($"{level.name}_{level.currentLevel}_isOrdered", 1);
 
         bool isAddShineReward = type == Person.EmotionType.happy ||
                                 type == Person.EmotionType.lowRating ||
@@ -182,7 +181,7 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
         emoji.DOAnchorPos3D(new Vector3(0, -190f, 0), durationMove).SetEase(Ease.OutCirc).OnUpdate(() =>
         {
             var position = emoji.anchoredPosition;
-            if (!CurtainController.Instance.gameObject.activeInHierarchy &&
+            if (!CurtainManager.Instance.gameObject.activeInHierarchy &&
                 !isBonusLevel)
             {
                 // While the curtain is hidden and outside bonus mode, an emoji near the centre
