@@ -9,13 +9,13 @@ public static partial class Jobs
     public static bool RemoteConfig()
     {
         // The replacement server runs unless the caller already points the config host elsewhere.
-        bool serve = Environment.GetEnvironmentVariable(UnityWebRequest.HostsVariable) == null;
+        bool serve = System.Environment.GetEnvironmentVariable(UnityWebRequest.HostsVariable) == null;
         using (ConfigServer server = serve ? ConfigServer.Start() : null)
         {
-            if (serve) Environment.SetEnvironmentVariable(UnityWebRequest.HostsVariable, "config.example=" + server.Url);
+            if (serve) System.Environment.SetEnvironmentVariable(UnityWebRequest.HostsVariable, "config.example=" + server.Url);
             Player.Boot();
             Console.WriteLine($"bridge: {(NordeFenBridje.Instance != null ? "up" : "missing")}, internet: {InternetReachabilityService.InternetReachability}");
-            Console.WriteLine(RemoteConfigManager.initialized ? $"config from the server ({Environment.GetEnvironmentVariable(UnityWebRequest.HostsVariable)}):" : "config from the shipped file NordeFenRCFile/NordeFenRC:");
+            Console.WriteLine(RemoteConfigManager.initialized ? $"config from the server ({System.Environment.GetEnvironmentVariable(UnityWebRequest.HostsVariable)}):" : "config from the shipped file NordeFenRCFile/NordeFenRC:");
             Console.WriteLine(JsonConvert.SerializeObject(RemoteConfigManager.config, Formatting.Indented, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }));
             return RemoteConfigManager.config != null;
         }

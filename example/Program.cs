@@ -40,8 +40,8 @@ public static class Player
         Engine.Reset();
         // The config host can't be had here: unless a replacement server is set, it points at a
         // closed port on this machine, and the game falls back to its shipped config.
-        if (Environment.GetEnvironmentVariable(UnityEngine.Networking.UnityWebRequest.HostsVariable) == null)
-            Environment.SetEnvironmentVariable(UnityEngine.Networking.UnityWebRequest.HostsVariable, "config.example=http://127.0.0.1:1");
+        if (System.Environment.GetEnvironmentVariable(UnityEngine.Networking.UnityWebRequest.HostsVariable) == null)
+            System.Environment.SetEnvironmentVariable(UnityEngine.Networking.UnityWebRequest.HostsVariable, "config.example=http://127.0.0.1:1");
         SceneManager.RegisterScene(BootScene, BuildBoot);
         SceneManager.RegisterScene(MainScene, MainSceneBuilder.Build);
         Engine.Boot();

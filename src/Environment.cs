@@ -29,13 +29,13 @@ public class Environment : Singleton<Environment>
     /// </summary>
     public void Prepare()
     {
-        CreatePart(Vector3Int.zero, GameController.CurrentResource.EnvironmentData.GetWall());
-        CreatePart(new Vector3Int(0, -1, 0), GameController.CurrentResource.EnvironmentData.GetTable());
+        CreatePart(Vector3Int.zero, GameManager.Instance.CurrentLevelData.environmentData.GetWall());
+        CreatePart(new Vector3Int(0, -1, 0), GameManager.Instance.CurrentLevelData.environmentData.GetTable());
 
         for (var i = 0; i < 4; ++i)
         {
             CreatePart(new Vector3Int(0, 1 + i, 0),
-                GameController.CurrentResource.EnvironmentData.GetTable());
+                GameManager.Instance.CurrentLevelData.environmentData.GetTable());
         }
 
         UpdateColors();

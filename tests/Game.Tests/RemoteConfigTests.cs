@@ -7,13 +7,13 @@ public class RemoteConfigTests : IDisposable
 {
     private static void Boot(string host)
     {
-        Environment.SetEnvironmentVariable(UnityWebRequest.HostsVariable, "config.example=" + host);
+        System.Environment.SetEnvironmentVariable(UnityWebRequest.HostsVariable, "config.example=" + host);
         RemoteConfigManager.initialized = false;
         RemoteConfigManager.config = null;
         Player.Boot();
     }
 
-    public void Dispose() => Environment.SetEnvironmentVariable(UnityWebRequest.HostsVariable, null);
+    public void Dispose() => System.Environment.SetEnvironmentVariable(UnityWebRequest.HostsVariable, null);
 
     [Fact]
     public void LoadStartTakesTheConfigFromTheServer()

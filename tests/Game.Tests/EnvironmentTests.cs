@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+
+public class EnvironmentTests
+{
+    [Fact]
+    public void PrepareBuildsTheLevelsWallWithATableBelowAndFourAboveOnTheGrid()
+    {
+        Player.Boot();
+        Assert.True(Player.RunUntilMain());
+        GameObject Part(string name) => Engine.BuildAsset(() => { var go = new GameObject(name); go.AddComponent<EnvironmentObject>(); return go; });
+        var data = ScriptableObject.CreateInstance<EnvironmentData>();
+        data.regualrWall = new[] { Part("Wall") };
+        data.regularTable = new[] { Part("Table") };
+        GameManager.Instance.CurrentLevelData.environmentData = data;
+        Environment environment = null;
+        Engine.Build(() => { environment = new GameObject("Environment").AddComponent<Environment>(); Inspector.Set(environment, "gridScale", new Vector2(10f, 4f)); });
+        environment.Prepare();
+        Assert.Equal(6, environment.Parts.Count);
+        Assert.StartsWith("Wall", environment.FindPart(Vector3Int.zero).name);
+        Assert.StartsWith("Table", environment.FindPart(new Vector3Int(0, -1, 0)).name);
+        Assert.Equal(new Vector3(0f, 9f, 0f), environment.FindPart(new Vector3Int(0, 3, 0)).transform.position);
+    }
+}
