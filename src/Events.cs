@@ -6,4 +6,6 @@ using System;
 public static class Events
 {
 	public static Action OnCoinsCollectButtonClick = delegate { };
+
+	public static Action UpdateQueuePersonInIdle = delegate { };
 }

@@ -20,6 +20,7 @@ public class GameController : Singleton<GameController>
 	public void IncreaseLevel()
 	{
 		PlayerData.Instance.level.Value++;
+		Events.UpdateQueuePersonInIdle();
 	}
 
 	/// <summary>

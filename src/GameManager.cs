@@ -35,8 +35,9 @@ public class GameManager : Singleton<GameManager>
 
     public ViewManager ViewManager { get; } = new ViewManager();
 
-    public void PlaySound(string soundName)
+    public void PlaySound(string soundName, float pitch = 1f)
     {
+        GetComponent<AudioSource>().pitch = pitch;
         GetComponent<AudioSource>().PlayOneShot(System.Array.Find(sounds, x => x.name == soundName));
     }
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Console;
-using DG.Tweening;
-using MoreMountains.NiceVibrations;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -19,10 +16,9 @@ public class IdlePersonsQueue : MonoBehaviour
 
     private void Awake()
     {
-        Play.IdlePersonsQueue = this;
         // Subscribed in Awake so queue refresh events are handled even while this object is
         // disabled.
-        EventBus<UpdateQueuePersonInIdle>.Subscribe(e => UpdatePersonsInQueue());
+        Events.UpdateQueuePersonInIdle += UpdatePersonsInQueue;
     }
 
     private void OnEnable()
@@ -33,12 +29,12 @@ public class IdlePersonsQueue : MonoBehaviour
     public void UpdatePersonsInQueue()
 	{
         ClearPersonsQueue();
-        var levels = Play.MainGame.Levels;
+        var levels = GameResources.Instance.levels;
         for (int i = 0; i < _personsSpawnPositions.Length; i++)
 		{
             // Slot i shows the level i steps after the current one; if the current level is not in
             // the list, IndexOf returns -1 and slot 0 shows the first level.
-            var pos = levels.IndexOf(Play.MainGame.Level)+ i;
+            var pos = levels.IndexOf(GameManager.Instance.CurrentLevelData)+ i;
             // Past the end of the level list the remaining spawn points stay empty.
             if (pos >= levels.Count) break;
             AddPersonToQueueFromLevel(pos, _personsSpawnPositions[i]);
@@ -64,7 +60,7 @@ public class IdlePersonsQueue : MonoBehaviour
 
     private void AddPersonToQueueFromLevel(int levelNumber, Transform place)
     {
-        var level = Play.MainGame.Levels[levelNumber];
+        var level = GameResources.Instance.levels[levelNumber];
         var person = Instantiate(level.Person, place);
         personsInQueue.Add(person);
     }

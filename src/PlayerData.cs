@@ -137,6 +137,19 @@ public class PlayerData : SerializedMonoBehaviour
 	/// </summary>
 	public PlayerPrefsData<List<PlayerData.RoomItemState>> roadState;
 
+	/// <summary>
+	/// The days on the road map's last sheet; the day-end rolls a new one onto it.
+	/// </summary>
+	public int DaysPlayed => roadState.Value.FindAll(x => x.Text.Contains("Day") && x.Stage == Sheet).Count;
+
+	private int Sheet => roadState.Value.FindLast(x => x.Text.Contains("Sheet"))?.Stage ?? 1;
+
+	public void HandleOutOfDay()
+	{
+		roadState.Value.Add(new RoomItemState { Text = "Day", Stage = Sheet });
+		roadState.Save();
+	}
+
 	public PlayerPrefsData<PlayerData.CurrentKnife> currentKnife;
 
 	public PlayerPrefsData<PlayerData.Tutorals> tutorials;

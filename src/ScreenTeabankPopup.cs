@@ -1,6 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using MoreMountains.NiceVibrations;
 using SaveSystem;
 using TMPro;
 using UnityEngine;
@@ -10,7 +9,7 @@ using UnityEngine.UI;
 /// Day-end popup that shows a photo on a coin bank, lets the player skip or watch a rewarded ad,
 /// then resumes play.
 /// </summary>
-public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
+public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 {
     [SerializeField]
     private CustomButton x3Button;
@@ -32,6 +31,9 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
     [SerializeField]
     private TMP_Text dayText;
+
+    [SerializeField] private Image bg;
+    [SerializeField] private TeaBank contrack;
     
     private RenderTexture photoTexture;
     private GameObject bankInstance;
@@ -39,10 +41,10 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
     private void Awake()
     {
         x3Button.Click(OnX3Click);
-        skipButton.Click(OnSkipClick);
+        skipButton.Click(OnClickGetReward);
         // The day text is set once in Awake, so a later change to DaysPlayed is not shown on
         // reopen.
-        dayText.text = $"DAY {AccountHolder.Account.DaysPlayed}!";
+        dayText.text = $"DAY {PlayerData.Instance.DaysPlayed}!";
         SetBankImage();
     }
 
@@ -75,7 +77,7 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
     private IEnumerator CollectMoney()
     {
-        AdsController.Instance.ShowRewarded();
+        AdsController.Instance.ShowRewardVideo("teabank", "", rewarded => contrack.ClearBank(rewarded ? 3 : 1));
         
         x3Button.Activate(false);
         skipButton.Activate(false);
@@ -90,9 +92,9 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
         for (int i = 0; i < coinCount; i++)
         {
-            SpawnController.SpawnCoin(moneySpawnPos.transform.position);
+            GameManager.Instance.Particle("Coin", false, moneySpawnPos.transform.position);
             // The pitch rises 0.02 per coin, from 0.7 up to 0.88 on the tenth.
-            Singleton<SoundController>.Instance.PlaySoundEffect("UICoinDefaultAdd", 0.7f + i * 0.02f);
+            GameManager.Instance.PlaySound("UICoinDefaultAdd", 0.7f + i * 0.02f);
             yield return new WaitForSeconds(coinRate);
         }
         // A 2-second pause after the last coin, then the same exit path as Skip.
@@ -103,8 +105,28 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
     private void OnSkipClick()
     {
-        Singleton<GameController>.Instance.StartGame();
+        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
         StartCoroutine(Skip());
+    }
+
+    public void CloseScreen()
+    {
+        // Resumes audio before returning to the loading screen.
+        AudioListener.pause = false;
+        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME, false);
+    }
+
+    //Btn Get Reward
+    public void OnClickGetReward()
+    {
+        // Pays the bank out once, then the same exit path as Skip.
+        contrack.ClearBank(1);
+        OnSkipClick();
+    }
+
+    public void OnClickUpdate()
+    {
+        OnX3Click();
     }
 
     private IEnumerator Skip()
@@ -120,7 +142,7 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
         light.DORotate(new Vector3(0, 0, 0), 2f);
         gameObject.SetActive(false);
         // The day is rolled over only after the popup is hidden.
-        AccountHolder.HandleOutOfDay();
+        PlayerData.Instance.HandleOutOfDay();
     }
 
     private void SetBankImage()
