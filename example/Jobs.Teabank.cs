@@ -6,7 +6,8 @@ public static partial class Jobs
 {
     /// <summary>
     /// The tea bank on the order table: the levels' money goes into it and fills it up; at the day's
-    /// end the rewarded video pays it out three times, or, closed early, once.
+    /// end the rewarded video pays it out three times, or, closed early, once. The day-end popup does
+    /// the same: x3 through the rewarded video, skip once; each closing rolls the day on.
     /// </summary>
     public static bool Teabank()
     {
@@ -15,10 +16,14 @@ public static partial class Jobs
         TeaBank bank = GameCycle.Instance.ActiveOrderTable.teaBank;
         int x3 = PayOut(bank, closesEarly: false);
         int x1 = PayOut(bank, closesEarly: true);
-        return x3 == 3 * 160 && x1 == 160 && PlayerData.Instance.teaBankMoney == 0;
+        int day = PlayerData.Instance.DaysPlayed;
+        int popupX3 = PayOut(bank, false, "X3");
+        int popupSkip = PayOut(bank, false, "Skip");
+        return x3 == 3 * 160 && x1 == 160 && popupX3 == 3 * 160 && popupSkip == 160 && PlayerData.Instance.teaBankMoney == 0
+            && PlayerData.Instance.DaysPlayed == day + 2;
     }
 
-    private static int PayOut(TeaBank bank, bool closesEarly)
+    private static int PayOut(TeaBank bank, bool closesEarly, string popupButton = null)
     {
         foreach (int money in new[] { 40, 50, 70 })
         {
@@ -28,10 +33,23 @@ public static partial class Jobs
         }
         int before = PlayerData.Instance.money.Value;
         MaxSdk.ClosesEarly = closesEarly;
-        Runtime.Instance.AfterTeabankAction();
-        Engine.Step(2);
+        if (popupButton == null)
+        {
+            Runtime.Instance.AfterTeabankAction();
+            Engine.Step(2);
+        }
+        else
+        {
+            UIScreens.Instance.GoToScreen(TypeScreen.TEABANK_SCREEN);
+            Engine.Step(300);
+            var popup = UnityEngine.Object.FindObjectOfType<ScreenTeabankPopup>(true);
+            Console.WriteLine($"day-end popup: {Inspector.Get<TMPro.TMP_Text>(popup, "dayText").text}, {popupButton} pressed");
+            UnityEngine.EventSystems.Pointer.Click(Inspector.Get<Component>(popup, popupButton == "X3" ? "x3Button" : "skipButton").gameObject);
+            Engine.Step(300);
+            Console.WriteLine($"popup {(popup.gameObject.activeSelf ? "open" : "closed")}, day {PlayerData.Instance.DaysPlayed}");
+        }
         int paid = PlayerData.Instance.money.Value - before;
-        Console.WriteLine($"rewarded video {(closesEarly ? "closed early" : "watched")}: paid {paid}, money {PlayerData.Instance.money.Value}, bank {PlayerData.Instance.teaBankMoney.Value}, screen {UIScreens.Instance.CurrentScreen}");
+        Console.WriteLine($"{popupButton ?? (closesEarly ? "rewarded video closed early" : "rewarded video watched")}: paid {paid}, money {PlayerData.Instance.money.Value}, bank {PlayerData.Instance.teaBankMoney.Value}, screen {UIScreens.Instance.CurrentScreen}");
         return paid;
     }
 }

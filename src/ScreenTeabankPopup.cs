@@ -105,7 +105,7 @@ public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
     private void OnSkipClick()
     {
-        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME);
+        Runtime.Instance.StartLevel();
         StartCoroutine(Skip());
     }
 

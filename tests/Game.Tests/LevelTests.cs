@@ -6,7 +6,7 @@ public class LevelTests
     public void LevelJobPlaysEachLevelsPhasesAndMovesOnToTheNext() => Assert.True(Jobs.Level());
 
     [Fact]
-    public void TeabankJobFillsTheBankAndPaysItOutThreeTimesOrOnce() => Assert.True(Jobs.Teabank());
+    public void TeabankJobFillsTheBankAndPaysItOutThreeTimesOrOnceAlsoFromTheDayEndPopup() => Assert.True(Jobs.Teabank());
 }
 
 public class OrderTests
