@@ -20,5 +20,20 @@ public class GameController : Singleton<GameController>
 	public void IncreaseLevel()
 	{
 		PlayerData.Instance.level.Value++;
+		Events.UpdateQueuePersonInIdle();
+	}
+
+	/// <summary>
+	/// The win's effects, the game manager's particles "Star" and "RunSpeed", played where the
+	/// controller stands.
+	/// </summary>
+	public void CreateStar()
+	{
+		GameManager.Instance.Particle("Star", false, transform.position);
+	}
+
+	public void CreateRunSpeed()
+	{
+		GameManager.Instance.Particle("RunSpeed", false, transform.position);
 	}
 }
