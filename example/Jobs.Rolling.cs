@@ -11,15 +11,9 @@ public static partial class Jobs
     {
         Player.Boot().Fill(1f);
         Player.RunUntilMain();
-        PlayerData.Instance.tutorials.Value.isShowedRolling = true;
-        var phase = RollingParts.Phase(ComplexSurface.IngredientTypes.Salmon, ComplexSurface.IngredientTypes.Matcha, ComplexSurface.IngredientTypes.Cucumber);
         bool completed = false;
-        phase.Completed = () => completed = true;
-        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
-        phase.Execute();
-        Engine.Step(2);
+        var phase = RollingParts.Launch(() => completed = true);
         Transform roll = phase.PlayerRoll.transform;
-        roll.position = new Vector3(0f, 0.3f, 2.5f);
         Console.WriteLine($"rolling started at {roll.position}");
         var touch = new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Began };
         Input.SetTouches(touch);
