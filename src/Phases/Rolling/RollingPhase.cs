@@ -83,7 +83,8 @@ namespace Phases.Rolling
 		}
 		
 		/// <summary>
-		/// The rolling ends when the last good ingredient is rolled into the roll.
+		/// The rolling ends when the last good ingredient is rolled into the roll; the customer
+		/// gets the roll's good and bad lengths as the morsels it eats.
 		/// </summary>
 		private void CheckForFinish() {
 			if (GetComponentInParent<LevelObject>().Surfaces.Exists(x => x.IsOpen && !x.IsBad))
@@ -91,6 +92,8 @@ namespace Phases.Rolling
 			_isCompleted = true;
 			_playerRoll.Stop();
 			_xSystem.Stop();
+			CustomerController.Instance.goodMorsWeight = _playerRoll.TotalLenghtGoodSurfaces;
+			CustomerController.Instance.badMorsWeight = _playerRoll.TotalLenghtBadSurfaces;
 			OnComplete?.Invoke();
 		}
 	}
