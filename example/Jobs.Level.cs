@@ -18,7 +18,7 @@ public static partial class Jobs
         EventAggregator.Subscribe(onPhase);
         try
         {
-            int first = PlayerData.Instance.level;
+            int first = PlayerData.Instance.level, money = PlayerData.Instance.money;
             // A player past the rolling's tutorial: it waits for a touch beginning and ending in one
             // frame, which no finger makes, with the time slowed (RollMover.TutorialCoroutine).
             PlayerData.Instance.tutorials.Value.isShowedRolling = true;
@@ -41,8 +41,11 @@ public static partial class Jobs
                 int next = PlayerData.Instance.level;
                 Console.WriteLine($"level {level + 1} finished: {LevelController.Instance.CurrentLevel.GetResultStars()} stars, money {PlayerData.Instance.money.Value}, tea bank {PlayerData.Instance.teaBankMoney.Value}; next level {next + 1} \"{GameResources.Instance.levels[next].name}\" started");
             }
-            Console.WriteLine($"phases posted by the cycle: {string.Join(", ", posted)}");
-            return PlayerData.Instance.level == first + count && Engine.Exceptions.Count == 0;
+            // Each level's win screen pays its reward a few seconds into the next level.
+            int paid = PlayerData.Instance.money;
+            Engine.StepUntil(() => PlayerData.Instance.money != paid, 600);
+            Console.WriteLine($"phases posted by the cycle: {string.Join(", ", posted)}; the win screens paid {PlayerData.Instance.money - money}, money {PlayerData.Instance.money.Value}");
+            return PlayerData.Instance.level == first + count && PlayerData.Instance.money > paid && Engine.Exceptions.Count == 0;
         }
         finally
         {

@@ -64,6 +64,8 @@ public class LevelFinish : MonoBehaviour
         newCleanPivot.y = 0;
         GameManager.Instance.customerControllerVisionCamera.transform.position = newCleanPivot;
         Debug.Log($"sad -> {GameManager.Instance.customerControllerVisionCamera.transform.position}  {CustomerController.Instance.transform.localPosition}", gameObject);
+        // The level-end screen shows the result and pays its reward into the player's money.
+        UIScreens.Instance.GoToScreen(TypeScreen.WIN_GAME);
     }
 
     /// <summary>

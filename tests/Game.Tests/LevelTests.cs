@@ -23,6 +23,22 @@ public class LevelTests
     }
 
     [Fact]
+    public void ALevelsEndShowsTheWinScreenWhichPaysItsRewardIntoThePlayersMoney()
+    {
+        // A player without the Kek decorator: the level's decoration is done at once and the level
+        // ends; the next level's rolling, its tutorial seen, does not slow the time.
+        Jobs.StartLevelWith<DecorationPhaseData>(() =>
+        {
+            Inventory.Item.References.Kek.Buyed = false;
+            PlayerData.Instance.tutorials.Value.isShowedRolling = true;
+        });
+        int money = PlayerData.Instance.money;
+        Assert.True(Engine.StepUntil(() => PlayerData.Instance.money != money, 600));
+        Assert.Equal(TypeScreen.WIN_GAME, UIScreens.Instance.CurrentScreen);
+        Assert.Equal(money + Object.FindObjectOfType<ScreenWinGame>().reward + 25 * PlayerData.Instance.level, PlayerData.Instance.money);
+    }
+
+    [Fact]
     public void TeabankJobFillsTheBankAndPaysItOutThreeTimesOrOnceAlsoFromTheDayEndPopup() => Assert.True(Jobs.Teabank());
 }
 
