@@ -54,7 +54,7 @@ public class GameCycle : Singleton<GameCycle>
             {
                 // Reads currentLevel without incrementing it, so the same level entry is loaded
                 // again.
-                level = GameResources.Instance.levels[PlayerData.Instance.level];
+                level = GameManager.Instance.CurrentLevelData;
             }
             
             // The counter moves on before the phase runs, as a phase may complete at once.
@@ -119,8 +119,8 @@ public class GameCycle : Singleton<GameCycle>
 
     protected override void Setup()
     {
-        // The saved index must be within GameResources.Instance.levels, or the lookup throws.
-        level = GameResources.Instance.levels[PlayerData.Instance.level];
+        // Past the last level the levels start again from the first.
+        level = GameManager.Instance.CurrentLevelData;
         ActivePersonsQueue = personsQueue;
         ActiveOrderTable = FindObjectOfType<OrderTable>();
     }

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LevelTests
@@ -36,6 +38,22 @@ public class LevelTests
         Assert.True(Engine.StepUntil(() => PlayerData.Instance.money != money, 600));
         Assert.Equal(TypeScreen.WIN_GAME, UIScreens.Instance.CurrentScreen);
         Assert.Equal(money + Object.FindObjectOfType<ScreenWinGame>().reward + 25 * PlayerData.Instance.level, PlayerData.Instance.money);
+    }
+
+    [Fact]
+    public void PastTheLastLevelTheCycleStartsTheFirstAgainAlsoFromTheSave()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.level.Value = GameResources.Instance.levels.Count - 1;
+        SceneManager.LoadScene(Player.MainScene);
+        Engine.Step();
+        Assert.True(Jobs.PlayLevels(1));
+        Assert.Same(GameResources.Instance.levels[0].LevelStages[0], GameCycle.Instance.CurrentGamePhase);
+        SceneManager.LoadScene(Player.MainScene);
+        Engine.Step();
+        Pointer.Click(Inspector.Get<UnityEngine.UI.Button>(Object.FindObjectOfType<ScreenStartSlice>(), "holdToStartButton").gameObject);
+        Assert.Same(GameResources.Instance.levels[0].LevelStages[0], GameCycle.Instance.CurrentGamePhase);
     }
 
     [Fact]
