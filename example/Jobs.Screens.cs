@@ -69,7 +69,7 @@ public static partial class Jobs
         Expect("win: next");
 
         ui.GoToScreen(TypeScreen.GAME_PROGRESS);
-        Expect("GoToScreen(GAME_PROGRESS)", "ScreenProgress");
+        Expect("GoToScreen(GAME_PROGRESS)", "ScreenProgress", "WidgetMechanicProgress");
         var progress = UnityEngine.Object.FindObjectOfType<ScreenProgress>();
         int level = PlayerData.Instance.level;
         progress.StartLoading(1f);

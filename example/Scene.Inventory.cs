@@ -33,6 +33,7 @@ public static partial class MainSceneBuilder
         var item = ScriptableObject.CreateInstance<T>();
         item.name = name;
         item.presentType = presentType;
+        item.presentPrefab = Engine.BuildAsset(() => new GameObject(name + "Model"));
         Resources.Register(path, item);
         return item;
     }

@@ -14,7 +14,21 @@ public class InventoryTests
     private static void ReloadMain() => SceneManager.LoadScene(Player.MainScene);
 
     [Fact]
-    public void PresentsJobSavesTheItemAndReadsItBack() => Assert.True(Jobs.Presents());
+    public void PresentsJobOpensTheChestAddsTheItemShowsMechanicProgressAndReadsItBack() => Assert.True(Jobs.Presents());
+
+    [Fact]
+    public void AChestAlreadyOpenedFromThereSkipsThePresentScreenAndCallsBack()
+    {
+        BootToMain();
+        Inventory.Item present = Database.Instance.GetItemByName("GoldenKnife");
+        PlayerData.Instance.CurrentPlayerData.openedChest.Add((AchievementBuilding.BuildingType.TownHall, 0));
+        Chest.Instance.JustAddPresentToPlayerData(present);
+        bool skipped = false;
+        Chest.Instance.GivePresent(present, x => skipped = x);
+        Assert.True(skipped);
+        Assert.NotEqual(TypeScreen.PRESENT_HUD, UIScreens.Instance.CurrentScreen);
+        Assert.False(present.Buyed);
+    }
 
     [Fact]
     public void DatabaseLooksUpByLowercasedNameAndExactTypeAndOwnedOnly()
