@@ -19,9 +19,6 @@ public static partial class Jobs
         try
         {
             int first = PlayerData.Instance.level;
-            // A player past the rolling's tutorial: it waits for a touch beginning and ending in one
-            // frame, which no finger makes, with the time slowed (RollMover.TutorialCoroutine).
-            PlayerData.Instance.tutorials.Value.isShowedRolling = true;
             Engine.Step();
             Pointer.Click(Inspector.Get<UnityEngine.UI.Button>(UnityEngine.Object.FindObjectOfType<ScreenStartSlice>(), "holdToStartButton").gameObject);
             Console.WriteLine($"tap to start: screen {UIScreens.Instance.CurrentScreen}");
@@ -61,6 +58,12 @@ public static partial class Jobs
                 RollOrder order = rolling.RollOrder;
                 LevelObject level = rolling.LevelObject;
                 Transform roll = rolling.PlayerRoll.transform;
+                // The rolling's tutorial slows the time until a finger taps (RollMover.TutorialCoroutine).
+                for (int i = 0; i < 600 && !PlayerData.Instance.tutorials.Value.isShowedRolling; i++)
+                {
+                    Input.SetTouches(new Touch { position = new Vector2(Screen.width / 2f, Screen.height / 2f), phase = i % 2 == 0 ? TouchPhase.Began : TouchPhase.Ended });
+                    Engine.Step();
+                }
                 for (float z = 2.5f; z > -20f && !done(); z -= 0.25f)
                 {
                     roll.position = new Vector3(0f, 0.3f, z);

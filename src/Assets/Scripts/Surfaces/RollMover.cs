@@ -153,7 +153,6 @@ namespace Assets.Scripts.Surfaces
             direction.z = Input.GetAxis("Horizontal");
             direction.y = Input.GetAxis("Vertical");
 #endif
-            touchDown = false;
             touchUp = false;
             var targetSpeed = moveSpeed;
             if (Input.touchCount > 0)
