@@ -70,6 +70,8 @@ public static partial class Jobs
                     Engine.Step();
                 }
                 return $"rolled {order.GetResult()} of the order, {level.GetResultStars()} stars";
+            case CutPhaseData _:
+                return $"{CutTaps(done)} taps cut {GameManager.Instance.LastRollingDish.GetComponentInChildren<SlicingSystem>().Container.Count} pieces";
             case RubbingPhaseData _:
                 RubbingDrag(UnityEngine.Object.FindObjectOfType<Grater>().CurrentFood, 10);
                 var rubbing = UnityEngine.Object.FindObjectOfType<RubbingOrder>();

@@ -16,6 +16,10 @@ public static class RollingParts
         Inspector.Set(phase, "_haveOrder", true);
         Inspector.Set(phase, "_goodIngredients", new List<RollingPhaseData.GoodIngredient>());
         Inspector.Set(phase, "_badIngredients", new List<ComplexSurface.IngredientTypes> { ComplexSurface.IngredientTypes.Matcha });
+        // The knife cuts the rolled roll four times.
+        var path = new KnifeCutPath();
+        Inspector.Set(path, "_sticks", new[] { new KnifeCutPath.Stick(), new KnifeCutPath.Stick(), new KnifeCutPath.Stick(), new KnifeCutPath.Stick() });
+        Inspector.Set(phase, "_knifeCutPath", path);
         return phase;
     }
 
@@ -34,6 +38,8 @@ public static class RollingParts
         Child(level.gameObject, "Finish").AddComponent<FinishLine>();
         Inspector.Set(level, "rollStart", Child(level.gameObject, "RollStart").transform);
         Inspector.Set(level, "startRollingStorage", Child(level.gameObject, "Storage").AddComponent<RollStorage>());
+        Child(level.gameObject, "SlicingSystem").AddComponent<SlicingSystem>();
+        CutPhase(level.gameObject);
         for (int i = 0; i < layers.Length; i++)
             Layer(level.gameObject, layers[i], -4f * i);
         // The plane the roll is held to, its top 0.3 above the layers.
@@ -59,6 +65,23 @@ public static class RollingParts
         strip.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = type.ToString() };
     }
 
+    /// <summary>The cutting board of the level, off until the cutting: its knife with the knife's parts, its stroke 0.3 s.</summary>
+    private static void CutPhase(GameObject level)
+    {
+        var phase = Child(level, "CutPhase");
+        var knife = Child(phase, "PlayerKnife").AddComponent<PlayerKnife>();
+        Inspector.Set(knife, "knifeRoot", Child(knife.gameObject, "KnifeRoot").transform);
+        Inspector.Set(knife, "animator", Child(knife.gameObject, "Blade").AddComponent<Animator>());
+        foreach (var field in new[] { "knifeOrgin", "placeOrgin", "cameraPivot" })
+            Inspector.Set(knife, field, Child(knife.gameObject, field).transform);
+        Inspector.Set(knife, "duration", 0.3f);
+        Inspector.Set(phase.AddComponent<CutPhase>(), "playerKnifePrefab", knife);
+        phase.SetActive(false);
+    }
+
+    /// <summary>The level's cutting phase.</summary>
+    public static CutPhaseData Cutting() => ScriptableObject.CreateInstance<CutPhaseData>();
+
     /// <summary>The player's roll: it rolls on a rigidbody, turns with its animator and grows a roll from the roll prefab.</summary>
     public static PlayerRoll PlayerRoll() => Engine.BuildAsset(() =>
     {
@@ -70,6 +93,10 @@ public static class RollingParts
         Assets.Scripts.Surfaces.RollMover.diveSpeed = Assets.Scripts.Surfaces.RollMover.restSpeed = 4f;
         var animation = Child(player, "Animation").AddComponent<RollAnimation>();
         Inspector.Set(animation, "animator", animation.gameObject.AddComponent<Animator>());
+        // Off while rolling; under the knife it carries the roll on between the cuts.
+        var velocity = player.AddComponent<RollVelocityController>();
+        Inspector.Set(velocity, "velocity", new Vector3(0.5f, 0f, 0f));
+        velocity.enabled = false;
         Inspector.Set(playerRoll, "rollPrefab", Roll());
         Inspector.Set(playerRoll, "innerIngraident", Engine.BuildAsset(() => new GameObject("InnerIngradient").AddComponent<Ingradient>().gameObject));
         return playerRoll;
@@ -78,8 +105,13 @@ public static class RollingParts
     private static GameObject Roll() => Engine.BuildAsset(() =>
     {
         var roll = new GameObject("Roll").AddComponent<Roll>();
+        roll.gameObject.AddComponent<BoxCollider>();
         var root = Child(roll.gameObject, "Root");
         root.transform.localScale = Vector3.one * 0.6f;
+        // A piece cut from the roll carries its sauce drop to the dish.
+        root.AddComponent<Mover>();
+        Inspector.Set(root.AddComponent<Souce>(), "_moveDuration", 0.5f);
+        Inspector.Set(root.GetComponent<Souce>(), "_dropEffect", new GameObject("SauceSplash"));
         Child(root, "LightBlocker");
         Inspector.Set(roll, "root", root.transform);
         Inspector.Set(roll, "layerThickness", 0.1f);

@@ -6,6 +6,6 @@ public static partial class MainSceneBuilder
     private static void PartAudio()
     {
         var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
-        Inspector.Set(audio, "clips", new[] { new AudioClip { name = "machineMove" }, new AudioClip { name = "LongVarka" }, new AudioClip { name = "BallDrop" }, new AudioClip { name = "Rotating" } });
+        Inspector.Set(audio, "clips", System.Array.ConvertAll(System.Enum.GetNames(typeof(AudioData)), x => new AudioClip { name = x }));
     }
 }

@@ -15,7 +15,7 @@ public static partial class MainSceneBuilder
         var (nigiri, nigiriServing) = NigiriParts.Data();
         var levels = new List<LevelData>
         {
-            Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), Jobs.DecorationData()),
+            Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), RollingParts.Cutting(), ServingParts.PhaseData(), Jobs.DecorationData()),
             Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData()),
             Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData()),
             Level("Spiced roll", SprinklingParts.Data()),

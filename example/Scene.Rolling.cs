@@ -9,7 +9,9 @@ public static partial class MainSceneBuilder
     /// </summary>
     private static void PartRolling()
     {
-        new GameObject("PlayerManager").AddComponent<PlayerManager>();
+        var player = new GameObject("PlayerManager").AddComponent<PlayerManager>();
+        player.cameraHelper = new GameObject("CameraHelper").AddComponent<CameraHelper>();
+        player.lookTarget = new GameObject("LookTarget").transform;
         new GameObject("LevelManager").AddComponent<LevelManager>().levelObjectHolder = new GameObject("LevelObjectHolder").transform;
         var ui = new GameObject("UIManager").AddComponent<UIManager>();
         Inspector.Set(ui, "chain", new GameObject("WidgetXBoost", typeof(RectTransform)).AddComponent<WidgetXBoost>());

@@ -6,5 +6,14 @@ public enum AudioData
     machineMove,
     LongVarka,
     BallDrop,
-    Rotating
+    Rotating,
+    KnifeServingCut,
+    KnifeSliceReady,
+    CameraCut,
+    SwisherCut,
+    InnerIngraidentCut,
+    SliceInner,
+    InnerIngraidentWait,
+    SliceInGuillotineZone,
+    SlicedOnInner
 }

@@ -9,6 +9,17 @@ public class AudioManager : Singleton<AudioManager>
     [SerializeField] private AudioClip[] clips;
 
     private readonly Dictionary<(AudioData, Object), AudioSource> sources = new Dictionary<(AudioData, Object), AudioSource>();
+    private AudioSource sfx;
+
+    /// <summary>
+    /// Plays a sound once, over the looping ones.
+    /// </summary>
+    public void PlaySfx(AudioData sound)
+    {
+        if (sfx == null)
+            sfx = gameObject.AddComponent<AudioSource>();
+        sfx.PlayOneShot(clips[(int)sound]);
+    }
 
     public void Play(AudioData sound, Object owner)
     {

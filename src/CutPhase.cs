@@ -14,6 +14,11 @@ public class CutPhase : MonoBehaviour
 
     public CuttingOrder CuttingOrder => _cuttingOrder;
 
+    /// <summary>
+    /// Raised once the cut roll has gone on.
+    /// </summary>
+    public event Action OnComplete;
+
     [SerializeField] private float _zRollsOffset;
 
     void Start()
@@ -29,7 +34,7 @@ public class CutPhase : MonoBehaviour
         playerKnife.Prepare(playerRoll);
         _isSkip = isSkip;
 
-        _cuttingOrder = new CuttingOrder();
+        _cuttingOrder = gameObject.AddComponent<CuttingOrder>();
         // The cutting order hands back its result through this callback.
         _cuttingOrder.SetOutput(SetOutput);
         _cuttingOrder.Launch(isSkip);
@@ -39,6 +44,7 @@ public class CutPhase : MonoBehaviour
     {
         // Only the first slice is stored, and an empty list throws here.
         GameStash.Roll = slicedRolls[0];
+        OnComplete?.Invoke();
     }
 
     IEnumerator Slicing(bool isSkip)

@@ -15,6 +15,7 @@ public class Ingradient : MonoBehaviour
     }
 
     public Color EmisionColor => color;
+    public Material Mat => GetComponentInChildren<Renderer>().sharedMaterial;
 
     /// <summary>
     /// Puts the ingredient's model inside this one.

@@ -48,6 +48,7 @@ public class LevelData : SerializedScriptableObject
     [SerializeField] private PersonsQueue leaders;
     [SerializeField] private WidgetCollectIngredient ingredientsDisplay;
     [SerializeField] private DishItem itemObjectSelectedData = new DishItem();
+    [SerializeField] private List<KeyCode> arrowKey = new List<KeyCode>();
 
     /// <summary>
     /// The level's own scene prefab, used by a phase that has none set.
@@ -76,6 +77,10 @@ public class LevelData : SerializedScriptableObject
     public LevelOrderType OrderType => _orderType;
     public UIElements.Icon OrderIcon => orderIcon;
     public Character Character => character;
+    /// <summary>
+    /// The arrows the player presses after the roll is cut; none skips the arrow stage.
+    /// </summary>
+    public List<KeyCode> ArrowKey => arrowKey;
 
     /// <summary>
     /// Stage index 2 is treated as the plate phase, so every level needs at least three stages or

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,4 +9,14 @@ public class LevelManager : Singleton<LevelManager>
     public Transform levelObjectHolder;
 
     public LevelObject CurrentLevel => levelObjectHolder.GetComponentInChildren<LevelObject>();
+
+    /// <summary>
+    /// The arrows the player is to press after the cut, from the level's arrow keys.
+    /// </summary>
+    public List<KeyCode> Patterns { get; private set; }
+
+    public void InitialazePatterns()
+    {
+        Patterns = new List<KeyCode>(GameManager.Instance.CurrentLevelData.ArrowKey);
+    }
 }

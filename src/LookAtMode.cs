@@ -4,5 +4,6 @@
 public enum LookAtMode
 {
     AutoLookAt,
-    Manual
+    Manual,
+    FollowPlayerLookAsTarget
 }

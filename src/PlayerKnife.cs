@@ -164,12 +164,13 @@ public partial class PlayerKnife : MonoBehaviour
     }
 
     private void KnifeServingCutSfx() =>
-        AudioManager.Instance.PlaySfx(AudioClipTag.KnifeServingCut);
+        AudioManager.Instance.PlaySfx(AudioData.KnifeServingCut);
 
     /// <summary>
-    /// Sets up one cut. It returns at once, and asks for the next cutting data, when the cut step
-    /// has passed the last stick of the knife path. Otherwise it re-poses the knife, waits for the
-    /// release that sets isSliced, and then re-enables slicing in Update.
+    /// Sets up one cut. It returns at once, and asks for the next cutting data and ends the knife,
+    /// when the cut step has passed the last stick of the knife path. Otherwise it re-poses the
+    /// knife, waits for the release that sets isSliced, cuts, and after the knife's stroke starts
+    /// the next cut.
     /// </summary>
     public IEnumerator PrepareSlice(float rollsOffset, bool auto)
     {
@@ -178,6 +179,7 @@ public partial class PlayerKnife : MonoBehaviour
         if (_cutStep >= PlayerManager.Instance.playerRoll.RollingPhaseData.KnifeCutPath.Sticks.Length)
         {
             PlayerManager.Instance.playerRoll.RollingPhaseData.GetDataForNextCuttingProcess(false);
+            End();
             yield break;
         }
 
@@ -211,7 +213,7 @@ public partial class PlayerKnife : MonoBehaviour
             preparationTime += Time.deltaTime;
         }
         knifeRoot.localRotation = rotation;
-        AudioManager.Instance.PlaySfx(AudioClipTag.KnifeSliceReady);
+        AudioManager.Instance.PlaySfx(AudioData.KnifeSliceReady);
         yield return null;
         // In autoplay this wait and the isSliced wait below are both skipped, so the method
         // carries straight on to its end.
@@ -229,7 +231,7 @@ public partial class PlayerKnife : MonoBehaviour
                 }
             }
         }
-        isInputEnable = true;
+        isPossibleSlice = true;
         isGuillotineSlice = false;
         Vector3 firstCameraTarget = cameraPivot.position;
         PlayerManager.Instance.DOLookOnTarget(cameraPivot.position, .15f); 
@@ -245,12 +247,36 @@ public partial class PlayerKnife : MonoBehaviour
         }
         PlayerManager.Instance.lookTarget.localPosition = firstCameraTarget;
         PlayerManager.Instance.playerRoll.GetComponent<RollVelocityController>().enabled = true;
-        AudioManager.Instance.PlaySfx(AudioClipTag.CameraCut);
-        // These flags are set only after the cut is confirmed. Update reads them to allow the next
-        // release.
+        AudioManager.Instance.PlaySfx(AudioData.CameraCut);
+        // These flags are set again once the cut is confirmed; the next cut clears them until its
+        // knife is ready.
         isPossibleEff = true;
         isPossibleSlice = true;
         PlayerManager.Instance.lookAtMode = LookAtMode.FollowPlayerLookAsTarget;
+        OnSlicied();
+        yield return new WaitForSeconds(duration);
+        isSliced = false;
+        StartCoroutine(PrepareSlice(_rollsOffset, _autoPlay));
+    }
+
+    /// <summary>
+    /// Readies the knife over the roll and starts its first cut.
+    /// </summary>
+    public void Prepare(PlayerRoll playerRoll)
+    {
+        slicedRolls = new List<GameObject>();
+        isSliced = false;
+        isEndSicle = false;
+        _color = playerRoll.Roll.EndRollColor;
+        StartCoroutine(PrepareSlice(0f, AutoPlayController.SharpRollAutoPlay));
+    }
+
+    /// <summary>
+    /// The cut step is the number of pieces cut so far.
+    /// </summary>
+    private void SetCutStep()
+    {
+        _cutStep = slicedRolls.Count;
     }
 
     /// <summary>
@@ -258,7 +284,7 @@ public partial class PlayerKnife : MonoBehaviour
     /// </summary>
     private void End()
     {
-        Vibration.Light();
+        MMVibrationManager.Haptic(HapticTypes.LightImpact);
 
         isEndSicle = true;
         if (!isGuillotineSlice)
@@ -282,7 +308,7 @@ public partial class PlayerKnife : MonoBehaviour
 
         // When nothing has been sliced, or the level has no arrow keys, the arrow stage is skipped
         // and the roll ends here.
-        if (slicedRolls.Count == 0 || PlayerManager.Instance.playerRoll.CurrentRollLevelObject.LevelData.ArrowKey.Count == 0)
+        if (slicedRolls.Count == 0 || GameManager.Instance.CurrentLevelData.ArrowKey.Count == 0)
         {
             playerManager.PauseSpawn();
             playerManager.EndRoll();
@@ -290,9 +316,8 @@ public partial class PlayerKnife : MonoBehaviour
         }
 
         LevelManager.Instance.InitialazePatterns();
-        // The tutorial and arrow-preparation panels open only while the saved choppedSushi count
-        // is zero.
-        if (PlayerManager.Instance.saveManager.saveData.choppedSushi == 0)
+        // The tutorial and arrow-preparation panels open only while the cut tutorial is unseen.
+        if (!PlayerData.Instance.tutorials.Value.isShowedCut)
         {
             UIManager.Instance.OpenPanel(PanelTag.Tutorial);
             UIManager.Instance.OpenPanel(PanelTag.PrepareArrow);
@@ -303,6 +328,7 @@ public partial class PlayerKnife : MonoBehaviour
     {
         PlayerManager playerManager = PlayerManager.Instance;
         Roll roll = PlayerManager.Instance.playerRoll.Roll;
+        AddRolls(roll.SliceRoll(knifeOrgin.position, roll.transform.right).ToList());
 
         InitiateParticle();
 
@@ -325,17 +351,17 @@ public partial class PlayerKnife : MonoBehaviour
         {
             if (PlayerManager.Instance.playerRoll.RollingPhaseData.IsLastCut)
             {
-                AudioManager.Instance.PlaySfx(AudioClipTag.SwisherCut);
+                AudioManager.Instance.PlaySfx(AudioData.SwisherCut);
             }
         }
 
         if (roll.PartType == RollPartType.Inner)
         {
-            Vibration.Medium(); 
+            MMVibrationManager.Haptic(HapticTypes.MediumImpact); 
 
             if (roll.State == SurfaceState.Playable)
             {
-                AudioManager.Instance.StopSound("SliceInner");
+                AudioManager.Instance.StopSound(AudioData.SliceInner);
                 CutEffect effect = PlayerManager.Instance.cutEffect;
                 DOTween.Kill("InnerGlow");
                 // The highlight material is copied before its alpha is zeroed. The copy is then
@@ -347,7 +373,7 @@ public partial class PlayerKnife : MonoBehaviour
                 playerManager.innerHighlighter.transform.localScale = new Vector3(0.22f, 0.1f, 0.22f);
                 if (PlayerManager.Instance.playerRoll.IsInPickUpProcess == false)
                 {
-                    AudioManager.Instance.PlaySfx(AudioClipTag.InnerIngraidentCut);
+                    AudioManager.Instance.PlaySfx(AudioData.InnerIngraidentCut);
                 }
                 roll.HighlitableMatFX.sharedMaterial = tempMat;
                 playerManager.innerHighlighter.transform.positionRelative(roll.transform);
@@ -358,7 +384,7 @@ public partial class PlayerKnife : MonoBehaviour
                 // After the delay, both objects are unparented, placed relative to the roll, and
                 // then re-parented under the dash. Re-parenting last keeps the positions that were
                 // just set.
-                MyTools.MyRoutine(1, () =>
+                MyTools.MyCoroutine(1, () =>
                 {
                     playerManager.innerHighlighter.transform.parent = null;
                     playerManager.InnerDecorater.transform.parent = null;
@@ -380,8 +406,8 @@ public partial class PlayerKnife : MonoBehaviour
                     playerManager.InnerDecorater.transform.localScale = new Vector3(0.55f, 1, 0.55f);
                     playerManager.InnerDecorater.transform.DOLocalMoveY(0.35f, 0);
 
-                    playerManager.InnerDecorater.transform.parent = effect.dash;
-                    playerManager.innerHighlighter.transform.parent = effect.dash;
+                    playerManager.InnerDecorater.transform.parent = effect.dash.transform;
+                    playerManager.innerHighlighter.transform.parent = effect.dash.transform;
 
 
                     playerManager.innerHighlighter.transform.DOScaleY(2, 1.2f).SetId("InnerHighlight");
@@ -389,7 +415,7 @@ public partial class PlayerKnife : MonoBehaviour
             }
             else
             {
-                AudioManager.Instance.PlaySfx(AudioClipTag.SliceInner);
+                AudioManager.Instance.PlaySfx(AudioData.SliceInner);
             }
         }
         else
@@ -399,13 +425,13 @@ public partial class PlayerKnife : MonoBehaviour
             {
              
 
-                Vibration.Medium();
-                AudioManager.Instance.PlayLoopInnerIngraidnet(AudioClipTag.InnerIngraidentWait);
+                MMVibrationManager.Haptic(HapticTypes.MediumImpact);
+                AudioManager.Instance.Play(AudioData.InnerIngraidentWait, this);
             }
             else 
             {
-                Vibration.Medium();
-                AudioManager.Instance.PlaySfx(AudioClipTag.SliceInner);
+                MMVibrationManager.Haptic(HapticTypes.MediumImpact);
+                AudioManager.Instance.PlaySfx(AudioData.SliceInner);
             }
         }
     }
@@ -485,7 +511,7 @@ public partial class PlayerKnife : MonoBehaviour
                     // margin.
                     if (Mathf.Min(Mathf.Abs(knifeOrgin.position.x - PlayerManager.Instance.playerRoll.Roll.transform.position.x), Mathf.Abs(Mathf.Abs(knifeOrgin.position.x - PlayerManager.Instance.playerRoll.Roll.transform.position.x) - PlayerManager.Instance.playerRoll.RollingPhaseData.RollLength)) < _rollsOffset + 0.036f && !PlayerManager.Instance.playerRoll.RollingPhaseData.IsLastCut)
                     {
-                        AudioManager.Instance.PlaySfx(AudioClipTag.SliceInGuillotineZone);
+                        AudioManager.Instance.PlaySfx(AudioData.SliceInGuillotineZone);
                     }
                     KnifeServingCutSfx();
                     // The last-cut check uses a tighter 0.03 margin and reads the stick after
@@ -496,11 +522,11 @@ public partial class PlayerKnife : MonoBehaviour
                             
                         if (PlayerManager.Instance.playerRoll.RollingPhaseData.KnifeCutPath.Sticks[_cutStep+1].IsInnerIngradient)
                         {
-                            AudioManager.Instance.PlaySfx(AudioClipTag.SliceInGuillotineZone);
+                            AudioManager.Instance.PlaySfx(AudioData.SliceInGuillotineZone);
                         }
                         else
                         {
-                            AudioManager.Instance.PlaySfx(AudioClipTag.SlicedOnInner);
+                            AudioManager.Instance.PlaySfx(AudioData.SlicedOnInner);
                             // This flag makes End skip OnLastSushiCut.
                             isGuillotineSlice = true;
                             PlayerManager.Instance.SpawnJumpup();

@@ -1,3 +1,5 @@
+using System;
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -13,4 +15,59 @@ public class PlayerManager : Singleton<PlayerManager>
     public Vector2 AfterGameSpace;
     public float BoostTopLeftOffset;
     public float DecraseTopLeftOffset;
+    public CameraHelper cameraHelper;
+    /// <summary>
+    /// What the camera looks at while the game aims it.
+    /// </summary>
+    public Transform lookTarget;
+    public CutEffect cutEffect;
+    public GameObject innerHighlighter;
+    public Ingradient InnerDecorater;
+
+    /// <summary>
+    /// Whether the customer may talk, once the roll is on its way to be cut.
+    /// </summary>
+    public bool IsTalkAllowed { get; private set; }
+
+    /// <summary>
+    /// Raised when the roll's cutting ends.
+    /// </summary>
+    public event Action OnRollEnded;
+
+    public void AllowTalkt()
+    {
+        IsTalkAllowed = true;
+    }
+
+    /// <summary>
+    /// The camera's look target moves to the point over the duration.
+    /// </summary>
+    public void DOLookOnTarget(Vector3 target, float duration = 0.3f)
+    {
+        lookAtMode = LookAtMode.Manual;
+        lookTarget.DOKill();
+        lookTarget.DOMove(target, duration);
+    }
+
+    /// <summary>
+    /// The roll stops coming on under the knife.
+    /// </summary>
+    public void PauseSpawn()
+    {
+        playerRoll.GetComponent<RollVelocityController>().enabled = false;
+    }
+
+    public void EndRoll()
+    {
+        playerRoll.Stop();
+        OnRollEnded?.Invoke();
+    }
+
+    /// <summary>
+    /// The piece cut at the roll's end jumps up.
+    /// </summary>
+    public void SpawnJumpup()
+    {
+        GameManager.Instance.Particle("Jumpup", false, playerRoll.Roll.transform.position);
+    }
 }

@@ -101,6 +101,15 @@ public class Roll : MonoBehaviour
     public Ingradient InnerIngradient { set { innerIngradient = value; } }
     public bool IsHint { get; set; }
 
+    [SerializeField] private Renderer highlitableMatFX;
+    /// <summary>
+    /// The renderer that glows when the roll is highlighted.
+    /// </summary>
+    public Renderer HighlitableMatFX => highlitableMatFX;
+    public RollPartType PartType => GetComponentInChildren<Ingradient>() != null ? RollPartType.Inner : RollPartType.Outer;
+    public SurfaceState State => player.IsRuning ? SurfaceState.Playable : SurfaceState.Rolled;
+    public FatMeter FatMeter => new FatMeter(rolledSurfaces.Count);
+
     /// <summary>
     /// Where the particles of the spice sprinkled on this roll show.
     /// </summary>
@@ -424,6 +433,11 @@ public class Roll : MonoBehaviour
     public GameObject[] SliceRoll(Vector3 position, Vector3 direction)
     {
         GameObject[] dst = new GameObject[2];
+        // The piece beyond the cut is a copy of the rolled body where the cut crosses the roll's
+        // axis, and goes to the dish's slices; the roll itself is what is left.
+        dst[0] = Instantiate(root.gameObject, root.position + Vector3.Project(position - root.position, direction), root.rotation, LevelObject.transform);
+        dst[1] = gameObject;
+        LevelObject.GetComponentInChildren<SlicingSystem>().Container.Add(dst[0]);
         return dst;
     }
 

@@ -1,6 +1,7 @@
 using PathCreation;
 using Phases.Rolling;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Sirenix.OdinInspector;
 
@@ -56,6 +57,12 @@ public class RollingPhaseData : GamePhase
     private List<ComplexSurface.IngredientTypes> _badIngredients;
 
     /// <summary>
+    /// Where the knife cuts the rolled roll
+    /// </summary>
+    [SerializeField]
+    private KnifeCutPath _knifeCutPath;
+
+    /// <summary>
     /// Rolling phase in LevelObject
     /// </summary>
     private RollingPhase _rollingPhase;
@@ -93,6 +100,30 @@ public class RollingPhaseData : GamePhase
     /// The order field shows only for a non-bonus phase that has an order.
     /// </summary>
     public bool IsShowOrderField => _haveOrder && !_isBonus;
+    public KnifeCutPath KnifeCutPath => _knifeCutPath;
+    /// <summary>
+    /// The roll being cut is the first, or the last, of this phase's rolls (the stashed ones, then
+    /// the current one); curentPosition counts the rolls cut.
+    /// </summary>
+    public bool IsFirstCut => curentPosition == 0;
+    public bool IsLastCut => curentPosition == PlayerRoll.StashRolls.Count;
+    /// <summary>
+    /// The roll is as long as the level's layers are wide.
+    /// </summary>
+    public float RollLength => _levelObject.Surfaces.Max(x => x.ComplexCollider.bounds.size.x);
+    private List<GameObject> Slices => _levelObject.GetComponentInChildren<SlicingSystem>().Container;
+
+    /// <summary>
+    /// A roll's cutting is done: the count moves on to the next roll, and the rolled dish goes on to
+    /// the phases after the cutting. A skipped cutting hands the whole roll on as its one slice.
+    /// </summary>
+    public void GetDataForNextCuttingProcess(bool isSkip)
+    {
+        if (isSkip)
+            Slices.Add(PlayerRoll.Roll.Root.gameObject);
+        curentPosition++;
+        GameManager.Instance.LastRollingDish = RollingLevelObject;
+    }
 
     /// <summary>
     /// Kills the spawned level object if there is one and resets the position, so the phase can be

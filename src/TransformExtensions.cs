@@ -2,6 +2,14 @@ using UnityEngine;
 
 public static class TransformExtensions
 {
+    /// <summary>
+    /// Puts the transform where the target is, turned as it is.
+    /// </summary>
+    public static void positionRelative(this Transform transform, Transform target)
+    {
+        transform.SetPositionAndRotation(target.position, target.rotation);
+    }
+
     public static Vector3 GlobalScale(this Transform transform)
     {
         return transform.lossyScale;

@@ -8,8 +8,14 @@ public class UIManager : Singleton<UIManager>
     [SerializeField] private WidgetXBoost chain;
     [SerializeField] private PhaseProgressBar progress;
     [SerializeField] private TutorialCanvas tutorialCanvas;
+    [SerializeField] private GameObject prepareArrow;
 
     public WidgetXBoost Chain => chain;
     public PhaseProgressBar Progress => progress;
     public TutorialCanvas TutorialCanvas => tutorialCanvas;
+
+    public void OpenPanel(PanelTag panel)
+    {
+        (panel == PanelTag.Tutorial ? tutorialCanvas.gameObject : prepareArrow).SetActive(true);
+    }
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a roll holds an inner ingredient.
+/// </summary>
+public enum RollPartType
+{
+    Outer,
+    Inner
+}
