@@ -21,4 +21,24 @@ public class RollingTests
         Assert.True(phase.PlayerRoll.Mover.IsRollStoped);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void TheRollingTutorialSlowsTheTimeUntilAFingerTapsTheScreen()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.tutorials.Value.isShowedRolling = false;
+        var phase = RollingParts.Phase(ComplexSurface.IngredientTypes.Salmon);
+        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        phase.Execute();
+        Engine.Step(200);
+        Assert.Equal(0.4f, Time.timeScale);
+
+        Input.SetTouches(new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Began });
+        Engine.Step();
+        Input.SetTouches(new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Ended });
+        Engine.Step(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(PlayerData.Instance.tutorials.Value.isShowedRolling);
+    }
 }

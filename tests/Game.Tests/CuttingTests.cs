@@ -1,0 +1,7 @@
+using Xunit;
+
+public class CuttingTests
+{
+    [Fact]
+    public void TapsCutTheRolledRollIntoThePiecesOfItsKnifePathWhichGoOnWithTheDish() => Assert.True(Jobs.Cutting());
+}
