@@ -27,7 +27,7 @@ public static partial class Jobs
         Console.WriteLine($"the roll carried on under the knife to {rolling.PlayerRoll.transform.position}");
         Console.WriteLine($"{taps} taps cut {pieces.Count} pieces; they go on with the dish \"{GameManager.Instance.LastRollingDish.name}\", GameStash.Roll = {GameStash.Roll?.name}");
         Console.WriteLine(cut ? "cutting phase completed" : "cutting phase did not complete");
-        return cut && pieces.Count == 4 && GameStash.Roll == pieces[0];
+        return cut && pieces.Count == 4 && GameStash.Roll == pieces[0] && Engine.Exceptions.Count == 0;
     }
 
     /// <summary>Taps (a press and a release) every ten frames until the cutting is done; returns the taps.</summary>
