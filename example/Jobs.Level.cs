@@ -89,6 +89,11 @@ public static partial class Jobs
                 Hold(() => true, () => Input.SetMouse(Vector3.zero, true), () => Input.SetMouse(Vector3.zero, false));
                 Engine.StepUntil(done, 600);
                 return $"rice on {nigiri.GetResult()}% of the plate";
+            case PlateSwitchPhaseData _:
+                PlateSwitchPress(90);
+                Pointer.Click(InputController.Instance.PlateSwitch.NextButton.gameObject);
+                Engine.StepUntil(done, 600);
+                return $"{GameStash.Plate.name} set on the table";
             case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
                 return "no Kek decorator in the inventory: done at once";
         }

@@ -11,23 +11,19 @@ public static partial class Jobs
     /// </summary>
     public static bool PlateSwitch()
     {
-        Player.Boot().Fill(1f);
-        Player.RunUntilMain();
-        bool completed = false;
-        var phase = UnityEngine.Object.Instantiate(PlateParts.Phase(new List<Inventory.Plate> { PlateParts.Plate("White"), PlateParts.Plate("Blue"), PlateParts.Plate("Gold", true) }));
-        phase.Launch(() => completed = true);
+        var data = StartLevelWith<PlateSwitchPhaseData>();
         Engine.Step();
+        var phase = UnityEngine.Object.FindObjectOfType<PlateSwitchPhase>();
         Console.WriteLine($"{phase.CurrentPlate.name} in the grip");
         PlateSwitchPress(2);
         Console.WriteLine($"tap: {phase.CurrentPlate.name} in the grip");
         PlateSwitchPress(90);
         Plate plate = phase.CurrentPlate;
         Console.WriteLine($"hold: {plate.name} at {plate.transform.position}, stopped: {plate.IsStopped}");
-        var next = InputController.Instance.PlateSwitch.NextButton;
-        Pointer.Click(next.gameObject);
-        Engine.StepUntil(() => completed, 120);
-        Console.WriteLine($"next: {plate.name} set down at {plate.transform.position}; the switch {(completed ? "completed" : "did not complete")}");
-        return completed && plate.name.StartsWith("Blue");
+        Pointer.Click(InputController.Instance.PlateSwitch.NextButton.gameObject);
+        bool moved = CycleMovesOn(data);
+        Console.WriteLine($"next: {GameStash.Plate?.name} set down at {plate.transform.position}");
+        return moved && GameStash.Plate == plate && plate.name.StartsWith("Blue");
     }
 
     /// <summary>Presses the plate switch screen's tap area for some frames and lets go.</summary>

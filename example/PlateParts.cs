@@ -40,6 +40,14 @@ public static class PlateParts
         return phase;
     });
 
+    /// <summary>The plate switch of a level: white, blue and a gold one for an ad.</summary>
+    public static PlateSwitchPhaseData Data()
+    {
+        var data = ScriptableObject.CreateInstance<PlateSwitchPhaseData>();
+        Inspector.Set(data, "phasePrefab", Phase(new List<Inventory.Plate> { Plate("White"), Plate("Blue"), Plate("Gold", true) }));
+        return data;
+    }
+
     private static Transform Child(GameObject parent, string name, Vector3 position)
     {
         var child = new GameObject(name).transform;

@@ -20,6 +20,7 @@ public static partial class MainSceneBuilder
             Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData()),
             Level("Spiced roll", SprinklingParts.Data()),
             Level("Decorated roll", Jobs.DecorationData()),
+            Level("Plated roll", PlateParts.Data(), Jobs.DecorationData()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
         };
         new GameObject("GameResources").AddComponent<GameResources>().levels = levels;

@@ -28,7 +28,7 @@ public class PlateSwitchPhase : MonoBehaviour
         this.onComplete = onComplete;
         for (int i = 0; i < plates.Count; i++)
         {
-            Plate plate = Instantiate(plates[i].platePrefab, shelfPositions[i].position, shelfPositions[i].rotation).GetComponent<Plate>();
+            Plate plate = Instantiate(plates[i].platePrefab, shelfPositions[i].position, shelfPositions[i].rotation, transform).GetComponent<Plate>();
             plate.IsByReward = plates[i]._isByReward;
             plate.IsByIdle = plates[i]._isOnIdle;
             plate.LaunchPlate(endPoint, this);

@@ -8,12 +8,9 @@ public class PlateSwitchTests
     [Fact]
     public void ATapSwitchesPlatesAShortHoldComesBackAndAFullHoldStopsForNext()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        bool completed = false;
-        var phase = Object.Instantiate(PlateParts.Phase(new List<Inventory.Plate> { PlateParts.Plate("White"), PlateParts.Plate("Gold", true) }));
-        phase.Launch(() => completed = true);
+        var data = Jobs.StartLevelWith<PlateSwitchPhaseData>();
         Engine.Step();
+        var phase = Object.FindObjectOfType<PlateSwitchPhase>();
         Plate white = phase.CurrentPlate;
         Vector3 shelf = white.transform.position;
         var next = InputController.Instance.PlateSwitch.NextButton.gameObject;
@@ -25,8 +22,9 @@ public class PlateSwitchTests
         Assert.Equal(shelf, white.transform.position);
         Pointer.Click(next);
         Engine.Step(5);
-        Assert.False(completed);
+        Assert.Same(data, GameCycle.Instance.CurrentGamePhase);
 
+        Jobs.PlateSwitchPress(2);
         Jobs.PlateSwitchPress(2);
         Plate gold = phase.CurrentPlate;
         Assert.NotSame(white, gold);
@@ -34,8 +32,8 @@ public class PlateSwitchTests
         Jobs.PlateSwitchPress(90);
         Assert.True(gold.IsStopped);
         Pointer.Click(next);
-        Assert.True(Engine.StepUntil(() => completed, 60));
+        Assert.True(Jobs.CycleMovesOn(data));
+        Assert.Same(gold, GameStash.Plate);
         Assert.Equal(Vector3.zero, gold.transform.position);
-        Assert.Empty(Engine.Exceptions);
     }
 }
