@@ -89,6 +89,21 @@ public static partial class Jobs
                 Hold(() => true, () => Input.SetMouse(Vector3.zero, true), () => Input.SetMouse(Vector3.zero, false));
                 Engine.StepUntil(done, 600);
                 return $"rice on {nigiri.GetResult()}% of the plate";
+            case WokSurvingStartPhaseData _:
+            case SoupSurvingStartPhaseData _:
+                // Once the wok is on the table, a swipe held on closes it.
+                var transformer = TransactionService.Container.Resolve<WokTransformer>();
+                Engine.StepUntil(() => transformer.enabled || done(), 300);
+                var wok = TransactionService.Container.Resolve<Wok>();
+                Input.SetMouse(new Vector3(100f, 100f, 0f), true);
+                Engine.Step();
+                Hold(done, () => Input.SetMouse(new Vector3(300f, 120f, 0f), true), () => Input.SetMouse(new Vector3(300f, 120f, 0f), false));
+                return $"swiped: the wok closed over {wok.FoodsInWok.Count} food";
+            case WokSurvingFinishPhaseData finish:
+                var plates = new[] { finish.Wok.GetComponent<Survivor>().FirstPlateObject, Survivors.Instance.OrderPhaseData.SecondPlateObject, Survivors.Instance.OrderPhaseData.ThirdPlateObject };
+                string served = string.Join(", ", plates.Select(x => x.transform.childCount));
+                Engine.StepUntil(done, 600);
+                return $"served: noodles on the plates {served}";
             case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
                 return "no Kek decorator in the inventory: done at once";
         }

@@ -90,6 +90,24 @@ public static class NigiriWokParts
         return dish;
     });
 
+    /// <summary>The wok's start phase of a level: a wok dropped onto the table, and its libra's zones.</summary>
+    public static WokSurvingStartPhaseData WokStart()
+    {
+        var phase = ScriptableObject.CreateInstance<WokSurvingStartPhaseData>();
+        Inspector.Set(phase, "_dishPrefab", WokDish());
+        Inspector.Set(phase, "_greenZone", 0.2f);
+        Inspector.Set(phase, "_orangeZone", 0.3f);
+        return phase;
+    }
+
+    /// <summary>The soup's serving start of a level: a wok made at the kettle's soup, dropped onto the table.</summary>
+    public static SoupSurvingStartPhaseData SoupStart()
+    {
+        var phase = ScriptableObject.CreateInstance<SoupSurvingStartPhaseData>();
+        Inspector.Set(phase, "_dishPrefab", WokDish());
+        return phase;
+    }
+
     /// <summary>
     /// The level's finish: its serving plate, and the client's order (noodles on the first two
     /// plates, rice on the second and third).

@@ -16,8 +16,10 @@ public static partial class MainSceneBuilder
         var levels = new List<LevelData>
         {
             Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), Jobs.DecorationData()),
-            Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData()),
-            Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData()),
+            Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData(),
+                NigiriWokParts.SoupStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
+            Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData(),
+                NigiriWokParts.WokStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
             Level("Spiced roll", SprinklingParts.Data()),
             Level("Decorated roll", Jobs.DecorationData()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),

@@ -13,9 +13,12 @@ public interface ISurvDish
 	public Transform CollectBagPosition { get; }
 	public GameObject WokMesh { get; }
 	public GameObject WokCapMesh { get; }
+	public DishPhaseData PhaseData { get; }
+	public ColorType ColorType { get; }
 
 	public Bounds GetBounds();
 	public void LaunchOnStartPhase(WokSurvingStartPhase wokPhase);
 	public void AddFoodToDish(GameObject food);
 	public void AnimateFalling(bool isCompelteFall = false);
+	public void Create(Vector3 position, GameObject parent);
 }

@@ -15,6 +15,8 @@ public class KettlePhase : MonoBehaviour
     private Kettle kettle;
     private Mover mover;
 
+    public SoupSubstanceData SoupSubstanceData => soupSubstanceData;
+
     public void SetKettle(GameObject kettlePrefab, SoupSubstanceData soupSubstanceData, PhaseProgressBar progressBarPrefab = null)
     {
         this.kettlePrefab = kettlePrefab;
@@ -71,6 +73,7 @@ public class KettlePhase : MonoBehaviour
             var time = soupSubstanceData.time;
 
             kettle = container.GetComponentInChildren<Kettle>();
+            soupSubstanceData.soupInstance = kettle.GetComponentInChildren<SoupFill>().gameObject;
             kettle.SetWaterPS(soupSubstanceData.substanceInstance[EffectType.WaterParticle]);
             kettle.SetProgressBar(phaseProgressBar);
             mover = kettle.GetComponent<Mover>();

@@ -97,6 +97,7 @@ public class LevelData : SerializedScriptableObject
     public WidgetCollectIngredient IngredientsDisplay => ingredientsDisplay;
     public DishItem ItemObjectSelectedData => itemObjectSelectedData;
     public RollOrder RollOrder { get; set; }
+    public ResultData Result { get; } = new ResultData();
 
     /// <summary>
     /// The number of the level being played, from the one store of the level, PlayerData.level.
@@ -132,6 +133,20 @@ public class LevelData : SerializedScriptableObject
         /// The length still wanted; it starts at the full length and shrinks as slices come.
         /// </summary>
         public float Length { get => _left ?? _length; set => _left = value; }
+    }
+
+    /// <summary>
+    /// What the level served: the dishes of each plating, by their plate's colour.
+    /// </summary>
+    public class ResultData
+    {
+        public List<Plating> Platings = new List<Plating> { new Plating() };
+    }
+
+    public class Plating
+    {
+        public List<ISurvDish> RedPlates = new List<ISurvDish>();
+        public List<ISurvDish> BluePlates = new List<ISurvDish>();
     }
 
     /// <summary>

@@ -17,10 +17,10 @@ public class SoupSurvingStartPhaseData : GamePhase
         switch(_dish.ColorType)
         {
             case ColorType.Red:
-                CookingLevelDataContainer.CurrentLevelData.Result.Platings[0].RedPlates.Add(_dish);
+                GameManager.Instance.CurrentLevelData.Result.Platings[0].RedPlates.Add(_dish);
                 break;
             case ColorType.Blue:
-                CookingLevelDataContainer.CurrentLevelData.Result.Platings[0].BluePlates.Add(_dish);
+                GameManager.Instance.CurrentLevelData.Result.Platings[0].BluePlates.Add(_dish);
                 break;
         }
 
@@ -30,6 +30,7 @@ public class SoupSurvingStartPhaseData : GamePhase
     public override void Execute()
     {
         _phaseObject.SetActive(true);
+        _wokSurvingStartPhase.Launch(_dish);
     }
 
     private T GetSurvDishFromPrefab<T>() where T : class, ISurvDish
@@ -39,20 +40,19 @@ public class SoupSurvingStartPhaseData : GamePhase
 
     public override void Prepare(LevelData levelData)
     {
-        // The phase object is named after WokSurvingStartPhase and stays inactive until Execute.
-        _phaseObject = new GameObject(nameof(WokSurvingStartPhase));
-        _dish = GetSurvDishFromPrefab<ISurvDish>();
+        // The phase object is the WokSurvingStart prefab and stays inactive until Execute.
+        _phaseObject = Instantiate(Resources.Load<GameObject>("WokSurvingStart"));
+        _dish = Instantiate(_dishPrefab).GetComponent<ISurvDish>();
+        _wokSurvingStartPhase = _phaseObject.GetComponent<WokSurvingStartPhase>();
 
-        var soupPhase = _wokSurvingStartPhase.gameObject.GetComponent<SoupPhaseData>();
-        // The dish spawns at the soup fill when a SoupPhaseData is found, otherwise at the product
+        var soupPhase = FindObjectOfType<KettlePhase>();
+        // The dish spawns at the soup fill when the kettle's phase is found, otherwise at the product
         // object.
         var position = soupPhase != null ?
             soupPhase.SoupSubstanceData.soupInstance.GetComponent<SoupFill>().transform.position :
             _wokSurvingStartPhase.ProductObject.transform.position;
 
         _dish.Create(position, _phaseObject);
-        var phase = _phaseObject.AddComponent<WokSurvingStartPhase>();
-        _wokSurvingStartPhase = phase;
         // Phase completion is forwarded straight to CompletePhase.
         _wokSurvingStartPhase.OnComplete += CompletePhase;
         _phaseObject.SetActive(false);

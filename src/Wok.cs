@@ -34,6 +34,13 @@ public class Wok : MonoBehaviour, ISurvDish
 
 	public GameObject WokCapMesh => _wokCapMesh;
 
+	public DishPhaseData PhaseData { get; } = new DishPhaseData();
+
+	public ColorType ColorType => _colorType;
+
+	[SerializeField]
+	private ColorType _colorType;
+
 	[SerializeField]
 	private GameObject _wokCapMesh;
 
@@ -162,6 +169,15 @@ public class Wok : MonoBehaviour, ISurvDish
 	private void InitializeWokTransformer()
 	{
 		_wokTransformer.Initialize(_foodsInWok);
+	}
+
+	/// <summary>
+	/// The wok is made at the position, a part of the parent.
+	/// </summary>
+	public void Create(Vector3 position, GameObject parent)
+	{
+		SetAsCildOf(parent.transform);
+		transform.position = position;
 	}
 
 	private void SetAsCildOf(Transform newParent)

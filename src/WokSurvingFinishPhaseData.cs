@@ -120,6 +120,7 @@ public class WokSurvingFinishPhaseData : GamePhase
 		}
 		SpawnFinishNoodles();
 		_wokSurvingFinishPhase.Launch(_survingDish);
+		CompletePhase();
 	}
 
 	/// <summary>

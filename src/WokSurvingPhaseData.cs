@@ -17,6 +17,8 @@ public class WokSurvingPhaseData : GamePhase
 			kitchen.IsStart = false;
 
 		_wokSurvinghPhase.Launch();
+		// The serving stage has no input of its own: the phase is done once it is launched.
+		CompletePhase();
 	}
 
 	public override void Prepare(LevelData levelData)

@@ -22,6 +22,11 @@ public class WokSurvingStartPhase : MonoBehaviour
     public event Action OnComplete;
 
     public WokPhaseType WokPhaseType => WokPhaseType.Start;
+
+    /// <summary>
+    /// Where the product (the dish) is made when no soup is there to make it at.
+    /// </summary>
+    public GameObject ProductObject => _wokSpawnPosition.gameObject;
     
     public void Launch<T>(T wok) where T : ISurvDish
     {
@@ -111,6 +116,16 @@ public class WokSurvingStartPhase : MonoBehaviour
         wokCapManager.StartEvent();
 
         soundService.PlayTableActivateSound();
+    }
+
+    /// <summary>
+    /// The phase is over: it completes no more, and goes with its dish a second later, as the wok's
+    /// start phase data lets its tweens finish.
+    /// </summary>
+    public void Clear()
+    {
+        OnComplete = null;
+        Destroy(gameObject, 1f);
     }
 
     private void LaunchDropParticle()
