@@ -45,24 +45,5 @@ public class KettleTests
     }
 
     [Fact]
-    public void TheLevelsKettlePhaseCompletesAfterAPourAndClearPutsTheCameraBack()
-    {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        var phase = KettleNoodleParts.KettlePhaseData();
-        phase.Completed = () => completed = true;
-        var level = ScriptableObject.CreateInstance<LevelData>();
-        Inspector.Set(level, "levelStages", new System.Collections.Generic.List<GamePhase> { phase });
-        Camera.main.transform.rotation = Quaternion.Euler(30f, 0f, 0f);
-        phase.Prepare(level);
-        phase.Execute();
-        Assert.True(Engine.StepUntil(() => Object.FindObjectOfType<PhaseProgressBar>()?.IsProgress == true, 600));
-        Input.SetMouse(Vector3.zero, true);
-        Engine.Step(20);
-        Input.SetMouse(Vector3.zero, false);
-        Assert.True(Engine.StepUntil(() => completed, 600));
-        phase.Clear();
-        Assert.Equal(Quaternion.identity, Camera.main.transform.rotation);
-        Assert.Empty(Engine.Exceptions);
-    }
+    public void KettleJobPoursToTheOverheatInTheSoupsLevelAndItsWokIsMadeAtTheSoup() => Assert.True(Jobs.Kettle());
 }

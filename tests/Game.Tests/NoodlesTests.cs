@@ -39,22 +39,5 @@ public class NoodlesTests
     }
 
     [Fact]
-    public void TheLevelsNoodlePhaseCompletesWhenTheDoughRunsOutAndHandsTheNoodlesToTheFreezingBox()
-    {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        var phase = KettleNoodleParts.NoodlesPhaseData();
-        bool completed = false;
-        phase.Completed = () => completed = true;
-        phase.Execute();
-        Input.SetMouseButton(Vector3.zero, 2, true);
-        Assert.True(Engine.StepUntil(() => completed, 600));
-        Engine.Step();
-        var box = LevelController.Instance.LevelPrefab.freezingBox;
-        Assert.Equal(LevelController.Instance.LevelPrefab.noodleStove, box.GetComponent<FreezingBox>().noodlesPhase.transform.parent.gameObject);
-        Assert.Equal(0.6f, box.GetComponentInChildren<FreezingBoxController>().boundingSphereRadius);
-        Assert.Null(MachineMap.instance.CachUpgradeableMachine);
-        Assert.Equal(GameState.SelectNewPhase, GameStateManager.State);
-        Assert.Empty(Engine.Exceptions);
-    }
+    public void NoodlesJobSqueezesTheDoughOutInTheLevelAndTheWokFollows() => Assert.True(Jobs.Noodles());
 }

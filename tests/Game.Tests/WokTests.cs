@@ -33,38 +33,5 @@ public class WokTests
     }
 
     [Fact]
-    public void TheLevelsWokStartPhaseDropsTheWokAndCompletesWhenASwipeClosesIt()
-    {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        var phase = ScriptableObject.CreateInstance<WokSurvingStartPhaseData>();
-        Inspector.Set(phase, "_dishPrefab", NigiriWokParts.WokDish());
-        bool completed = false;
-        phase.Completed = () => completed = true;
-        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
-        phase.Execute();
-        var transformer = Object.FindObjectOfType<WokTransformer>();
-        Assert.True(Engine.StepUntil(() => transformer.enabled, 300));
-        var wok = Object.FindObjectOfType<Wok>();
-        Assert.Same(wok, Object.FindObjectOfType<WokManager>().Dishes[0]);
-        Assert.Equal(0.035f, wok.WokMesh.transform.position.y, 3);
-        Assert.False(completed);
-
-        Input.SetMouse(new Vector3(100f, 100f, 0f), true);
-        Engine.Step();
-        Input.SetMouse(new Vector3(300f, 120f, 0f), true);
-        Assert.True(Engine.StepUntil(() => completed, 120));
-        Assert.Equal(0f, wok.FoodsInWok[0].transform.localPosition.y);
-
-        // Two plates ordered: two noodles are served, on the first and second plates.
-        NigiriWokParts.WokFinishLevel();
-        Inspector.Set(Order.Instance, "_plates", 2);
-        var finish = ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>();
-        finish.Prepare(null);
-        finish.Execute();
-        Assert.Equal(1, wok.GetComponent<Survivor>().FirstPlateObject.transform.childCount);
-        Assert.Equal(1, Survivors.Instance.OrderPhaseData.SecondPlateObject.transform.childCount);
-        Assert.False(wok.GetComponent<Survivor>().FirstPlateObject.GetComponentInChildren<Collider>().enabled);
-        Assert.Empty(Engine.Exceptions);
-    }
+    public void WokJobClosesTheWokWithASwipeAndServesTheOrderedNoodlesEndingTheLevel() => Assert.True(Jobs.Wok());
 }
