@@ -104,6 +104,11 @@ public static partial class Jobs
                 string served = string.Join(", ", plates.Select(x => x.transform.childCount));
                 Engine.StepUntil(done, 600);
                 return $"served: noodles on the plates {served}";
+            case PlateSwitchPhaseData _:
+                PlateSwitchPress(90);
+                Pointer.Click(InputController.Instance.PlateSwitch.NextButton.gameObject);
+                Engine.StepUntil(done, 600);
+                return $"{GameStash.Plate.name} set on the table";
             case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
                 return "no Kek decorator in the inventory: done at once";
         }

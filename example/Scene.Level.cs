@@ -22,6 +22,7 @@ public static partial class MainSceneBuilder
                 NigiriWokParts.WokStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
             Level("Spiced roll", SprinklingParts.Data()),
             Level("Decorated roll", Jobs.DecorationData()),
+            Level("Plated roll", PlateParts.Data(), Jobs.DecorationData()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
         };
         new GameObject("GameResources").AddComponent<GameResources>().levels = levels;
