@@ -54,21 +54,18 @@ public static partial class Jobs
         switch (phase)
         {
             case RollingPhaseData rolling:
-                // The player steers the roll along the level, across every layer and off their end.
                 RollOrder order = rolling.RollOrder;
                 LevelObject level = rolling.LevelObject;
-                Transform roll = rolling.PlayerRoll.transform;
                 // The rolling's tutorial slows the time until a finger taps (RollMover.TutorialCoroutine).
                 for (int i = 0; i < 600 && !PlayerData.Instance.tutorials.Value.isShowedRolling; i++)
                 {
                     Input.SetTouches(new Touch { position = new Vector2(Screen.width / 2f, Screen.height / 2f), phase = i % 2 == 0 ? TouchPhase.Began : TouchPhase.Ended });
                     Engine.Step();
                 }
-                for (float z = 2.5f; z > -20f && !done(); z -= 0.25f)
-                {
-                    roll.position = new Vector3(0f, 0.3f, z);
-                    Engine.Step();
-                }
+                // Then a finger held on the left steers the roll over every layer and off their end.
+                var finger = new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Stationary };
+                Engine.StepUntil(() => { Input.SetTouches(finger); return done(); }, 600);
+                Input.SetTouches();
                 return $"rolled {order.GetResult()} of the order, {level.GetResultStars()} stars";
             case CutPhaseData _:
                 return $"{CutTaps(done)} taps cut {GameManager.Instance.LastRollingDish.GetComponentInChildren<SlicingSystem>().Container.Count} pieces";

@@ -36,7 +36,9 @@ public static class RollingParts
         Inspector.Set(rolling, "_phaseProgressBarPrefab", KettleNoodleParts.ProgressBar());
         Child(level.gameObject, "RollOrder").AddComponent<RollOrder>();
         Child(level.gameObject, "Finish").AddComponent<FinishLine>();
-        Inspector.Set(level, "rollStart", Child(level.gameObject, "RollStart").transform);
+        var start = Child(level.gameObject, "RollStart").transform;
+        start.localPosition = new Vector3(0f, 0.3f, 2.5f);
+        Inspector.Set(level, "rollStart", start);
         Inspector.Set(level, "startRollingStorage", Child(level.gameObject, "Storage").AddComponent<RollStorage>());
         Child(level.gameObject, "SlicingSystem").AddComponent<SlicingSystem>();
         CutPhase(level.gameObject);
@@ -139,7 +141,6 @@ public static class RollingParts
         phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
         phase.Execute();
         Engine.Step(2);
-        phase.PlayerRoll.transform.position = new Vector3(0f, 0.3f, 2.5f);
         return phase;
     }
 }

@@ -1,9 +1,8 @@
-using Phases.Rolling;
 using UnityEngine;
 
 /// <summary>
 /// The assets of the rolls' serving, as the project holds them in Unity: the finished dish with
-/// its five places, the roll slice that carries its sauce drop, and the serving phase.
+/// its five places, and the serving phase.
 /// </summary>
 public static class ServingParts
 {
@@ -26,16 +25,6 @@ public static class ServingParts
         return dish;
     });
 
-    /// <summary>A roll slice: its sauce drop flies with its Mover and leaves a splash where it lands.</summary>
-    public static GameObject Slice() => Engine.BuildAsset(() =>
-    {
-        var slice = new GameObject("RollSlice", typeof(Mover));
-        var souce = slice.AddComponent<Souce>();
-        Inspector.Set(souce, "_moveDuration", 0.5f);
-        Inspector.Set(souce, "_dropEffect", new GameObject("SauceSplash"));
-        return slice;
-    });
-
     public static RollsSurvingPhase Phase() => Engine.BuildAsset(() =>
     {
         var phase = new GameObject(nameof(RollsSurvingPhase)).AddComponent<RollsSurvingPhase>();
@@ -49,17 +38,6 @@ public static class ServingParts
         var data = ScriptableObject.CreateInstance<RollsSurvingPhaseData>();
         Inspector.Set(data, "_rollsSurvingPhasePrefab", Phase());
         return data;
-    }
-
-    /// <summary>The rolled dish as the cutting leaves it: its slices in its slicing system, in a row.</summary>
-    public static RollingLevelObject CutRoll(int slices)
-    {
-        var roll = new GameObject("RollingLevelObject").AddComponent<RollingLevelObject>();
-        var system = new GameObject("SlicingSystem").AddComponent<SlicingSystem>();
-        system.transform.SetParent(roll.transform, false);
-        for (int i = 0; i < slices; i++)
-            system.Container.Add(Object.Instantiate(Slice(), new Vector3(i, 0f, -3f), Quaternion.identity));
-        return roll;
     }
 
     /// <summary>
