@@ -19,9 +19,6 @@ public static partial class Jobs
         try
         {
             int first = PlayerData.Instance.level, money = PlayerData.Instance.money;
-            // A player past the rolling's tutorial: it waits for a touch beginning and ending in one
-            // frame, which no finger makes, with the time slowed (RollMover.TutorialCoroutine).
-            PlayerData.Instance.tutorials.Value.isShowedRolling = true;
             Engine.Step();
             Pointer.Click(Inspector.Get<UnityEngine.UI.Button>(UnityEngine.Object.FindObjectOfType<ScreenStartSlice>(), "holdToStartButton").gameObject);
             Console.WriteLine($"tap to start: screen {UIScreens.Instance.CurrentScreen}");
@@ -60,16 +57,21 @@ public static partial class Jobs
         switch (phase)
         {
             case RollingPhaseData rolling:
-                // The player steers the roll along the level, across every layer and off their end.
                 RollOrder order = rolling.RollOrder;
                 LevelObject level = rolling.LevelObject;
-                Transform roll = rolling.PlayerRoll.transform;
-                for (float z = 2.5f; z > -20f && !done(); z -= 0.25f)
+                // The rolling's tutorial slows the time until a finger taps (RollMover.TutorialCoroutine).
+                for (int i = 0; i < 600 && !PlayerData.Instance.tutorials.Value.isShowedRolling; i++)
                 {
-                    roll.position = new Vector3(0f, 0.3f, z);
+                    Input.SetTouches(new Touch { position = new Vector2(Screen.width / 2f, Screen.height / 2f), phase = i % 2 == 0 ? TouchPhase.Began : TouchPhase.Ended });
                     Engine.Step();
                 }
+                // Then a finger held on the left steers the roll over every layer and off their end.
+                var finger = new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Stationary };
+                Engine.StepUntil(() => { Input.SetTouches(finger); return done(); }, 600);
+                Input.SetTouches();
                 return $"rolled {order.GetResult()} of the order, {level.GetResultStars()} stars";
+            case CutPhaseData _:
+                return $"{CutTaps(done)} taps cut {GameManager.Instance.LastRollingDish.GetComponentInChildren<SlicingSystem>().Container.Count} pieces";
             case RubbingPhaseData _:
                 RubbingDrag(UnityEngine.Object.FindObjectOfType<Grater>().CurrentFood, 10);
                 var rubbing = UnityEngine.Object.FindObjectOfType<RubbingOrder>();
@@ -92,6 +94,26 @@ public static partial class Jobs
                 Hold(() => true, () => Input.SetMouse(Vector3.zero, true), () => Input.SetMouse(Vector3.zero, false));
                 Engine.StepUntil(done, 600);
                 return $"rice on {nigiri.GetResult()}% of the plate";
+            case WokSurvingStartPhaseData _:
+            case SoupSurvingStartPhaseData _:
+                // Once the wok is on the table, a swipe held on closes it.
+                var transformer = TransactionService.Container.Resolve<WokTransformer>();
+                Engine.StepUntil(() => transformer.enabled || done(), 300);
+                var wok = TransactionService.Container.Resolve<Wok>();
+                Input.SetMouse(new Vector3(100f, 100f, 0f), true);
+                Engine.Step();
+                Hold(done, () => Input.SetMouse(new Vector3(300f, 120f, 0f), true), () => Input.SetMouse(new Vector3(300f, 120f, 0f), false));
+                return $"swiped: the wok closed over {wok.FoodsInWok.Count} food";
+            case WokSurvingFinishPhaseData finish:
+                var plates = new[] { finish.Wok.GetComponent<Survivor>().FirstPlateObject, Survivors.Instance.OrderPhaseData.SecondPlateObject, Survivors.Instance.OrderPhaseData.ThirdPlateObject };
+                string served = string.Join(", ", plates.Select(x => x.transform.childCount));
+                Engine.StepUntil(done, 600);
+                return $"served: noodles on the plates {served}";
+            case PlateSwitchPhaseData _:
+                PlateSwitchPress(90);
+                Pointer.Click(InputController.Instance.PlateSwitch.NextButton.gameObject);
+                Engine.StepUntil(done, 600);
+                return $"{GameStash.Plate.name} set on the table";
             case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
                 return "no Kek decorator in the inventory: done at once";
         }

@@ -48,6 +48,7 @@ public class LevelData : SerializedScriptableObject
     [SerializeField] private PersonsQueue leaders;
     [SerializeField] private WidgetCollectIngredient ingredientsDisplay;
     [SerializeField] private DishItem itemObjectSelectedData = new DishItem();
+    [SerializeField] private List<KeyCode> arrowKey = new List<KeyCode>();
 
     /// <summary>
     /// The level's own scene prefab, used by a phase that has none set.
@@ -76,6 +77,10 @@ public class LevelData : SerializedScriptableObject
     public LevelOrderType OrderType => _orderType;
     public UIElements.Icon OrderIcon => orderIcon;
     public Character Character => character;
+    /// <summary>
+    /// The arrows the player presses after the roll is cut; none skips the arrow stage.
+    /// </summary>
+    public List<KeyCode> ArrowKey => arrowKey;
 
     /// <summary>
     /// Stage index 2 is treated as the plate phase, so every level needs at least three stages or
@@ -97,6 +102,7 @@ public class LevelData : SerializedScriptableObject
     public WidgetCollectIngredient IngredientsDisplay => ingredientsDisplay;
     public DishItem ItemObjectSelectedData => itemObjectSelectedData;
     public RollOrder RollOrder { get; set; }
+    public ResultData Result { get; } = new ResultData();
 
     /// <summary>
     /// The number of the level being played, from the one store of the level, PlayerData.level.
@@ -132,6 +138,20 @@ public class LevelData : SerializedScriptableObject
         /// The length still wanted; it starts at the full length and shrinks as slices come.
         /// </summary>
         public float Length { get => _left ?? _length; set => _left = value; }
+    }
+
+    /// <summary>
+    /// What the level served: the dishes of each plating, by their plate's colour.
+    /// </summary>
+    public class ResultData
+    {
+        public List<Plating> Platings = new List<Plating> { new Plating() };
+    }
+
+    public class Plating
+    {
+        public List<ISurvDish> RedPlates = new List<ISurvDish>();
+        public List<ISurvDish> BluePlates = new List<ISurvDish>();
     }
 
     /// <summary>
