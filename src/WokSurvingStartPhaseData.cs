@@ -24,6 +24,7 @@ public class WokSurvingStartPhaseData : GamePhase
         _wokSurvingStartPhase.Wok.WokCapMesh.transform.parent.DOMove(
             new Vector3(_wokSurvingStartPhase.Wok.WokMesh.transform.position.x, 
                 -7, _wokSurvingStartPhase.Wok.WokMesh.transform.position.z), 1f);
+        _wokSurvingStartPhase.Clear();
         Destroy(_phaseObject, 1f);
     }
 
