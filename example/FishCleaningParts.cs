@@ -9,9 +9,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class FishCleaningParts
 {
-    public static Inventory.Item Item()
+    public static Inventory.Mechanic Item()
     {
-        var item = ScriptableObject.CreateInstance<Inventory.Item>();
+        var item = ScriptableObject.CreateInstance<Inventory.Mechanic>();
         item.name = "FishCleaning";
         item.type = MechanicIngredientType.FishCleaningPhase;
         item.presentPrefab = Phase();
@@ -24,7 +24,11 @@ public static class FishCleaningParts
         var table = Child(root, "Table");
         var cleaner = Child(table, "Cleaner").AddComponent<Cleaner>();
         Inspector.Set(cleaner, "centerPointTransform", Child(table, "Centre").transform);
-        Inspector.Set(cleaner, "bezierWay", Child(table, "Way").AddComponent<BezierWay>());
+        // The clean fish flies off the table along the way, out of the camera's view.
+        var way = Child(table, "Way").AddComponent<BezierWay>();
+        Inspector.Set(way, "bezier", new BezierBase { p1 = new Vector3(5f, 3f, 0f), p2 = new Vector3(30f, 0f, 0f) });
+        Inspector.Set(cleaner, "bezierWay", way);
+        Inspector.Set(cleaner, "squamaFlyingSpeed", 5f);
         Inspector.Set(cleaner, "cutFX", Child(table, "CutFx", true, typeof(ParticleSystem)));
         cleaner.knifeParent = Child(table, "KnifeParent").transform;
         cleaner.Fish = Child(table, "CutFish", true, typeof(Animator));
@@ -50,12 +54,16 @@ public static class FishCleaningParts
     });
 
     /// <summary>
-    /// The fish: a tap area over the screen, two scales and three layers to cut.
+    /// The fish: a tap area over its body (a canvas in the world, seen by the main camera), two
+    /// scales and three layers to cut.
     /// </summary>
     public static GameObject Fish() => Engine.BuildAsset(() =>
     {
         var root = new GameObject("Fish", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));
-        ((RectTransform)Child(root, "Tap", true, typeof(RectTransform), typeof(Image)).transform).sizeDelta = new Vector2(4000f, 4000f);
+        root.GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+        var tap = (RectTransform)Child(root, "Tap", true, typeof(RectTransform), typeof(Image)).transform;
+        tap.sizeDelta = new Vector2(4f, 4f);
+        tap.localRotation = Quaternion.Euler(90f, 0f, 0f);
         var squama = Child(root, "Squama");
         for (int i = 0; i < 2; i++)
             Child(squama, "s" + i, true, typeof(MeshRenderer)).GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
@@ -82,12 +90,13 @@ public static class FishCleaningParts
         return root;
     });
 
-    /// <summary>A tap on the screen, and the frames until the knife has gone over the layer.</summary>
+    /// <summary>A tap on the fish, and the frames until the knife has gone over the layer.</summary>
     public static void Tap()
     {
-        Input.SetMouse(new Vector3(10f, 10f, 0f), true);
+        var fish = Camera.main.WorldToScreenPoint(Object.FindObjectOfType<Fish>().transform.position);
+        Input.SetMouse(fish, true);
         Engine.Step();
-        Input.SetMouse(new Vector3(10f, 10f, 0f), false);
+        Input.SetMouse(fish, false);
         Engine.Step(120);
     }
 

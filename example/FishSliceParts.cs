@@ -49,6 +49,14 @@ public static class FishSliceParts
         return level.gameObject;
     });
 
+    /// <summary>The slicing's phase data: the level of slices, the slice player's own knife.</summary>
+    public static FishSlicePhaseData Data()
+    {
+        var data = ScriptableObject.CreateInstance<FishSlicePhaseData>();
+        Inspector.Set(data, "level", Level());
+        return data;
+    }
+
     /// <summary>
     /// The phase as the scene holds it: the slice player above the board, its eye looking down past
     /// the knife at the raised level.

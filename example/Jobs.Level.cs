@@ -111,6 +111,18 @@ public static partial class Jobs
                 Pointer.Click(InputController.Instance.PlateSwitch.NextButton.gameObject);
                 Engine.StepUntil(done, 600);
                 return $"{GameStash.Plate.name} set on the table";
+            case FishCleaningPhaseData _:
+                string cleaned = FishTaps(done);
+                Engine.StepUntil(done, 600);
+                return cleaned;
+            case FishSlicePhaseData _:
+                string cut = FishDrags(UnityEngine.Object.FindObjectOfType<FishSlicePhase>());
+                Engine.StepUntil(done, 600);
+                return cut;
+            case FishSliceSurvingPhaseData _:
+                var plate = Inspector.Get<GameObject>(UnityEngine.Object.FindObjectOfType<FishSliceSurvingPhase>(), "plate");
+                Engine.StepUntil(done, 600);
+                return $"{plate.transform.childCount} slices served on the plate";
             case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
                 return "no Kek decorator in the inventory: done at once";
         }

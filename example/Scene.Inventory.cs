@@ -11,6 +11,7 @@ public static partial class MainSceneBuilder
             Item<Inventory.Knife>("ClassicKnife"), Item<Inventory.Plate>("WhitePlate"),
             Item<Inventory.Knife>("GoldenKnife", Inventory.Item.presentTypeEnum.Knife),
             Item<Inventory.Decorator>("MintLeaf"), Item<Inventory.Grater>("SteelGrater"),
+            FishCleaningParts.Item(),
         };
         var starterPack = ScriptableObject.CreateInstance<Inventory.StarterPack>();
         starterPack.items = items.GetRange(0, 2);

@@ -23,6 +23,7 @@ public static partial class MainSceneBuilder
             Level("Spiced roll", SprinklingParts.Data()),
             Level("Decorated roll", Jobs.DecorationData()),
             Level("Plated roll", PlateParts.Data(), Jobs.DecorationData()),
+            Level("Salmon sashimi", ScriptableObject.CreateInstance<FishCleaningPhaseData>(), FishSliceParts.Data(), ScriptableObject.CreateInstance<FishSliceSurvingPhaseData>()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
         };
         new GameObject("GameResources").AddComponent<GameResources>().levels = levels;
@@ -37,6 +38,7 @@ public static partial class MainSceneBuilder
         new GameObject("ReportWithTime").AddComponent<ReportWithTime>();
         var cycle = new GameObject("GameCycle").AddComponent<GameCycle>();
         cycle.currentPhaseTransform = new GameObject("CurrentPhase").transform;
+        levels.ForEach(level => level.positions = new[] { cycle.currentPhaseTransform });
         Inspector.Set(cycle, "personsQueue", Queue());
 
         new GameObject("ConfigHelper").AddComponent<ConfigHelper>();

@@ -6,13 +6,9 @@ public class KnotTests
     [Fact]
     public void DraggingTheKnifeAcrossALaunchedSliceBuildsTheCutSliceMesh()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        var phase = FishSliceParts.Phase();
-        phase.Prepare(FishSliceParts.Level());
-        phase.SetKnife(null);
-        phase.Launch();
-        phase.SlicePlayer.Launch(phase);
+        Jobs.StartLevelWith<FishCleaningPhaseData>();
+        Assert.NotNull(Jobs.PlayUntil<FishSlicePhaseData>());
+        var phase = Object.FindObjectOfType<FishSlicePhase>();
         Engine.Step(300);
 
         Input.SetMouse(new Vector3(100f, 100f, 0f), true);

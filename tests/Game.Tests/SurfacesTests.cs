@@ -99,35 +99,20 @@ public class FishCleaningTests
     [Fact]
     public void EachTapCutsTheReadyLayerAndTheCleanFishLeaves()
     {
-        Engine.Reset();
-        new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
-        new GameObject("GameManager").AddComponent<GameManager>();
-        GameObject knife = FishCleaningParts.Knife();
-        GameObject fishPrefab = FishCleaningParts.Fish();
-        Cleaner cleaner = null;
-        Engine.Build(() =>
-        {
-            cleaner = new GameObject("Cleaner").AddComponent<Cleaner>();
-            Inspector.Set(cleaner, "centerPointTransform", new GameObject("Centre").transform);
-            Inspector.Set(cleaner, "bezierWay", new GameObject("Way").AddComponent<BezierWay>());
-            Inspector.Set(cleaner, "cutFX", new GameObject("CutFx", typeof(ParticleSystem)));
-            var view = new GameObject("View").AddComponent<FishCleaningView>();
-            Inspector.Set(view, "cleaner", cleaner);
-            Inspector.Set(view, "knifePrefab", knife);
-        });
-        cleaner.SetFish(fishPrefab);
-        List<Fish.Layer> layers = cleaner.CurrentFish.layers;
-        bool completed = false;
+        var data = Jobs.StartLevelWith<FishCleaningPhaseData>();
+        Engine.Step(2);
+        Fish fish = Object.FindObjectOfType<Fish>();
+        List<Fish.Layer> layers = fish.layers;
 
         FishCleaningParts.Tap();
-        cleaner.Launch(() => completed = true);
         Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Progress, Fish.LayerStatus.Await }, layers.Select(x => x.status));
         FishCleaningParts.Tap();
         Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Done, Fish.LayerStatus.Progress }, layers.Select(x => x.status));
-        Assert.False(completed);
+        Assert.Same(data, GameCycle.Instance.CurrentGamePhase);
         FishCleaningParts.Tap();
         Assert.All(layers, x => Assert.Equal(Fish.LayerStatus.Done, x.status));
-        Assert.True(Engine.StepUntil(() => completed, 300));
-        Assert.Empty(Engine.Exceptions);
+        Assert.True(Jobs.CycleMovesOn(data));
+        // The clean fish has flown off the table, out of the camera's view.
+        Assert.True(Camera.main.WorldToViewportPoint(fish.transform.position).x > 1f);
     }
 }
