@@ -38,6 +38,7 @@ public static partial class MainSceneBuilder
         new GameObject("ReportWithTime").AddComponent<ReportWithTime>();
         var cycle = new GameObject("GameCycle").AddComponent<GameCycle>();
         cycle.currentPhaseTransform = new GameObject("CurrentPhase").transform;
+        // The places of a level's phase objects, one for all (the fish phases count them).
         levels.ForEach(level => level.positions = new[] { cycle.currentPhaseTransform });
         Inspector.Set(cycle, "personsQueue", Queue());
 
