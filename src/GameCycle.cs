@@ -52,8 +52,7 @@ public class GameCycle : Singleton<GameCycle>
             }
             else
             {
-                // Reads currentLevel without incrementing it, so the same level entry is loaded
-                // again.
+                // Reads the level the counter points at; Complete has moved it on.
                 level = GameManager.Instance.CurrentLevelData;
             }
             
