@@ -16,14 +16,14 @@ public static partial class MainSceneBuilder
         var levels = new List<LevelData>
         {
             Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), RollingParts.Cutting(), ServingParts.PhaseData(), Jobs.DecorationData()),
+            Level("Salmon sashimi", ScriptableObject.CreateInstance<FishCleaningPhaseData>(), FishSliceParts.Data(), ScriptableObject.CreateInstance<FishSliceSurvingPhaseData>()),
+            Level("Plated roll", PlateParts.Data(), Jobs.DecorationData()),
             Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData(),
                 NigiriWokParts.SoupStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
             Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData(),
                 NigiriWokParts.WokStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
             Level("Spiced roll", SprinklingParts.Data()),
             Level("Decorated roll", Jobs.DecorationData()),
-            Level("Plated roll", PlateParts.Data(), Jobs.DecorationData()),
-            Level("Salmon sashimi", ScriptableObject.CreateInstance<FishCleaningPhaseData>(), FishSliceParts.Data(), ScriptableObject.CreateInstance<FishSliceSurvingPhaseData>()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
         };
         new GameObject("GameResources").AddComponent<GameResources>().levels = levels;
