@@ -14,19 +14,7 @@ public static partial class Jobs
         Engine.Step(2);
         Transform roll = phase.PlayerRoll.transform;
         Console.WriteLine($"rolling started at {roll.position}");
-        var touch = new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Began };
-        Input.SetTouches(touch);
-        Engine.Step();
-        touch.phase = TouchPhase.Ended;
-        Input.SetTouches(touch);
-        Engine.Step();
-        touch.phase = TouchPhase.Stationary;
-        for (int i = 0; i < 600 && GameCycle.Instance.CurrentGamePhase == phase; i++)
-        {
-            Input.SetTouches(touch);
-            Engine.Step();
-        }
-        Input.SetTouches(new Touch { position = touch.position, phase = TouchPhase.Ended });
+        Console.WriteLine(Play(phase, () => GameCycle.Instance.CurrentGamePhase != phase));
         Console.WriteLine($"roll at {roll.position}; good length {phase.PlayerRoll.TotalLenghtGoodSurfaces:0.00}, bad length {phase.PlayerRoll.TotalLenghtBadSurfaces:0.00}");
         Console.WriteLine($"RollOrder result {phase.RollOrder.GetResult()}; multiplier x{phase.XSystem.Multiplier}");
         return phase.PlayerRoll.Mover.IsRollStoped && CycleMovesOn(phase);
