@@ -5,9 +5,9 @@ using UnityEngine;
 public static partial class Jobs
 {
     /// <summary>
-    /// The tea bank on the order table: the levels' money goes into it and fills it up; at the day's
-    /// end the rewarded video pays it out three times, or, closed early, once. The day-end popup does
-    /// the same: x3 through the rewarded video, skip once; each closing rolls the day on.
+    /// The tea bank on the order table: the job adds money to it and fills it up; at the day's end
+    /// the rewarded video pays it out three times, or, closed early, once. The day-end popup: x3
+    /// through the rewarded video, skip leaves the bank as it is; each closing rolls the day on.
     /// </summary>
     public static bool Teabank()
     {
@@ -19,7 +19,7 @@ public static partial class Jobs
         int day = PlayerData.Instance.DaysPlayed;
         int popupX3 = PayOut(bank, false, "X3");
         int popupSkip = PayOut(bank, false, "Skip");
-        return x3 == 3 * 160 && x1 == 160 && popupX3 == 3 * 160 && popupSkip == 160 && PlayerData.Instance.teaBankMoney == 0
+        return x3 == 3 * 160 && x1 == 160 && popupX3 == 3 * 160 && popupSkip == 0 && PlayerData.Instance.teaBankMoney == 160
             && PlayerData.Instance.DaysPlayed == day + 2;
     }
 

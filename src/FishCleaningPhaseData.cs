@@ -44,7 +44,7 @@ public class FishCleaningPhaseData : GamePhase
     {
         var inventory = Database.Instance.Items
             .Where(x => x.type == MechanicIngredientType.FishCleaningPhase).ToList();
-        // When no FishCleaningPhase item is in the inventory this is null, and the next line then
+        // When no FishCleaningPhase item is in the database this is null, and the next line then
         // throws.
         fishCleaningPhase = inventory.Count != 0 ? inventory[0].presentPrefab.GetComponent<FishCleaningPhase>() : null;
         phaseGameObject = Instantiate(fishCleaningPhase.gameObject, Order.Instance.transform);

@@ -182,6 +182,8 @@ public class Kettle : MonoBehaviour
 
     public void StartPour()
     {
+        if (!progressBar)
+            return;
         // Cancels a pending stop so its delayed isPour = false cannot cut off the new pour.
         if (stopPourCoroutine != null)
             StopCoroutine(stopPourCoroutine);

@@ -285,8 +285,8 @@ public class Roll : MonoBehaviour
         if (isGoodStart)
         {
             LevelsGameParameters.countOfText++;
-            // countOfText starts cycling after the first touch, running Good, Nice, Cool for
-            // remainders 1, 2, 0; the counter is static, so the cycle carries across rolls.
+            // countOfText starts cycling after the first touch; remainders 1, 2, 0 all show
+            // ScreenGameplay's Good word; the counter is static, so the cycle carries across rolls.
             if (LevelsGameParameters.countOfText % 3 == 1)
             {
                 UIScreens.Instance.GetElement<ScreenGameplay>().ShowWord(ScreenGameplay.WordType.Good);

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// Day-end popup that shows a photo on a coin bank, lets the player skip or watch a rewarded ad,
 /// then resumes play.
 /// </summary>
-public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
+public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 {
     [SerializeField]
     private CustomButton x3Button;
@@ -31,9 +31,6 @@ public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
 
     [SerializeField]
     private TMP_Text dayText;
-
-    [SerializeField] private Image bg;
-    [SerializeField] private TeaBank contrack;
     
     private RenderTexture photoTexture;
     private GameObject bankInstance;
@@ -41,7 +38,7 @@ public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
     private void Awake()
     {
         x3Button.Click(OnX3Click);
-        skipButton.Click(OnClickGetReward);
+        skipButton.Click(OnSkipClick);
         // The day text is set once in Awake, so a later change to DaysPlayed is not shown on
         // reopen.
         dayText.text = $"DAY {PlayerData.Instance.DaysPlayed}!";
@@ -107,26 +104,6 @@ public class ScreenTeabankPopup : MonoBehaviour, IScreenElement
     {
         Runtime.Instance.StartLevel();
         StartCoroutine(Skip());
-    }
-
-    public void CloseScreen()
-    {
-        // Resumes audio before returning to the loading screen.
-        AudioListener.pause = false;
-        UIScreens.Instance.GoToScreen(TypeScreen.START_GAME, false);
-    }
-
-    //Btn Get Reward
-    public void OnClickGetReward()
-    {
-        // Pays the bank out once, then the same exit path as Skip.
-        contrack.ClearBank(1);
-        OnSkipClick();
-    }
-
-    public void OnClickUpdate()
-    {
-        OnX3Click();
     }
 
     private IEnumerator Skip()

@@ -36,12 +36,15 @@ public class KettleTests
     }
 
     [Fact]
-    public void HoldingOnStopsAtTheOverheatFillAndCompletes()
+    public void APressDuringTheCameraDropDoesNothing()
     {
-        var bar = LaunchUntilTheBarCounts();
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        KettleNoodleParts.KettlePhase().Launch(() => completed = true);
         Input.SetMouse(Vector3.zero, true);
-        Assert.True(Engine.StepUntil(() => completed, 600));
-        Assert.InRange(bar.FillAmount, 0.9f, 0.92f);
+        Engine.Step(90);
+        Assert.Empty(Engine.Exceptions);
+        Assert.Equal(0f, Object.FindObjectOfType<Kettle>().FillAmount);
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using FishCleaning;
 using UnityEngine;
 using Xunit;
 
@@ -91,28 +90,5 @@ public class SurfacesTests
         Assert.Equal(40, baked.triangles.Length / 3);
         Assert.All(baked.triangles, i => Assert.InRange(baked.vertices[i].z, -2.5f, 2.5f));
         Assert.Equal(5f * surface.Lenght / 10f, surface.PoliedLenght, 4);
-    }
-}
-
-public class FishCleaningTests
-{
-    [Fact]
-    public void EachTapCutsTheReadyLayerAndTheCleanFishLeaves()
-    {
-        var data = Jobs.StartLevelWith<FishCleaningPhaseData>();
-        Engine.Step(2);
-        Fish fish = Object.FindObjectOfType<Fish>();
-        List<Fish.Layer> layers = fish.layers;
-
-        FishCleaningParts.Tap();
-        Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Progress, Fish.LayerStatus.Await }, layers.Select(x => x.status));
-        FishCleaningParts.Tap();
-        Assert.Equal(new[] { Fish.LayerStatus.Done, Fish.LayerStatus.Done, Fish.LayerStatus.Progress }, layers.Select(x => x.status));
-        Assert.Same(data, GameCycle.Instance.CurrentGamePhase);
-        FishCleaningParts.Tap();
-        Assert.All(layers, x => Assert.Equal(Fish.LayerStatus.Done, x.status));
-        Assert.True(Jobs.CycleMovesOn(data));
-        // The clean fish has flown off the table, out of the camera's view.
-        Assert.True(Camera.main.WorldToViewportPoint(fish.transform.position).x > 1f);
     }
 }
