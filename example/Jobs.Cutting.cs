@@ -5,7 +5,7 @@ public static partial class Jobs
 {
     /// <summary>
     /// The level's cutting phase: the roll is rolled, then the player taps each time the knife is
-    /// ready, and the knife cuts a piece off the roll under it until its cuts are done; the pieces
+    /// ready, and the knife cuts a piece off the roll where it lies until its cuts are done; the pieces
     /// go on with the rolled dish, the first as GameStash.Roll.
     /// </summary>
     public static bool Cutting()
@@ -20,7 +20,7 @@ public static partial class Jobs
             Console.WriteLine($"piece {i + 1}: {pieces[i].name} cut at {pieces[i].transform.position}");
         Console.WriteLine($"the roll carried on under the knife to {rolled.PlayerRoll.transform.position}");
         Console.WriteLine($"{taps} taps cut {pieces.Count} pieces; they go on with the dish \"{GameManager.Instance.LastRollingDish.name}\", GameStash.Roll = {GameStash.Roll?.name}");
-        return pieces.Count == 4 && GameStash.Roll == pieces[0] && CycleMovesOn(data);
+        return pieces.Count == 4 && GameStash.Roll == pieces[0] && Mathf.Abs(pieces[3].transform.position.z - rolled.PlayerRoll.transform.position.z) < 0.01f && CycleMovesOn(data);
     }
 
     /// <summary>Taps (a press and a release) every ten frames until the cutting is done; returns the taps.</summary>

@@ -91,8 +91,6 @@ public static class RollingParts
         player.GetComponent<Rigidbody>().useGravity = false;
         var playerRoll = player.AddComponent<PlayerRoll>();
         Inspector.Set(player.AddComponent<Assets.Scripts.Surfaces.RollMover>(), "movementConstraintLayer", (LayerMask)LayerMask.GetMask("PlaneForm"));
-        Assets.Scripts.Surfaces.RollMover.moveSpeed = Assets.Scripts.Surfaces.RollMover.deckInfluanceSpeed = 4f;
-        Assets.Scripts.Surfaces.RollMover.diveSpeed = Assets.Scripts.Surfaces.RollMover.restSpeed = 4f;
         var animation = Child(player, "Animation").AddComponent<RollAnimation>();
         Inspector.Set(animation, "animator", animation.gameObject.AddComponent<Animator>());
         // Off while rolling; under the knife it carries the roll on between the cuts.
@@ -107,6 +105,8 @@ public static class RollingParts
     private static GameObject Roll() => Engine.BuildAsset(() =>
     {
         var roll = new GameObject("Roll").AddComponent<Roll>();
+        // The roll's axis, along which the knife cuts it, is its right: turned onto the player's forward, which the mover keeps across the way it rolls.
+        roll.transform.localRotation = Quaternion.Euler(0f, -90f, 0f);
         roll.gameObject.AddComponent<BoxCollider>();
         var root = Child(roll.gameObject, "Root");
         root.transform.localScale = Vector3.one * 0.6f;

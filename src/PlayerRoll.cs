@@ -287,6 +287,7 @@ public class PlayerRoll : MonoBehaviour
     {
         IsRuning = false;
         Mover.IsRollStoped = true;
+        Rig3D.velocity = Vector3.zero;
         
         PlayerManager.Instance.lookAtMode = LookAtMode.AutoLookAt;
     }

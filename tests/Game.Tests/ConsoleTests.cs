@@ -19,7 +19,7 @@ public class ConsoleTests : IDisposable
         Plate.DropSpeed = 1f;
         Grater.UpSpeed = 0.05f;
         Grater.DownSpeed = 0.1f;
-        RollMover.moveSpeed = 0f;
+        RollMover.moveSpeed = GameplayParameters.MoveSpeed;
         RollSettings.speeds = new float[] { 20, 30, 50 };
     }
 

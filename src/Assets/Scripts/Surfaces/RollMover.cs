@@ -7,10 +7,10 @@ namespace Assets.Scripts.Surfaces
 {
     public class RollMover : MonoBehaviour
     {
-        public static float moveSpeed;
-        public static float deckInfluanceSpeed;
-        public static float diveSpeed;
-        public static float restSpeed;
+        public static float moveSpeed = GameplayParameters.MoveSpeed;
+        public static float deckInfluanceSpeed = GameplayParameters.MoveSpeed;
+        public static float diveSpeed = GameplayParameters.MoveSpeed;
+        public static float restSpeed = GameplayParameters.MoveSpeed;
         public static float scale, rollSpopScale, rollTopHeight, rollSignDiff, strength;
 
 
