@@ -14,6 +14,7 @@ public class GameInit : MonoBehaviour
 
     private void Start()
     {
+        SaveCommand.LoadAll();
         // Fixed at 60 fps because mobile platforms otherwise default to a lower rate.
         Application.targetFrameRate = 60;
         StartCoroutine(SceneSwitch());

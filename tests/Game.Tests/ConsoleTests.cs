@@ -49,6 +49,21 @@ public class ConsoleTests : IDisposable
     }
 
     [Fact]
+    public void TheNextStartLoadsTheSavedValueBackAndKeepsTheDefaultsOfTheOthers()
+    {
+        var console = Boot();
+        console.Execute("NigiriSettings");
+        var input = console.CurrentView.Find<InputNodeView>("light speed");
+        input.Enter("2.5");
+        input.SetValue("7");
+        console.Execute("LevelCommand");
+        console.CurrentView.Find<GenericNodeView>("Next").Click();
+        Assert.True(Player.RunUntilMain());
+        Assert.Equal(2.5f, Nigiri.NigiriFood.lightSpeed);
+        Assert.Equal(1f, Plate.DropSpeed);
+    }
+
+    [Fact]
     public void PreviousLevelStaysAtTheFirstAndReloadsTheGame()
     {
         var console = Boot();
