@@ -19,7 +19,7 @@ public class ConsoleTests : IDisposable
         Plate.DropSpeed = 1f;
         Grater.UpSpeed = 0.05f;
         Grater.DownSpeed = 0.1f;
-        RollMover.moveSpeed = 0f;
+        RollMover.moveSpeed = GameplayParameters.MoveSpeed;
         RollSettings.speeds = new float[] { 20, 30, 50 };
     }
 
@@ -46,6 +46,21 @@ public class ConsoleTests : IDisposable
         console.Execute("Grater settings");
         console.CurrentView.Find<InputNodeView>("Down speed").Enter("0.4");
         Assert.Equal(0.4f, Grater.DownSpeed);
+    }
+
+    [Fact]
+    public void TheNextStartLoadsTheSavedValueBackAndKeepsTheDefaultsOfTheOthers()
+    {
+        var console = Boot();
+        console.Execute("NigiriSettings");
+        var input = console.CurrentView.Find<InputNodeView>("light speed");
+        input.Enter("2.5");
+        input.SetValue("7");
+        console.Execute("LevelCommand");
+        console.CurrentView.Find<GenericNodeView>("Next").Click();
+        Assert.True(Player.RunUntilMain());
+        Assert.Equal(2.5f, Nigiri.NigiriFood.lightSpeed);
+        Assert.Equal(1f, Plate.DropSpeed);
     }
 
     [Fact]
