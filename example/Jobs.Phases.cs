@@ -7,15 +7,15 @@ using UnityEngine.EventSystems;
 public static partial class Jobs
 {
     /// <summary>
-    /// A player whose save is at the first level that begins with a phase of type T taps to start
-    /// (after the given set-up of the scene, if any): the cycle prepares and executes that phase,
-    /// which is returned.
+    /// A player whose save is at the first level (of the given name, if any) that begins with a
+    /// phase of type T taps to start (after the given set-up of the scene, if any): the cycle
+    /// prepares and executes that phase, which is returned.
     /// </summary>
-    public static T StartLevelWith<T>(Action setUp = null) where T : GamePhase
+    public static T StartLevelWith<T>(Action setUp = null, string name = null) where T : GamePhase
     {
         Player.Boot().Fill(1f);
         Player.RunUntilMain();
-        int index = GameResources.Instance.levels.FindIndex(level => level.LevelStages[0] is T);
+        int index = GameResources.Instance.levels.FindIndex(level => level.LevelStages[0] is T && (name == null || level.name == name));
         PlayerData.Instance.level.Value = index;
         SceneManager.LoadScene(Player.MainScene);
         Engine.Step();

@@ -5,15 +5,26 @@ using UnityEngine;
 public static partial class Jobs
 {
     /// <summary>
-    /// Sprinkling, as the level cycle runs it on the rolls the serving left on the plate: a press
-    /// on each roll takes up its spice, which follows the finger over the roll, sprinkling; let
-    /// go, it goes to its place; with every spice put back the phase completes.
+    /// Sprinkling, as the level cycle runs it after the roll's rolling, cutting and serving, on the
+    /// rolls the serving left on the plate.
     /// </summary>
     public static bool Sprinkling()
     {
-        var data = StartLevelWith<SprinklingPhaseData>(SprinklingParts.RollsOnPlate);
+        StartLevelWith<RollingPhaseData>(name: "Spiced roll");
+        var data = PlayUntil<SprinklingPhaseData>();
         GameStateManager.State = GameState.Game;
         Engine.Step();
+        Console.WriteLine($"{GameStash.RollsOnPlate.Count} rolls on the plate: {string.Join(", ", GameStash.RollsOnPlate.Select(x => x.transform.position))}");
+        Console.WriteLine(Sprinkle(() => GameCycle.Instance.CurrentGamePhase != data));
+        return CycleMovesOn(data);
+    }
+
+    /// <summary>
+    /// A press on each roll takes up its spice, which follows the finger over the roll, sprinkling;
+    /// let go, it goes to its place; with every spice put back the phase completes.
+    /// </summary>
+    private static string Sprinkle(Func<bool> done)
+    {
         foreach (var place in UnityEngine.Object.FindObjectsOfType<SlicedSpicesPlace>())
         {
             Vector3 roll = place.rollPos.position;
@@ -28,6 +39,7 @@ public static partial class Jobs
             Engine.Step(30);
             Console.WriteLine($"let go: {place.sliceSpice.name} at its place {place.sliceSpice.transform.position}");
         }
-        return CycleMovesOn(data);
+        Engine.StepUntil(done, 600);
+        return $"{GameStash.RollsOnPlate.Count} rolls on the plate sprinkled";
     }
 }

@@ -110,11 +110,14 @@ public static class RollingParts
         roll.gameObject.AddComponent<BoxCollider>();
         var root = Child(roll.gameObject, "Root");
         root.transform.localScale = Vector3.one * 0.6f;
-        // A piece cut from the roll carries its sauce drop to the dish.
-        root.AddComponent<Mover>();
-        Inspector.Set(root.AddComponent<Souce>(), "_moveDuration", 0.5f);
-        Inspector.Set(root.GetComponent<Souce>(), "_dropEffect", new GameObject("SauceSplash"));
         Child(root, "LightBlocker");
+        // A piece cut from the roll is a roll of its own (still: only the player's roll rolls), and
+        // carries its sauce drop to the dish.
+        root.AddComponent<Roll>().enabled = false;
+        var sauce = Child(root, "Sauce");
+        sauce.AddComponent<Mover>();
+        Inspector.Set(sauce.AddComponent<Souce>(), "_moveDuration", 0.5f);
+        Inspector.Set(sauce.GetComponent<Souce>(), "_dropEffect", new GameObject("SauceSplash"));
         Inspector.Set(roll, "root", root.transform);
         Inspector.Set(roll, "layerThickness", 0.1f);
         foreach (var field in new[] { "moisture", "breakTrail", "speedTrail", "slap" })

@@ -22,7 +22,7 @@ public static partial class MainSceneBuilder
                 NigiriWokParts.SoupStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
             Level("Nigiri and noodles", nigiri, nigiriServing, KettleNoodleParts.NoodlesPhaseData(),
                 NigiriWokParts.WokStart(), ScriptableObject.CreateInstance<WokSurvingPhaseData>(), ScriptableObject.CreateInstance<WokSurvingFinishPhaseData>()),
-            Level("Spiced roll", SprinklingParts.Data()),
+            Level("Spiced roll", RollingParts.Phase(Salmon, Cucumber), RollingParts.Cutting(), ServingParts.PhaseData(), SprinklingParts.Data()),
             Level("Decorated roll", Jobs.DecorationData()),
             Level("Cheese roll", RollingParts.Phase(Cheese, Avocado, Matcha)),
         };

@@ -82,17 +82,4 @@ public static class SprinklingParts
         Inspector.Set(data, "specialRewardSpice", Spice("Gold", Color.yellow));
         return data;
     }
-
-    /// <summary>The rolls on the plate, as the serving left them.</summary>
-    public static void RollsOnPlate()
-    {
-        GameStash.RollsOnPlate.Clear();
-        foreach (Vector3 at in Rolls)
-        {
-            var roll = new GameObject("Roll").AddComponent<Roll>();
-            roll.enabled = false;
-            roll.transform.position = at;
-            GameStash.RollsOnPlate.Add(roll.gameObject);
-        }
-    }
 }

@@ -40,12 +40,14 @@ public class RollsSurvingPhase : MonoBehaviour
         _souceSurving = gameObject.AddComponent<SouceSurving>();
         _souceSurving.Startup(SouceSurvingTranforms(), FinishDish);
 
+        GameStash.RollsOnPlate.Clear();
         // Rolls are served one at a time. After each one the coroutine waits 0.1 s, then until the
         // sauce slot at the same index has an owner, so Souces needs at least as many slots as
         // there are rolls.
         for (int i = 0; i < slicedRolls.Count; i++)
         {
             _souceSurving.TakeFrom(slicedRolls[i].transform);
+            GameStash.RollsOnPlate.Add(slicedRolls[i]);
             yield return new WaitForSeconds(0.1f);
             yield return new WaitWhile(() => _souceSurving.Souces[i].Owner == null);
         }

@@ -51,7 +51,7 @@ public class SouceSurving : MonoBehaviour
     /// </summary>
     public void TakeFrom(Transform from)
     {
-        var souce = from.GetComponent<Souce>();
+        var souce = from.GetComponentInChildren<Souce>();
         _souces[_taken] = souce;
         souce.LaunchTo(_soucePositions[_taken++].position, _owner);
     }

@@ -18,9 +18,9 @@ public class ServingTests
 
         Assert.True(Engine.StepUntil(() => shape.activeSelf, 300));
         var splashes = dish.transform.Cast<Transform>().Where(t => t.name.StartsWith("SauceSplash")).ToList();
-        Assert.Equal(new[] { dish.Base.position, dish.Sauce.position, dish.Salad.position, dish.Kjotleta.position }, splashes.Select(t => t.position));
+        Assert.Equal<Vector3>(new[] { dish.Base.position, dish.Sauce.position, dish.Salad.position, dish.Kjotleta.position }, splashes.Select(t => t.position), (a, b) => a == b);
         Assert.All(phase.GetComponent<SouceSurving>().Souces.Take(4), s => Assert.Equal(dish.transform, s.Owner));
-        Assert.All(slices, s => Assert.True(s == null));
+        Assert.Equal(slices, GameStash.RollsOnPlate);
         Assert.True(Jobs.CycleMovesOn(data));
     }
 }

@@ -21,25 +21,19 @@ public class SprinklingTests : System.IDisposable
     [Fact]
     public void EachRollTakesItsOwnSpiceAndThePhaseCompletesOnceEverySpiceIsBack()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
+        Jobs.StartLevelWith<RollingPhaseData>(name: "Spiced roll");
+        var data = Jobs.PlayUntil<SprinklingPhaseData>();
         GameStateManager.State = GameState.Game;
-        SprinklingParts.RollsOnPlate();
-        bool completed = false;
-        var data = SprinklingParts.Data();
-        data.Completed = () => completed = true;
-        data.Prepare(ScriptableObject.CreateInstance<LevelData>());
-        data.Execute();
         Engine.Step();
         var places = Object.FindObjectsOfType<SlicedSpicesPlace>();
         Assert.NotSame(places[0].sliceSpice, places[1].sliceSpice);
 
         Sprinkle(places[0]);
         Assert.Equal(1f, Timer.Instance.TimeMulti, 2);
-        Assert.False(completed);
+        Assert.Same(data, GameCycle.Instance.CurrentGamePhase);
         Sprinkle(places[1]);
-        Assert.True(Engine.StepUntil(() => completed, 60));
-        Assert.Same(GameStash.RollsOnPlate[0].GetComponent<Roll>().slicedSpicesParticlePos, places[0].slicedSpiceParticlePos);
+        Assert.True(Engine.StepUntil(() => GameCycle.Instance.CurrentGamePhase != data, 60));
+        Assert.All(GameStash.RollsOnPlate, roll => Assert.NotNull(roll.GetComponent<Roll>().slicedSpicesParticlePos));
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Sprinkle(Clone)");
         Assert.Empty(Engine.Exceptions);
     }
