@@ -14,7 +14,6 @@ public static partial class Jobs
     public static bool Decoration()
     {
         var data = StartLevelWith<DecorationPhaseData>(() => Inventory.Item.References.Kek.Buyed = true);
-        GameStateManager.State = GameState.Game;
         var mover = UnityEngine.Object.FindObjectOfType<DecorationPhase>().GetComponentInChildren<DecoratorMover>(true);
         Engine.StepUntil(() => mover.enabled, 120);
         Decorator shaker = mover.CurrentDecorator;

@@ -12,7 +12,6 @@ public static partial class Jobs
     public static bool Nigiri()
     {
         var nigiri = StartLevelWith<NigiriPhaseData>();
-        GameStateManager.State = GameState.Level;
         var phase = UnityEngine.Object.FindObjectOfType<NigiriPhase>();
         Engine.StepUntil(() => phase.level.extruder.transform.position.z >= 0.7f, 300);
         Console.WriteLine($"rice laid to z {phase.level.extruder.transform.position.z:0.00}; tap");

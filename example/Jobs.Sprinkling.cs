@@ -12,7 +12,6 @@ public static partial class Jobs
     public static bool Sprinkling()
     {
         var data = StartLevelWith<SprinklingPhaseData>(SprinklingParts.RollsOnPlate);
-        GameStateManager.State = GameState.Game;
         Engine.Step();
         foreach (var place in UnityEngine.Object.FindObjectsOfType<SlicedSpicesPlace>())
         {

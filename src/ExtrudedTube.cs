@@ -45,8 +45,8 @@ public partial class ExtrudedTube : MonoBehaviour
 
     private void Update()
     {
-        // Extrusion and chain upkeep pause during the Pause and Game states.
-        if(GameStateManager.State == GameState.Pause||GameStateManager.State==GameState.Game)
+        // Extrusion and chain upkeep pause during the Pause state.
+        if(GameStateManager.State == GameState.Pause)
         {
             return;
         }

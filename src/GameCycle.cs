@@ -35,6 +35,7 @@ public class GameCycle : Singleton<GameCycle>
     {
         FindObjectOfType<SetupSound>().Setup();
         MenuUI.Instance.HideMenu();
+        Runtime.Instance.StartLevel();
         ToNextPhase();
     }
 
@@ -61,6 +62,7 @@ public class GameCycle : Singleton<GameCycle>
             phaseNumber = 2;
             
             EventProcess.LevelStarted();
+            Runtime.Instance.StartLevel();
             ExecutePhase(1);
             return;
         }

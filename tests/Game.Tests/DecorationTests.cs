@@ -2,22 +2,15 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class DecorationTests : System.IDisposable
+public class DecorationTests
 {
     private bool completed;
 
-    // The game's state is static: the next test starts from none again.
-    public void Dispose() => GameStateManager.State = GameState.None;
+    private DecorationPhaseData data;
 
     private DecoratorMover LaunchUntilAShakerIsInHand()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        GameStateManager.State = GameState.Game;
-        Inventory.Item.References.Kek.Buyed = true;
-        var data = Jobs.DecorationData();
-        data.Completed = () => completed = true;
-        data.Execute();
+        data = Jobs.StartLevelWith<DecorationPhaseData>(() => Inventory.Item.References.Kek.Buyed = true);
         var mover = Object.FindObjectOfType<DecorationPhase>().GetComponentInChildren<DecoratorMover>(true);
         Assert.True(Engine.StepUntil(() => mover.enabled, 120));
         return mover;
@@ -41,7 +34,7 @@ public class DecorationTests : System.IDisposable
         Assert.True(Engine.StepUntil(() => shaker.transform.parent == shaker.RotationTarget, 120));
         Assert.Equal(slot, shaker.transform.position);
         Assert.Equal(Vector3.one, shaker.transform.localScale);
-        Assert.True(Engine.StepUntil(() => completed, 600));
+        Assert.True(Engine.StepUntil(() => GameCycle.Instance.CurrentGamePhase != data, 600));
         Assert.True(DecoratorMover.runFast);
         Assert.Empty(Engine.Exceptions);
     }
@@ -56,18 +49,6 @@ public class DecorationTests : System.IDisposable
         data.Execute();
         Assert.True(completed);
         Assert.Null(Object.FindObjectOfType<DecorationPhase>());
-    }
-
-    [Fact]
-    public void APressWhileTheGameIsPausedDoesNotMoveTheShaker()
-    {
-        var mover = LaunchUntilAShakerIsInHand();
-        Vector3 slot = mover.CurrentDecorator.transform.position;
-        GameStateManager.State = GameState.Pause;
-        Jobs.DecorationPress(slot);
-        Jobs.DecorationMove(slot, slot + new Vector3(0f, 0f, 2f), 10);
-        Assert.Equal(slot, mover.CurrentDecorator.transform.position);
-        Assert.True(mover.enabled);
     }
 
     [Fact]

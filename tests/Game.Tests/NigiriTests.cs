@@ -45,21 +45,12 @@ public class NigiriTests
     }
 }
 
-public class NigiriPhaseTests : System.IDisposable
+public class NigiriPhaseTests
 {
-    public void Dispose() => GameStateManager.State = GameState.None;
-
     private NigiriPhase Launch(out System.Func<bool> completed)
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        GameStateManager.State = GameState.Level;
-        var (nigiri, _) = NigiriParts.Data();
-        bool done = false;
-        nigiri.Completed = () => done = true;
-        completed = () => done;
-        nigiri.Prepare(null);
-        nigiri.Execute();
+        var nigiri = Jobs.StartLevelWith<NigiriPhaseData>();
+        completed = () => GameCycle.Instance.CurrentGamePhase != nigiri;
         return Object.FindObjectOfType<NigiriPhase>();
     }
 

@@ -1,10 +1,8 @@
 using Xunit;
 
 /// <summary>Each phase's job, run by the level cycle as the player plays it.</summary>
-public class PhaseJobsTests : System.IDisposable
+public class PhaseJobsTests
 {
-    public void Dispose() => GameStateManager.State = GameState.None;
-
     [Fact]
     public void NigiriJobStopsTheRiceOnThePlateAndServesItsNigiri() => Assert.True(Jobs.Nigiri());
 

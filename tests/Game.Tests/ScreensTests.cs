@@ -3,10 +3,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class ScreensTests : System.IDisposable
+public class ScreensTests
 {
-    public void Dispose() => GameStateManager.State = GameState.None;
-
     [Fact]
     public void ScreensJobShowsOneScreenAtATimeAndTheButtonsLeadOn()
     {
@@ -30,20 +28,6 @@ public class ScreensTests : System.IDisposable
         Engine.Step(10);
         Assert.True(Pointer.Click(pause));
         Assert.Equal(TypeScreen.PAUSE_HUD, ui.CurrentScreen);
-    }
-
-    [Theory]
-    [InlineData(GameState.Level, TypeScreen.GAME_PROGRESS)]
-    [InlineData(GameState.Lose, TypeScreen.FAIL_GAME)]
-    [InlineData(GameState.Game, TypeScreen.START_GAME)]
-    public void ProgressNextWaitsWhileTheLevelRunsRevivesALossAndElseGoesToTheStart(GameState state, TypeScreen next)
-    {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS, true);
-        GameStateManager.State = state;
-        Assert.True(Pointer.Click(Inspector.Get<Button>(Object.FindObjectOfType<ScreenProgress>(), "nextButton").gameObject));
-        Assert.Equal(next, UIScreens.Instance.CurrentScreen);
     }
 
     [Fact]

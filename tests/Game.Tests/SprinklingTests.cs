@@ -2,10 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class SprinklingTests : System.IDisposable
+public class SprinklingTests
 {
-    public void Dispose() => GameStateManager.State = GameState.None;
-
     private static void Sprinkle(SlicedSpicesPlace place)
     {
         Vector3 screen = Camera.main.WorldToScreenPoint(place.rollPos.position);
@@ -21,24 +19,17 @@ public class SprinklingTests : System.IDisposable
     [Fact]
     public void EachRollTakesItsOwnSpiceAndThePhaseCompletesOnceEverySpiceIsBack()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        GameStateManager.State = GameState.Game;
-        SprinklingParts.RollsOnPlate();
-        bool completed = false;
-        var data = SprinklingParts.Data();
-        data.Completed = () => completed = true;
-        data.Prepare(ScriptableObject.CreateInstance<LevelData>());
-        data.Execute();
+        var data = Jobs.StartLevelWith<SprinklingPhaseData>(SprinklingParts.RollsOnPlate);
+        System.Func<bool> completed = () => GameCycle.Instance.CurrentGamePhase != data;
         Engine.Step();
         var places = Object.FindObjectsOfType<SlicedSpicesPlace>();
         Assert.NotSame(places[0].sliceSpice, places[1].sliceSpice);
 
         Sprinkle(places[0]);
         Assert.Equal(1f, Timer.Instance.TimeMulti, 2);
-        Assert.False(completed);
+        Assert.False(completed());
         Sprinkle(places[1]);
-        Assert.True(Engine.StepUntil(() => completed, 60));
+        Assert.True(Engine.StepUntil(completed, 60));
         Assert.Same(GameStash.RollsOnPlate[0].GetComponent<Roll>().slicedSpicesParticlePos, places[0].slicedSpiceParticlePos);
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Sprinkle(Clone)");
         Assert.Empty(Engine.Exceptions);
