@@ -7,16 +7,17 @@ using UnityEngine.EventSystems;
 public static partial class Jobs
 {
     /// <summary>
-    /// A player whose save is at the first level that begins with a phase of type T taps to start
-    /// (after the given set-up of the scene, if any): the cycle prepares and executes that phase,
-    /// which is returned.
+    /// A player whose save is at the first level (from the given level number on, the levels going
+    /// round) that begins with a phase of type T taps to start (after the given set-up of the
+    /// scene, if any): the cycle prepares and executes that phase, which is returned.
     /// </summary>
-    public static T StartLevelWith<T>(Action setUp = null) where T : GamePhase
+    public static T StartLevelWith<T>(Action setUp = null, int from = 0) where T : GamePhase
     {
         Player.Boot().Fill(1f);
         Player.RunUntilMain();
         int index = GameResources.Instance.levels.FindIndex(level => level.LevelStages[0] is T);
-        PlayerData.Instance.level.Value = index;
+        int count = GameResources.Instance.levels.Count;
+        PlayerData.Instance.level.Value = index + (from + count - 1) / count * count;
         SceneManager.LoadScene(Player.MainScene);
         Engine.Step();
         setUp?.Invoke();

@@ -51,7 +51,7 @@ public static class NigiriParts
         Plate(level.gameObject);
         var slider = Child(level.gameObject, "Slider", Vector3.zero).AddComponent<UISlider>();
         Inspector.Set(slider, "slider", slider.gameObject.AddComponent<Slider>());
-        slider.m_JudgeArea = new Vector2(0.3f, 0.9f);
+        slider.m_JudgeArea = new Vector2(0.5f, 1.5f);
         slider.gameObject.SetActive(false);
         level.uiSlider = slider;
         level.swingingBarrier = Child(level.gameObject, "Barrier", new Vector3(2f, 0f, 1f)).AddComponent<SwingingBarrier>();

@@ -246,15 +246,7 @@ public partial class ExtrudedTube : MonoBehaviour
 
     private void AddChain()
     {
-        // The new entry reads its components from the current last link's transform.
-        chains.Add(new Chain()
-        {
-            rigidbody = chains[chains.Count - 1].transform.GetComponent<Rigidbody>(),
-            transform = chains[chains.Count - 1].transform,
-            joint = chains[chains.Count - 1].transform.GetComponent<ConfigurableJoint>(),
-            boxCollider = chains[chains.Count - 1].transform.GetComponent<BoxCollider>(),
-            shape = currentExtruderShape,
-        });
+        // The last link, which SetChains laid and entered, gets its joint's limits.
         ConfigurableJoint joint = chains[chains.Count - 1].transform.GetComponent<ConfigurableJoint>();
         joint.angularXLimitSpring = new SoftJointLimitSpring()
         {

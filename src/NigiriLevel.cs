@@ -33,8 +33,7 @@ public class NigiriLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Gathers the finish line and the plates (each takes the Base tube it holds as its target) and
-    /// finds the extruder of the phase's machine.
+    /// Gathers the finish line and the plates (each takes the Base tube it holds as its target).
     /// </summary>
     public void Prepare()
     {
@@ -45,7 +44,6 @@ public class NigiriLevel : MonoBehaviour
             plate.targetFish = plate.GetComponentInChildren<ExtrudedTube>();
             plate.Prepare();
         }
-        extruder = FindObjectOfType<Extruder>();
     }
 
     /// <summary>

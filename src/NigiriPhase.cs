@@ -56,6 +56,7 @@ public class NigiriPhase : MonoBehaviour, IOrder
         var level_object = Instantiate(levelPrefab);
         level_object.transform.position = Vector3.zero;
         level = level_object.GetComponent<NigiriLevel>();
+        level.extruder = extruderMachine.extruder;
         level.Prepare();
         
         CreateSpawnEffect();

@@ -19,6 +19,7 @@ public class NigiriPhaseData : GamePhase
         {
             Destroy(nigiriPhase.level.gameObject);
             Destroy(nigiriPhase.gameObject);
+            nigiriPhase = null;
         }
     }
 
@@ -35,7 +36,7 @@ public class NigiriPhaseData : GamePhase
 
     public override void Prepare(LevelData levelData)
     {
-        // Runs once per instance; later calls keep the existing phase.
+        // Runs once per play of the level; later calls keep the existing phase.
         if (nigiriPhase == null)
         {
             // The serialized level wins. levelData.level is used only when it is unset.

@@ -5,6 +5,7 @@ public class NigiriSurvingPhaseData : GamePhase
 {
     [SerializeField] NigiriSurvingPhase nigiriSliceSurvingPhase;
     [SerializeField] ExtruderShapeData fishShapeData;
+    NigiriSurvingPhase prefab;
 
     public OrderPhaseType PhaseType
         => OrderPhaseType.Serving;
@@ -14,6 +15,7 @@ public class NigiriSurvingPhaseData : GamePhase
         if (nigiriSliceSurvingPhase is not null)
         {
             Destroy(nigiriSliceSurvingPhase.gameObject);
+            nigiriSliceSurvingPhase = prefab;
         }
     }
 
@@ -34,6 +36,7 @@ public class NigiriSurvingPhaseData : GamePhase
         {
             // The referenced prefab is replaced by its scene instance, which a later Execute
             // launches.
+            prefab ??= nigiriSliceSurvingPhase;
             nigiriSliceSurvingPhase =
                 Instantiate(nigiriSliceSurvingPhase,Vector3.zero,Quaternion.identity);
 

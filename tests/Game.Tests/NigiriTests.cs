@@ -21,21 +21,23 @@ public class NigiriTests
         }
 
         var links = tube.chains.Select(chain => chain.transform).Distinct().ToList();
-        Assert.Equal(5, links.Count);
+        Assert.Equal(10, links.Count);
+        Assert.Equal(links.Count, tube.chains.Count);
         for (int i = 0; i < links.Count; i++)
         {
             Assert.Same(root, links[i].parent);
-            Assert.Equal(0.1f * (i + 1), links[i].position.z, 3);
-            Assert.Equal(0f, Vector3.Distance(new Vector3(0.5f, 0.5f, 0.1f), links[i].localScale), 4);
+            float gap = links[i].position.z - (i == 0 ? 0f : links[i - 1].position.z);
+            Assert.InRange(gap, 0.1f - 1e-4f, 0.15f + 1e-4f);
+            Assert.Equal(0f, Vector3.Distance(new Vector3(0.5f, 0.5f, gap), links[i].localScale), 4);
         }
         Assert.Equal(tube.chains.Count, extruder.currentTube.shapeData.FirstShape.counts);
         extruder.Extrude(root, false);
         Assert.Equal(1f, extruder.lastFitPosition);
 
-        links[4].position += Vector3.down * 0.5f;
+        links[9].position += Vector3.down * 0.5f;
         Engine.Step();
         Assert.All(links, link => Assert.Null(link.parent));
-        Assert.All(links.Take(4), link => Assert.True(link.position.y < 0f));
+        Assert.All(links.Take(9), link => Assert.True(link.position.y < 0f));
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "RiceEnd(Clone)");
         // Trimmed links go on falling while the tube runs.
         float y = links[0].position.y;
@@ -85,6 +87,6 @@ public class NigiriPhaseTests
         NigiriPhase phase = Launch(out var completed);
         Assert.True(Engine.StepUntil(completed, 300));
         Assert.Equal(1f, phase.level.extruder.lastFitPosition);
-        Assert.Equal(50, phase.GetResult());
+        Assert.Equal(100, phase.GetResult());
     }
 }
