@@ -12,7 +12,6 @@ public static partial class Jobs
     {
         StartLevelWith<RollingPhaseData>(name: "Spiced roll");
         var data = PlayUntil<SprinklingPhaseData>();
-        GameStateManager.State = GameState.Game;
         Engine.Step();
         Console.WriteLine($"{GameStash.RollsOnPlate.Count} rolls on the plate: {string.Join(", ", GameStash.RollsOnPlate.Select(x => x.transform.position))}");
         Console.WriteLine(Sprinkle(() => GameCycle.Instance.CurrentGamePhase != data));

@@ -2,10 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class SprinklingTests : System.IDisposable
+public class SprinklingTests
 {
-    public void Dispose() => GameStateManager.State = GameState.None;
-
     private static void Sprinkle(SlicedSpicesPlace place)
     {
         Vector3 screen = Camera.main.WorldToScreenPoint(place.rollPos.position);
@@ -23,7 +21,6 @@ public class SprinklingTests : System.IDisposable
     {
         Jobs.StartLevelWith<RollingPhaseData>(name: "Spiced roll");
         var data = Jobs.PlayUntil<SprinklingPhaseData>();
-        GameStateManager.State = GameState.Game;
         Engine.Step();
         var places = Object.FindObjectsOfType<SlicedSpicesPlace>();
         Assert.NotSame(places[0].sliceSpice, places[1].sliceSpice);
