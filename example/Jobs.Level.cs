@@ -25,7 +25,7 @@ public static partial class Jobs
             for (int played = 0; played < count; played++)
             {
                 int level = PlayerData.Instance.level;
-                LevelData data = GameManager.Instance.CurrentLevelData;
+                LevelData data = GameResources.Instance.levels.Find(x => x.LevelStages.Contains(GameCycle.Instance.CurrentGamePhase));
                 Console.WriteLine($"level {level + 1} \"{data.name}\"");
                 for (int i = 0; i < data.LevelStages.Count; i++)
                 {
@@ -36,7 +36,8 @@ public static partial class Jobs
                 }
                 if (!Engine.StepUntil(() => PlayerData.Instance.level == level + 1, 600)) return false;
                 int next = PlayerData.Instance.level;
-                Console.WriteLine($"level {level + 1} finished: {LevelController.Instance.CurrentLevel.GetResultStars()} stars, money {PlayerData.Instance.money.Value}, tea bank {PlayerData.Instance.teaBankMoney.Value}; next level {next + 1} \"{GameManager.Instance.CurrentLevelData.name}\" started");
+                string stars = Debug.lines.Last(x => x.StartsWith("result 2 -> ")).Substring(12);
+                Console.WriteLine($"level {level + 1} finished: {stars} stars, money {PlayerData.Instance.money.Value}, tea bank {PlayerData.Instance.teaBankMoney.Value}; next level {next + 1} started");
             }
             // Each level's win screen pays its reward a few seconds into the next level.
             int paid = PlayerData.Instance.money;

@@ -15,7 +15,7 @@ public static partial class MainSceneBuilder
         var (nigiri, nigiriServing) = NigiriParts.Data();
         var levels = new List<LevelData>
         {
-            Level("Salmon roll", RollingParts.Phase(Salmon, Cucumber), RollingParts.Cutting(), ServingParts.PhaseData(), Jobs.DecorationData()),
+            Level("Salmon roll", RollingParts.Phase(Salmon, Matcha, Cucumber), RollingParts.Cutting(), ServingParts.PhaseData(), Jobs.DecorationData()),
             Level("Salmon sashimi", ScriptableObject.CreateInstance<FishCleaningPhaseData>(), FishSliceParts.Data(), ScriptableObject.CreateInstance<FishSliceSurvingPhaseData>()),
             Level("Plated roll", PlateParts.Data(), Jobs.DecorationData()),
             Level("Cheese soup", RubbingParts.Data(), KettleNoodleParts.KettlePhaseData(),

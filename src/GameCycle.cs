@@ -45,12 +45,8 @@ public class GameCycle : Singleton<GameCycle>
         if (phaseNumber > level.LevelStages.Count)
         {
             int lvl = PlayerData.Instance.level;
-            // From 1008 upward only the saved counter grows and level keeps its current data.
-            if (lvl >= 1008)
-            {
-                PlayerData.Instance.level.Value = lvl + 1;
-            }
-            else
+            // From 1008 upward level keeps its current data.
+            if (lvl < 1008)
             {
                 // Reads the level the counter points at; Complete has moved it on.
                 level = GameManager.Instance.CurrentLevelData;
@@ -80,8 +76,6 @@ public class GameCycle : Singleton<GameCycle>
         }
         else
         {
-            // Happens only when phaseNumber is past the count, and the counter goes back to the
-            // first phase without running it.
             realPhaseNumber = phaseNumber = 1;
         }
     }
@@ -138,6 +132,7 @@ public class GameCycle : Singleton<GameCycle>
         levelFinish = Runtime.Instance.LevelFinishModule;
         yield return levelFinish.FinishCoroutine();
         ClearPhases();
+        CustomerController.Instance.goodMorsWeight = CustomerController.Instance.badMorsWeight = 0f;
         GameController.Instance.IncreaseLevel();
         ToNextPhase();
     }

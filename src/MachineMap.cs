@@ -8,11 +8,19 @@ public class MachineMap : MonoBehaviour
 {
     public static MachineMap instance;
 
-    public UpgradeableMachine CachUpgradeableMachine { get; set; }
+    private UpgradeableMachine cachUpgradeableMachine;
+
+    /// <summary>
+    /// Read from the kitchen again once a done phase has cleared it.
+    /// </summary>
+    public UpgradeableMachine CachUpgradeableMachine
+    {
+        get => cachUpgradeableMachine != null ? cachUpgradeableMachine : cachUpgradeableMachine = GetComponentInChildren<UpgradeableMachine>();
+        set => cachUpgradeableMachine = value;
+    }
 
     private void Awake()
     {
         instance = this;
-        CachUpgradeableMachine = GetComponentInChildren<UpgradeableMachine>();
     }
 }

@@ -19,6 +19,7 @@ public class NigiriPhaseData : GamePhase
         {
             Destroy(nigiriPhase.level.gameObject);
             Destroy(nigiriPhase.gameObject);
+            nigiriPhase = null;
         }
     }
 

@@ -29,7 +29,9 @@ public class Room : MonoBehaviour
 
 	private void OnDisable()
 	{
-		PlayerData.Instance.money.OnChange -= OnChangeMoney;
+		// On a scene's unload PlayerData may be gone first.
+		if (PlayerData.Instance != null)
+			PlayerData.Instance.money.OnChange -= OnChangeMoney;
 	}
 
 	private void OnChangeMoney(int money)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -6,7 +7,12 @@ using Xunit;
 public class LevelTests
 {
     [Fact]
-    public void LevelJobPlaysEachLevelsPhasesAndMovesOnToTheNext() => Assert.True(Jobs.Level());
+    public void LevelJobPlaysEachLevelsPhasesAndMovesOnToTheNextEachRatedOnItsOwn()
+    {
+        Assert.True(Jobs.Level());
+        // The Salmon roll rolls over the matcha for 2 stars; the fish after it has no roll.
+        Assert.Equal(new[] { "2", "3", "3", "3", "3" }, Debug.lines.Where(x => x.StartsWith("result 2 -> ")).TakeLast(5).Select(x => x.Substring(12)));
+    }
 
     [Fact]
     public void RollingOverTheMatchaFeedsTheCustomerBadMorselsAndGivesFewerStars()
@@ -54,6 +60,17 @@ public class LevelTests
         Engine.Step();
         Pointer.Click(Inspector.Get<UnityEngine.UI.Button>(Object.FindObjectOfType<ScreenStartSlice>(), "holdToStartButton").gameObject);
         Assert.Same(GameResources.Instance.levels[0].LevelStages[0], GameCycle.Instance.CurrentGamePhase);
+    }
+
+    [Fact]
+    public void From1008TheLevelRepeatsTheCounterMovingByOne()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.level.Value = 1010;
+        SceneManager.LoadScene(Player.MainScene);
+        Engine.Step();
+        Assert.True(Jobs.PlayLevels(2));
     }
 
     [Fact]

@@ -18,7 +18,8 @@ public class ServingTests
 
         Assert.True(Engine.StepUntil(() => shape.activeSelf, 300));
         var splashes = dish.transform.Cast<Transform>().Where(t => t.name.StartsWith("SauceSplash")).ToList();
-        Assert.Equal(new[] { dish.Base.position, dish.Sauce.position, dish.Salad.position, dish.Kjotleta.position }, splashes.Select(t => t.position));
+        Assert.Equal(4, splashes.Count);
+        Assert.All(splashes.Zip(new[] { dish.Base.position, dish.Sauce.position, dish.Salad.position, dish.Kjotleta.position }), p => Assert.True(p.First.position == p.Second));
         Assert.All(phase.GetComponent<SouceSurving>().Souces.Take(4), s => Assert.Equal(dish.transform, s.Owner));
         Assert.All(slices, s => Assert.True(s == null));
         Assert.True(Jobs.CycleMovesOn(data));
