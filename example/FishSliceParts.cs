@@ -8,7 +8,8 @@ using UnityEngine;
 public static class FishSliceParts
 {
     /// <summary>
-    /// The level: three slices in a row along z, each with one cut line, and the finish.
+    /// The level: three slices in a row along z, each with one cut line, and the finish; it gives
+    /// the mouse to the slice player as touches while it is out.
     /// </summary>
     public static GameObject Level() => Engine.BuildAsset(() =>
     {
@@ -18,6 +19,7 @@ public static class FishSliceParts
         cutLine.sizeZ = 0.05f;
         Inspector.Set(cutLine, "particle", Child(cutLine.gameObject, "Split").AddComponent<ParticleSystem>());
         var level = new GameObject("FishSliceLevel").AddComponent<FishSliceLevel>();
+        level.gameObject.AddComponent<MoveMouseGiver>();
         for (int i = 0; i < 3; i++)
         {
             var slice = Child(level.gameObject, "Slice" + i);
@@ -81,9 +83,10 @@ public static class FishSliceParts
         graber.visual.visualLine = new VisualLine { visualPlane = render };
         var slicePlayer = player.AddComponent<SlicePlayer>();
         Inspector.Set(slicePlayer, "knifeRoot", Child(player, "KnifeRoot").transform);
-        Inspector.Set(slicePlayer, "minY", 25f);
-        Inspector.Set(slicePlayer, "maxY", 35f);
-        Inspector.Set(slicePlayer, "moveYSpeed", 0.05f);
+        Inspector.Set(slicePlayer, "minY", 10f);
+        Inspector.Set(slicePlayer, "maxY", 40f);
+        Inspector.Set(slicePlayer, "moveYSpeed", 3f);
+        Inspector.Set(slicePlayer, "diveMaxZVelocity", 1f);
         Inspector.Set(slicePlayer, "sliceGraber", graber);
         Inspector.Set(slicePlayer, "eyeAnchor", eye.GetComponent<Camera>());
         Inspector.Set(slicePlayer, "counterLabel", Child(player, "Counter").AddComponent<TMPro.TextMeshPro>());

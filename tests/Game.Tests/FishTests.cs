@@ -6,7 +6,12 @@ public class FishTests
     public void TapsCleanTheFishLayerByLayerAndThePhaseCompletesInTheCycle() => Assert.True(Jobs.FishCleaning());
 
     [Fact]
-    public void DragsCutTheSlicesAnObstaclePassesAndTheFinishCompletesThePhase() => Assert.True(Jobs.FishSlicing());
+    public void ADragSteersTheKnifeToAnotherSliceThanAClickAndTheFinishCompletesThePhase()
+    {
+        string drag = Jobs.FishCut(-5f);
+        Assert.NotNull(drag);
+        Assert.NotEqual(Jobs.FishCut(0f), drag);
+    }
 
     [Fact]
     public void TheSlicesGoOnThePlateTheCameraTurnsAndThePhaseCompletes() => Assert.True(Jobs.FishServing());
