@@ -54,8 +54,6 @@ namespace DG.Tweening
             => new TweenerCore<Vector2>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
             => new TweenerCore<Vector3>(getter, setter, endValue, duration, LerpV3, (a, b) => a + b);
-        public static Tweener To(DOGetter<Vector4> getter, DOSetter<Vector4> setter, Vector4 endValue, float duration)
-            => new TweenerCore<Vector4>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b);
         public static Tweener To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
             => new TweenerCore<Color>(getter, setter, endValue, duration, Color.LerpUnclamped, (a, b) => a + b);
         // Virtual tween of a float from startValue to endValue, as DOTween's setter-only overload.
@@ -80,26 +78,7 @@ namespace DG.Tweening
             return list.Count();
         }
 
-        public static int KillAll(bool complete = false)
-        {
-            var list = TweenManager.Roots(null);
-            foreach (var t in list) t.DoKill(complete);
-            return list.Count();
-        }
-
-        public static int Complete(object targetOrId, bool withCallbacks = false)
-        {
-            int n = 0;
-            foreach (var t in TweenManager.Roots(targetOrId)) if (t.LoopCount >= 0 && !t.completed) { t.MoveTo(t.Total); n++; }
-            return n;
-        }
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
-            => targetOrId != null && TweenManager.Roots(targetOrId).Any(t => !t.completed && (!alsoCheckIfIsPlaying || t.playing));
-
         public static int Pause(object targetOrId) => Each(targetOrId, t => t.SetPlaying(false));
-        public static int Play(object targetOrId) => Each(targetOrId, t => t.SetPlaying(true));
-        public static int TogglePause(object targetOrId) => Each(targetOrId, t => t.SetPlaying(!t.playing));
 
         private static int Each(object targetOrId, Action<Tween> action)
         {

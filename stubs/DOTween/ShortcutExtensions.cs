@@ -18,9 +18,7 @@ namespace DG.Tweening
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.position, Snap(v => target.position = v, snapping), endValue, duration).SetTarget(target);
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, false, 0, endValue, duration, snapping);
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, false, 1, endValue, duration, snapping);
-        public static Tweener DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, false, 2, endValue, duration, snapping);
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.localPosition, Snap(v => target.localPosition = v, snapping), endValue, duration).SetTarget(target);
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, true, 0, endValue, duration, snapping);
@@ -75,15 +73,10 @@ namespace DG.Tweening
         public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(new Vector3(endValue, endValue, endValue), duration);
         public static Tweener DOScaleX(this Transform target, float endValue, float duration) => ScaleAxis(target, 0, endValue, duration);
         public static Tweener DOScaleY(this Transform target, float endValue, float duration) => ScaleAxis(target, 1, endValue, duration);
-        public static Tweener DOScaleZ(this Transform target, float endValue, float duration) => ScaleAxis(target, 2, endValue, duration);
 
         private static Tweener ScaleAxis(Transform tr, int axis, float end, float duration)
             => DOTween.To(() => tr.localScale[axis], f => { Vector3 s = tr.localScale; s[axis] = f; tr.localScale = s; }, end, duration).SetTarget(tr);
 
-        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
-            => Jump(target, false, endValue, jumpPower, numJumps, duration, snapping);
-        public static Sequence DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
-            => Jump(target, true, endValue, jumpPower, numJumps, duration, snapping);
 
         // Moves straight to the end while hopping numJumps parabolas of height jumpPower.
         private static Sequence Jump(Transform tr, bool local, Vector3 end, float power, int jumps, float duration, bool snapping)
@@ -152,30 +145,19 @@ namespace DG.Tweening
         private static Tweener Scales(Transform tr, Vector3[] pts, float duration)
             => Offsets(tr, pts, duration, () => tr.localScale, v => tr.localScale = v);
 
-        public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f, bool snapping = false)
-            => Positions(target, PunchPoints(punch, duration, vibrato, elasticity), duration, snapping);
         public static Tweener DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
             => Eulers(target, PunchPoints(punch, duration, vibrato, elasticity), duration);
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
             => Scales(target, PunchPoints(punch, duration, vibrato, elasticity), duration);
 
-        public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
-            => target.DOShakePosition(duration, new Vector3(strength, strength, strength), vibrato, randomness, snapping, fadeOut);
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
             => Positions(target, ShakePoints(strength, duration, vibrato, randomness, fadeOut), duration, snapping);
-        public static Tweener DOShakeRotation(this Transform target, float duration, float strength = 90f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
-            => target.DOShakeRotation(duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
-        public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
-            => Eulers(target, ShakePoints(strength, duration, vibrato, randomness, fadeOut), duration);
         public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1f, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
             => target.DOShakeScale(duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
         public static Tweener DOShakeScale(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool fadeOut = true)
             => Scales(target, ShakePoints(strength, duration, vibrato, randomness, fadeOut), duration);
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
-        public static int DOComplete(this Component target, bool withCallbacks = false) => DOTween.Complete(target, withCallbacks);
         public static int DOPause(this Component target) => DOTween.Pause(target);
-        public static int DOPlay(this Component target) => DOTween.Play(target);
-        public static int DOTogglePause(this Component target) => DOTween.TogglePause(target);
     }
 }

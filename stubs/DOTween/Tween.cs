@@ -153,10 +153,7 @@ namespace DG.Tweening
 
         // Changes the end value (of the tween's own type) and rewinds the tween without pausing it.
         public abstract Tweener ChangeEndValue(object newEndValue, float newDuration = -1f, bool snapStartValue = false);
-        public Tweener ChangeEndValue(object newEndValue, bool snapStartValue) => ChangeEndValue(newEndValue, -1f, snapStartValue);
-        public abstract Tweener ChangeStartValue(object newStartValue, float newDuration = -1f);
         internal abstract void SetFrom(object value, bool setImmediately, bool isRelative);
-        internal abstract void SetFromCurrent(bool isRelative);
     }
 
     internal sealed class TweenerCore<T> : Tweener
@@ -229,16 +226,6 @@ namespace DG.Tweening
             return this;
         }
 
-        public override Tweener ChangeStartValue(object newStartValue, float newDuration = -1f)
-        {
-            if (!active || !TryConvert(newStartValue, out T start)) return this;
-            if (!valuesSet) { startValue = getter(); endValue = relative ? add(startValue, endInput) : endInput; valuesSet = true; }
-            startValue = start;
-            if (newDuration >= 0f) length = newDuration;
-            Rewound();
-            return this;
-        }
-
         private void Rewound()
         {
             elapsed = 0f;
@@ -254,15 +241,6 @@ namespace DG.Tweening
             endValue = relative ? add(current, endInput) : endInput;
             valuesSet = true;
             if (setImmediately) Engine.Guard(() => setter(startValue));
-        }
-
-        internal override void SetFromCurrent(bool isRelative)
-        {
-            T current = getter();
-            startValue = isRelative || relative ? add(current, endInput) : endInput;
-            endValue = current;
-            valuesSet = true;
-            Engine.Guard(() => setter(startValue));
         }
     }
 
@@ -308,13 +286,6 @@ namespace DG.Tweening
         internal float End => length;
         internal float LastStart => lastStart;
         internal void Extend(float interval) => length += interval;
-
-        internal void Shift(float interval)
-        {
-            foreach (var item in items) item.start += interval;
-            length += interval;
-            lastStart += interval;
-        }
 
         internal override void ApplyCycle(int loop, float from, float to, bool silent)
         {

@@ -6,10 +6,7 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; t.curve = null; t.customEase = null; return t; }
-        public static T SetEase<T>(this T t, Ease ease, float overshoot) where T : Tween { t.SetEase(ease).overshoot = overshoot; return t; }
-        public static T SetEase<T>(this T t, Ease ease, float amplitude, float period) where T : Tween { t.SetEase(ease).overshoot = amplitude; t.period = period; return t; }
         public static T SetEase<T>(this T t, AnimationCurve animCurve) where T : Tween { t.ease = Ease.INTERNAL_Custom; t.curve = animCurve; t.customEase = null; return t; }
-        public static T SetEase<T>(this T t, EaseFunction customEase) where T : Tween { t.ease = Ease.INTERNAL_Custom; t.customEase = customEase; t.curve = null; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { if (t.parent == null && !t.started) t.delay = Mathf.Max(0f, delay); return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { if (t.parent == null) t.loops = loops == 0 ? 1 : loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { if (t.parent == null) { t.SetLoops(loops).loopType = loopType; } return t; }
@@ -22,36 +19,19 @@ namespace DG.Tweening
         public static T SetRecyclable<T>(this T t, bool recyclable = true) where T : Tween { t.recyclable = recyclable; return t; }
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-        public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
-        public static T OnPause<T>(this T t, TweenCallback action) where T : Tween { t.onPause = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-        public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween { t.onRewind = action; return t; }
 
-        public static Tweener From(this Tweener t) { t.SetFromCurrent(false); return t; }
-        public static Tweener From(this Tweener t, bool isRelative) { t.SetFromCurrent(isRelative); return t; }
-        public static Tweener From(this Tweener t, float fromValue, bool setImmediately = true, bool isRelative = false) { t.SetFrom(fromValue, setImmediately, isRelative); return t; }
         public static Tweener From(this Tweener t, int fromValue, bool setImmediately = true, bool isRelative = false) { t.SetFrom(fromValue, setImmediately, isRelative); return t; }
-        public static Tweener From(this Tweener t, Vector2 fromValue, bool setImmediately = true, bool isRelative = false) { t.SetFrom(fromValue, setImmediately, isRelative); return t; }
         public static Tweener From(this Tweener t, Vector3 fromValue, bool setImmediately = true, bool isRelative = false) { t.SetFrom(fromValue, setImmediately, isRelative); return t; }
-        public static Tweener From(this Tweener t, Vector4 fromValue, bool setImmediately = true, bool isRelative = false) { t.SetFrom(fromValue, setImmediately, isRelative); return t; }
-        public static Tweener From(this Tweener t, Color fromValue, bool setImmediately = true, bool isRelative = false) { t.SetFrom(fromValue, setImmediately, isRelative); return t; }
 
         public static Sequence Append(this Sequence s, Tween t) => s.Add(s.End, t, null);
-        public static Sequence Prepend(this Sequence s, Tween t)
-        {
-            if (t == null || !t.active || t.parent != null) return s;
-            s.Shift(t.Total);
-            return s.Add(0f, t, null, true);
-        }
         public static Sequence Join(this Sequence s, Tween t) => s.Add(s.LastStart, t, null);
         public static Sequence Insert(this Sequence s, float atPosition, Tween t) => s.Add(atPosition, t, null);
         public static Sequence AppendInterval(this Sequence s, float interval) { s.Extend(interval); return s; }
-        public static Sequence PrependInterval(this Sequence s, float interval) { s.Shift(interval); return s; }
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) => s.Add(s.End, null, callback);
-        public static Sequence PrependCallback(this Sequence s, TweenCallback callback) => s.Add(0f, null, callback, true);
         public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) => s.Add(atPosition, null, callback);
     }
 
@@ -62,47 +42,14 @@ namespace DG.Tweening
         public static void Complete(this Tween t, bool withCallbacks) { if (t != null && t.active && t.LoopCount >= 0 && t.parent == null) t.MoveTo(t.Total); }
         public static T Play<T>(this T t) where T : Tween { if (t != null && t.parent == null) t.SetPlaying(true); return t; }
         public static T Pause<T>(this T t) where T : Tween { if (t != null && t.parent == null) t.SetPlaying(false); return t; }
-        public static void TogglePause(this Tween t) { if (t != null && t.parent == null) t.SetPlaying(!t.playing); }
         public static void PlayForward(this Tween t) { if (t != null && t.parent == null) { t.isBackwards = false; t.SetPlaying(!t.completed); } }
         public static void PlayBackwards(this Tween t) { if (t != null && t.parent == null) { t.isBackwards = true; t.SetPlaying(t.elapsed > 0f); } }
-        public static void Flip(this Tween t) { if (t != null && t.parent == null) t.isBackwards = !t.isBackwards; }
-
-        public static void Restart(this Tween t, bool includeDelay = true)
-        {
-            if (t == null || !t.active || t.parent != null) return;
-            if (t.started) t.MoveTo(0f, true);
-            t.elapsed = 0f;
-            if (!includeDelay) t.elapsed = t.delay;
-            t.completed = false;
-            t.isBackwards = false;
-            t.SetPlaying(true);
-        }
-
-        public static void Rewind(this Tween t, bool includeDelay = true)
-        {
-            if (t == null || !t.active || t.parent != null) return;
-            if (t.started) t.MoveTo(0f, true);
-            t.elapsed = 0f;
-            if (!includeDelay) t.elapsed = t.delay;
-            t.completed = false;
-            t.SetPlaying(false);
-            Tween.Fire(t.onRewind);
-        }
-
-        public static void Goto(this Tween t, float to, bool andPlay = false)
-        {
-            if (t == null || !t.active || t.parent != null) return;
-            t.MoveTo(t.delay + to);
-            if (t.active) t.SetPlaying(andPlay);
-        }
 
         public static YieldInstruction WaitForCompletion(this Tween t) => new TweenWait(t);
 
         public static bool IsActive(this Tween t) => t != null && t.active;
         public static bool IsPlaying(this Tween t) => t != null && t.active && t.playing;
         public static bool IsPaused(this Tween t) => t != null && t.active && !t.playing;
-        public static bool IsComplete(this Tween t) => t != null && t.active && t.completed;
-        public static bool IsBackwards(this Tween t) => t != null && t.isBackwards;
         public static float Duration(this Tween t, bool includeLoops = true)
             => t == null ? 0f : includeLoops ? (t.LoopCount < 0 ? float.PositiveInfinity : t.duration * t.LoopCount) : t.duration;
         public static float Elapsed(this Tween t, bool includeLoops = true)
@@ -112,14 +59,5 @@ namespace DG.Tweening
             if (includeLoops || t.duration <= 0f) return p;
             return t.completed ? t.duration : p - Mathf.Floor(p / t.duration) * t.duration;
         }
-        public static float ElapsedPercentage(this Tween t, bool includeLoops = true)
-        {
-            float d = t.Duration(includeLoops);
-            return d > 0f && !float.IsInfinity(d) ? Mathf.Clamp01(t.Elapsed(includeLoops) / d) : (t != null && t.completed ? 1f : 0f);
-        }
-        public static int CompletedLoops(this Tween t)
-            => t == null || t.duration <= 0f ? (t != null && t.completed ? 1 : 0) : Mathf.Min((int)(Mathf.Max(0f, t.elapsed - t.delay) / t.duration), t.LoopCount < 0 ? int.MaxValue : t.LoopCount);
-        public static float Delay(this Tween t) => t == null ? 0f : t.delay;
-        public static int Loops(this Tween t) => t == null ? 0 : t.loops;
     }
 }

@@ -19,8 +19,6 @@ public static class LeanTween
         Transform t = gameObject.transform;
         return new LTDescr(DOTween.To(() => t.localScale, v => t.localScale = v, to, time).SetEase(Ease.Linear).SetTarget(gameObject));
     }
-
-    public static void cancel(GameObject gameObject) => DOTween.Kill(gameObject);
 }
 
 public static class LeanTweenExtensions

@@ -82,12 +82,6 @@ namespace MobileConsole
             views.Add(view);
         }
 
-        /// <summary>Stand-in only: closes the top view.</summary>
-        public void CloseView()
-        {
-            if (views.Count > 0) views.RemoveAt(views.Count - 1);
-        }
-
         private List<Command> LoadCommands()
         {
             var list = new List<Command>();

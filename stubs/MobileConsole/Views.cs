@@ -152,7 +152,6 @@ namespace MobileConsole.UI
     {
         public string[] values;
         public int index;
-        public string value => index >= 0 && index < values.Length ? values[index] : null;
 
         /// <summary>Stand-in only: the user picks an entry (fires onValueChanged with its index).</summary>
         public void Select(int index)

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace MoreMountains.NiceVibrations
 {
-    public enum HapticTypes { Selection, Success, Warning, Failure, Error, LightImpact, MediumImpact, HeavyImpact, RigidImpact, SoftImpact, None }
+    public enum HapticTypes { Selection, Success, Warning, Error, LightImpact, MediumImpact, HeavyImpact, SoftImpact, None }
 
     public static class MMVibrationManager
     {

@@ -35,12 +35,6 @@ namespace PathCreation
             }
         }
 
-        public BezierPath bezierPath
-        {
-            get => new BezierPath(points, isClosed);
-            set => SetPoints(value.isClosed, value.points);
-        }
-
         /// <summary>Stand-in only: gives the path its points, local to this transform (as the editor would).</summary>
         public void SetPoints(params Vector3[] localPoints) => SetPoints(false, localPoints);
 
@@ -52,8 +46,6 @@ namespace PathCreation
             cached = null;
             pathUpdated?.Invoke();
         }
-
-        public void TriggerPathUpdate() => pathUpdated?.Invoke();
 
         // The game's own addition: a distance along the path, kept within the path's length.
         public float GetPathDistance(float distance) => Mathf.Clamp(distance, 0f, path.length);

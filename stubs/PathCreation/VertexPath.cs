@@ -10,11 +10,6 @@ namespace PathCreation
     /// <summary>Stand-in only: holds the anchor points of a path; the stand-in joins them with straight segments.</summary>
     public class BezierPath
     {
-        public readonly Vector3[] points;
-        public readonly bool isClosed;
-        public BezierPath(IEnumerable<Vector3> points, bool isClosed = false) { this.points = points.ToArray(); this.isClosed = isClosed; }
-        public int NumPoints => points.Length;
-        public bool IsClosed => isClosed;
     }
 
     public class VertexPath
@@ -31,7 +26,6 @@ namespace PathCreation
             this.isClosedLoop = isClosedLoop;
         }
 
-        public int NumPoints => localPoints.Length;
         public Vector3 GetPoint(int index) => transform != null ? transform.TransformPoint(localPoints[index]) : localPoints[index];
 
         // World points, with the first repeated at the end of a closed loop, and the distance at each.
@@ -93,9 +87,6 @@ namespace PathCreation
             return i < 0 ? Vector3.forward : (pts[i + 1] - pts[i]).normalized;
         }
 
-        public Vector3 GetDirectionAtDistance(float dst, EndOfPathInstruction endOfPathInstruction = EndOfPathInstruction.Loop)
-            => GetDirection(Share(dst), endOfPathInstruction);
-
         public Quaternion GetRotation(float t, EndOfPathInstruction endOfPathInstruction = EndOfPathInstruction.Loop)
         {
             Vector3 dir = GetDirection(t, endOfPathInstruction);
@@ -126,10 +117,5 @@ namespace PathCreation
             }
             return dist;
         }
-
-        public float GetClosestTimeOnPath(Vector3 worldPoint) => Share(GetClosestDistanceAlongPath(worldPoint));
-
-        public Vector3 GetClosestPointOnPath(Vector3 worldPoint)
-            => GetPointAtDistance(GetClosestDistanceAlongPath(worldPoint), EndOfPathInstruction.Stop);
     }
 }

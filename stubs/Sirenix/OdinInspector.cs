@@ -4,8 +4,7 @@ using UnityEngine;
 
 namespace Sirenix.OdinInspector
 {
-    public class ButtonAttribute : Attribute { public ButtonAttribute() { } public ButtonAttribute(string name) { } }
-    public class ReadOnlyAttribute : Attribute { }
+    public class ButtonAttribute : Attribute { public ButtonAttribute() { } }
     public class ShowInInspectorAttribute : Attribute { }
     public class ShowIfAttribute : Attribute { public ShowIfAttribute(string condition) { } public ShowIfAttribute(string condition, object value) { } }
     public class EnableIfAttribute : Attribute { public EnableIfAttribute(string condition) { } }
@@ -16,7 +15,7 @@ namespace Sirenix.OdinInspector
     public class PropertyOrderAttribute : Attribute { public PropertyOrderAttribute(float order) { } }
     public class LabelTextAttribute : Attribute { public LabelTextAttribute(string text) { } }
     public class GUIColorAttribute : Attribute { public GUIColorAttribute(float r, float g, float b, float a = 1f) { } }
-    public class HorizontalGroupAttribute : Attribute { public float LabelWidth; public HorizontalGroupAttribute() { } public HorizontalGroupAttribute(string group) { } }
+    public class HorizontalGroupAttribute : Attribute { public float LabelWidth; public HorizontalGroupAttribute() { } }
     public class ListDrawerSettingsAttribute : Attribute { public bool ShowFoldout; }
 
     public abstract class SerializedMonoBehaviour : MonoBehaviour { }

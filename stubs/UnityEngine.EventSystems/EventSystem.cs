@@ -21,9 +21,7 @@ namespace UnityEngine.EventSystems
 
         public static EventSystem current { get => systems.Count > 0 ? systems[systems.Count - 1] : null; set { if (value != null) { systems.Remove(value); systems.Add(value); } } }
         public int pixelDragThreshold { get; set; } = 10;
-        public bool sendNavigationEvents { get; set; } = true;
         public GameObject currentSelectedGameObject => _selected;
-        public GameObject firstSelectedGameObject { get; set; }
         public bool alreadySelecting { get; private set; }
 
         protected override void OnEnable() { systems.Remove(this); systems.Add(this); }
@@ -40,27 +38,12 @@ namespace UnityEngine.EventSystems
             alreadySelecting = false;
         }
 
-        // True while a Pointer press is on an object (the stand-in has no hover).
-        public bool IsPointerOverGameObject() => Pointer.over != null;
-        public bool IsPointerOverGameObject(int pointerId) => IsPointerOverGameObject();
-
-        // Collects the hits of every active raycaster (GraphicRaycaster) at the event's position, front first.
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            foreach (var r in FindObjectsOfType<BaseRaycaster>().Where(r => r.IsActive()))
-                r.Raycast(eventData, raycastResults);
-            raycastResults.Sort((a, b) => b.sortingOrder != a.sortingOrder ? b.sortingOrder.CompareTo(a.sortingOrder) : b.depth.CompareTo(a.depth));
-        }
-
         static EventSystem() => Engine.ResetAll += () => systems.Clear();
     }
 
     public abstract class AbstractEventData
     {
         protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() => m_Used = true;
         public virtual void Reset() => m_Used = false;
     }
 
@@ -68,14 +51,11 @@ namespace UnityEngine.EventSystems
     {
         public BaseEventData(EventSystem eventSystem) => this.eventSystem = eventSystem;
         public EventSystem eventSystem { get; }
-        public GameObject selectedObject { get => eventSystem?.currentSelectedGameObject; set => eventSystem?.SetSelectedGameObject(value, this); }
-        public BaseRaycaster currentInputModule => null;
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
+        public enum InputButton { Left = 0 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
@@ -88,7 +68,6 @@ namespace UnityEngine.EventSystems
         public GameObject pointerPress { get => _press; set { if (_press != value) { lastPress = _press; _press = value; } } }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
         public int pointerId { get; set; }
         public Vector2 position { get; set; }
@@ -96,14 +75,10 @@ namespace UnityEngine.EventSystems
         public Vector2 pressPosition { get; set; }
         public float clickTime { get; set; }
         public int clickCount { get; set; }
-        public Vector2 scrollDelta { get; set; }
         public bool useDragThreshold { get; set; } = true;
         public bool dragging { get; set; }
         public InputButton button { get; set; }
-        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
-        public bool IsPointerMoving() => delta.sqrMagnitude > 0f;
-        public bool IsScrolling() => scrollDelta.sqrMagnitude > 0f;
         public override string ToString() => $"pointer {pointerId} at {position} delta {delta} press {pointerPress} drag {pointerDrag}";
     }
 
@@ -119,9 +94,6 @@ namespace UnityEngine.EventSystems
         public Vector3 worldPosition;
         public Vector3 worldNormal;
         public Vector2 screenPosition;
-        public int displayIndex;
-        public bool isValid => module != null && gameObject != null;
-        public void Clear() => this = default;
         public override string ToString() => $"{gameObject} (distance {distance}, depth {depth})";
     }
 
@@ -130,6 +102,5 @@ namespace UnityEngine.EventSystems
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
         public abstract Camera eventCamera { get; }
         public virtual int sortOrderPriority => int.MinValue;
-        public virtual int renderOrderPriority => int.MinValue;
     }
 }

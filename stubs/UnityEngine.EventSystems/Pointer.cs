@@ -8,9 +8,6 @@ namespace UnityEngine.EventSystems
         private static PointerEventData data;
         internal static GameObject over;
 
-        /// <summary>Stand-in only: the event data of the press in progress (null when the finger is up).</summary>
-        public static PointerEventData Current => data;
-
         /// <summary>Stand-in only: puts the finger down on the target at a screen position (enter, down, potential drag); false when the target cannot be hit (inactive, under a CanvasGroup that blocks no raycasts, or its raycaster off).</summary>
         public static bool Down(GameObject target, Vector2 position, int pointerId = 0)
         {
@@ -59,15 +56,6 @@ namespace UnityEngine.EventSystems
             ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
         }
 
-        /// <summary>Stand-in only: moves the pressed finger over another object (its enter/exit sent) and to a screen position.</summary>
-        public static void Drag(GameObject over, Vector2 position)
-        {
-            if (data == null) return;
-            var cur = data.pointerCurrentRaycast; cur.gameObject = over; data.pointerCurrentRaycast = cur;
-            Enter(over);
-            Drag(position);
-        }
-
         /// <summary>Stand-in only: lifts the finger at a screen position: up on the pressed object, click when still over it, drop and end drag, exit.</summary>
         public static void Up(Vector2 position)
         {
@@ -95,15 +83,6 @@ namespace UnityEngine.EventSystems
             data = null;
         }
 
-        /// <summary>Stand-in only: lifts the finger over the given object (a click happens only when it is the pressed one's click handler).</summary>
-        public static void Up(GameObject over, Vector2 position)
-        {
-            if (data == null) return;
-            var cur = data.pointerCurrentRaycast; cur.gameObject = over; data.pointerCurrentRaycast = cur;
-            Enter(over);
-            Up(position);
-        }
-
         /// <summary>Stand-in only: a tap on the target (down then up at the same place); true when a click handler received it.</summary>
         public static bool Click(GameObject target) => Click(target, ScreenPosition(target));
 
@@ -114,14 +93,6 @@ namespace UnityEngine.EventSystems
             bool clicks = data.pointerPress != null && data.pointerPress == ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
             Up(position);
             return clicks;
-        }
-
-        /// <summary>Stand-in only: a whole drag from the target's press position to an end position in the given number of moves.</summary>
-        public static void Swipe(GameObject target, Vector2 from, Vector2 to, int moves = 10)
-        {
-            if (!Down(target, from)) { Up(from); return; }
-            for (int i = 1; i <= moves; i++) Drag(Vector2.Lerp(from, to, (float)i / moves));
-            Up(to);
         }
 
         private static void Enter(GameObject target)

@@ -6,25 +6,15 @@ namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
-    public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
-
     public class Canvas : Behaviour
     {
         internal override void Attach(GameObject go) { base.Attach(go); UIUtil.EnsureRect(go); }
 
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public bool pixelPerfect { get; set; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-        public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
-        public Canvas rootCanvas => isRootCanvas ? this : transform.parent.GetComponentsInParent<Canvas>(true).Last();
 
         // Runs the pending layout of every active layout group (the stand-in's only canvas update).
         public static void ForceUpdateCanvases()
@@ -45,27 +35,9 @@ namespace UnityEngine
     public class CanvasRenderer : Component
     {
         private float _alpha = 1f;
-        public Color color { get; set; } = Color.white;
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public int absoluteDepth => transform.GetSiblingIndex();
-        public float GetAlpha() => _alpha;
         public void SetAlpha(float alpha) => _alpha = alpha;
-        public Color GetColor() => color;
-        public void SetColor(Color c) => color = c;
-        public float GetInheritedAlpha()
-        {
-            float a = _alpha;
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                var g = t.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled) { a *= g.alpha; if (g.ignoreParentGroups) break; }
-            }
-            return a;
-        }
         private Texture _texture;
         public void SetTexture(Texture texture) => _texture = texture;
-        public void Clear() => _texture = null;
     }
 
     public static class RectTransformUtility
@@ -103,23 +75,5 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) => RectangleContainsScreenPoint(rect, screenPoint, null);
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-            => ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local) && rect.rect.Contains(local);
-
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) => point;
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) => rectTransform.rect;
-
-        public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
-        {
-            var rt = child as RectTransform;
-            if (rt == null) return new Bounds(Vector3.zero, Vector3.zero);
-            Rect r = rt.rect;
-            var b = new Bounds(root.InverseTransformPoint(child.TransformPoint(new Vector3(r.xMin, r.yMin, 0f))), Vector3.zero);
-            b.Encapsulate(root.InverseTransformPoint(child.TransformPoint(new Vector3(r.xMax, r.yMax, 0f))));
-            b.Encapsulate(root.InverseTransformPoint(child.TransformPoint(new Vector3(r.xMin, r.yMax, 0f))));
-            b.Encapsulate(root.InverseTransformPoint(child.TransformPoint(new Vector3(r.xMax, r.yMin, 0f))));
-            return b;
-        }
     }
 }

@@ -27,8 +27,6 @@ namespace DG.Tweening
 
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = Snap(x, snapping), endValue, duration).SetTarget(target);
-        public static Tweener DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.anchoredPosition.x, x => target.anchoredPosition = new Vector2(Snap(x, snapping), target.anchoredPosition.y), endValue, duration).SetTarget(target);
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.anchoredPosition.y, y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, Snap(y, snapping)), endValue, duration).SetTarget(target);
         public static Tweener DOAnchorPos3D(this RectTransform target, Vector3 endValue, float duration, bool snapping = false)
@@ -37,29 +35,8 @@ namespace DG.Tweening
             => DOTween.To(() => target.anchoredPosition3D.x, x => { Vector3 p = target.anchoredPosition3D; p.x = Snap(x, snapping); target.anchoredPosition3D = p; }, endValue, duration).SetTarget(target);
         public static Tweener DOAnchorPos3DY(this RectTransform target, float endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.anchoredPosition3D.y, y => { Vector3 p = target.anchoredPosition3D; p.y = Snap(y, snapping); target.anchoredPosition3D = p; }, endValue, duration).SetTarget(target);
-        public static Tweener DOAnchorPos3DZ(this RectTransform target, float endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.anchoredPosition3D.z, z => { Vector3 p = target.anchoredPosition3D; p.z = Snap(z, snapping); target.anchoredPosition3D = p; }, endValue, duration).SetTarget(target);
-        public static Tweener DOAnchorMax(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.anchorMax, x => target.anchorMax = Snap(x, snapping), endValue, duration).SetTarget(target);
-        public static Tweener DOAnchorMin(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.anchorMin, x => target.anchorMin = Snap(x, snapping), endValue, duration).SetTarget(target);
-        public static Tweener DOPivot(this RectTransform target, Vector2 endValue, float duration)
-            => DOTween.To(() => target.pivot, x => target.pivot = x, endValue, duration).SetTarget(target);
-        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.sizeDelta, x => target.sizeDelta = Snap(x, snapping), endValue, duration).SetTarget(target);
 
-        public static Tweener DONormalizedPos(this ScrollRect target, Vector2 endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.normalizedPosition, x => target.normalizedPosition = x, endValue, duration).SetTarget(target);
-        public static Tweener DOHorizontalNormalizedPos(this ScrollRect target, float endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.horizontalNormalizedPosition, x => target.horizontalNormalizedPosition = x, endValue, duration).SetTarget(target);
-        public static Tweener DOVerticalNormalizedPos(this ScrollRect target, float endValue, float duration, bool snapping = false)
-            => DOTween.To(() => target.verticalNormalizedPosition, x => target.verticalNormalizedPosition = x, endValue, duration).SetTarget(target);
 
-        // Types the end text in over the duration: the first n characters of it, followed by the rest of the old text.
-        public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true)
-            => TextTween(() => target.text, s => target.text = s, endValue, duration).SetTarget(target);
-        public static Tweener DOText(this TMP_Text target, string endValue, float duration, bool richTextEnabled = true)
-            => TextTween(() => target.text, s => target.text = s, endValue, duration).SetTarget(target);
 
         private static Tweener TextTween(DOGetter<string> getter, DOSetter<string> setter, string endValue, float duration)
         {

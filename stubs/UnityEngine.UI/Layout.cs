@@ -15,8 +15,6 @@ namespace UnityEngine.UI
         public float preferredWidth { get; set; } = -1f;
         public float preferredHeight { get; set; } = -1f;
         public float flexibleWidth { get; set; } = -1f;
-        public float flexibleHeight { get; set; } = -1f;
-        public int layoutPriority { get; set; } = 1;
     }
 
     [Serializable]
@@ -24,7 +22,6 @@ namespace UnityEngine.UI
     {
         public int left, right, top, bottom;
         public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
         public int horizontal => left + right;
         public int vertical => top + bottom;
     }
@@ -62,10 +59,6 @@ namespace UnityEngine.UI
 
         // Places the children now; returns the size the group would like (children plus padding and spacing).
         public abstract Vector2 SetLayout();
-        public virtual void CalculateLayoutInputHorizontal() { }
-        public virtual void CalculateLayoutInputVertical() { }
-        public virtual void SetLayoutHorizontal() => SetLayout();
-        public virtual void SetLayoutVertical() => SetLayout();
 
         private void LateUpdate() => LayoutRebuilder.Rebuild(rectTransform);
     }
@@ -77,8 +70,6 @@ namespace UnityEngine.UI
         public bool childForceExpandHeight { get; set; } = true;
         public bool childControlWidth { get; set; } = true;
         public bool childControlHeight { get; set; } = true;
-        public bool childScaleWidth { get; set; }
-        public bool childScaleHeight { get; set; }
         public bool reverseArrangement { get; set; }
         protected abstract int mainAxis { get; }
 
@@ -110,14 +101,12 @@ namespace UnityEngine.UI
         }
     }
 
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { protected override int mainAxis => 0; }
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { protected override int mainAxis => 1; }
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
+        public enum Corner { }
         public enum Axis { Horizontal, Vertical }
-        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
+        public enum Constraint { FixedColumnCount, FixedRowCount }
         public Corner startCorner { get; set; }
         public Axis startAxis { get; set; }
         public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
@@ -156,24 +145,14 @@ namespace UnityEngine.UI
 
     public class ContentSizeFitter : UIBehaviour
     {
-        public enum FitMode { Unconstrained, MinSize, PreferredSize }
+        public enum FitMode { Unconstrained }
         internal override void Attach(GameObject go) { base.Attach(go); UIUtil.EnsureRect(go); }
         public FitMode horizontalFit { get; set; }
         public FitMode verticalFit { get; set; }
-        public void SetLayoutHorizontal() => LayoutRebuilder.Rebuild((RectTransform)transform);
-        public void SetLayoutVertical() => LayoutRebuilder.Rebuild((RectTransform)transform);
     }
 
     public static class LayoutRebuilder
     {
-        // Lays out the groups under the root, deepest first, resizing those with a ContentSizeFitter to their preferred size.
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
-        {
-            if (layoutRoot == null) return;
-            foreach (var g in layoutRoot.GetComponentsInChildren<LayoutGroup>().Reverse()) Rebuild(g.rectTransform);
-        }
-
-        public static void MarkLayoutForRebuild(RectTransform rect) => ForceRebuildLayoutImmediate(rect);
 
         internal static void Rebuild(RectTransform rect)
         {
@@ -195,34 +174,10 @@ namespace UnityEngine.UI
     public class Mask : UIBehaviour
     {
         internal override void Attach(GameObject go) { base.Attach(go); UIUtil.EnsureRect(go); }
-        public bool showMaskGraphic { get; set; } = true;
-        public RectTransform rectTransform => (RectTransform)transform;
-        public Graphic graphic => GetComponent<Graphic>();
-        public virtual bool MaskEnabled() => IsActive() && graphic != null;
     }
 
     public class RectMask2D : UIBehaviour
     {
         internal override void Attach(GameObject go) { base.Attach(go); UIUtil.EnsureRect(go); }
-        public Vector4 padding { get; set; }
-        public Vector2Int softness { get; set; }
-        public RectTransform rectTransform => (RectTransform)transform;
-        public Rect canvasRect => rectTransform.rect;
     }
-
-    public abstract class BaseMeshEffect : UIBehaviour
-    {
-        protected Graphic graphic => GetComponent<Graphic>();
-        public abstract void ModifyMesh(VertexHelper vh);
-    }
-
-    public class Shadow : BaseMeshEffect
-    {
-        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-        public bool useGraphicAlpha { get; set; } = true;
-        public override void ModifyMesh(VertexHelper vh) { }
-    }
-
-    public class Outline : Shadow { }
 }

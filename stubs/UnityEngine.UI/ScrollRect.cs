@@ -7,8 +7,7 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
     {
-        public enum MovementType { Unrestricted, Elastic, Clamped }
-        public enum ScrollbarVisibility { Permanent, AutoHide, AutoHideAndExpandViewport }
+        public enum MovementType { Unrestricted, Elastic }
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         internal override void Attach(GameObject go) { base.Attach(go); UIUtil.EnsureRect(go); }
@@ -18,10 +17,6 @@ namespace UnityEngine.UI
         public bool horizontal = true;
         public bool vertical = true;
         public MovementType movementType = MovementType.Elastic;
-        public float elasticity = 0.1f;
-        public bool inertia = true;
-        public float decelerationRate = 0.135f;
-        public float scrollSensitivity = 1f;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
         public Vector2 velocity { get; set; }
         public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
@@ -56,7 +51,6 @@ namespace UnityEngine.UI
         }
 
         public float horizontalNormalizedPosition { get => GetNormalized(0); set => SetNormalizedPosition(value, 0); }
-        public float verticalNormalizedPosition { get => GetNormalized(1); set => SetNormalizedPosition(value, 1); }
         public Vector2 normalizedPosition { get => new Vector2(GetNormalized(0), GetNormalized(1)); set { SetNormalizedPosition(value.x, 0); SetNormalizedPosition(value.y, 1); } }
 
         private void Move(Vector2 delta, bool userDrag)
@@ -80,7 +74,6 @@ namespace UnityEngine.UI
             if (normalizedPosition != before) onValueChanged.Invoke(normalizedPosition);
         }
 
-        public virtual void StopMovement() => velocity = Vector2.zero;
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) => velocity = Vector2.zero;
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
@@ -94,6 +87,5 @@ namespace UnityEngine.UI
             lastPointer = local;
         }
         public virtual void OnEndDrag(PointerEventData eventData) => dragging = false;
-        public virtual void OnScroll(PointerEventData data) => Move(new Vector2(data.scrollDelta.x, -data.scrollDelta.y) * scrollSensitivity, true);
     }
 }

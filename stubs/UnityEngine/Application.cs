@@ -5,8 +5,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxEditor, IPhonePlayer, Android, LinuxPlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -16,14 +15,9 @@ namespace UnityEngine
         public static bool isPlaying => true;
         /// <summary>Stand-in only: set by the start or a test while the game is out of focus.</summary>
         public static bool isFocused { get; set; } = true;
-        public static bool isEditor => false;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string persistentDataPath => System.IO.Path.GetTempPath();
         /// <summary>Stand-in only: set by the start or a test to say whether the device is online.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static void Quit() => quitRequested = true;
-        public static bool quitRequested { get; private set; }
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class Debug
@@ -34,17 +28,11 @@ namespace UnityEngine
 
         public static void Log(object message) => Write("", message);
         public static void Log(object message, Object context) => Write("", message);
-        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
         public static void LogWarning(object message) => Write("warning: ", message);
-        public static void LogWarning(object message, Object context) => Write("warning: ", message);
         public static void LogError(object message) => Write("error: ", message);
-        public static void LogError(object message, Object context) => Write("error: ", message);
-        public static void LogErrorFormat(string format, params object[] args) => Write("error: ", string.Format(format, args));
         public static void LogErrorFormat(Object context, string format, params object[] args) => Write("error: ", string.Format(format, args));
         public static void LogException(Exception e) => Write("exception: ", e);
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
 
         private static void Write(string kind, object message)
@@ -60,10 +48,8 @@ namespace UnityEngine
         private static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 
         public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => prefs[key] = value;
-        public static void SetFloat(string key, float value) => prefs[key] = value;
         public static void SetString(string key, string value) => prefs[key] = value;
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteKey(string key) => prefs.Remove(key);

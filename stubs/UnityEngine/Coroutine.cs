@@ -24,8 +24,6 @@ namespace UnityEngine
             if (routine != null) stack.Push(routine); else done = true;
         }
 
-        internal bool Holds(IEnumerator routine) => stack.Contains(routine);
-
         internal void Stop()
         {
             done = true;

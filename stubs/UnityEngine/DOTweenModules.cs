@@ -5,10 +5,6 @@ namespace DG.Tweening
 {
     public static class EngineShortcutExtensions
     {
-        public static Tweener DOColor(this Material target, Color endValue, float duration)
-            => DOTween.To(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
-        public static Tweener DOFade(this Material target, float endValue, float duration)
-            => DOTween.To(() => target.color.a, x => { Color c = target.color; c.a = x; target.color = c; }, endValue, duration).SetTarget(target);
         public static Tweener DOFloat(this Material target, float endValue, string property, float duration)
             => DOTween.To(() => target.GetFloat(property), x => target.SetFloat(property, x), endValue, duration).SetTarget(target);
 
@@ -17,18 +13,7 @@ namespace DG.Tweening
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
             => DOTween.To(() => target.color.a, x => { Color c = target.color; c.a = x; target.color = c; }, endValue, duration).SetTarget(target);
 
-        public static Tweener DOFieldOfView(this Camera target, float endValue, float duration)
-            => DOTween.To(() => target.fieldOfView, x => target.fieldOfView = x, endValue, duration).SetTarget(target);
-        public static Tweener DOOrthoSize(this Camera target, float endValue, float duration)
-            => DOTween.To(() => target.orthographicSize, x => target.orthographicSize = x, endValue, duration).SetTarget(target);
 
-        public static Tweener DOColor(this Light target, Color endValue, float duration)
-            => DOTween.To(() => target.color, x => target.color = x, endValue, duration).SetTarget(target);
-        public static Tweener DOIntensity(this Light target, float endValue, float duration)
-            => DOTween.To(() => target.intensity, x => target.intensity = x, endValue, duration).SetTarget(target);
-
-        public static Tweener DOFade(this AudioSource target, float endValue, float duration)
-            => DOTween.To(() => target.volume, x => target.volume = x, Mathf.Clamp01(endValue), duration).SetTarget(target);
 
         public static Tweener DOMove(this Rigidbody target, Vector3 endValue, float duration, bool snapping = false)
             => DOTween.To(() => target.position, x => target.position = snapping ? new Vector3(Mathf.Round(x.x), Mathf.Round(x.y), Mathf.Round(x.z)) : x, endValue, duration).SetTarget(target);

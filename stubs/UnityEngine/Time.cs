@@ -8,14 +8,12 @@ namespace UnityEngine
         public static float deltaTime => inFixedStep ? fixedDeltaTime : frameStep * timeScale;
         public static float unscaledDeltaTime => frameStep;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float time { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float realtimeSinceStartup => unscaledTime;
         public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; internal set; }
-        public static float smoothDeltaTime => deltaTime;
         internal static float levelLoadTime;
         internal static bool inFixedStep;
     }

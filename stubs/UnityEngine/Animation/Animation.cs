@@ -22,7 +22,6 @@ namespace UnityEngine
         internal string name;
         public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
-        public bool IsName(string name) => this.name == name || this.name != null && this.name.EndsWith("." + name);
     }
 
     public class Animator : Behaviour
@@ -49,19 +48,9 @@ namespace UnityEngine
         private T Get<T>(int id) => Parameters.TryGetValue(id, out var v) && v is T t ? t : default;
 
         public void SetTrigger(string name) { triggered.Add(name); Parameters[StringToHash(name)] = true; }
-        public void SetTrigger(int id) { triggered.Add(Shader.IDToName(id).Replace("anim:", "")); Parameters[id] = true; }
         public void SetBool(string name, bool value) => Parameters[StringToHash(name)] = value;
         public void SetBool(int id, bool value) => Parameters[id] = value;
-        public bool GetBool(string name) => Get<bool>(StringToHash(name));
-        public bool GetBool(int id) => Get<bool>(id);
         public void SetFloat(string name, float value) => Parameters[StringToHash(name)] = value;
-        public void SetFloat(int id, float value) => Parameters[id] = value;
-        public float GetFloat(string name) => Get<float>(StringToHash(name));
-        public float GetFloat(int id) => Get<float>(id);
-        public void SetInteger(string name, int value) => Parameters[StringToHash(name)] = value;
-        public void SetInteger(int id, int value) => Parameters[id] = value;
-        public int GetInteger(string name) => Get<int>(StringToHash(name));
-        public int GetInteger(int id) => Get<int>(id);
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
         {

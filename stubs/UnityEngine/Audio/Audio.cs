@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { }
 
     public class AudioClip : Object
     {
@@ -22,21 +22,17 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public float spatialBlend { get; set; }
         public float dopplerLevel { get; set; } = 1f;
         public float spread { get; set; }
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public AudioRolloffMode rolloffMode { get; set; }
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public bool isPlaying => playing && !paused && (loop || clip != null && Time.time - startTime < clip.length / Mathf.Max(0.01f, Mathf.Abs(pitch)));
 
         public void Play() { playing = true; paused = false; startTime = Time.time; played.Add(clip); }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => played.Add(clip);
         public void Stop() { playing = false; paused = false; }
-        public void Pause() { if (playing) paused = true; }
-        public void UnPause() => paused = false;
     }
 
     public class AudioListener : Behaviour
@@ -50,9 +46,5 @@ namespace UnityEngine.Audio
     public class AudioMixer : Object
     {
         private readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
-        public bool SetFloat(string name, float value) { parameters[name] = value; return true; }
-        public bool GetFloat(string name, out float value) => parameters.TryGetValue(name, out value);
     }
-
-    public class AudioMixerGroup : Object { }
 }

@@ -8,8 +8,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
+        Space = 32
     }
 
     public struct Touch
@@ -69,14 +68,6 @@ namespace UnityEngine
             else if (buttons[0]) SetMouse(mouse, false);
         }
 
-        /// <summary>Stand-in only: presses or releases a key.</summary>
-        public static void SetKey(KeyCode key, bool down)
-        {
-            Hook();
-            if (down == keys.Contains(key)) return;
-            if (down) { keys.Add(key); keyDown[key] = Next; } else { keys.Remove(key); keyUp[key] = Next; }
-        }
-
         private static Touch[] Current()
         {
             if (Time.frameCount <= touchFrame) return touchState;
@@ -94,21 +85,8 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => Current()[index];
 
         public static bool GetKey(KeyCode key) => keys.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => keyDown.TryGetValue(key, out int f) && Now(f);
         public static bool GetKeyUp(KeyCode key) => keyUp.TryGetValue(key, out int f) && Now(f);
 
-        // Mouse X/Y are the pixel delta of the frame times the input manager's sensitivity 0.1.
-        public static float GetAxis(string axisName)
-        {
-            switch (axisName)
-            {
-                case "Mouse X": return Now(mouseDeltaFrame) ? mouseDelta.x * 0.1f : 0f;
-                case "Mouse Y": return Now(mouseDeltaFrame) ? mouseDelta.y * 0.1f : 0f;
-                case "Horizontal": return Pair(KeyCode.RightArrow, KeyCode.D) - Pair(KeyCode.LeftArrow, KeyCode.A);
-                case "Vertical": return Pair(KeyCode.UpArrow, KeyCode.W) - Pair(KeyCode.DownArrow, KeyCode.S);
-                default: return 0f;
-            }
-        }
         private static float Pair(KeyCode a, KeyCode b) => GetKey(a) || GetKey(b) ? 1f : 0f;
 
         private static void Hook()

@@ -6,20 +6,9 @@ namespace UnityEngine
 {
     public enum WrapMode
     {
-        Once = 1,
         Loop = 2,
         PingPong = 4,
-        Default = 0,
         ClampForever = 8,
-        Clamp = 1,
-    }
-
-    public enum WeightedMode
-    {
-        None = 0,
-        In = 1,
-        Out = 2,
-        Both = 3,
     }
 
     public partial struct Keyframe
@@ -45,21 +34,10 @@ namespace UnityEngine
             m_OutWeight = 1F / 3F;
         }
 
-        public Keyframe(float time, float value, float inTangent, float outTangent, float inWeight, float outWeight)
-            : this(time, value, inTangent, outTangent)
-        {
-            m_WeightedMode = (int)WeightedMode.Both;
-            m_InWeight = inWeight;
-            m_OutWeight = outWeight;
-        }
-
         public float time { get => m_Time; set => m_Time = value; }
         public float value { get => m_Value; set => m_Value = value; }
         public float inTangent { get => m_InTangent; set => m_InTangent = value; }
         public float outTangent { get => m_OutTangent; set => m_OutTangent = value; }
-        public float inWeight { get => m_InWeight; set => m_InWeight = value; }
-        public float outWeight { get => m_OutWeight; set => m_OutWeight = value; }
-        public WeightedMode weightedMode { get => (WeightedMode)m_WeightedMode; set => m_WeightedMode = (int)value; }
     }
 
     public partial class AnimationCurve : IEquatable<AnimationCurve>
@@ -116,37 +94,6 @@ namespace UnityEngine
             m_Keys.Insert(i, key);
             return i;
         }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            if (index < 0 || index >= m_Keys.Count) throw new ArgumentException("Index out of bounds.");
-            Keyframe old = m_Keys[index];
-            m_Keys.RemoveAt(index);
-            for (int i = 0; i < m_Keys.Count; i++)
-            {
-                if (m_Keys[i].time == key.time) { key.time = old.time; break; }
-            }
-            int newIndex = AddKey(key);
-            if (newIndex == -1) { m_Keys.Insert(index, old); return index; }
-            return newIndex;
-        }
-
-        public void RemoveKey(int index)
-        {
-            if (index < 0 || index >= m_Keys.Count) throw new ArgumentException("Index out of bounds.");
-            m_Keys.RemoveAt(index);
-        }
-
-        public void ClearKeys() { m_Keys.Clear(); }
-
-        public void CopyFrom(AnimationCurve other)
-        {
-            keys = other.keys;
-            preWrapMode = other.preWrapMode;
-            postWrapMode = other.postWrapMode;
-        }
-
-        public void SmoothTangents(int index, float weight) { RecalculateSplineSlope(index, weight); }
 
         void RecalculateSplineSlope(int index, float bias)
         {
@@ -226,19 +173,11 @@ namespace UnityEngine
             return a * lhs.value + b * m0 + c * m1 + d * rhs.value;
         }
 
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value) => Linear(timeStart, value, timeEnd, value);
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
             float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0.0F, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0.0F));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0.0F, 0.0F), new Keyframe(timeEnd, valueEnd, 0.0F, 0.0F));
         }
 
         public override bool Equals(object o) => o is AnimationCurve other && Equals(other);

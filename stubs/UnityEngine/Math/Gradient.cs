@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         Blend = 0,
         Fixed = 1,
-        PerceptualBlend = 2,
     }
 
     public partial struct GradientColorKey

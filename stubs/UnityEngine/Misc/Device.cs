@@ -20,20 +20,11 @@ namespace UnityEngine
         public static int vSyncCount { get; set; } = 1;
     }
 
-    public static class SystemInfo
-    {
-        public static string deviceModel => "Stand-in Phone";
-        public static string deviceUniqueIdentifier => "00000000-0000-0000-0000-000000000000";
-        public static string operatingSystem => "Android OS 13 / API-33";
-        public static int systemMemorySize => 4096;
-    }
-
     public static class Handheld
     {
         /// <summary>Stand-in only: the stand-in time of every Vibrate call.</summary>
         public static readonly List<float> vibrations = new List<float>();
         static Handheld() => Engine.ResetAll += vibrations.Clear;
-        public static void Vibrate() => vibrations.Add(Time.time);
     }
 
     public static class ColorUtility
@@ -68,12 +59,9 @@ namespace UnityEngine
 
     public class AndroidJavaClass
     {
-        public AndroidJavaClass(string className) { }
     }
 }
 
 namespace UnityEngine.SocialPlatforms.Impl
 {
-    // The game only names this namespace in a using directive.
-    public class AchievementDescription { }
 }

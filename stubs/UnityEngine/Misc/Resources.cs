@@ -10,11 +10,9 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private readonly byte[] data;
-        public TextAsset(string text) => data = Encoding.UTF8.GetBytes(text ?? "");
         /// <summary>Stand-in only: a binary asset, as a .bytes file gives.</summary>
         public TextAsset(byte[] bytes) => data = (byte[])bytes.Clone();
         public string text => data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? Encoding.UTF8.GetString(data, 3, data.Length - 3) : Encoding.UTF8.GetString(data);
-        public byte[] bytes => (byte[])data.Clone();
         public override string ToString() => text;
     }
 
@@ -43,13 +41,6 @@ namespace UnityEngine
                 if (t != null) { assets[path] = t; return t; }
             }
             return null;
-        }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string prefix = Clean(path);
-            prefix = prefix.Length == 0 ? "" : prefix + "/";
-            return assets.Where(p => p.Key.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && p.Value is T)
-                .OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => (T)p.Value).ToArray();
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object

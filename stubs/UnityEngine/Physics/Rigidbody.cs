@@ -1,7 +1,7 @@
 // Stand-in for Unity's Rigidbody, Rigidbody2D and ConstantForce2D: the 3D body integrates its velocity and gravity simply at each fixed step when not kinematic (no contact pushes it); the 2D ones only hold their values.
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
     public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody : Component

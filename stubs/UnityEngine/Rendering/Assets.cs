@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror }
+    public enum RenderTextureFormat { ARGB32 = 0 }
+    public enum TextureWrapMode { Repeat }
 
     public class Shader : Object
     {
@@ -19,7 +19,6 @@ namespace UnityEngine
             if (!ids.TryGetValue(name, out int id)) { id = names.Count + 1; ids[name] = id; names.Add(name); }
             return id;
         }
-        internal static string IDToName(int id) => id > 0 && id <= names.Count ? names[id - 1] : id.ToString();
     }
 
     /// <summary>Shader values stored by property id; the base of Material's values and of MaterialPropertyBlock.</summary>
@@ -30,30 +29,17 @@ namespace UnityEngine
         internal void CopyFrom(PropertyStore other) { values.Clear(); foreach (var p in other.values) values[p.Key] = p.Value; }
 
         public void SetFloat(string name, float value) => values[Shader.PropertyToID(name)] = value;
-        public void SetFloat(int id, float value) => values[id] = value;
         public float GetFloat(string name) => Get(Shader.PropertyToID(name), 0f);
-        public float GetFloat(int id) => Get(id, 0f);
-        public void SetInt(string name, int value) => SetFloat(name, value);
-        public void SetInt(int id, int value) => SetFloat(id, value);
-        public int GetInt(string name) => (int)GetFloat(name);
-        public int GetInt(int id) => (int)GetFloat(id);
         public void SetColor(string name, Color value) => values[Shader.PropertyToID(name)] = value;
         public void SetColor(int id, Color value) => values[id] = value;
         public Color GetColor(string name) => Get(Shader.PropertyToID(name), Color.white);
         public Color GetColor(int id) => Get(id, Color.white);
-        public void SetVector(string name, Vector4 value) => values[Shader.PropertyToID(name)] = value;
-        public void SetVector(int id, Vector4 value) => values[id] = value;
-        public Vector4 GetVector(string name) => Get<Vector4>(Shader.PropertyToID(name));
-        public Vector4 GetVector(int id) => Get<Vector4>(id);
         public void SetTexture(string name, Texture value) => values[Shader.PropertyToID(name)] = value;
-        public void SetTexture(int id, Texture value) => values[id] = value;
         public Texture GetTexture(string name) => Get<Texture>(Shader.PropertyToID(name));
-        public Texture GetTexture(int id) => Get<Texture>(id);
     }
 
     public class MaterialPropertyBlock : PropertyStore
     {
-        public void Clear() => values.Clear();
     }
 
     public class Material : Object
@@ -69,25 +55,13 @@ namespace UnityEngine
         public Vector2 mainTextureScale { get => props.Get(Shader.PropertyToID("_MainTex_Scale"), Vector2.one); set => props.values[Shader.PropertyToID("_MainTex_Scale")] = value; }
 
         public void SetFloat(string name, float value) => props.SetFloat(name, value);
-        public void SetFloat(int id, float value) => props.SetFloat(id, value);
         public float GetFloat(string name) => props.GetFloat(name);
-        public float GetFloat(int id) => props.GetFloat(id);
-        public void SetInt(string name, int value) => props.SetInt(name, value);
-        public void SetInt(int id, int value) => props.SetInt(id, value);
-        public int GetInt(string name) => props.GetInt(name);
-        public int GetInt(int id) => props.GetInt(id);
         public void SetColor(string name, Color value) => props.SetColor(name, value);
         public void SetColor(int id, Color value) => props.SetColor(id, value);
         public Color GetColor(string name) => props.GetColor(name);
         public Color GetColor(int id) => props.GetColor(id);
-        public void SetVector(string name, Vector4 value) => props.SetVector(name, value);
-        public void SetVector(int id, Vector4 value) => props.SetVector(id, value);
-        public Vector4 GetVector(string name) => props.GetVector(name);
-        public Vector4 GetVector(int id) => props.GetVector(id);
         public void SetTexture(string name, Texture value) => props.SetTexture(name, value);
-        public void SetTexture(int id, Texture value) => props.SetTexture(id, value);
         public Texture GetTexture(string name) => props.GetTexture(name);
-        public Texture GetTexture(int id) => props.GetTexture(id);
     }
 
     public class Texture : Object
@@ -111,8 +85,6 @@ namespace UnityEngine
     {
         public static RenderTexture active { get; set; }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; }
-        public bool Create() => true;
-        public void Release() { }
     }
 
     public class Sprite : Object

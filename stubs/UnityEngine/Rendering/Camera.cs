@@ -7,9 +7,6 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1080;
         public static int height { get; private set; } = 1920;
-
-        /// <summary>Stand-in only: sets the device's screen size in pixels (1080x1920 until set).</summary>
-        public static void SetSize(int width, int height) { Screen.width = width; Screen.height = height; }
     }
 
     public class Camera : Behaviour

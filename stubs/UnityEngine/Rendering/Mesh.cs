@@ -41,7 +41,6 @@ namespace UnityEngine
             submeshes = new List<int[]> { new int[0] };
             bounds = default;
         }
-        public void MarkDynamic() { }
         public void RecalculateTangents() { }
 
         public void SetVertices(List<Vector3> inVertices) => vertices = inVertices.ToArray();

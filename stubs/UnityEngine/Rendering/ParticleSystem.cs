@@ -21,7 +21,6 @@ namespace UnityEngine
 
         // A system that does not loop stops once its duration and its particles' lifetime are over.
         public bool isPlaying => playing && (loop || Time.time - startTime < duration + startLifetime.constant);
-        public int particleCount => isPlaying ? emitted : 0;
 
         private void Awake() { if (playOnAwake) Play(false); }
 
@@ -77,11 +76,6 @@ namespace UnityEngine
             private readonly ParticleSystem ps;
             internal MainModule(ParticleSystem ps) => this.ps = ps;
             public float duration { get => ps.duration; set => ps.duration = value; }
-            public bool loop { get => ps.loop; set => ps.loop = value; }
-            public bool playOnAwake { get => ps.playOnAwake; set => ps.playOnAwake = value; }
-            public MinMaxCurve startLifetime { get => ps.startLifetime; set => ps.startLifetime = value; }
-            public MinMaxCurve startSize { get => ps.startSize; set => ps.startSize = value; }
-            public MinMaxCurve startSpeed { get => ps.startSpeed; set => ps.startSpeed = value; }
             public MinMaxGradient startColor { get => Own(ps.startColor); set => ps.startColor = Own(value); }
         }
 
@@ -105,7 +99,6 @@ namespace UnityEngine
         {
             private readonly ParticleSystem ps;
             internal ColorOverLifetimeModule(ParticleSystem ps) => this.ps = ps;
-            public bool enabled { get => ps.colorOverLifetimeEnabled; set => ps.colorOverLifetimeEnabled = value; }
             public MinMaxGradient color { get => Own(ps.colorOverLifetimeColor); set => ps.colorOverLifetimeColor = Own(value); }
         }
     }

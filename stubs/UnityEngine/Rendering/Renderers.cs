@@ -84,18 +84,6 @@ namespace UnityEngine
     {
         private Vector3[] positions = new Vector3[0];
         public bool useWorldSpace { get; set; } = true;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public int positionCount
-        {
-            get => positions.Length;
-            set { var p = positions; Array.Resize(ref p, Math.Max(0, value)); positions = p; }
-        }
-        public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions[index];
-        public void SetPositions(Vector3[] values) => positions = (Vector3[])values.Clone();
         public override Bounds bounds
         {
             get
@@ -111,7 +99,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public bool emitting { get; set; } = true;
-        public float time { get; set; } = 5f;
         public float startWidth { get; set; } = 1f;
         public void Clear() { }
     }
@@ -135,7 +122,5 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
     }
 }

@@ -4,14 +4,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded => name != null;
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
@@ -29,7 +27,6 @@ namespace UnityEngine.SceneManagement
             scenes.Add((name, build));
         }
 
-        public static int sceneCountInBuildSettings => scenes.Count;
         public static Scene GetActiveScene() => active;
 
         public static void LoadScene(string name) => Load(Find(name));
@@ -82,7 +79,6 @@ namespace UnityEngine
         public float progress { get; private set; }
         public bool isDone { get; private set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal AsyncOperation(Action load) => this.load = load;
