@@ -43,11 +43,6 @@ public class AdsController : Singleton<AdsController>
 		ShowReward(placement);
 	}
 
-	public void ShowRewarded()
-	{
-		ShowRewardVideo("rewarded", "", null);
-	}
-
 	public void ShowInterstitial(string placement)
 	{
 		MaxSdk.ShowInterstitial(InterstitialAdUnit, placement);

@@ -64,7 +64,6 @@ public class GameManager : Singleton<GameManager>
     public bool IsDoctorMan { get; set; }
     public PrefabBank.DoctorType DoctorID { get; set; }
     public Action GenerateNextAction { get; set; }
-    public float SpeedCoeff { get; private set; } = 1f;
 
     /// <summary>
     /// The levels go round: the saved level number past the last level starts the list again.
@@ -76,10 +75,9 @@ public class GameManager : Singleton<GameManager>
     public int CurrentBankSize => PlayerData.Instance.teaBankMoney;
 
     /// <summary>
-    /// The game runs faster the longer it is played: a tenth more for every half hour.
+    /// Called at each level's start; nothing in the game reads a speed from it.
     /// </summary>
     public void SetSpeedCoeff(float playTime)
     {
-        SpeedCoeff = 1f + playTime / 18000f;
     }
 }

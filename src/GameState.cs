@@ -5,7 +5,6 @@
 public enum GameState
 {
     None,
-    Menu,
     Level,
     Game,
     Pause,

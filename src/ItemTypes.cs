@@ -5,6 +5,5 @@
 public enum ItemTypes
 {
     None,
-    Skin,
     PatternPaperTire
 }

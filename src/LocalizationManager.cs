@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The language of the game's texts; None keeps the system's.
+/// The game's localization; the rolling adds one when there is none.
 /// </summary>
 public class LocalizationManager : MonoBehaviour
 {
-    public NordeFenLanguage Language { get; set; }
 }

@@ -3,17 +3,5 @@
 /// </summary>
 public enum NordeFenLanguage
 {
-	None = 0,
-	English,
-	Russian,
-	German,
-	French,
-	Spanish,
-	Italian,
-	Portuguese,
-	Japanese,
-	Chinese,
-	Korean,
-	Arabic,
-	Hindi
+	None = 0
 }

@@ -14,7 +14,6 @@ public class ObstaclesManager : MonoBehaviour
     private int strategyCount;
 
     public int PassedCount { get; private set; }
-    public int StrategyIndex => strategyIndex;
     public bool IsWin { get; private set; }
     public event Action OnWin;
 

@@ -1,12 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The plate colours a food is served on.
+/// A food that AssetData finds by its prefab.
 /// </summary>
 [System.Serializable]
 public class PlateColors
 {
     public GameObject food;
-    public Color plateColor;
-    public Color rimColor;
 }

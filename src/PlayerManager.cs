@@ -25,18 +25,15 @@ public class PlayerManager : Singleton<PlayerManager>
     public Ingradient InnerDecorater;
 
     /// <summary>
-    /// Whether the customer may talk, once the roll is on its way to be cut.
-    /// </summary>
-    public bool IsTalkAllowed { get; private set; }
-
-    /// <summary>
     /// Raised when the roll's cutting ends.
     /// </summary>
     public event Action OnRollEnded;
 
+    /// <summary>
+    /// Called once the roll is on its way to be cut; nothing in the game reads it.
+    /// </summary>
     public void AllowTalkt()
     {
-        IsTalkAllowed = true;
     }
 
     /// <summary>

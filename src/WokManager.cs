@@ -13,7 +13,6 @@ public class WokManager : MonoBehaviour
 
     public GameObject WokParent => wokParent;
     public GameObject KrishkaParent => krishkaParent;
-    public IReadOnlyList<ISurvDish> Dishes => dishes;
 
     public void AddDish(ISurvDish dish)
     {
