@@ -20,6 +20,7 @@ public static class FishSliceParts
         Inspector.Set(cutLine, "particle", Child(cutLine.gameObject, "Split").AddComponent<ParticleSystem>());
         var level = new GameObject("FishSliceLevel").AddComponent<FishSliceLevel>();
         level.gameObject.AddComponent<MoveMouseGiver>();
+        level.additionalFormula = 0.5f;
         for (int i = 0; i < 3; i++)
         {
             var slice = Child(level.gameObject, "Slice" + i);
@@ -36,9 +37,12 @@ public static class FishSliceParts
             Inspector.Set(s, "pointsA", new List<Vector3>());
             Inspector.Set(s, "pointsB", new List<Vector3>());
         }
-        // The finish takes its point before the level is raised: at the slice player's height, past
-        // the last slice.
-        Child(Child(level.gameObject, "Finish").AddComponent<FinishLine>().gameObject, "Point").transform.localPosition = new Vector3(0f, 30f, 60f);
+        // The finish takes its points before the level is raised: a line across the knife's heights,
+        // past the last slice.
+        var finish = new GameObject("Finish").AddComponent<FinishLine>();
+        finish.transform.SetParent(level.transform, false);
+        for (int y = 20; y <= 80; y++)
+            Child(finish.gameObject, "Point").transform.localPosition = new Vector3(0f, y * 0.5f, 60f);
         var obstacle = Child(level.gameObject, "Obstacle").AddComponent<SliceObstacle>();
         obstacle.transform.localPosition = new Vector3(1f, -12f, 25f);
         Inspector.Set(obstacle, "_smoothTimeToTarget", 0.1f);
@@ -86,7 +90,7 @@ public static class FishSliceParts
         Inspector.Set(slicePlayer, "minY", 10f);
         Inspector.Set(slicePlayer, "maxY", 40f);
         Inspector.Set(slicePlayer, "moveYSpeed", 3f);
-        Inspector.Set(slicePlayer, "diveMaxZVelocity", 1f);
+        Inspector.Set(slicePlayer, "diveMaxZVelocity", 20f);
         Inspector.Set(slicePlayer, "sliceGraber", graber);
         Inspector.Set(slicePlayer, "eyeAnchor", eye.GetComponent<Camera>());
         Inspector.Set(slicePlayer, "counterLabel", Child(player, "Counter").AddComponent<TMPro.TextMeshPro>());

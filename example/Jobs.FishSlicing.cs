@@ -25,26 +25,26 @@ public static partial class Jobs
 
     /// <summary>
     /// Once the countdown is over, a finger presses and drags (drag pixels a frame, for 20 frames)
-    /// while the slices come to the knife, and lifts; then the slicer's rig carries the player
-    /// along the fish to the finish. Returns the slices cut and the obstacles passed.
+    /// to aim the knife and lifts; when a slice has come under the knife, a tap sends the knife
+    /// diving along the fish to the finish, where the slices drop. Returns the slices cut and the obstacles passed.
     /// </summary>
     private static string FishDrags(FishSlicePhase phase, float drag = -5f)
     {
         var counter = Inspector.Get<TMPro.TextMeshPro>(phase.SlicePlayer, "counterLabel");
         Engine.StepUntil(() => counter.text == "0", 600);
         Engine.StepUntil(() => counter.text == "", 120);
-        Input.SetMouse(new Vector3(100f, 200f, 0f), true);
-        for (int i = 1; i <= 60; i++)
+        for (int i = 0; i <= 20; i++)
         {
+            Input.SetMouse(new Vector3(100f, 200f + drag * i, 0f), true);
             Engine.Step();
-            Input.SetMouse(new Vector3(100f, 200f + drag * Math.Min(i, 20), 0f), true);
         }
         Input.SetMouse(new Vector3(100f, 200f + drag * 20, 0f), false);
-        Engine.Step(30);
+        Engine.StepUntil(() => phase.SlicePlayer.CurrentSlice != null, 120);
+        Input.SetMouse(new Vector3(100f, 200f + drag * 20, 0f), true);
+        Engine.Step();
+        Input.SetMouse(new Vector3(100f, 200f + drag * 20, 0f), false);
+        Engine.StepUntil(() => !phase.Level.Slices[0].gameObject.activeSelf, 600);
         var obstacles = phase.SlicePlayer.ObstaclesManager;
-        string result = $"knife at {phase.SlicePlayer.KnifeRoot.position}: {string.Join(", ", phase.Level.Slices.Where(x => x.IsSelected).Select(x => $"{x.name} {x.GetResult()}%"))} cut, {obstacles.PassedCount} obstacles passed the knife, result {phase.GetResult()}";
-        // The slicer's rig carries the player along the fish to the finish, as the scene's rig does.
-        phase.SlicePlayer.transform.position = new Vector3(0f, 30f, 60f);
-        return result;
+        return $"knife at {phase.SlicePlayer.KnifeRoot.position}: {string.Join(", ", phase.Level.Slices.Where(x => x.IsSelected).Select(x => $"{x.name} {x.GetResult()}%"))} cut, {obstacles.PassedCount} obstacles passed the knife, result {phase.GetResult()}";
     }
 }

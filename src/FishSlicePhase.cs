@@ -62,8 +62,8 @@ public class FishSlicePhase : MonoBehaviour, IOrder
             return;
         }
 
-        if (Vector3.Distance(SlicePlayer.transform.position,
-            Level.GetClosestLine(SlicePlayer.transform.position)) < 0.5f)
+        if (Vector3.Distance(SlicePlayer.KnifeRoot.position,
+            Level.GetClosestLine(SlicePlayer.KnifeRoot.position)) < 0.5f)
         {
             // Slices are sorted by Order so the drop point is offset from the last one; the offset
             // is random, up to 3 to the side and 10 to 20 forward.

@@ -273,7 +273,7 @@ public class SlicePlayer : MonoBehaviour
         var t = DOTween.To(() => progress, (value) =>
         {
             progress = value;
-        }, 0, duration).From(1).SetDelay(0.25f).SetEase(Ease.Linear).SetUpdate(UpdateType.Fixed).OnKill(() =>
+        }, 0, duration).From(1).SetDelay(0.25f).SetEase(Ease.Linear).SetUpdate(UpdateType.Fixed).OnComplete(() =>
         {
             isLaunch = false;
         });
