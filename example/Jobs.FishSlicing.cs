@@ -26,7 +26,8 @@ public static partial class Jobs
     /// <summary>
     /// Once the countdown is over, a finger presses and drags (drag pixels a frame, for 20 frames)
     /// to aim the knife and lifts; when a slice has come under the knife, a tap sends the knife
-    /// diving along the fish to the finish, where the slices drop. Returns the slices cut and the obstacles passed.
+    /// diving along the fish to the finish, where the slices drop. Returns the slices cut and the
+    /// obstacles passed.
     /// </summary>
     private static string FishDrags(FishSlicePhase phase, float drag = -5f)
     {

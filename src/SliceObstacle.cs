@@ -105,6 +105,7 @@ public class SliceObstacle : MonoBehaviour
         
         _slicePlayer.ObstaclesManager.CheckStrategyCompletion();
         _slicePlayer.ObstaclesManager.CheckForWin();
+        _slicePlayer.FishSlicePhase.UpdateBadObstacleInfluence(_obstacleInfluence);
         
         Destroy(gameObject);
     }
