@@ -26,6 +26,7 @@ public static partial class Jobs
         Input.SetMouse(new Vector3(300f, 120f, 0f), true);
         bool completed = CycleMovesOn(data, 120);
         Input.SetMouse(new Vector3(300f, 120f, 0f), false);
+        Engine.StepUntil(() => PlayerData.Instance.level == level + 1, 600);
         int[] served = plates.Select((x, i) => x.transform.childCount - before[i]).ToArray();
         Console.WriteLine($"swiped: the wok closed, {wok.FoodsInWok.Count} food fell to its bottom (y {wok.FoodsInWok[0].transform.localPosition.y})");
         Console.WriteLine($"served: noodles put on the plates {string.Join(", ", served)}; the wok on the serving plate at {wok.transform.position}; next level {PlayerData.Instance.level + 1}");

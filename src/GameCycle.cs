@@ -35,6 +35,7 @@ public class GameCycle : Singleton<GameCycle>
     {
         FindObjectOfType<SetupSound>().Setup();
         MenuUI.Instance.HideMenu();
+        ActivePersonsQueue.InitializeQueueOfPersons();
         Runtime.Instance.StartLevel();
         ToNextPhase();
     }
@@ -131,6 +132,7 @@ public class GameCycle : Singleton<GameCycle>
     /// </summary>
     public IEnumerator Complete()
     {
+        yield return ActivePersonsQueue.MakePersonMood();
         levelFinish = Runtime.Instance.LevelFinishModule;
         yield return levelFinish.FinishCoroutine();
         ClearPhases();

@@ -82,9 +82,7 @@ public class Order : Singleton<Order>
 			return;
 		}
 		LevelData.GoodIngredient goodIngredient = _goodIngredients.Find((LevelData.GoodIngredient x) => x.Type == ingredient.IngredientType);
-		// Find returns null when the type is not a good ingredient, so this dereference assumes a
-		// match exists.
-		if (goodIngredient.Length > 0f)
+		if (goodIngredient?.Length > 0f)
 		{
 			float length = ingredient.GetData().length;
 			// Progress is the slice length as a percent of what remains: a 2 slice of 8 remaining

@@ -3,6 +3,6 @@
 /// </summary>
 public static class OrderResult
 {
-    public static float badEmotionBorder;
-    public static float defaultEmotionBorder;
+    public static float badEmotionBorder = 50f;
+    public static float defaultEmotionBorder = 75f;
 }

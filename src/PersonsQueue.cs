@@ -90,13 +90,14 @@ public class PersonsQueue : SerializedMonoBehaviour
 
 	/// <summary>
 	/// A coroutine that must be started with StartCoroutine to run. The customer at the counter
-	/// shows how it likes the order (up to 50% dislike, up to 75% a low rating, then happy, and
-	/// delighted with all of it), leaves, and the next customer joins the line.
+	/// shows how it likes the order (up to OrderResult.badEmotionBorder percent dislike, up to
+	/// defaultEmotionBorder a low rating, then happy, and delighted with all of it), leaves, and
+	/// the next customer joins the line.
 	/// </summary>
 	public IEnumerator MakePersonMood()
 	{
 		int percent = Order.Instance.GetOrderCompleteResult();
-		GameStash.PersonFinishEmotion = percent <= 50 ? Person.EmotionType.dislike : percent <= 75 ? Person.EmotionType.lowRating : percent < 100 ? Person.EmotionType.happy : Person.EmotionType.delighted;
+		GameStash.PersonFinishEmotion = percent <= OrderResult.badEmotionBorder ? Person.EmotionType.dislike : percent <= OrderResult.defaultEmotionBorder ? Person.EmotionType.lowRating : percent < 100 ? Person.EmotionType.happy : Person.EmotionType.delighted;
 		DisableSpicyEffects();
 		ExecutePersonMood(GameStash.PersonFinishEmotion);
 		yield return new WaitForSeconds(1f);
@@ -124,6 +125,7 @@ public class PersonsQueue : SerializedMonoBehaviour
 	public void InitializeQueueOfPersons()
 	{
 		_personList = new Queue<Person>();
+		_currentLevelNumber = LevelData.levelIndex;
 		_lastLevelNumber = _currentLevelNumber + _personsInQueue - 1;
 		for (int i = 0; i < _personsInQueue; i++)
 		{
@@ -133,24 +135,21 @@ public class PersonsQueue : SerializedMonoBehaviour
 	}
 
 	/// <summary>
-	/// The customer of that level, the levels going round.
+	/// The customer of that level, the levels going round, comes in at its spawn position.
 	/// </summary>
 	private void AddPersonToQueueFromLevel(int levelNumber)
 	{
 		List<LevelData> levels = GameResources.Instance.levels;
-		_personList.Enqueue(Instantiate(levels[levelNumber % levels.Count].Person, transform));
+		Person person = Instantiate(levels[levelNumber % levels.Count].Person, transform);
+		person.InitializePersonInQueue(_personPositions[_personList.Count % _personPositions.Length].position, this);
+		_personList.Enqueue(person);
 	}
 
 	/// <summary>
-	/// Each customer starts at its spawn position and walks into the line.
+	/// Each customer walks from its spawn position into the line.
 	/// </summary>
 	private void InitializePersonsPosition()
 	{
-		int index = 0;
-		foreach (Person person in _personList)
-		{
-			person.InitializePersonInQueue(_personPositions[index++ % _personPositions.Length].position, this);
-		}
 		UpdatePlayersPositions();
 	}
 }

@@ -243,6 +243,7 @@ public class Roll : MonoBehaviour
         CalculatedRadius += LayerThickness;
         UpdateRoll();
         player.RollingPhaseData.RollOrder.UpdateIngredient(rollingSurface);
+        Order.Instance.UpdateIngredient(rollingSurface);
     }
 
     private HashSet<ComplexRollingObject> currentObjects;

@@ -37,25 +37,19 @@ public class RollingKnotTests
     [Fact]
     public void RollingOverTheLayersRollsThemUpIntoTheOrderAndCompletesThePhase()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        PlayerData.Instance.tutorials.Value.isShowedRolling = true;
-        var phase = RollingParts.Phase(ComplexSurface.IngredientTypes.Salmon, ComplexSurface.IngredientTypes.Cucumber);
-        bool completed = false;
-        phase.Completed = () => completed = true;
-        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
-        phase.Execute();
+        // The level of a salmon and a cucumber layer, its rolling's tutorial seen.
+        var phase = Jobs.StartLevelWith<RollingPhaseData>(() => PlayerData.Instance.tutorials.Value.isShowedRolling = true, "Spiced roll");
         Engine.Step(2);
 
         // The player steers the roll along the level, across both layers and off their end.
         Transform roll = phase.PlayerRoll.transform;
-        for (float z = 2.5f; z > -7f && !completed; z -= 0.25f)
+        for (float z = 2.5f; z > -7f && GameCycle.Instance.CurrentGamePhase == phase; z -= 0.25f)
         {
             roll.position = new Vector3(0f, 0.3f, z);
             Engine.Step();
         }
 
-        Assert.True(completed);
+        Assert.NotSame(phase, GameCycle.Instance.CurrentGamePhase);
         var layers = phase.LevelObject.Surfaces;
         Assert.All(layers, x => Assert.False(x.IsOpen));
         // The order counts the whole length of every layer rolled in: two of 4 each.

@@ -77,8 +77,23 @@ public class LevelTests
     public void TeabankJobFillsTheBankAndPaysItOutThreeTimesOrOnceAlsoFromTheDayEndPopup() => Assert.True(Jobs.Teabank());
 }
 
-public class OrderTests
+public class OrderTests : System.IDisposable
 {
+    public void Dispose() => OrderResult.defaultEmotionBorder = 75f;
+
     [Fact]
     public void OrderJobRatesTheDishAndTheCustomerLeavesForTheNext() => Assert.True(Jobs.Order());
+
+    [Fact]
+    public void TheCustomersMoodReadsTheBorderEditedInTheConsole()
+    {
+        Jobs.StartLevelWith<RollingPhaseData>(() =>
+        {
+            MobileConsole.VCPanel.Instance.console.Execute("OrderResultSettings");
+            MobileConsole.VCPanel.Instance.console.CurrentView.Find<MobileConsole.UI.InputNodeView>("Default emotion border").Enter("100");
+        });
+        Jobs.PlayUntil<DecorationPhaseData>();
+        Assert.True(Engine.StepUntil(() => PlayerData.Instance.level == 1, 600));
+        Assert.Equal(Person.EmotionType.lowRating, GameStash.PersonFinishEmotion);
+    }
 }
