@@ -22,9 +22,10 @@ public static partial class Jobs
             Engine.Step();
             Pointer.Click(Inspector.Get<UnityEngine.UI.Button>(UnityEngine.Object.FindObjectOfType<ScreenStartSlice>(), "holdToStartButton").gameObject);
             Console.WriteLine($"tap to start: screen {UIScreens.Instance.CurrentScreen}");
-            for (int played = 0; played < count; played++)
+            int played = 0;
+            while (played < count)
             {
-                int level = PlayerData.Instance.level;
+                int level = PlayerData.Instance.level, finished = Debug.lines.Count(x => x.StartsWith("result 2 -> "));
                 LevelData data = GameResources.Instance.levels.Find(x => x.LevelStages.Contains(GameCycle.Instance.CurrentGamePhase));
                 Console.WriteLine($"level {level + 1} \"{data.name}\"");
                 for (int i = 0; i < data.LevelStages.Count; i++)
@@ -34,16 +35,21 @@ public static partial class Jobs
                     string result = Play(phase, () => GameCycle.Instance.CurrentGamePhase != phase || PlayerData.Instance.level != level);
                     Console.WriteLine($"  phase {i + 1} done: {result}");
                 }
-                if (!Engine.StepUntil(() => PlayerData.Instance.level == level + 1, 600)) return false;
-                int next = PlayerData.Instance.level;
-                string stars = Debug.lines.Last(x => x.StartsWith("result 2 -> ")).Substring(12);
-                Console.WriteLine($"level {level + 1} finished: {stars} stars, money {PlayerData.Instance.money.Value}, tea bank {PlayerData.Instance.teaBankMoney.Value}; next level {next + 1} started");
+                if (!Engine.StepUntil(() => PlayerData.Instance.level != level, 600)) return false;
+                // A level may finish at once after this one (a decoration without the Kek decorator):
+                // the counter moves by one for each level's finish, each rated on its own.
+                var stars = Debug.lines.Where(x => x.StartsWith("result 2 -> ")).Skip(finished).Select(x => x.Substring(12)).ToList();
+                for (int i = 0; i < stars.Count; i++)
+                    Console.WriteLine($"level {level + i + 1} finished: {stars[i]} stars, money {PlayerData.Instance.money.Value}, tea bank {PlayerData.Instance.teaBankMoney.Value}");
+                if (PlayerData.Instance.level != level + stars.Count) return false;
+                played += stars.Count;
+                Console.WriteLine($"next level {PlayerData.Instance.level + 1} started");
             }
             // Each level's win screen pays its reward a few seconds into the next level.
             int paid = PlayerData.Instance.money;
             Engine.StepUntil(() => PlayerData.Instance.money != paid, 600);
             Console.WriteLine($"phases posted by the cycle: {string.Join(", ", posted)}; the win screens paid {PlayerData.Instance.money - money}, money {PlayerData.Instance.money.Value}");
-            return PlayerData.Instance.level == first + count && PlayerData.Instance.money > paid && Engine.Exceptions.Count == 0;
+            return PlayerData.Instance.level == first + played && PlayerData.Instance.money > paid && Engine.Exceptions.Count == 0;
         }
         finally
         {
@@ -127,6 +133,8 @@ public static partial class Jobs
                 var plate = Inspector.Get<GameObject>(UnityEngine.Object.FindObjectOfType<FishSliceSurvingPhase>(), "plate");
                 Engine.StepUntil(done, 600);
                 return $"{plate.transform.childCount} slices served on the plate";
+            case SprinklingPhaseData _:
+                return Sprinkle(done);
             case DecorationPhaseData _ when !Database.Instance.GetInventoryItems<Inventory.Decorator>().Exists(x => x.ItemGuid == Inventory.Item.References.Kek.ItemGuid):
                 return "no Kek decorator in the inventory: done at once";
         }

@@ -4,6 +4,7 @@ using System;
 /// Something that happens once: actions added before it run when it completes, actions added
 /// after it run at once.
 /// </summary>
+[Serializable]
 public class CompletionEvent
 {
     private Action actions;

@@ -197,6 +197,8 @@ public class RollingPhaseData : GamePhase
     private void LaunchPhase()
     {
         _rollingPhase = _levelObject.GetComponentInChildren<Phases.Rolling.RollingPhase>();
+        // The pool gives back the same level object when the level is played again.
+        _rollingPhase.OnComplete -= CompletePhase;
         _rollingPhase.OnComplete += CompletePhase;
         _rollingPhase.Launch();
         _rollingPhase.LaunchOrder(this);
