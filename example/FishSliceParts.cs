@@ -46,6 +46,12 @@ public static class FishSliceParts
         var obstacle = Child(level.gameObject, "Obstacle").AddComponent<SliceObstacle>();
         obstacle.transform.localPosition = new Vector3(1f, -12f, 25f);
         Inspector.Set(obstacle, "_smoothTimeToTarget", 0.1f);
+        Inspector.Set(obstacle, "_deathParticlePrefab", new GameObject("Death"));
+        // The obstacle's animation jumps at the knife's line a second after it comes.
+        var jump = new AnimationClip { name = "Jump", length = 2f, events = new[] { new AnimationEvent { time = 1f, functionName = "OnTheKnife" } } };
+        var animator = obstacle.gameObject.AddComponent<Animator>();
+        animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { jump } };
+        Inspector.Set(obstacle, "_animator", animator);
         foreach (var (marker, y) in new[] { ("_minY", -11f), ("_maxY", -2f), ("_minZ", -9f), ("_maxZ", -9f) })
         {
             var point = Child(level.gameObject, marker).transform;

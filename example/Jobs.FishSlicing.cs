@@ -11,7 +11,7 @@ public static partial class Jobs
     /// </summary>
     public static bool FishSlicing() => FishCut(-5f) != null;
 
-    /// <summary>Plays the slicing with a drag of the given pixels a frame; the names of the slices cut, or null when none was cut or the phase did not complete.</summary>
+    /// <summary>Plays the slicing with a drag of the given pixels a frame; the names of the slices cut and the phase's result, or null when none was cut or the phase did not complete.</summary>
     public static string FishCut(float drag)
     {
         StartLevelWith<FishCleaningPhaseData>();
@@ -20,7 +20,7 @@ public static partial class Jobs
         var phase = UnityEngine.Object.FindObjectOfType<FishSlicePhase>();
         Console.WriteLine(FishDrags(phase, drag));
         string cut = string.Join(", ", phase.Level.Slices.Where(x => x.IsSelected).Select(x => x.name));
-        return cut != "" && CycleMovesOn(data) ? cut : null;
+        return cut != "" && CycleMovesOn(data) ? $"{cut}, result {phase.GetResult()}" : null;
     }
 
     /// <summary>

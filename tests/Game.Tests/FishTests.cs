@@ -6,10 +6,10 @@ public class FishTests
     public void TapsCleanTheFishLayerByLayerAndThePhaseCompletesInTheCycle() => Assert.True(Jobs.FishCleaning());
 
     [Fact]
-    public void ADragSteersTheKnifeToAnotherSliceThanAClickAndTheFinishCompletesThePhase()
+    public void ADragSteersTheKnifeToAnotherSliceThanAClickTheObstacleCountsAgainstAndTheFinishCompletesThePhase()
     {
         string drag = Jobs.FishCut(-5f);
-        Assert.NotNull(drag);
+        Assert.EndsWith("result 4", drag);
         Assert.NotEqual(Jobs.FishCut(0f), drag);
     }
 

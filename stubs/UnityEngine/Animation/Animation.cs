@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator, Animation, AnimationClip and RuntimeAnimatorController: parameters are stored, the current state's time runs with the frames; no pose is animated.
+// Stand-in for Unity's Animator, Animation, AnimationClip, AnimationEvent and RuntimeAnimatorController: parameters are stored, the current state's time runs with the frames and calls the clip's events; no pose is animated.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +9,13 @@ namespace UnityEngine
     {
         /// <summary>Stand-in only: the clip's length in seconds (1 until set).</summary>
         public float length { get; set; } = 1f;
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+    }
+
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
     }
 
     public class RuntimeAnimatorController : Object
@@ -59,10 +66,21 @@ namespace UnityEngine
         }
         public void CrossFade(string stateName, float normalizedTransitionDuration) => Play(stateName);
 
-        private float Length => runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && c.name == state)?.length ?? 1f;
+        private AnimationClip Clip => runtimeAnimatorController?.animationClips.FirstOrDefault(c => c != null && c.name == state);
+        private float Length => Clip?.length ?? 1f;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { name = state, normalizedTime = time, length = Length };
 
-        private void Update() { if (state != null) time += Time.deltaTime * speed / Math.Max(1e-4f, Length); }
+        // With no state asked for, the controller's first clip plays, as its default state; an event is
+        // called each time the clip's time passes it.
+        private void Update()
+        {
+            state ??= runtimeAnimatorController?.animationClips.FirstOrDefault()?.name;
+            if (state == null) return;
+            float from = time;
+            time += Time.deltaTime * speed / Math.Max(1e-4f, Length);
+            foreach (var e in Clip?.events ?? new AnimationEvent[0])
+                if (Mathf.Floor(from - e.time / Length) < Mathf.Floor(time - e.time / Length)) Engine.SendToObject(gameObject, e.functionName);
+        }
     }
 
     public class AnimationState
