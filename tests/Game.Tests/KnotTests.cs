@@ -41,13 +41,10 @@ public class RollingKnotTests
         var phase = Jobs.StartLevelWith<RollingPhaseData>(() => PlayerData.Instance.tutorials.Value.isShowedRolling = true, "Spiced roll");
         Engine.Step(2);
 
-        // The player steers the roll along the level, across both layers and off their end.
-        Transform roll = phase.PlayerRoll.transform;
-        for (float z = 2.5f; z > -7f && GameCycle.Instance.CurrentGamePhase == phase; z -= 0.25f)
-        {
-            roll.position = new Vector3(0f, 0.3f, z);
-            Engine.Step();
-        }
+        // A finger held on the left steers the roll along the level, across both layers and off their end.
+        var finger = new Touch { position = new Vector2(0f, Screen.height / 2f), phase = TouchPhase.Stationary };
+        Engine.StepUntil(() => { Input.SetTouches(finger); return GameCycle.Instance.CurrentGamePhase != phase; }, 600);
+        Input.SetTouches();
 
         Assert.NotSame(phase, GameCycle.Instance.CurrentGamePhase);
         var layers = phase.LevelObject.Surfaces;
