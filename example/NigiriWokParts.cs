@@ -117,7 +117,7 @@ public static class NigiriWokParts
         var finish = new GameObject("FinishLevel").AddComponent<LevelObject>();
         finish.transform.SetParent(LevelManager.Instance.levelObjectHolder, false);
         var finishPhase = new GameObject("WokSurvingFinish").AddComponent<WokSurvingFinishPhase>();
-        Inspector.Set(finishPhase, "_camera", Camera.main);
+        Inspector.Set(finishPhase, "_camera", Child(finish.gameObject, "FinishView").AddComponent<Camera>());
         Inspector.Set(finishPhase, "_dishPlate", new GameObject("DishPlate").transform);
         Inspector.Set(finishPhase, "_wokSpawnPosition", new GameObject("FinishCamera").transform);
         Inspector.Set(finish, "wokFinishSurvingPhase", finishPhase);

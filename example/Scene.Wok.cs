@@ -17,8 +17,10 @@ public static partial class MainSceneBuilder
         table.AddComponent<WokCapManager>();
         Inspector.Set(table.AddComponent<WokTouchFollower>(), "target", table.transform);
         Inspector.Set(table.AddComponent<GameSoundService>(), "tableActivateSound", ScriptableObject.CreateInstance<SoundEffect>());
-        Inspector.Set(table.AddComponent<CameraProviderService>(), "playCamera", Camera.main);
-        Camera.main.gameObject.AddComponent<CameraTransformer>();
+        var playCamera = new GameObject("WokCamera", typeof(Camera));
+        playCamera.transform.SetParent(new GameObject("WokCameraRig", typeof(CameraTransformer)).transform, false);
+        playCamera.SetActive(false);
+        Inspector.Set(table.AddComponent<CameraProviderService>(), "playCamera", playCamera.GetComponent<Camera>());
         NigiriWokParts.WokTransformer();
         var serving = new GameObject("WokSurvingPhase").AddComponent<WokSurvingPhase>();
         Inspector.Set(serving, "_wokSpawnPosition", table.transform);
@@ -45,7 +47,9 @@ public static partial class MainSceneBuilder
             var spawn = new GameObject("WokSpawn").transform;
             spawn.SetParent(start.transform, false);
             spawn.localPosition = new Vector3(0f, 2f, 0f);
-            Inspector.Set(start, "_camera", Camera.main);
+            var camera = new GameObject("Camera", typeof(Camera));
+            camera.transform.SetParent(start.transform, false);
+            Inspector.Set(start, "_camera", camera.GetComponent<Camera>());
             Inspector.Set(start, "_wokSpawnPosition", spawn);
             Inspector.Set(start, "_startYOffset", 1f);
             Inspector.Set(start, "_dropToTableCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));

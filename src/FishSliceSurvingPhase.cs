@@ -66,7 +66,7 @@ public class FishSliceSurvingPhase : MonoBehaviour
     {
         foreach (Transform item in SouceSurvingTranforms())
         {
-            var burger = item.GetComponentInChildren<DougnaCreator>();
+            var burger = item.GetComponentInChildren<DougnaCreator>(true);
             item.gameObject.SetActive(false);
             burger.grills.gameObject.SetActive(false);
             // Scale is saved and restored because SetParent keeps world scale, which would change

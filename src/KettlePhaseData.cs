@@ -9,14 +9,16 @@ public class KettlePhaseData : GamePhase
     private GameObject phaseInstance;
     private KettlePhase soupPhase;
     private Vector3 position;
+    private Quaternion rotation;
 
     public override void Clear()
     {
-        // Detaches the camera from the phase's camera point and restores the position saved in
-        // Prepare with zero rotation.
+        // Detaches the camera from the phase's camera point and puts it back where Prepare found it.
         Camera.main.transform.parent = null;
         Camera.main.transform.position = position;
-        Camera.main.transform.rotation = Quaternion.identity;
+        Camera.main.transform.rotation = rotation;
+        Destroy(GameObject.Find("kettle container"));
+        Destroy(phaseInstance);
     }
 
     public override void Execute()
@@ -27,8 +29,8 @@ public class KettlePhaseData : GamePhase
 
     public override void Prepare(LevelData levelData)
     {
-        // Only when the first cooking phase is slicing is the camera position saved; otherwise
-        // Clear restores to the default zero vector.
+        position = Camera.main.transform.position;
+        rotation = Camera.main.transform.rotation;
         if (levelData.CookingPhases.Count > 0 && (levelData.CookingPhases[0] is FishSlicePhaseData))
         {
             position = Camera.main.transform.position;

@@ -13,7 +13,7 @@ public class RollsSurvingPhaseData : GamePhase
     public RollsSurvingPhase RollsSurvingPhase => _rollsSurvingPhase;
 
     /// <summary>
-    /// The order is cleared only while a GameManager exists.
+    /// The order is cleared only while a GameManager exists; the serving goes with its level.
     /// </summary>
     public override void Clear()
     {
@@ -21,6 +21,7 @@ public class RollsSurvingPhaseData : GamePhase
 
         if ((inst = GameManager.Instance) != null)
             inst.LevelData.RollOrder = null;
+        Destroy(_rollsSurvingPhase.gameObject);
     }
 
     public override void Execute()

@@ -74,6 +74,7 @@ public class SlicePlayer : MonoBehaviour
     private Slice currentSlice;
     private float targetVelocityZ;
     private float targetVelocityY;
+    private Vector3 eyeStartPosition;
 
     public Vector3 SmoothVelocity => smoothVelocity;
 
@@ -86,6 +87,8 @@ public class SlicePlayer : MonoBehaviour
     public void Prepare()
     {
        this.knifeRoot.position = transform.position;
+       eyeAnchor.transform.position = eyeStartPosition;
+       targetVelocityZ = 0f;
        KillAllTweeners();
     }
     public Vector3 Velocity => velocity;
@@ -103,6 +106,7 @@ public class SlicePlayer : MonoBehaviour
     private void Awake()
     {
         SingletonStatic = this;
+        eyeStartPosition = eyeAnchor.transform.position;
         SliceGrabers = new List<SliceGraber>();
         cutWidthsCurveBaked = new float[16];
         for (int i = 0; i < cutWidthsCurveBaked.Length; i++)
