@@ -12,6 +12,6 @@ public static partial class Jobs
         init.Fill(1f);
         bool loaded = Player.RunUntilMain();
         Console.WriteLine(loaded ? $"scene \"{SceneManager.GetActiveScene().name}\" loaded at frame {Time.frameCount}" : "scene \"Main\" did not load");
-        return loaded && PlayLevels(5);
+        return loaded && PlayLevels(2 * GameResources.Instance.levels.Count);
     }
 }

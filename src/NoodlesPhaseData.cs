@@ -18,7 +18,7 @@ public class NoodlesPhaseData : GamePhase
 
     public override void Execute()
     {
-        phaseGameObject = LevelController.Instance.LevelPrefab.noodleStove;
+        phaseGameObject = Instantiate(LevelController.Instance.LevelPrefab.noodleStove);
 
         phaseGameObject.SetActive(true);
 
@@ -64,7 +64,7 @@ public class NoodlesPhaseData : GamePhase
     public override void Clear()
     {
         EventManager.StopListening((int)TriggerAttributes.PhaseCompleted, CompletePhase);
-        // Destroys the shared stove object taken from the level prefab.
+        // Destroys this level's stove, made from the level prefab's in Execute.
         Destroy(phaseGameObject);
     }
 

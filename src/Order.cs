@@ -61,9 +61,10 @@ public class Order : Singleton<Order>
 
 	public void RegisterOrder(LevelData levelContainer)
 	{
-		// Lists are copied so consumption below does not alter the level's own collections, though
-		// GoodIngredient entries may still be shared references.
+		// Lists are copied so consumption below does not alter the level's own collections; the
+		// shared GoodIngredient entries start whole again, as a level may be played again.
 		_goodIngredients = levelContainer.GoodIngredients.ToList<LevelData.GoodIngredient>();
+		_goodIngredients.ForEach(x => x.Length = x.MaxLength);
 		_badIngredients = levelContainer.BadIngredients.ToList<ComplexSurface.IngredientTypes>();
 		_personsQueue = levelContainer.Leaders;
 		_ingredientsDisplay = levelContainer.IngredientsDisplay;

@@ -119,12 +119,13 @@ public class WokSurvingStartPhase : MonoBehaviour
     }
 
     /// <summary>
-    /// The phase is over: it completes no more, and goes with its dish a second later, as the wok's
-    /// start phase data lets its tweens finish.
+    /// The phase is over: it completes no more, nor launches the serving again, and goes with its
+    /// dish a second later, as the wok's start phase data lets its tweens finish.
     /// </summary>
     public void Clear()
     {
         OnComplete = null;
+        TransactionService.Container.Resolve<WokTransformer>().OnWokTransformed -= TransactionService.Container.Resolve<WokSurvingPhase>().Launch;
         Destroy(gameObject, 1f);
     }
 

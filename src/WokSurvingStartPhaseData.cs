@@ -17,8 +17,8 @@ public class WokSurvingStartPhaseData : GamePhase
     private GameObject _phaseObject;
     public override void Clear()
     {
-        // Tips the wok and sinks wok and cap below the table over one second; the phase object is
-        // destroyed after the same second so the tweens can finish.
+        // Tips the wok and sinks wok and cap below the table over one second; the phase object and
+        // the dish are destroyed after the same second so the tweens can finish.
         _wokSurvingStartPhase.Wok.Transform.Rotate(0, 0, 190);
         _wokSurvingStartPhase.Wok.Transform.DOMove(new Vector3(0, -2, 0), 1f);
         _wokSurvingStartPhase.Wok.WokCapMesh.transform.parent.DOMove(
@@ -26,6 +26,7 @@ public class WokSurvingStartPhaseData : GamePhase
                 -7, _wokSurvingStartPhase.Wok.WokMesh.transform.position.z), 1f);
         _wokSurvingStartPhase.Clear();
         Destroy(_phaseObject, 1f);
+        Destroy(_wokSurvingStartPhase.Wok.Transform.gameObject, 1f);
     }
 
     public override void Execute()

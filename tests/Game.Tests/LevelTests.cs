@@ -10,8 +10,10 @@ public class LevelTests
     public void LevelJobPlaysEachLevelsPhasesAndMovesOnToTheNextEachRatedOnItsOwn()
     {
         Assert.True(Jobs.Level());
-        // The Salmon roll rolls over the matcha for 2 stars; the fish after it has no roll.
-        Assert.Equal(new[] { "2", "3", "3", "3", "3" }, Debug.lines.Where(x => x.StartsWith("result 2 -> ")).TakeLast(5).Select(x => x.Substring(12)));
+        // The Salmon roll rolls over the matcha for 2 stars; the fish after it has no roll; played
+        // again, each level rates as it did the first time.
+        var round = new[] { "2", "3", "3", "3", "3", "3", "3", "3" };
+        Assert.Equal(round.Concat(round), Debug.lines.Where(x => x.StartsWith("result 2 -> ")).TakeLast(16).Select(x => x.Substring(12)));
     }
 
     [Fact]
