@@ -131,19 +131,4 @@ public static class RollingParts
         child.transform.SetParent(parent.transform, false);
         return child;
     }
-
-    /// <summary>
-    /// The level's rolling phase over salmon, matcha and cucumber, launched in "Main" (tutorial
-    /// seen) with the roll at its start; onCompleted runs when the phase completes.
-    /// </summary>
-    public static RollingPhaseData Launch(System.Action onCompleted)
-    {
-        PlayerData.Instance.tutorials.Value.isShowedRolling = true;
-        var phase = Phase(ComplexSurface.IngredientTypes.Salmon, ComplexSurface.IngredientTypes.Matcha, ComplexSurface.IngredientTypes.Cucumber);
-        phase.Completed = onCompleted;
-        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
-        phase.Execute();
-        Engine.Step(2);
-        return phase;
-    }
 }

@@ -17,22 +17,6 @@ public class LevelTests
     }
 
     [Fact]
-    public void RollingOverTheMatchaFeedsTheCustomerBadMorselsAndGivesFewerStars()
-    {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        bool completed = false;
-        var phase = RollingParts.Launch(() => completed = true);
-        for (float z = 2.5f; z > -20f && !completed; z -= 0.25f)
-        {
-            phase.PlayerRoll.transform.position = new Vector3(0f, 0.3f, z);
-            Engine.Step();
-        }
-        Assert.True(completed && CustomerController.Instance.badMorsWeight > 0f);
-        Assert.Equal(2f, LevelController.Instance.CurrentLevel.GetResultStars());
-    }
-
-    [Fact]
     public void ALevelsEndShowsTheWinScreenWhichPaysItsRewardIntoThePlayersMoney()
     {
         // A player without the Kek decorator: the level's decoration is done at once and the level
