@@ -9,7 +9,7 @@ public static partial class Jobs
     /// once the nozzle is over the plate stops it; the plate's covered zones are the result; the
     /// serving then grows a nigiri of that size on its plate. The player's save is past level
     /// 1008, where the game plays the same level again: a tap over the plate's nearer zone, then,
-    /// in the level played again, one over its farther zone.
+    /// in the level played again, one over its farther zone, and that level completes too.
     /// </summary>
     public static bool Nigiri()
     {
@@ -22,7 +22,7 @@ public static partial class Jobs
         Console.WriteLine($"served: {piece?.name} grown to {piece?.localScale}");
         bool again = FinishLevel() && GameCycle.Instance.CurrentGamePhase == nigiri;
         int far = again ? NigiriTap(nigiri, 1.2f) : -1;
-        return near == 50 && far == 100 && servingDone;
+        return near == 50 && far == 100 && servingDone && FinishLevel();
     }
 
     /// <summary>Taps once the nozzle is at z; the result once the phase has completed, else -1.</summary>
