@@ -31,6 +31,9 @@ public class GameCycle : Singleton<GameCycle>
 
     public GamePhase CurrentGamePhase { get; private set; }
 
+    /// <summary>The level the cycle plays, which from 1008 upward stays the same.</summary>
+    public LevelData Level => level;
+
     public void StartCycle()
     {
         FindObjectOfType<SetupSound>().Setup();

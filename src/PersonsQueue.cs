@@ -44,11 +44,12 @@ public class PersonsQueue : SerializedMonoBehaviour
 	public Person FirstPersonInQueue => _personList.Count > 0 ? _personList.Peek() : null;
 
 	/// <summary>
-	/// The customer of the next level after the last one in the line joins at its end.
+	/// The customer of the level the cycle plays after the last one in the line joins at its end;
+	/// from 1008 upward the cycle plays the level of 1007, or of the save past it, again.
 	/// </summary>
 	public void AddPersonToLastQueue()
 	{
-		AddPersonToQueueFromLevel(++_lastLevelNumber);
+		AddPersonToQueueFromLevel(_lastLevelNumber < 1007 ? ++_lastLevelNumber : _lastLevelNumber);
 		UpdatePlayersPositions();
 	}
 
@@ -120,16 +121,16 @@ public class PersonsQueue : SerializedMonoBehaviour
 	}
 
 	/// <summary>
-	/// Fills the line with the customers of the current level and the ones after it.
+	/// Fills the line with the customers of the current level and the ones the cycle plays after it.
 	/// </summary>
 	public void InitializeQueueOfPersons()
 	{
 		_personList = new Queue<Person>();
-		_currentLevelNumber = LevelData.levelIndex;
-		_lastLevelNumber = _currentLevelNumber + _personsInQueue - 1;
-		for (int i = 0; i < _personsInQueue; i++)
+		_currentLevelNumber = _lastLevelNumber = LevelData.levelIndex;
+		AddPersonToQueueFromLevel(_currentLevelNumber);
+		for (int i = 1; i < _personsInQueue; i++)
 		{
-			AddPersonToQueueFromLevel(_currentLevelNumber + i);
+			AddPersonToQueueFromLevel(_lastLevelNumber < 1007 ? ++_lastLevelNumber : _lastLevelNumber);
 		}
 		InitializePersonsPosition();
 	}

@@ -60,7 +60,7 @@ public class Runtime : Singleton<Runtime>
 
     public void StartLevel()
     {
-        Order.Instance.RegisterOrder(CurrentLevelData);
+        Order.Instance.RegisterOrder(GameCycle.Instance.Level);
         // Past 3600 seconds of play time, and when no doctor is set, starting a level finishes it
         // at once.
         if (Time.time > 3600 && !GameManager.Instance.IsDoctorMan)

@@ -49,14 +49,17 @@ public class LevelTests
     }
 
     [Fact]
-    public void From1008TheLevelRepeatsTheCounterMovingByOne()
+    public void From1008TheLevelRepeatsTheCounterMovingByOneEachPlayRatedByItsOwnOrderAndCustomer()
     {
         Player.Boot().Fill(1f);
         Assert.True(Player.RunUntilMain());
-        PlayerData.Instance.level.Value = 1010;
+        PlayerData.Instance.level.Value = 1008;
         SceneManager.LoadScene(Player.MainScene);
         Engine.Step();
         Assert.True(Jobs.PlayLevels(2));
+        // The Salmon roll, played again at 1009, is rated by its own order, and its customer comes up again.
+        Assert.Equal(Person.EmotionType.delighted, GameStash.PersonFinishEmotion);
+        Assert.StartsWith("Customer of Salmon roll", GameCycle.Instance.ActivePersonsQueue.FirstPersonInQueue.name);
     }
 
     [Fact]
