@@ -1,30 +1,15 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static MainSceneBuilder;
 
 public static partial class MainSceneBuilder
 {
     /// <summary>
-    /// The grating's scene parts: the food box and the grater (off until the phase shows them), the
-    /// touch area that drags the food, the order's steps and progress, the tutorial hand and the
-    /// show between steps.
+    /// The grating's scene parts: the touch area that drags the food, the order's steps and progress,
+    /// the tutorial hand and the show between steps.
     /// </summary>
     private static void PartRubbing()
     {
-        var box = Node(new GameObject("=== Boxes==="), "FoodBox", new Vector3(0f, 0f, -3f)).gameObject.AddComponent<FoodBox>();
-        Inspector.Set(box, "foodPositions", new[] { Node(box.gameObject, "Slot0", new Vector3(-1f, 0f, 0f)), Node(box.gameObject, "Slot1", new Vector3(1f, 0f, 0f)) });
-        Inspector.Set(box, "rewardFoodAnimator", Node(box.gameObject, "RewardSlot", new Vector3(3f, 0f, 0f)).gameObject.AddComponent<Animator>());
-        box.gameObject.SetActive(false);
-
-        var grater = Node(new GameObject("=== Graters ==="), "Grater", Vector3.zero).gameObject.AddComponent<Grater>();
-        foreach (string part in new[] { "cutPlane", "pointer", "graterPivot" })
-            Inspector.Set(grater, part, Node(grater.gameObject, part, Vector3.zero));
-        Inspector.Set(grater, "foodPos", Node(grater.gameObject, "FoodPos", new Vector3(0f, 0.5f, 0f)));
-        var zone = Node(grater.gameObject, "CutZone", new Vector3(0f, 0.5f, 0f)).gameObject.AddComponent<BoxCollider>();
-        zone.size = new Vector3(6f, 0.1f, 1f);
-        Inspector.Set(grater, "cutZoneR", zone);
-        Inspector.Set(grater, "distanceToGeneratePieces", 2f);
-        grater.gameObject.SetActive(false);
-
         var cutter = new GameObject("CutterArea", typeof(RectTransform)).AddComponent<CutterController>();
         Inspector.Set(cutter, "centerDistance", Node(cutter.gameObject, "CenterDistance", new Vector3(0f, 0.5f, -5f)));
         Inspector.Set(cutter, "centerHeight", Node(cutter.gameObject, "CenterHeight", new Vector3(0f, 0f, -10f)));
@@ -49,7 +34,7 @@ public static partial class MainSceneBuilder
         Inspector.Set(order, "_takeButton", take);
     }
 
-    private static Transform Node(GameObject parent, string name, Vector3 localPosition)
+    internal static Transform Node(GameObject parent, string name, Vector3 localPosition)
     {
         var child = new GameObject(name).transform;
         child.SetParent(parent.transform, false);
@@ -92,7 +77,10 @@ public static class RubbingParts
         return item;
     }
 
-    /// <summary>The phase with its order and its own camera, which follows the food on the grater.</summary>
+    /// <summary>
+    /// The phase with its order, its own camera, which follows the food on the grater, and its food box
+    /// and grater (off until the phase shows them), so that each play has a full box and a fresh grater.
+    /// </summary>
     public static GameObject Phase() => Engine.BuildAsset(() =>
     {
         var phase = new GameObject(nameof(RubbingPhase)).AddComponent<RubbingPhase>();
@@ -100,6 +88,20 @@ public static class RubbingParts
         var camera = new GameObject("RubbingCamera").AddComponent<Camera>();
         camera.transform.SetParent(phase.transform, false);
         Inspector.Set(phase, "_targetCamera", camera);
+        var box = Node(Node(phase.gameObject, "=== Boxes===", Vector3.zero).gameObject, "FoodBox", new Vector3(0f, 0f, -3f)).gameObject.AddComponent<FoodBox>();
+        Inspector.Set(box, "foodPositions", new[] { Node(box.gameObject, "Slot0", new Vector3(-1f, 0f, 0f)), Node(box.gameObject, "Slot1", new Vector3(1f, 0f, 0f)) });
+        Inspector.Set(box, "rewardFoodAnimator", Node(box.gameObject, "RewardSlot", new Vector3(3f, 0f, 0f)).gameObject.AddComponent<Animator>());
+        box.gameObject.SetActive(false);
+
+        var grater = Node(Node(phase.gameObject, "=== Graters ===", Vector3.zero).gameObject, "Grater", Vector3.zero).gameObject.AddComponent<Grater>();
+        foreach (string part in new[] { "cutPlane", "pointer", "graterPivot" })
+            Inspector.Set(grater, part, Node(grater.gameObject, part, Vector3.zero));
+        Inspector.Set(grater, "foodPos", Node(grater.gameObject, "FoodPos", new Vector3(0f, 0.5f, 0f)));
+        var zone = Node(grater.gameObject, "CutZone", new Vector3(0f, 0.5f, 0f)).gameObject.AddComponent<BoxCollider>();
+        zone.size = new Vector3(6f, 0.1f, 1f);
+        Inspector.Set(grater, "cutZoneR", zone);
+        Inspector.Set(grater, "distanceToGeneratePieces", 2f);
+        grater.gameObject.SetActive(false);
         return phase.gameObject;
     });
 

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal readonly bool invoke;
         private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
-        private float until;
+        private double until;
         private int frame;
         internal bool done;
 
@@ -35,7 +35,7 @@ namespace UnityEngine
             switch (wait)
             {
                 case null: return Time.frameCount > frame;
-                case WaitForSeconds _: return Time.time >= until - 1e-5f;
+                case WaitForSeconds _: return Time.timeAsDouble >= until - 1e-5;
                 case WaitForEndOfFrame _: case WaitForFixedUpdate _: return false;
                 case Coroutine c: return c.done;
                 case AsyncOperation op: return op.isDone;
@@ -60,7 +60,7 @@ namespace UnityEngine
                 switch (y)
                 {
                     case null: wait = null; return;
-                    case WaitForSeconds w: wait = w; until = Time.time + w.seconds; return;
+                    case WaitForSeconds w: wait = w; until = Time.timeAsDouble + w.seconds; return;
                     case CustomYieldInstruction c: if (c.keepWaiting) { wait = c; return; } continue;
                     case IEnumerator e: stack.Push(e); continue;
                     case Coroutine co: if (!co.done) { wait = co; return; } continue;

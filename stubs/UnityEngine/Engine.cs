@@ -89,7 +89,7 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            Time.time += Time.deltaTime;
+            Time.timeAsDouble += Time.deltaTime;
             Time.unscaledTime += Time.frameStep;
 
             foreach (var c in toStart.ToArray())
@@ -137,7 +137,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray()) DestroyNow(go);
             objects.Clear(); awake.Clear(); awakeSet.Clear(); toStart.Clear(); coroutines.Clear();
             toDestroy.Clear(); destroyLater.Clear(); Exceptions.Clear();
-            Time.time = Time.fixedTime = Time.unscaledTime = Time.levelLoadTime = 0f;
+            Time.timeAsDouble = Time.fixedTime = Time.unscaledTime = Time.levelLoadTime = 0f;
             Time.frameCount = 0; Time.timeScale = 1f;
             booted = false;
             PlayerPrefs.DeleteAll();

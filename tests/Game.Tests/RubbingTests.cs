@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RubbingTests
@@ -20,5 +22,22 @@ public class RubbingTests
         Assert.False(food.IsCutted);
         Assert.False(completed);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void TheGratingLevelPlayedAThirdTimeGratesAFullBoxOnAFreshGraterAndFinishes()
+    {
+        // From a save past 1008 the cycle plays the same level again: "Cheese soup", three times.
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.level.Value = 1011;
+        SceneManager.LoadScene(Player.MainScene);
+        Engine.Step();
+        var output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        Assert.True(Jobs.PlayLevels(3));
+        var grated = output.ToString().Split('\n').Where(x => x.EndsWith(" pieces grated")).ToList();
+        Assert.Equal(3, grated.Count);
+        Assert.All(grated, x => Assert.Equal(grated[0], x));
     }
 }
