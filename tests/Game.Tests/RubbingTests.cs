@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RubbingTests
@@ -28,14 +27,10 @@ public class RubbingTests
     public void TheGratingLevelPlayedAThirdTimeGratesAFullBoxOnAFreshGraterAndFinishes()
     {
         // From a save past 1008 the cycle plays the same level again: "Cheese soup", three times.
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        PlayerData.Instance.level.Value = 1011;
-        SceneManager.LoadScene(Player.MainScene);
-        Engine.Step();
         var output = new System.IO.StringWriter();
         System.Console.SetOut(output);
-        Assert.True(Jobs.PlayLevels(3));
+        Jobs.StartLevelWith<RubbingPhaseData>(from: 1008);
+        Assert.True(Jobs.FinishLevel() && Jobs.FinishLevel() && Jobs.FinishLevel());
         var grated = output.ToString().Split('\n').Where(x => x.EndsWith(" pieces grated")).ToList();
         Assert.Equal(3, grated.Count);
         Assert.All(grated, x => Assert.Equal(grated[0], x));
