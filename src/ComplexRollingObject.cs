@@ -20,7 +20,7 @@ public class ComplexRollingObject : MonoBehaviour
     [SerializeField] private float _depleteLenght;
 
     [SerializeField] private Bounds bounds;
-    private List<RollingObject> rollingObjects;
+    private List<RollingObject> rollingObjects = new List<RollingObject>();
     [SerializeField] private ObjectType _objectType;
     protected Vector3 _startPosition;
 
@@ -66,8 +66,8 @@ public class ComplexRollingObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Records the start position on every registration. The list is created in Start, so
-    /// registering earlier throws.
+    /// Records the start position on every registration. The list is made with the object, so
+    /// a subclass's own Start does not leave it missing.
     /// </summary>
     public void RegisterRollingObject(RollingObject rollingObject)
     {

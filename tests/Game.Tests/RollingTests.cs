@@ -25,4 +25,24 @@ public class RollingTests
         Assert.Equal(1f, Time.timeScale);
         Assert.True(PlayerData.Instance.tutorials.Value.isShowedRolling);
     }
+
+    [Fact]
+    public void ACockroachOnTheLevelTakesItsRollersWhenTheLevelLaunches()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        PlayerData.Instance.tutorials.Value.isShowedRolling = true;
+        var phase = RollingParts.Phase(ComplexSurface.IngredientTypes.Salmon);
+        Engine.BuildAsset(() =>
+        {
+            var cockroach = new GameObject("Cockroach").AddComponent<Cockroach>();
+            cockroach.transform.SetParent(Inspector.Get<GameObject>(phase, "_levelPrefab").transform, false);
+            new GameObject("Roach").AddComponent<RollingCockroach>().transform.SetParent(cockroach.transform, false);
+            return cockroach;
+        });
+        phase.Prepare(ScriptableObject.CreateInstance<LevelData>());
+        phase.Execute();
+        Engine.Step(60);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
