@@ -418,11 +418,11 @@ public partial class ComplexSurface : MonoBehaviour
                 // range with no gap.
                 neg.ClipMin = min;
                 neg.ClipMax = num;
-                neg.BakeRollup();
+                neg.Evaluate();
                 neg.transform.localRotation = base.transform.localRotation;
                 pos.ClipMin = num;
                 pos.ClipMax = min2;
-                pos.BakeRollup();
+                pos.Evaluate();
             }
         }
     }

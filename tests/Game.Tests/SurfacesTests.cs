@@ -91,4 +91,18 @@ public class SurfacesTests
         Assert.All(baked.triangles, i => Assert.InRange(baked.vertices[i].z, -2.5f, 2.5f));
         Assert.Equal(5f * surface.Lenght / 10f, surface.PoliedLenght, 4);
     }
+
+    [Fact]
+    public void ASliceAtTheMiddleShowsEachHalfOnlyItsOwnPartOfTheLayer()
+    {
+        ComplexSurface surface = Surface();
+        surface.FastSlice(0.5f, out ComplexSurface neg, out ComplexSurface pos);
+        foreach (var (half, min, max) in new[] { (neg, 0f, 5f), (pos, -5f, 0f) })
+        {
+            var shown = half.GetComponentsInChildren<MeshRenderer>().Where(x => x.enabled).Select(x => x.GetComponent<MeshFilter>().sharedMesh).ToList();
+            Assert.NotEmpty(shown);
+            Assert.All(shown, mesh => Assert.All(mesh.triangles, i => Assert.InRange(mesh.vertices[i].z, min, max)));
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
 }
