@@ -126,7 +126,8 @@ public partial class ShaderRollSurafece : MonoBehaviour
 
         var clAngle = Mathf.Clamp(t, defaultAngle - 360, defaultAngle);
         var sR = defaultAngle - clAngle;
-        return sR / Angle;
+        // A zero arc has no length: every point is at its start.
+        return Angle == 0 ? 0 : sR / Angle;
     }
     public float GetCalculatedNormlizePosition(Vector3 point)
     {
@@ -165,7 +166,7 @@ public partial class ShaderRollSurafece : MonoBehaviour
             var s = source.Average(x => x.LocalScalePoint.x);
             // The whole triangle goes to one side by the average x of its vertices; no triangle is
             // cut in two.
-            var target = s > position ? neg : pos;
+            var target = s > position ? pos : neg;
 
             target.InternalSlice(source);
         }
@@ -248,8 +249,8 @@ public partial class ShaderRollSurafece : MonoBehaviour
 
 
         normalize = Mathf.Clamp01(normalize);
-        // Angle takes the clamped 0..1 value as it stands.
-        Angle = normalize;
+        // The clamped 0..1 value is the share of the full turn: 0.25 gives an arc of 90 degrees.
+        Angle = normalize * 360;
 
 
         rollLocalMatrix = Matrix4x4.TRS(
@@ -262,14 +263,15 @@ public partial class ShaderRollSurafece : MonoBehaviour
         rollWorldMatrix = this.transform.parent.localToWorldMatrix * rollLocalMatrix;
 
 
-        lenghtCircle = 2 * Mathf.PI * this.LayerThickness;
-        // Radius is read from the parent after lenghtCircle, so the circumference uses the radius
-        // from before this call.
+        // Radius is read from the parent before lenghtCircle, so the circumference uses the
+        // parent's current radius.
         radius = parent.Radius;
+        lenghtCircle = 2 * Mathf.PI * this.LayerThickness;
     }
 
     public void EvaluateRollup(float normalize)
     {
+        this.normalize = normalize;
         EvaluateClip();
         testRollup = !testRollup;
     }

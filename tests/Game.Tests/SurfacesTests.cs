@@ -105,4 +105,21 @@ public class SurfacesTests
         }
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void AFastSliceGivesTheLowerSplitTheTrianglesBelowTheCut()
+    {
+        ShaderRollSurafece surface = null;
+        Engine.Build(() =>
+        {
+            surface = new GameObject("Layer", typeof(MeshFilter), typeof(MeshRenderer)).AddComponent<ShaderRollSurafece>();
+            surface.GetComponent<MeshFilter>().sharedMesh = Layer();
+        });
+        surface.FastSlice(0f, out ShaderRollSurafece neg, out ShaderRollSurafece pos);
+        // Each triangle of the layer lies a third of its width to one side of the cut at x 0.
+        float Side(Mesh mesh) => mesh.triangles.Average(i => mesh.vertices[i].x);
+        Assert.Equal("Lower Split", neg.MeshFilter.mesh.name);
+        Assert.Equal(-1f / 3f, Side(neg.MeshFilter.mesh), 4);
+        Assert.Equal(1f / 3f, Side(pos.MeshFilter.mesh), 4);
+    }
 }
