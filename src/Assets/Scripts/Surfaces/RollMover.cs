@@ -53,6 +53,7 @@ namespace Assets.Scripts.Surfaces
         public bool touchUp;
         private float lastTap;
         private bool _isScaling;
+        private Coroutine scalingCoroutine;
         public static List<ScaleSettings> scales = new List<ScaleSettings>();
         public class ScaleSettings
         {
@@ -199,15 +200,16 @@ namespace Assets.Scripts.Surfaces
             {
                 if (_isScaling)
                 {
-                    StopAllCoroutines();
+                    StopCoroutine(scalingCoroutine);
                     scaleTweener.Kill();
+                    _isScaling = false;
                     transform.localScale = Vector3.one;
                     GameManager.Instance.PlaySound("Dynamic");
                     playerRoll.Animation.StopRolling();
                 }
                 else
                 {
-                    StartCoroutine(ScalingRoll(scaleSetting.duration, scaleSetting.xForce, scaleSetting.yForce));
+                    scalingCoroutine = StartCoroutine(ScalingRoll(scaleSetting.duration, scaleSetting.xForce, scaleSetting.yForce));
                 }
             }
         }
