@@ -220,7 +220,7 @@ namespace FishCleaning {
 			// Scales are only processed in CutMove; in Move mode nothing fades or is removed.
 			if (updateType == UpdateType.Move) return;
 			
-			if (preparedSquamaToDismiss.Count != 0) {
+			if (preparedSquamaToDismiss.Count != 0 || squamaToDismiss.Count != 0) {
 				// Removing while iterating forward, so i is stepped back to avoid skipping the
 				// element that shifts into the freed slot.
 				for (int i = 0; i < squamaToDismiss.Count; i++) {
@@ -237,7 +237,7 @@ namespace FishCleaning {
 					squama.transform = squama.gameObject.transform;
 					squama.meshRenderer = squama.gameObject.GetComponent<MeshRenderer>();
 					squama.startRot = squama.transform.rotation;
-					squama.startDistance = Vector3.Distance(squama.transform.localPosition, knifeMesh.localPosition);
+					squama.startDistance = Vector3.Distance(squama.transform.position, knifeMesh.position);
 					squamaToDismiss.Add(squama);
 					// Each prepared scale is moved into squamaToDismiss once; startDistance
 					// captures its distance to the blade at that moment.
@@ -247,9 +247,9 @@ namespace FishCleaning {
 				
 				for (int i = 0; i < squamaToDismiss.Count; i++) {
 					Squama squama = squamaToDismiss[i];
-					squama.distance = Vector3.Distance(squama.transform.localPosition, knifeMesh.localPosition);
+					squama.distance = Vector3.Distance(squama.transform.position, knifeMesh.position);
 					squamaToDismiss[i] = squama;
-					Vector3 startPos = squamaToDismiss[i].transform.localPosition;
+					Vector3 startPos = squamaToDismiss[i].transform.position;
 					float a = startPos.x - bladeMeshRenderer.transform.position.x;
 					float h = a / 2;
 					float l = Mathf.Sqrt((a * a) + (h * h));
