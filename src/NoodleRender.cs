@@ -63,6 +63,9 @@ public class NoodleRender : MonoBehaviour
         {
             AddRing(chain.transform.position, chain.transform.rotation, 5, chain.data.strip);
         }
+        // The last ring has no next ring to join, so its triangles are dropped.
+        if (chainWhere.Count > 0)
+            triangles.RemoveRange(triangles.Count - 6 * 5, 6 * 5);
 
         mesh.Clear();
         mesh.name = "Mesh";
@@ -95,9 +98,9 @@ public class NoodleRender : MonoBehaviour
             normals.Add(normal);
 
             // The first vertex wraps to the end of the ring instead of pointing one vertex back.
-            int v = (i == 0) ? count : -1;
-            triangles.AddRange(new[] { vertices.Count - 1, vertices.Count + count, vertices.Count - 1 + v });
-            triangles.AddRange(new[] { vertices.Count - 1 + v, vertices.Count + count, vertices.Count + count + v });
+            int v = (i == 0) ? count - 1 : -1;
+            triangles.AddRange(new[] { vertices.Count - 1, vertices.Count - 1 + count, vertices.Count - 1 + v });
+            triangles.AddRange(new[] { vertices.Count - 1 + v, vertices.Count - 1 + count, vertices.Count - 1 + count + v });
 
             uvs.Add(Vector2.right * i);
         }

@@ -178,16 +178,14 @@ public class NoodlesMachine : MonoBehaviour
             SetSqueezing(true);
         }
 
-        // Release only stops squeezing while the tutorial button is shown.
-        if (isButtonShowed)
+        // Release stops squeezing, and hides the tutorial button while it is shown.
+        if (isSqueezing)
         {
-            if (isSqueezing)
+            if (Input.GetMouseButtonUp(2))
             {
-                if (Input.GetMouseButtonUp(2))
-                {
+                if (isButtonShowed)
                     HideTutorial();
-                    SetSqueezing(false);
-                }
+                SetSqueezing(false);
             }
         }
 
