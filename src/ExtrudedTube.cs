@@ -120,7 +120,9 @@ public partial class ExtrudedTube : MonoBehaviour
             foreach (Chain chain in chains)
             {
                 // Joints are freed before their components are destroyed, so nothing stays locked
-                // in the same frame.
+                // in the same frame; the body that merged links has no joint.
+                if (chain.joint == null)
+                    continue;
                 chain.joint.angularXMotion = ConfigurableJointMotion.Free;
                 chain.joint.angularYMotion = ConfigurableJointMotion.Free;
                 chain.joint.angularZMotion = ConfigurableJointMotion.Free;
@@ -227,7 +229,7 @@ public partial class ExtrudedTube : MonoBehaviour
     /// </summary>
     public void StopSimulate()
     {
-        chains.ForEach(chain => Destroy(chain.rigidbody));
+        chains.ForEach(chain => DestroyImmediate(chain.rigidbody));
         chains.ForEach(chain => chain.transform.gameObject.AddComponent<Rigidbody>().AddForce(Vector3.zero));
         transform.gameObject.SetActive(false);
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Object: names, Instantiate by cloning the object tree, Destroy at the end of the frame, FindObjectOfType.
+// Stand-in for Unity's UnityEngine.Object: names, Instantiate by cloning the object tree, Destroy at the end of the frame (DestroyImmediate at once), FindObjectOfType.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +33,8 @@ namespace UnityEngine
             if (t > 0f) Engine.DestroyLater(obj, Time.time + t);
             else Engine.MarkForDestroy(obj);
         }
+
+        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object obj)
         {

@@ -45,6 +45,31 @@ public class NigiriTests
         Assert.True(links[0].position.y < y);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void LinksMergedIntoOneBodyLetItGoWhenThatBodyBendsInTurn()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        var root = new GameObject("Level").transform;
+        var extruder = NigiriWokParts.Extruder(NigiriWokParts.RiceShapeData());
+        extruder.Extrude(root, true);
+        ExtrudedTube tube = extruder.currentTube;
+        for (int i = 0; i < 10; i++)
+        {
+            extruder.transform.position += Vector3.forward * 0.05f;
+            Engine.Step();
+        }
+        extruder.Extrude(root, false);
+        tube.chains[0].transform.localRotation = Quaternion.Euler(45f, 0f, 0f);
+        Engine.Step();
+        Transform body = Assert.Single(tube.chains).transform;
+        body.localRotation = Quaternion.Euler(45f, 0f, 0f);
+        Engine.Step(2);
+        Assert.Empty(tube.chains);
+        Assert.Same(root, body.parent);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
 
 public class NigiriPhaseTests
