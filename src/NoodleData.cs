@@ -98,7 +98,7 @@ public class NoodleData : ScriptableObject
         int lastIndex = 0;
 
         segmentPoints = new List<Vector2>();
-        for (int point = 1; point < meshVertices.Length + 1 - lattestIndexes[1]; point++)
+        for (int point = 1; point < Mathf.Min(meshVertices.Length, meshVertices.Length + 1 - lattestIndexes[1]); point++)
         {
             float currentAngle = Mathf.Atan2(meshVertices[point].x, meshVertices[point].y) * Mathf.Rad2Deg;
 
@@ -122,7 +122,7 @@ public class NoodleData : ScriptableObject
                         if (illegalIterationBreaker > meshVertices.Length)
                             break;
 
-                        currentDistance += (meshVertices[point] - meshVertices[point - 1]).magnitude;
+                        currentDistance += (meshVertices[point] - meshVertices[(point - 1 + meshVertices.Length) % meshVertices.Length]).magnitude;
 
 
                         point = (point + 1) % meshVertices.Length;

@@ -41,7 +41,8 @@ public class NoodleExtruder : MonoBehaviour
 
     public void SetEnables(bool isEnabled)
     {
-        isActive = isEnabled;
+        // Enabling leaves isActive to Extrude, whose start needs it false.
+        isActive = isActive && isEnabled;
         enabled = isEnabled;
     }
 

@@ -85,8 +85,6 @@ public class NoodlePhysic : MonoBehaviour
 
     private void FixedUpdate()
     {
-        int pointsIteratorCount = 0;
-
         for (int i = 0; i < chains.Count; i++)
         {
             var chain = chains[i];
@@ -110,21 +108,21 @@ public class NoodlePhysic : MonoBehaviour
             int indA;
 
             // Single-segment chains read consecutive pairs from points, so points must hold two
-            // entries per chain in chain order, as AddChain appends them.
+            // entries per chain in chain order, as AddChain appends them: chain i's pair starts at
+            // 2i, whether the chains before it were skipped or not.
             if (chain.data.segmentCount == 1)
             {
-                indA = i + pointsIteratorCount;
-                pointsIteratorCount += 1;
+                indA = i + i;
 
                 pointA = points[indA];
-                pointB = points[i + pointsIteratorCount];
+                pointB = points[indA + 1];
             }
             else
             {
-                // IndexOf matches exact Vector3 values, so once a tail moves away from its stored
-                // position this returns -1 and the index lookup throws.
-                indA = points.IndexOf(chain.strip.leftTail.position);
-                var indB = points.IndexOf(chain.strip.rightTail.position);
+                // The tails move away from the positions stored for them, so their entries are
+                // found by the chain's place in the list, not by value.
+                indA = i + i;
+                var indB = indA + 1;
 
                 pointA = points[indA];
                 pointB = points[indB];
