@@ -43,12 +43,13 @@ public class LiquidBox : Filler
     }
 
     /// <summary>
-    /// Pushes the built lists into the mesh; vertices must be set before triangles, because Unity
-    /// checks triangle indices against the current vertex count.
+    /// Pushes the built lists into the mesh; it is cleared first and vertices are set before
+    /// triangles, because Unity checks each against the other's current count.
     /// </summary>
     [Button]
     public void Populate()
     {
+        mesh.Clear();
         mesh.vertices = vertices.ToArray();
         mesh.triangles = trianlges.ToArray();
         mesh.colors = colors.ToArray();
@@ -121,10 +122,9 @@ public class LiquidBox : Filler
         GenerateWall(new Vector3(-sideLength, 0, sideLength), new Vector3(sideLength, height, sideLength), new Vector2Int(resolution, (int)height), UVFacing.ToFace);
         GenerateWall(new Vector3(sideLength, 0, sideLength), new Vector3(sideLength, height, -sideLength), new Vector2Int(resolution, (int)height), UVFacing.Left, true);
         GenerateWall(new Vector3(sideLength, 0, -sideLength), new Vector3(-sideLength, height, -sideLength), new Vector2Int(resolution, (int)height), UVFacing.ToFace, true);
-        // The cap is laid in the X/Z plane at the liquid height; its start point has y =
-        // -sideLength and its end y = height, but only x and z steps are used, so the y of every
-        // cap vertex stays at -sideLength.
-        GenerateCap(-Vector3.up * sideLength, new Vector3(-sideLength, height, sideLength), new Vector2Int(resolution, resolution), UVFacing.ToFace);
+        // The cap is laid in the X/Z plane at the liquid height over the whole top, its UVs taken
+        // from x and z.
+        GenerateCap(new Vector3(-sideLength, height, -sideLength), new Vector3(sideLength, height, sideLength), new Vector2Int(resolution, resolution), UVFacing.Up);
 
     }
 
@@ -148,10 +148,10 @@ public class LiquidBox : Filler
 
             Vector3[] points =
             {
-                 downLeftPoint + (stepX * stepX2) + stepY * stepY2,
-                 downLeftPoint + (stepX * (stepX2 + 1)) + stepY * stepY2,
-                 downLeftPoint + (stepX * stepX2) + stepY * (stepY2 + 1),
-                 downLeftPoint + (stepX * (stepX2 + 1)) + stepY * (stepY2 + 1)
+                 downLeftPoint + ((stepX + stepZ) * stepX2) + stepY * stepY2,
+                 downLeftPoint + ((stepX + stepZ) * (stepX2 + 1)) + stepY * stepY2,
+                 downLeftPoint + ((stepX + stepZ) * stepX2) + stepY * (stepY2 + 1),
+                 downLeftPoint + ((stepX + stepZ) * (stepX2 + 1)) + stepY * (stepY2 + 1)
             };
 
             AddQuad(points, uvFacing);

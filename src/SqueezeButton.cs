@@ -30,7 +30,12 @@ public class SqueezeButton : CustomButton {
             }
 
             //Blick
-            yield return StartCoroutine(AnimationCoroutine());
+            foreach (Sprite sprite in buttonAnimation) {
+                buttonImage.sprite = sprite;
+                yield return null;
+            }
+            // A frame passes each round, even with no sprites and no wait.
+            yield return null;
         }
     }
 
