@@ -29,7 +29,7 @@ public class RollButton : CustomButton {
             }
 
             //Blick
-            yield return StartCoroutine(AnimationCoroutine());
+            yield return null;
         }
     }
 

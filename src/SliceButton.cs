@@ -45,7 +45,7 @@ public class SliceButton : CustomButton {
             }
 
             //Blick
-            yield return StartCoroutine(AnimationCoroutine());
+            yield return null;
         }
     }
 
