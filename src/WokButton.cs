@@ -31,7 +31,7 @@ public class WokButton : CustomButton {
             }
 
             //Blick
-            yield return StartCoroutine(AnimationCoroutine());
+            yield return null;
         }
     }
 
