@@ -197,12 +197,11 @@ public class Flavoring : MonoBehaviour
 
                 if (!isCompleted)
                 {
-                    // When no speed-up tween is tracked, the time multiplier eases back to 1. When
-                    // one is tracked, only the reference is dropped and the tween keeps running.
-                    if (tweener == null)
-                        DOTween.To(() => Timer.Instance.TimeMulti, x => Timer.Instance.TimeMulti = x, 1, 0.1f);
-                    else
-                        tweener = null;
+                    // A tracked speed-up tween is killed, and the time multiplier eases back to 1.
+                    if (tweener != null)
+                        tweener.Kill();
+                    tweener = null;
+                    DOTween.To(() => Timer.Instance.TimeMulti, x => Timer.Instance.TimeMulti = x, 1, 0.1f);
                 }
 
                 return;
@@ -215,10 +214,10 @@ public class Flavoring : MonoBehaviour
 
             if (!isCompleted)
             {
-                if (tweener == null)
-                    DOTween.To(() => Timer.Instance.TimeMulti, x => Timer.Instance.TimeMulti = x, 1, 0.1f);
-                else
-                    tweener = null;
+                if (tweener != null)
+                    tweener.Kill();
+                tweener = null;
+                DOTween.To(() => Timer.Instance.TimeMulti, x => Timer.Instance.TimeMulti = x, 1, 0.1f);
             }
         }
     }

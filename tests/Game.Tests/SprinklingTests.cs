@@ -30,6 +30,8 @@ public class SprinklingTests
         Assert.Same(data, GameCycle.Instance.CurrentGamePhase);
         Sprinkle(places[1]);
         Assert.True(Engine.StepUntil(() => GameCycle.Instance.CurrentGamePhase != data, 60));
+        Engine.Step(60);
+        Assert.Equal(1f, Timer.Instance.TimeMulti, 2);
         Assert.All(GameStash.RollsOnPlate, roll => Assert.NotNull(roll.GetComponent<Roll>().slicedSpicesParticlePos));
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Sprinkle(Clone)");
         Assert.Empty(Engine.Exceptions);
