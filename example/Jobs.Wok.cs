@@ -29,7 +29,8 @@ public static partial class Jobs
         Engine.StepUntil(() => PlayerData.Instance.level == level + 1, 600);
         int[] served = plates.Select((x, i) => x.transform.childCount - before[i]).ToArray();
         Console.WriteLine($"swiped: the wok closed, {wok.FoodsInWok.Count} food fell to its bottom (y {wok.FoodsInWok[0].transform.localPosition.y})");
-        Console.WriteLine($"served: noodles put on the plates {string.Join(", ", served)}; the wok on the serving plate at {wok.transform.position}; next level {PlayerData.Instance.level + 1}");
-        return completed && wok.FoodsInWok[0].transform.localPosition.y == 0f && served.SequenceEqual(new[] { 1, 1, 0 }) && PlayerData.Instance.level == level + 1;
+        bool onPlates = plates.All(x => x.transform.Cast<Transform>().All(noodle => Vector3.Distance(noodle.position, x.transform.position) < 1f));
+        Console.WriteLine($"served: noodles put on the plates {string.Join(", ", served)} (each on its plate: {onPlates}); the wok on the serving plate at {wok.transform.position}; next level {PlayerData.Instance.level + 1}");
+        return completed && wok.FoodsInWok[0].transform.localPosition.y == 0f && served.SequenceEqual(new[] { 1, 1, 0 }) && onPlates && PlayerData.Instance.level == level + 1;
     }
 }

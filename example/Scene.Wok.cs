@@ -35,6 +35,8 @@ public static partial class MainSceneBuilder
         Inspector.Set(order, "orderPhase", order.gameObject.AddComponent<OrderPhase>());
         Inspector.Set(order, "secondPlateObject", new GameObject("SecondPlate"));
         Inspector.Set(order, "thirdPlateObject", new GameObject("ThirdPlate"));
+        order.SecondPlateObject.transform.position = new Vector3(-2f, 0f, 2f);
+        order.ThirdPlateObject.transform.position = new Vector3(2f, 0f, 2f);
         Inspector.Set(order.gameObject.AddComponent<Survivors>(), "orderPhaseData", order);
         var plate = new GameObject("WokPlate", typeof(BoxCollider)) { layer = LayerMask.NameToLayer("WokPlates") };
         var hud = new GameObject("HUD").AddComponent<HUD>();

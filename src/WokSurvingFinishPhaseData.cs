@@ -98,7 +98,7 @@ public class WokSurvingFinishPhaseData : GamePhase
 								// x steps through three slots along z before wrapping and moving
 								// to the next column; y counts every noodle and shifts the offset,
 								// so later noodles move further along.
-								GameObject noodle = Instantiate(foodInBag, new Vector3((z - 1) * .4f, 0.12f, (y - 1.5f + x++) * .4f), new Quaternion(0, 0, 0, 1), plate.transform);
+								GameObject noodle = Instantiate(foodInBag, plate.transform.position + new Vector3((z - 1) * .4f, 0.12f, (y - 1.5f + x++) * .4f), new Quaternion(0, 0, 0, 1), plate.transform);
 								noodle.transform.localScale *= .85f;
 								if (x == 3)
 								{
