@@ -18,6 +18,9 @@ public static partial class MainSceneBuilder
         var gameplay = Ui("ScreenGameplay", canvas).AddComponent<ScreenGameplay>();
         Inspector.Set(gameplay, "homeButton", Ui("Home", gameplay.gameObject, typeof(Button)).GetComponent<Button>());
         Inspector.Set(gameplay, "_pauseButton", Ui("Pause", gameplay.gameObject, typeof(Button)).GetComponent<Button>());
+        Inspector.Set(gameplay, "words", Ui("Words", gameplay.gameObject, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+        Inspector.Set(gameplay, "goodWords", new[] { "Great!", "Perfect!", "Yummy!" });
+        Inspector.Set(gameplay, "badWords", new[] { "Oops!", "Too bad!" });
 
         var bonus = Ui("ScreenBonusGameplay", canvas).AddComponent<ScreenBonusGameplay>();
         foreach (string field in new[] { "homeButton", "_pauseButton" })

@@ -13,6 +13,8 @@ public class BlackScreen : MonoBehaviour ,IScreenElement
 
     public void Hide(bool immediately)
     {
+        // Ends a running show fade now, so its kill callback cannot turn the screen black after the hide.
+        image.DOKill();
         if (immediately)
         {
             image.enabled = false;

@@ -20,9 +20,10 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
     public void Hide(bool immediately)
     {
         StopAllCoroutines();
-        // Only the alpha is set to zero. The GameObject stays active and the buttons can still
-        // receive input.
+        // The alpha is set to zero and the group stops taking raycasts, so the hidden buttons take
+        // no taps.
         canvasGroup.alpha = 0;
+        canvasGroup.blocksRaycasts = false;
 
     }
 
@@ -35,6 +36,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
     public void Show(bool immediately)
     {
         StopAllCoroutines();
+        canvasGroup.blocksRaycasts = true;
         if (immediately)
         {
             canvasGroup.alpha = 1;

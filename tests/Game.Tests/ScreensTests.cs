@@ -31,6 +31,42 @@ public class ScreensTests
     }
 
     [Fact]
+    public void TheBlackScreenHiddenAtOnceDuringItsFadeInStaysHidden()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        UIScreens ui = UIScreens.Instance;
+        ui.GoToScreen(TypeScreen.PAUSE_HUD);
+        Engine.Step(5);
+        ui.GoToScreen(TypeScreen.GAME_HUD, true);
+        Engine.Step(60);
+        Assert.Equal(new[] { "ScreenGameplay" }, Jobs.ShownScreens(ui));
+    }
+
+    [Fact]
+    public void GameplayShowsAWordOfTheKindAsked()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        var gameplay = UIScreens.Instance.GetElement<ScreenGameplay>();
+        gameplay.ShowWord(ScreenGameplay.WordType.Bad);
+        Assert.Contains(Inspector.Get<TMPro.TMP_Text>(gameplay, "words").text, Inspector.Get<string[]>(gameplay, "badWords"));
+    }
+
+    [Fact]
+    public void TheHiddenProgressScreensButtonsTakeNoTaps()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        UIScreens ui = UIScreens.Instance;
+        ui.GoToScreen(TypeScreen.GAME_PROGRESS, true);
+        ui.GoToScreen(TypeScreen.GAME_HUD, true);
+        Engine.Step(60);
+        Assert.False(Pointer.Click(Inspector.Get<Button>(Object.FindObjectOfType<ScreenProgress>(), "nextButton").gameObject));
+        Assert.Equal(TypeScreen.GAME_HUD, ui.CurrentScreen);
+    }
+
+    [Fact]
     public void WinPaysTheMapBonusAndWhileThePassIsOnItsBonusAndExperience()
     {
         Player.Boot().Fill(1f);
