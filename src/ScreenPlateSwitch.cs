@@ -148,8 +148,8 @@ public class ScreenPlateSwitch : MonoBehaviour, IScreenElement
       .Play();
 
         bool toEnd = true;
-        yield return new WaitForSeconds(0.5f);
         _isInHoldTutorial = true;
+        yield return new WaitForSeconds(0.5f);
         while (_isInHoldTutorial)
         {
             DOTween.Sequence()

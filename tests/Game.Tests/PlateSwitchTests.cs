@@ -36,4 +36,17 @@ public class PlateSwitchTests
         Assert.Same(gold, GameStash.Plate);
         Assert.Equal(Vector3.zero, gold.transform.position);
     }
+
+    [Fact]
+    public void TheHoldHintStoppedAsItFadesInFadesOut()
+    {
+        Jobs.StartLevelWith<PlateSwitchPhaseData>();
+        Engine.Step();
+        ScreenPlateSwitch screen = InputController.Instance.PlateSwitch;
+        screen.ShowHoldToPlayTutorial(Vector3.zero, Vector3.one * 100f);
+        Engine.Step(10);
+        screen.StopHoldTutorial();
+        Engine.Step(120);
+        Assert.Equal(0f, Inspector.Get<CanvasGroup>(screen, "_holdTutorial").alpha);
+    }
 }
