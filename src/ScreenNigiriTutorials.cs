@@ -100,12 +100,12 @@ public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 			PlayerData.Instance.tutorials.Value.isShowedNigiriHold = true;
 			PlayerData.Instance.tutorials.Save();
 			base.gameObject.SetActive(true);
-			// All Inserts are at time 0, so the fade-out and the hide callback start together with
-			// the fade-in.
+			// The finger move and the fade-in start together; after a 1.25 s interval the hint fades
+			// out, then the hide callback runs.
 			Sequence x = DOTween.Sequence().Insert(0f, _holdFinger.DOAnchorPos(new Vector2(120f, 120f), 0.75f).SetRelative(true)).Insert(0f, _holdToPlayTutorial.DOFade(1f, 0.75f).SetDelay(0.1f))
 				.AppendInterval(1.25f)
-				.Insert(0f, _holdToPlayTutorial.DOFade(0f, 0.5f))
-				.InsertCallback(0f, delegate
+				.Append(_holdToPlayTutorial.DOFade(0f, 0.5f))
+				.AppendCallback(delegate
 				{
 					HideHoldToPlayTutorial();
 				});
