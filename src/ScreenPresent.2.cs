@@ -70,15 +70,13 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
     {
         _rewardText.transform.DOScale(Vector3.one, 0.25f);
         _rewardText1.transform.DOScale(Vector3.one, 0.25f);
-        // Counts up from the current balance to a fixed 2000 in steps of 100, one step per 0.025
-        // s.
+        // Counts up from the current balance by the 2000 granted, in steps of 100, one step per
+        // 0.025 s.
         int currentMoney = GameController.GetMoney();
-        int total = 2000;
+        int total = currentMoney + 2000;
         // PlayMoney(2000) is called before the loop, so the count-up is display only.
         GameController.PlayMoney(2000);
 
-        // If the balance is already 2000 or more, the loop never runs and the text keeps its old
-        // value.
         while (currentMoney < total)
         {
             currentMoney += 100;
