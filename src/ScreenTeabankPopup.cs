@@ -39,10 +39,6 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
     {
         x3Button.Click(OnX3Click);
         skipButton.Click(OnSkipClick);
-        // The day text is set once in Awake, so a later change to DaysPlayed is not shown on
-        // reopen.
-        dayText.text = $"DAY {PlayerData.Instance.DaysPlayed}!";
-        SetBankImage();
     }
 
     public void Hide(bool immediately)
@@ -61,6 +57,9 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
         light.DORotate(new Vector3(0, 0, -180), 4).OnStepComplete(CreateBank);
         
         gameObject.SetActive(true);
+        // The day text and the photo are set on each showing, so a reopen shows the current day.
+        dayText.text = $"DAY {PlayerData.Instance.DaysPlayed}!";
+        SetBankImage();
     }
 
     private void OnX3Click()
@@ -79,8 +78,9 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
         x3Button.Activate(false);
         skipButton.Activate(false);
         // The buttons are disabled while coins pour out so they cannot be pressed again
-        // mid-sequence.
-        bankInstance.GetComponent<Rigidbody2D>().AddTorque(15.0f, ForceMode2D.Impulse);
+        // mid-sequence. The bank exists only once the light's rotation has completed.
+        if (bankInstance)
+            bankInstance.GetComponent<Rigidbody2D>().AddTorque(15.0f, ForceMode2D.Impulse);
 
         const float coinDuration = 1f;
         const float coinRate = 0.1f;
@@ -111,7 +111,8 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
         // Ten steps of 0.1 take the scale from 1 down to 0 over about 0.1s.
         for (int i = 0; i < 10; i++)
         {
-            bankInstance.transform.localScale -= new Vector3(0.1f,0.1f,0.1f);
+            if (bankInstance)
+                bankInstance.transform.localScale -= new Vector3(0.1f,0.1f,0.1f);
             yield return new WaitForSeconds(0.01f);
         }
         
@@ -199,7 +200,10 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
         {
             x3Button.Activate(true);
             skipButton.Activate(true);
-            bankInstance.GetComponent<Rigidbody2D>().Sleep();
+            if (bankInstance)
+                bankInstance.GetComponent<Rigidbody2D>().Sleep();
+            // The pouring and the exit stop too, so the player chooses again.
+            StopAllCoroutines();
         }
 
         AdsController.OnRewardedClosed -= RewardedBankWin;

@@ -65,12 +65,10 @@ public class TeaBank : MonoBehaviour
         for(int i=0; i<fillLevels.Count;i++)
         {
             // The first level whose threshold exceeds the bank amount becomes the fill level and
-            // shows its objects. Levels below it are hidden. Levels above it are left as they
-            // were.
-            if (fillLevels[i].moneyCount > PlayerData.Instance.teaBankMoney)
+            // shows its objects, or the last level when the bank meets every threshold. Levels
+            // below it are hidden. Levels above it are left as they were.
+            if (fillLevels[i].moneyCount > PlayerData.Instance.teaBankMoney || i == fillLevels.Count - 1)
             {
-                // When the bank meets or exceeds every threshold, FillLevel is not updated and
-                // keeps its previous value.
                 fillLevel = i;
                 for (int j=0;j<fillLevels[i].moneyGameObjects.Count;j++)
                 {

@@ -64,6 +64,35 @@ public class LevelTests
 
     [Fact]
     public void TeabankJobFillsTheBankAndPaysItOutThreeTimesOrOnceAlsoFromTheDayEndPopup() => Assert.True(Jobs.Teabank());
+
+    [Fact]
+    public void ABankPastItsTopThresholdIsFull()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        TeaBank bank = GameCycle.Instance.ActiveOrderTable.teaBank;
+        bank.AddMoney(500);
+        Assert.True(bank.IsFull());
+    }
+
+    [Fact]
+    public void TheDayEndPopupShowsTheDayOfEachShowingAndSkipsBeforeItsBankAppears()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        var popup = Object.FindObjectOfType<ScreenTeabankPopup>(true);
+        int day = PlayerData.Instance.DaysPlayed;
+        for (int i = 0; i < 2; i++)
+        {
+            UIScreens.Instance.GoToScreen(TypeScreen.TEABANK_SCREEN);
+            Engine.Step(40);
+            Assert.Equal($"DAY {day + i}!", Inspector.Get<TMPro.TMP_Text>(popup, "dayText").text);
+            Pointer.Click(Inspector.Get<Component>(popup, "skipButton").gameObject);
+            Engine.Step(60);
+            Assert.False(popup.gameObject.activeSelf);
+        }
+        Assert.Equal(day + 2, PlayerData.Instance.DaysPlayed);
+    }
 }
 
 public class OrderTests : System.IDisposable
