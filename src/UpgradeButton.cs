@@ -189,8 +189,8 @@ public class UpgradeButton : CustomButton {
             case ButtonState.Reward:
                 {
                     this.price.gameObject.SetActive(true);
-                    // The Reward case does not switch moneyInfo or rewardInfo; they keep whatever
-                    // the previous state set.
+                    this.moneyInfo.gameObject.SetActive(false);
+                    this.rewardInfo.gameObject.SetActive(true);
                     price.text = "Free";
                     AnimateButton(this.rewardButtonSprites, false, immediately);
                 }

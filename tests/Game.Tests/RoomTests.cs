@@ -50,6 +50,8 @@ public class RoomTests
             table.UpgradeItem();
         Pointer.Click(table.UpgradeButton.gameObject);
         Assert.Equal(UpgradeButton.ButtonState.Reward, table.UpgradeButton.currentButtonState);
+        Assert.True(Inspector.Get<RectTransform>(table.UpgradeButton, "rewardInfo").gameObject.activeSelf);
+        Assert.False(Inspector.Get<RectTransform>(table.UpgradeButton, "moneyInfo").gameObject.activeSelf);
         MaxSdk.ClosesEarly = true;
         Pointer.Click(table.UpgradeButton.OpenedButton.gameObject);
         Assert.Equal(2, table.Level);
