@@ -59,6 +59,7 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 		// Clamps the payout so a negative amount is never offered.
 		_defaultMoneyCount = Math.Max(_defaultMoneyCount, 0);
 		_isSpawnMoneyProcess = false;
+		_agreeButton.interactable = _rewardButton.interactable = true;
 		_moneyTargetTransform = FindObjectOfType<WidgetWallet>().MoneyImageTransform;
 		
 		_rewardMoneyCount = _defaultMoneyCount + _rewardMoneyBoost;
@@ -175,6 +176,7 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 	private IEnumerator SpawnMoneyProcess(int moneyCount, bool isAds, Transform spawnPoint, int count = 1, Action onComplete = null)
 	{
 		_isSpawnMoneyProcess = true;
+		_agreeButton.interactable = _rewardButton.interactable = false;
 
 		// Each default particle carries an equal share. Integer division drops the remainder,
 		// which is shown visually but paid in full by the wallet update below.
@@ -224,8 +226,8 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 			yield return new WaitForSeconds(0.1f);
 		}
 		
-		// The guard is released before the wallet update, so another click can start a second
-		// payout from here on.
+		// The guard is released before the wallet update; the buttons stay off until the dialog is
+		// shown again, so the income is paid once.
 		_isSpawnMoneyProcess = false;
 		
 		yield return new WaitForSeconds(0.5f);

@@ -42,6 +42,21 @@ public class RoomTests
     }
 
     [Fact]
+    public void OfflineIncomeIsPaidOnceWhenAgreeIsPressedAgainAfterThePayout()
+    {
+        Boot(50);
+        var widget = UIScreens.Instance.GetElement<WidgetOfflineIncome>();
+        widget.UpdateMoneyCount(400);
+        widget.Show(false);
+        Engine.Step(90);
+        Press(widget, "_agreeButton");
+        Engine.Step(400);
+        Press(widget, "_agreeButton");
+        Engine.Step(400);
+        Assert.Equal(450, PlayerData.Instance.money.Value);
+    }
+
+    [Fact]
     public void ARewardStageIsHadOnlyForAWatchedAdAndCostsNoMoney()
     {
         Boot(1000);
