@@ -45,8 +45,8 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
 
     public void ShowEmoji(Person.EmotionType type)
     {
-        // dislike and lowRating count as tutorial, and this flag also selects the bonus emoji
-        // count and pattern.
+        // dislike and lowRating count as tutorial; only the bonus level gets the bonus emoji count
+        // and pattern.
         _isTutorial = type == Person.EmotionType.dislike ||
                       type == Person.EmotionType.lowRating;
 
@@ -69,7 +69,7 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
         }
         else
         {
-            StartCoroutine(SpawningEmojis(type, _isTutorial));
+            StartCoroutine(SpawningEmojis(type, type == Person.EmotionType.bonusLevel));
         }
     }
 
@@ -87,7 +87,7 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
             float xPos = 0f;
             float yPos = 0f;
 
-            switch (type)
+            switch (bonusLevel ? Person.EmotionType.bonusLevel : type)
             {
                 case Person.EmotionType.bonusLevel:
                     yPos = emojiSpawnPosition.sizeDelta.y / 2 + Random.Range(-yDeviation, yDeviation);
@@ -114,7 +114,7 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
                     
                     // Picks either side at random: Random.Range(0,2) returns 0 or 1, so the factor
                     // is -1 or +1, and the outer -1 flips it.
-                    xPos = ((xRadius + xOffset) * Random.Range(0, 2) * 2 - 1) * -1;
+                    xPos = (xRadius + xOffset) * (Random.Range(0, 2) * 2 - 1) * -1;
                     yPos = yRadius + yOffset;
                     break;
             }
@@ -154,9 +154,8 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
             StartCoroutine(EmojiMoveCoroutine(emoji, durationMove + Random.Range(0, 3), bonusLevel));
 
             var defaultDelay = 0.05f;
-            // Because type was reassigned, the 0.1 s bonus delay is reached only if type still
-            // equals bonusLevel here.
-            yield return new WaitForSeconds(type == Person.EmotionType.bonusLevel ? 0.1f : (defaultDelay + Random.Range(0, defaultDelay)));
+            // type was reassigned above, so the bonus delay goes by the flag.
+            yield return new WaitForSeconds(bonusLevel ? 0.1f : (defaultDelay + Random.Range(0, defaultDelay)));
         }
 
         if (confitsPrefab != null)
@@ -168,9 +167,9 @@ public class WidgetCustomerRating : MonoBehaviour, IScreenElement
 
         foreach (var emoji in _spawnedEmojis)
         {
-            // A two-second grace period; emojis already destroyed by their move coroutine were
-            // removed from the list first.
-            Destroy(emoji.gameObject, 2f);
+            // After the longest move (3 + 2 s), so each emoji is left to its move coroutine, which
+            // destroys it at 80 % of its move.
+            Destroy(emoji.gameObject, 5f);
         }
     }
 

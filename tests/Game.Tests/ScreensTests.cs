@@ -30,6 +30,34 @@ public class ScreensTests
         Assert.Equal(TypeScreen.PAUSE_HUD, ui.CurrentScreen);
     }
 
+    private static WidgetCustomerRating RatingShown()
+    {
+        Player.Boot().Fill(1f);
+        Assert.True(Player.RunUntilMain());
+        UIScreens.Instance.GoToScreen(TypeScreen.ORDER_RESULT, true);
+        return Object.FindObjectOfType<WidgetCustomerRating>();
+    }
+
+    [Fact]
+    public void ARatingsEmojisStartOnEitherSideOfTheAreaAndFlyTheirWholeMove()
+    {
+        WidgetCustomerRating rating = RatingShown();
+        rating.ShowEmoji(Person.EmotionType.happy);
+        float x = rating.GetComponentInChildren<RawImage>().rectTransform.anchoredPosition.x;
+        Assert.InRange(Mathf.Abs(x), 300f - 100f, 300f + 100f);
+        Engine.Step(160);
+        Assert.NotEmpty(rating.GetComponentsInChildren<RawImage>());
+    }
+
+    [Fact]
+    public void ADislikeShowsBadEmojisOnly()
+    {
+        WidgetCustomerRating rating = RatingShown();
+        rating.ShowEmoji(Person.EmotionType.dislike);
+        Engine.Step(60);
+        Assert.All(rating.GetComponentsInChildren<RawImage>(), e => Assert.Equal("badEmoji", e.texture.name));
+    }
+
     [Fact]
     public void WinPaysTheMapBonusAndWhileThePassIsOnItsBonusAndExperience()
     {
