@@ -32,6 +32,7 @@ public class WidgetIdleProgress : MonoBehaviour, IScreenElement {
 
     private float _particleDurationMove;
     private bool _isSpawnMoneyProcess;
+    private MoneyParticlePart _moneyPart;
 
     #endregion serialized
 
@@ -74,6 +75,7 @@ public class WidgetIdleProgress : MonoBehaviour, IScreenElement {
     /// anchorMax.x to 0.5 and 2 sets it to 1.
     /// </summary>
     public void SetProgress(float progress, bool updateSlider = false) {
+        _currentProgress = Mathf.Clamp01(progress);
         _progressFill.rectTransform.anchorMax = new Vector2(Mathf.Clamp01(progress), 1);
     }
 
@@ -110,17 +112,26 @@ public class WidgetIdleProgress : MonoBehaviour, IScreenElement {
     private void ProgressBarPunch() {
     }
 
+    private void OnEnable() {
+        // A spawn cut off by a hide stopped with its coroutine: its part goes back to the pool
+        // and spawns are taken again.
+        if (_isSpawnMoneyProcess) {
+            _moneyPart.Return();
+            _isSpawnMoneyProcess = false;
+        }
+    }
+
     private IEnumerator SpawnMoneyProcess(Transform spawnPoint, Transform _moneyTargetTransform, float progressByOne, uint count = 1) {
         // The flag is raised before the first yield so a call in the same frame is already
         // blocked.
         _isSpawnMoneyProcess = true;
 
-        var moneyPart = PoolableObject.Instantiate(_moneyParticlesPrefab, transform);
+        _moneyPart = PoolableObject.Instantiate(_moneyParticlesPrefab, transform);
 
         // The wait is ten times the move duration. If that duration is left at 0, the part returns
         // on the next frame.
         yield return new WaitForSeconds(_particleDurationMove * 10f);
-        moneyPart.Return();
+        _moneyPart.Return();
 
         // The flag is cleared only after the part is back in the pool, which lets the next spawn
         // reuse it.
