@@ -68,7 +68,7 @@ public static partial class MainSceneBuilder
         var mechanics = new GameObject("MechanicManager").AddComponent<MechanicManager>();
         var stages = new List<MechanicManager.Stage> { new MechanicManager.Stage { item = "GoldenKnife" }, new MechanicManager.Stage { item = "MintLeaf" } };
         Inspector.Set(mechanics, "mechanicProgress", new MechanicManager.Progress { stages = stages });
-        Inspector.Set(mechanics, "siluetSpriteAssets", new Dictionary<MechanicIngredientType, Sprite> { { MechanicIngredientType.Default, null } });
+        Inspector.Set(mechanics, "siluetSpriteAssets", new Dictionary<MechanicIngredientType, Sprite> { { MechanicIngredientType.Default, new Sprite { name = "Silhouette" } } });
         var progress = Ui("WidgetMechanicProgress", screens.canvas.gameObject).AddComponent<WidgetMechanicProgress>();
         foreach (string field in new[] { "progressIngredientParent", "progressTopTextParent", "openParent" })
             Inspector.Set(progress, field, Ui(field, progress.gameObject));

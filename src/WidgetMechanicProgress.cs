@@ -47,9 +47,12 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 
 	public void Show(bool immediately)
 	{
+		// Kills a running hide scale tween, so its OnComplete cannot deactivate the shown widget.
+		DOTween.Kill(transform);
 		if (immediately)
 		{
 			gameObject.SetActive(true);
+			transform.localScale = Vector3.one;
 			// The progress sequence still runs when shown immediately, just without the pop-in
 			// scale.
 			StartCoroutine(ShowCoroutine());
@@ -104,7 +107,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 		// 2.5 seconds.
 		bool findedPersents = FindPersents(out startPersents, out targetPersents);
 
-		backIngredientImage.sprite = item.sprite;
+		openedIngredientImage.sprite = item.sprite;
 		fillImage.sprite = item.sprite;
 
 		if (!findedPersents)
@@ -153,12 +156,14 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 					fillImage.fillAmount = targetUi;
 					persentsText.text = Mathf.RoundToInt((float)targetUi * 100).ToString() + "%";
 
-					// Reaching 100% only waits here. The yield break skips the reveal below, so
-					// the reveal only plays when start equals target.
+					// Reaching 100% waits, then leaves the loop for the reveal below; a lower
+					// target ends the sequence here.
 					if (targetPersents == 100)
 						yield return new WaitForSeconds(2.5f);
+					else
+						yield break;
 
-					yield break;
+					break;
 				}
 
 				fillImage.fillAmount = targetUi;
@@ -217,7 +222,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 		shyness.anchoredPosition3D = shinpPnt;
 
 		//ingredient image and name
-		openedIngredientImage.sprite = backIngredientImage.sprite;
+		backIngredientImage.sprite = openedIngredientImage.sprite;
 
 		var data = MechanicManager.instance.MechanicProgress.GetMechanicData();
 		Inventory.Item item = Database.Instance.GetItemByName(data.currentStage.item);

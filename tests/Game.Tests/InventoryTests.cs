@@ -17,6 +17,36 @@ public class InventoryTests
     public void PresentsJobOpensTheChestAddsTheItemShowsMechanicProgressAndReadsItBack() => Assert.True(Jobs.Presents());
 
     [Fact]
+    public void TheMechanicProgressShowsTheItemsSilhouetteBehindItsFill()
+    {
+        BootToMain();
+        UIScreens.Instance.GoToScreen(TypeScreen.GAME_PROGRESS, true);
+        Engine.Step(60);
+        var progress = Object.FindObjectOfType<WidgetMechanicProgress>();
+        Assert.Equal("Silhouette", Inspector.Get<UnityEngine.UI.Image>(progress, "backIngredientImage").sprite?.name);
+    }
+
+    [Fact]
+    public void TheMechanicProgressShownAgainStaysShownAtFullSize()
+    {
+        BootToMain();
+        UIScreens ui = UIScreens.Instance;
+        var progress = Object.FindObjectOfType<WidgetMechanicProgress>(true);
+        ui.GoToScreen(TypeScreen.GAME_PROGRESS);
+        Engine.Step(60);
+        ui.GoToScreen(TypeScreen.START_GAME);
+        Engine.Step(10);
+        ui.GoToScreen(TypeScreen.GAME_PROGRESS);
+        Engine.Step(60);
+        Assert.True(progress.gameObject.activeSelf);
+        Assert.Equal(Vector3.one, progress.transform.localScale);
+        ui.GoToScreen(TypeScreen.START_GAME);
+        Engine.Step(60);
+        ui.GoToScreen(TypeScreen.GAME_PROGRESS, true);
+        Assert.Equal(Vector3.one, progress.transform.localScale);
+    }
+
+    [Fact]
     public void AChestAlreadyOpenedFromThereSkipsThePresentScreenAndCallsBack()
     {
         BootToMain();
