@@ -61,8 +61,7 @@ public class WidgetCollectIngredient : MonoBehaviour, IScreenElement
 
     public void Hide(bool immediately)
     {
-        // Hide destroys the items only when immediately is set, but leaves the dictionary entries
-        // pointing at destroyed objects.
+        // Hide destroys the items only when immediately is set, and forgets them with their types.
         if (immediately)
         {
             foreach (var pair in _ingredientCollectItems)
@@ -71,6 +70,9 @@ public class WidgetCollectIngredient : MonoBehaviour, IScreenElement
                 
                 Destroy(ingredientItem.gameObject);
             }
+            _ingredientCollectItems.Clear();
+            _spawnedGoodIngredientTypes?.Clear();
+            _spawnedBadIngredientTypes?.Clear();
         }
     }
 
@@ -158,9 +160,8 @@ public class WidgetCollectIngredient : MonoBehaviour, IScreenElement
     
     private void LaunchAllSliders(List<ComplexSurface.IngredientTypes> allSpawnedIngredientTypes, bool isBad)
     {
-        // The first item starts from float.MinValue, so a negative delay makes it launch at once;
-        // maxDelay then becomes roughly float.MinValue plus one appear time.
-        var maxDelay = float.MinValue;
+        // The first item launches at once; each later one waits for the appear times before it.
+        var maxDelay = 0f;
         var ingredientCount = 0;
         
         for (int i = 0; i < allSpawnedIngredientTypes.Count; i++)
