@@ -54,7 +54,7 @@ public class SliceRender : MonoBehaviour
             if (pointsA[i].x <= 0)
             {
                 // Needs traingles to already hold at least one list, or this throws.
-                int index = traingles[0].Count;
+                int index = vertices.Count;
                 Vector3 pLt = pointsA[i + 1];
                 Vector3 pLb = new Vector3(pLt.x, pLt.y, -lenght);
                 Vector3 pRt = pointsA[i];
@@ -208,8 +208,9 @@ public class SliceRender : MonoBehaviour
                     for (int k = 0; k < wall.Count; k++)
                         wall[k] += vertices.Count;
                 this.vertices.AddRange(box.s);
-                // Wall lists are appended after the existing ones on every call, so traingles
-                // grows on each rebuild.
+                if (useUv) uvs.AddRange(box.uv);
+                // The previous rebuild's walls give way to this one's, after the surface's list.
+                traingles.RemoveRange(1, traingles.Count - 1);
                 traingles.AddRange(walls);
             }
         }
@@ -273,7 +274,7 @@ public class SliceRender : MonoBehaviour
             if (chains[i].outPoint.x > 0) continue;
             if (chains[i].inPoint.x <= 0)
             {
-                int index = traingles[0].Count;
+                int index = vertices.Count;
                 Vector3 pLt = chains[i + 1].inPoint;
                 Vector3 pLb = chains[i + 1].outPoint;
                 Vector3 pRt = chains[i].inPoint;
@@ -389,6 +390,8 @@ public class SliceRender : MonoBehaviour
                     for (int k = 0; k < wall.Count; k++)
                         wall[k] += vertices.Count;
                 this.vertices.AddRange(box.s);
+                if (useUv) uvs.AddRange(box.uv);
+                traingles.RemoveRange(1, traingles.Count - 1);
                 traingles.AddRange(walls);
             }
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,9 @@ public class KnotTests
         Mesh mesh = slice.Visual.visualLine.visualPlane.GetComponent<MeshFilter>().mesh;
         // Four quads of the cut surface before the 24 corners of the slice's walls.
         Assert.Equal(16 + 24, mesh.vertexCount);
+        // The four quads' triangles are drawn over the quads' own 16 vertices, and every vertex has its uv.
+        Assert.Equal(Enumerable.Range(0, 16), mesh.triangles.Take(4 * 6).Distinct().OrderBy(x => x));
+        Assert.Equal(mesh.vertexCount, mesh.uv.Length);
         Assert.Empty(Engine.Exceptions);
     }
 }
