@@ -385,10 +385,8 @@ public class SlicePlayer : MonoBehaviour
 
         DotweenUtil.DampClamp(ref velocity.x, 20, 1f);
 
-        // Uses the fixed delta even though this runs in Update, so the step does not follow the
-        // frame rate.
-        var y = velocity.y * Time.fixedDeltaTime;
-        var z = velocity.z * Time.fixedDeltaTime;
+        var y = velocity.y * Time.deltaTime;
+        var z = velocity.z * Time.deltaTime;
         // The knife height always stays between minY and maxY.
         var y1 = Mathf.Clamp(knifeRoot.position.y + y, minY, maxY);
         knifeRoot.position = new Vector3(knifeRoot.position.x, y1, knifeRoot.position.z);
