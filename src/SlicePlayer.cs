@@ -295,7 +295,7 @@ public class SlicePlayer : MonoBehaviour
             var index = i;
             // True for the final slice this loop visits, which is passed to Grab.
             var isLast = i + skipSlice >= slices.Length - 1;
-            var s = (slices[i].TrainForce+ slices[skipSlice].TrainForce) / 2; 
+            var s = (slices[i].TrainForce+ slices[i + skipSlice].TrainForce) / 2; 
             
             var eyeAnchorPos = eyeAnchor.transform.position;
             // Launch strength grows with camera x+y relative to the map's maxMapY.

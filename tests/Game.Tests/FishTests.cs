@@ -15,6 +15,20 @@ public class FishTests
     }
 
     [Fact]
+    public void ASliceIsLaunchedWithTheMeanForceOfItselfAndTheNextSlice()
+    {
+        Jobs.StartLevelWith<FishCleaningPhaseData>();
+        Assert.NotNull(Jobs.PlayUntil<FishSlicePhaseData>());
+        var phase = Object.FindObjectOfType<FishSlicePhase>();
+        // The third slice is set to push three times as hard as the others.
+        Inspector.Set(phase.Level.Slices[2], "trainForce", 3f);
+        Engine.StepUntil(() => phase.Level.Slices[1].Grabber != null, 900);
+        Engine.Step(15);
+        // The second slice's grabber flies up by the mean force, 2, times the eye's height over the knife's top, 20 / 40.
+        Assert.Equal(phase.SlicePlayer.transform.position.y + 1f, phase.Level.Slices[1].Grabber.transform.position.y, 3);
+    }
+
+    [Fact]
     public void TheKnifeDivesAtItsVelocityPerSecond()
     {
         Jobs.StartLevelWith<FishCleaningPhaseData>();
