@@ -591,11 +591,10 @@ public class SlicePlayer : MonoBehaviour
                 var relased = plane.Release(hit.point);
 
                 var itemRes = relased.normalized;
-                // Recomputes Release from scratch and clamps it to 0..1, overriding the value
-                // clamped above.
-                currentSlice.CurrentLine.Release = Mathf.Clamp01(
+                // Recomputes Release and clamps it to 0..1; as above, it can only grow.
+                currentSlice.CurrentLine.Release = Mathf.Clamp01(Mathf.Max(currentSlice.CurrentLine.Release,
                     Vector3.Dot(t.right, itemRes + Vector3.right + Vector3.forward) *
-                    (currentSlice.CurrentLine.HalfMagnitude));
+                    (currentSlice.CurrentLine.HalfMagnitude)));
                 currentSlice.Cut(this);
             }
         }
