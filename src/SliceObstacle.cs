@@ -42,7 +42,10 @@ public class SliceObstacle : MonoBehaviour
     /// </summary>
     private bool IsPositionOverKnife => transform.position.y < _maxY.position.y;
     private bool IsPositionPassed => transform.position.y >= _minY.position.y;
-    private bool IsInSlicePosition => IsInSliceYPosition && IsInSliceZPosition;
+    /// <summary>
+    /// Horizontally in the knife's range; each kill sets its own height against the knife.
+    /// </summary>
+    private bool IsInSlicePosition => IsInSliceZPosition;
     /// <summary>
     /// Vertical window: from the knife height up to _obstacleInfluence above it.
     /// </summary>

@@ -49,5 +49,21 @@ public class FishTests
     }
 
     [Fact]
+    public void AnObstacleThatJumpsAnInfluenceOverTheKnifeIsKilledOnIt()
+    {
+        Jobs.StartLevelWith<FishCleaningPhaseData>();
+        Assert.NotNull(Jobs.PlayUntil<FishSlicePhaseData>());
+        var phase = Object.FindObjectOfType<FishSlicePhase>();
+        var obstacle = phase.Level.GetComponentInChildren<SliceObstacle>();
+        // Its marks set higher: it jumps to 6 over the knife (its influence is 4) and has passed only at 10 over it.
+        Inspector.Get<Transform>(obstacle, "_minY").position += Vector3.up * 11f;
+        foreach (var mark in new[] { "_minZ", "_maxZ" })
+            Inspector.Get<Transform>(obstacle, mark).position += Vector3.up * 5f;
+        Engine.Step(120);
+        Assert.Same(phase.SlicePlayer.DownwardsKnife, obstacle.transform.parent);
+        Assert.Equal(0, phase.SlicePlayer.ObstaclesManager.PassedCount);
+    }
+
+    [Fact]
     public void TheSlicesGoOnThePlateTheCameraTurnsAndThePhaseCompletes() => Assert.True(Jobs.FishServing());
 }
