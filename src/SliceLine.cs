@@ -153,12 +153,17 @@ public partial class SliceLine : MonoBehaviour
     private void Rebuild()
     {
         // Without an assigned mesh nothing is rebuilt, and the vertex, uv and triangle lists are
-        // left untouched.
+        // left untouched; without points the mesh is emptied.
         if (mesh == null) return;
         
         vertices.Clear();
         uvs.Clear();
         traingles.Clear();
+        if (points.Count == 0)
+        {
+            mesh.Clear();
+            return;
+        }
 
         UpdatePoints();
         
@@ -212,8 +217,8 @@ public partial class SliceLine : MonoBehaviour
             uvs.Add(new Vector2(stint * index, 0));
             uvs.Add(new Vector2(stint * index, 1));
 
-            var right1 = prevRight + points[index - 1].rotation * new Vector3(0, 0, sizeZ) + (hasPrevoius && turnLefts[index - 1] ? new Vector3(0, 0, 0.06f) : new Vector3(0f,0, 0));
-            var left1 = prevLeft + points[index - 1].rotation * new Vector3(0, 0, -sizeZ) + (hasPrevoius && turnLefts[index - 1] ? new Vector3(0, 0, 0f) : new Vector3(0f,0, 0f));
+            var right1 = perp2;
+            var left1 = perp1;
 
             vertices.Add(prevRight + points[index - 1].rotation * new Vector3(0, 0, sizeZ) + (hasPrevoius && turnLefts[index - 1] ? new Vector3(0, 0, 0.06f) : new Vector3(0f,0, 0)));
             vertices.Add(prevLeft + points[index - 1].rotation * new Vector3(0, 0, -sizeZ) + (hasPrevoius && turnLefts[index - 1] ? new Vector3(0, 0, 0f) : new Vector3(0f,0, 0f)));
@@ -292,7 +297,7 @@ public partial class SliceLine : MonoBehaviour
     }
 
     /// <summary>
-    /// With the list emptied, Rebuild reaches points[0] and throws unless the mesh is null.
+    /// Empties the trail and its mesh.
     /// </summary>
     public void Clear()
     {
