@@ -34,7 +34,7 @@ public class SlicePhysic : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds another Rigidbody to this same GameObject, so chains share one transform.
+    /// Every chain shares the one Rigidbody of this GameObject, added by the first call.
     /// </summary>
     public void AddChain(Vector3 a, Vector3 b, float width, float lenght)
     {
@@ -48,7 +48,7 @@ public class SlicePhysic : MonoBehaviour
         chain.rotation = Quaternion.LookRotation(b - chain.position);
 
         var forward = Quaternion.LookRotation(b - chain.position);
-        chain.rigidbody = gameObject.AddComponent<Rigidbody>();
+        chain.rigidbody = gameObject.TryGetComponent(out Rigidbody body) ? body : gameObject.AddComponent<Rigidbody>();
         chain.rigidbody.transform.rotation = forward;
 
         chain.offset = new Vector3(0, 0, 0);
