@@ -33,9 +33,9 @@ public class TestBox : MonoBehaviour
             vertices.Add(new Vector3(-(x + i), (height + x) , -(z + i)));
             colors.Add(Color.red);
             colors.Add(Color.red);
-            // Adds two indices per step to a submesh that is set up as triangles.
-            trianlges.Add(vertices.Count - 1);
-            trianlges.Add(vertices.Count - 1 - 1);
+            // From the second step on, two triangles join this pair to the one before it.
+            if (i > 0)
+                trianlges.AddRange(new[] { vertices.Count - 4, vertices.Count - 3, vertices.Count - 2, vertices.Count - 3, vertices.Count - 1, vertices.Count - 2 });
         }
 
         mesh.Clear();

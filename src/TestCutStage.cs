@@ -30,8 +30,9 @@ public class TestCutStage : MonoBehaviour
 
 		while (true)
 		{
-			// Nothing in this loop yields, so once started the coroutine would freeze the frame.
+			// The next roll comes once the one before it is gone.
 			Roll roll = Instantiate(rollPrefab);
+			yield return new WaitWhile(() => roll != null);
 		}
 	}
 
