@@ -295,7 +295,7 @@ public class SlicePlayer : MonoBehaviour
             var index = i;
             // True for the final slice this loop visits, which is passed to Grab.
             var isLast = i + skipSlice >= slices.Length - 1;
-            var s = (slices[i].TrainForce+ slices[skipSlice].TrainForce) / 2; 
+            var s = (slices[i].TrainForce+ slices[i + skipSlice].TrainForce) / 2; 
             
             var eyeAnchorPos = eyeAnchor.transform.position;
             // Launch strength grows with camera x+y relative to the map's maxMapY.
@@ -385,10 +385,8 @@ public class SlicePlayer : MonoBehaviour
 
         DotweenUtil.DampClamp(ref velocity.x, 20, 1f);
 
-        // Uses the fixed delta even though this runs in Update, so the step does not follow the
-        // frame rate.
-        var y = velocity.y * Time.fixedDeltaTime;
-        var z = velocity.z * Time.fixedDeltaTime;
+        var y = velocity.y * Time.deltaTime;
+        var z = velocity.z * Time.deltaTime;
         // The knife height always stays between minY and maxY.
         var y1 = Mathf.Clamp(knifeRoot.position.y + y, minY, maxY);
         knifeRoot.position = new Vector3(knifeRoot.position.x, y1, knifeRoot.position.z);
@@ -593,11 +591,10 @@ public class SlicePlayer : MonoBehaviour
                 var relased = plane.Release(hit.point);
 
                 var itemRes = relased.normalized;
-                // Recomputes Release from scratch and clamps it to 0..1, overriding the value
-                // clamped above.
-                currentSlice.CurrentLine.Release = Mathf.Clamp01(
+                // Recomputes Release and clamps it to 0..1; as above, it can only grow.
+                currentSlice.CurrentLine.Release = Mathf.Clamp01(Mathf.Max(currentSlice.CurrentLine.Release,
                     Vector3.Dot(t.right, itemRes + Vector3.right + Vector3.forward) *
-                    (currentSlice.CurrentLine.HalfMagnitude));
+                    (currentSlice.CurrentLine.HalfMagnitude)));
                 currentSlice.Cut(this);
             }
         }
