@@ -56,11 +56,9 @@ public class DecorationPhase : MonoBehaviour
 		HashSet<int> randomIndexes = new HashSet<int>();
 
 		// Duplicate draws are discarded and redrawn, so the result has six distinct entries in
-		// draw order.
-		while (randomIndexes.Count < 6)
+		// draw order, or every entry of a shorter list.
+		while (randomIndexes.Count < Mathf.Min(6, defaultDecorators.Count))
 		{
-			// Picks distinct indexes until six are held, so the list must hold at least six
-			// entries or this loop never ends; the header's "(n < 6)" does not match that.
 			int index = UnityEngine.Random.Range(0, defaultDecorators.Count);
 			if (!randomIndexes.Contains(index))
 			{

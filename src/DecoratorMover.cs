@@ -169,10 +169,9 @@ public class DecoratorMover : MonoBehaviour
         if (offsetMagnitude < boundingSphereRadius)
             return;
 
-        // The Lerp parameter is clamped to 0..1, so the result is min(excess, radius). For
-        // example, with radius 2 and distance 2.5, the point moves to 0.5 from the start; at
-        // distance 5 it moves to 2.
-        float clampedMagnitude = Mathf.Lerp(0, boundingSphereRadius, Mathf.Pow(offsetMagnitude - boundingSphereRadius, 1));
+        // The Lerp parameter is clamped to 0..1 and the distance is at least the radius here, so
+        // the point is held at the radius: with radius 2, at distance 2.5 or 5 it moves to 2.
+        float clampedMagnitude = Mathf.Lerp(0, boundingSphereRadius, Mathf.Pow(offsetMagnitude / boundingSphereRadius, 1));
 
         offset *= clampedMagnitude;
         movePoint = startPosition.position + offset;
@@ -189,8 +188,8 @@ public class DecoratorMover : MonoBehaviour
         var rotationTarget = currentDecorator.Return.RotationTarget;
         StopAllAnimations();
 
-        // The scale tween runs on this mover's own transform, not on the decorator's.
-        scaleTweener = transform.DOScale(0, 1).OnComplete(() =>
+        // The decorator shrinks as it goes back; the box's OnReturnDecorator gives it its scale again.
+        scaleTweener = returnTransform.DOScale(0, 1).OnComplete(() =>
         {
             returnTransform.SetParent(rotationTarget);
             OnDecoratorReturnEvent.Invoke(returned);
