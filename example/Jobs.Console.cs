@@ -42,6 +42,7 @@ public static partial class Jobs
         Edit("RollSettings", "Fast", "60", () => RollSettings.speeds[2], "Roll Settings.speedFast");
         Edit("RollSettings", "fast", null, () => RollMover.moveSpeed, null);
         Edit("SashimiSettings", "Cut Offset", "1.5 -2", () => Cutter.offsets, "Sashimi.CutOffset");
+        Edit("SashimiSettings", "Cut Cap Offset", "0.5 1", () => Cutter.capOffsets, "Sashimi.CutCapOffset");
         Edit("SoupSettings", "WaveStrength", "0.7", () => SoupFood.waveStrength, "Soup.WaveStrength");
         Edit("VersionCommand", "Versions", null, () => VersionLoader.currentVersion, null);
         Edit("VibrationSettings", "light", "30", () => VibrationInitiator.light, "Vibration.light");

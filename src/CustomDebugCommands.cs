@@ -732,6 +732,8 @@ public class SashimiSettings : Command
                     value = $"{Cutter.capOffsets.x} {Cutter.capOffsets.y}",
                     onEndEdited = (input) =>
                     {
+                        Cutter.capOffsets.x = float.Parse(input.value.Split(' ')[0]);
+                        Cutter.capOffsets.y = float.Parse(input.value.Split(' ')[1]);
                         // The cap offset text is saved under "CutCapOffset" as the raw string.
                         Command.Find("Save", console).Execute(new string[] { name, "CutCapOffset", input.value });
                     }

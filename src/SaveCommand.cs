@@ -50,6 +50,8 @@ public class SaveCommand : Command
         Load("Roll Settings.speedFast", ref RollSettings.speeds[2]);
         string[] cutOffset = PlayerPrefs.GetString("Sashimi.CutOffset", $"{Cutter.offsets.x} {Cutter.offsets.y}").Split(' ');
         Cutter.offsets = new Vector2(float.Parse(cutOffset[0]), float.Parse(cutOffset[1]));
+        string[] cutCapOffset = PlayerPrefs.GetString("Sashimi.CutCapOffset", $"{Cutter.capOffsets.x} {Cutter.capOffsets.y}").Split(' ');
+        Cutter.capOffsets = new Vector2(float.Parse(cutCapOffset[0]), float.Parse(cutCapOffset[1]));
         Load("Soup.NoodleSegmentWeight", ref SoupFood.noodleSegmentWeight);
         Load("Soup.WaveStrength", ref SoupFood.waveStrength);
         Load("Vibration.light", ref VibrationInitiator.light);
