@@ -148,6 +148,9 @@ public class GameCycle : Singleton<GameCycle>
     {
         PlayerData.Instance.ClearAll();
             
+        // The current phase is cleared and runs again (the first, if none has run yet).
+        CurrentGamePhase?.Clear();
+        phaseNumber = Mathf.Max(realPhaseNumber, 1);
         LoadFirst();
     }
 

@@ -33,6 +33,18 @@ public class LevelTests
     }
 
     [Fact]
+    public void RestartingTheCurrentPhaseRunsItAgainAndTheLevelPlaysOn()
+    {
+        var rolling = Jobs.StartLevelWith<RollingPhaseData>();
+        int level = PlayerData.Instance.level;
+        GameCycle.Instance.RestartCurrentPhase();
+        Assert.Same(rolling, GameCycle.Instance.CurrentGamePhase);
+        Jobs.FinishLevel();
+        Assert.True(Engine.StepUntil(() => PlayerData.Instance.level != level, 600));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void PastTheLastLevelTheCycleStartsTheFirstAgainAlsoFromTheSave()
     {
         Player.Boot().Fill(1f);
