@@ -38,7 +38,7 @@ public class Environment : Singleton<Environment>
                 GameManager.Instance.CurrentLevelData.environmentData.GetTable());
         }
 
-        UpdateColors();
+        UpdateColors(defaultColorA, defaultColorB);
     }
 
     public void DoColorA(Color color, float duration)
@@ -50,8 +50,8 @@ public class Environment : Singleton<Environment>
         // Killing the earlier tween stops two tweens writing the same colour at once.
         colorATweener = DOTween.To(() => defaultColorA, value =>
         {
+            UpdateColors(value, defaultColorB);
             defaultColorA = value;
-            UpdateColors();
         }, color, duration);
     }
 
@@ -63,21 +63,21 @@ public class Environment : Singleton<Environment>
         }
         colorBTweener = DOTween.To(() => defaultColorB, value =>
         {
+            UpdateColors(defaultColorA, value);
             defaultColorB = value;
-            UpdateColors();
         }, color, duration);
     }
 
     void OnValidate()
     {
-        UpdateColors();
+        UpdateColors(defaultColorA, defaultColorB);
     }
 
     /// <summary>
-    /// Only renderers whose colour exactly matches A or B are recoloured, and they are matched
-    /// against the current values.
+    /// Only renderers whose colour exactly matches the current A or B are recoloured, to the given
+    /// A or B.
     /// </summary>
-    private void UpdateColors()
+    private void UpdateColors(Color colorA, Color colorB)
     {
         foreach (EnvironmentObject part in parts)
         {
@@ -88,7 +88,7 @@ public class Environment : Singleton<Environment>
                 if (c == defaultColorA || c == defaultColorB)
                 {
                     // Writing to the shared material changes every renderer using it.
-                    renderer.sharedMaterial.color = c == defaultColorA ? defaultColorA : defaultColorB;
+                    renderer.sharedMaterial.color = c == defaultColorA ? colorA : colorB;
                 }
             }
         }
