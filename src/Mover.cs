@@ -68,6 +68,10 @@ public class Mover : MonoBehaviour
 
     private void OnBeginDrag(PointerEventData pointerEventData)
     {
+        // With no object held (see SetMovableObject) a touch has nothing to lift.
+        if (!currentMovableObject)
+            return;
+
         StopAllAnimations();
 
         // Earlier tweens are killed first so a new press does not fight with a lift or drop tween
@@ -103,6 +107,9 @@ public class Mover : MonoBehaviour
 
     private void OnEndDrag(PointerEventData pointerEventData)
     {
+        if (!currentMovableObject)
+            return;
+
         StopAllAnimations();
 
         rotateTweener = currentMovableObject.DOLocalRotateQuaternion(Quaternion.LookRotation(Vector3.forward), 0.2f);
