@@ -32,7 +32,12 @@ public static class RollingParts
         icon.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = "Rolling" };
         Inspector.Set(rolling.gameObject.AddComponent<Phases.Game.BasePhase>(), "circleIcon", icon);
         Inspector.Set(rolling, "_playerRollPrefab", PlayerRoll());
-        Inspector.Set(rolling, "_xSystemPrefab", Engine.BuildAsset(() => new GameObject("XSystem").AddComponent<XSystem>()));
+        Inspector.Set(rolling, "_xSystemPrefab", Engine.BuildAsset(() =>
+        {
+            var xSystem = new GameObject("XSystem").AddComponent<XSystem>();
+            Inspector.Set(xSystem, "stages", new List<IXSystemStage> { new Speed0(), new Speed1(), new Speed2(), new Speed3() });
+            return xSystem;
+        }));
         Inspector.Set(rolling, "_phaseProgressBarPrefab", KettleNoodleParts.ProgressBar());
         Child(level.gameObject, "RollOrder").AddComponent<RollOrder>();
         Child(level.gameObject, "Finish").AddComponent<FinishLine>();

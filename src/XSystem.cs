@@ -40,7 +40,7 @@ public class XSystem : SerializedMonoBehaviour
     [ShowInInspector]
     [ReadOnly]
     public int Step { get; private set; }
-    private int selectedStage;
+    private int selectedStage = -1;
     private IXSystemStage stage;
     public bool IsActive { get; set; }
 
@@ -53,6 +53,7 @@ public class XSystem : SerializedMonoBehaviour
         IsActive = true;
         isNowCollect = false;
         _multiplier = 1;
+        time = 0;
         
         _widgetXBoost.ResetSystem();
     }
@@ -137,6 +138,7 @@ public class XSystem : SerializedMonoBehaviour
     public void EndCollect()
     {
         isNowCollect = false;
+        time = 0;
         
         _playerRoll.Boosting(false);
 
@@ -157,9 +159,8 @@ public class XSystem : SerializedMonoBehaviour
         {
             if (!isNowCollect)
             {
-                // Drain starts only after more than timeoutToDeplete seconds outside a collect.
-                // time is never cleared here, so once it passes the threshold every idle frame
-                // drains.
+                // Drain starts only after more than timeoutToDeplete seconds outside a collect;
+                // Reset and EndCollect start the count again.
                 if (time > timeoutToDeplete)
                 {
                     // Clamped to the range 1 to 12, so idle drain never takes the multiplier below
@@ -175,8 +176,7 @@ public class XSystem : SerializedMonoBehaviour
             }
         }
         
-        // Index 0 matches the starting selectedStage, so stage is set here only if another index
-        // was chosen first.
+        // No stage is selected at the start, so the first frame sets stage to the first one.
         SelectStage(0);
 
         if (stage != null)
