@@ -211,10 +211,12 @@ public class DecorationPhase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The decorator is back in the box: the decoration is done.
+	/// The decorator is back in the box: the decoration is done, once, whatever decorator is put
+	/// back before it ends.
 	/// </summary>
 	private void OnDecoratorReturn(Decorator decorator)
 	{
+		decoratorMover.OnDecoratorReturnEvent.RemoveListener(OnDecoratorReturn);
 		StartCoroutine(CompleteCoroutine());
 	}
 

@@ -42,9 +42,10 @@ public class DecorationTests
     }
 
     [Fact]
-    public void AShakerTakenAfterOneIsPutBackShowsInTheHand()
+    public void AShakerTakenAfterOneIsPutBackShowsInTheHandAndTheDecorationEndsOnce()
     {
         var mover = LaunchUntilAShakerIsInHand();
+        int level = PlayerData.Instance.level;
         Decorator first = mover.CurrentDecorator;
         Vector3 slot = first.RotationTarget.position;
         Jobs.DecorationPress(slot);
@@ -56,6 +57,10 @@ public class DecorationTests
         Assert.True(Engine.StepUntil(() => mover.enabled, 60));
         Assert.Same(other, mover.CurrentDecorator);
         Assert.Equal(Vector3.one, other.transform.lossyScale);
+        Jobs.DecorationPress(other.transform.position);
+        Jobs.DecorationRelease(other.transform.position);
+        Engine.Step(1500);
+        Assert.Equal(level + 1, PlayerData.Instance.level);
         Assert.Empty(Engine.Exceptions);
     }
 
