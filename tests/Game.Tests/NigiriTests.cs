@@ -5,20 +5,26 @@ using Xunit;
 
 public class NigiriTests
 {
-    [Fact]
-    public void TheExtrudedTubeLaysLinksUpToItsCapAndTrimsThemWhenTheLastIsPulledOff()
+    /// <summary>Boots the game and extrudes rice along z for the given number of frames.</summary>
+    private static ExtrudedTube Extruding(int frames, out Transform root, out Extruder extruder)
     {
         Player.Boot().Fill(1f);
         Assert.True(Player.RunUntilMain());
-        var root = new GameObject("Level").transform;
-        var extruder = NigiriWokParts.Extruder(NigiriWokParts.RiceShapeData());
+        root = new GameObject("Level").transform;
+        extruder = NigiriWokParts.Extruder(NigiriWokParts.RiceShapeData());
         extruder.Extrude(root, true);
-        ExtrudedTube tube = extruder.currentTube;
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < frames; i++)
         {
             extruder.transform.position += Vector3.forward * 0.05f;
             Engine.Step();
         }
+        return extruder.currentTube;
+    }
+
+    [Fact]
+    public void TheExtrudedTubeLaysLinksUpToItsCapAndTrimsThemWhenTheLastIsPulledOff()
+    {
+        ExtrudedTube tube = Extruding(30, out Transform root, out var extruder);
 
         var links = tube.chains.Select(chain => chain.transform).Distinct().ToList();
         Assert.Equal(10, links.Count);
@@ -49,17 +55,7 @@ public class NigiriTests
     [Fact]
     public void LinksMergedIntoOneBodyLetItGoWhenThatBodyBendsInTurn()
     {
-        Player.Boot().Fill(1f);
-        Assert.True(Player.RunUntilMain());
-        var root = new GameObject("Level").transform;
-        var extruder = NigiriWokParts.Extruder(NigiriWokParts.RiceShapeData());
-        extruder.Extrude(root, true);
-        ExtrudedTube tube = extruder.currentTube;
-        for (int i = 0; i < 10; i++)
-        {
-            extruder.transform.position += Vector3.forward * 0.05f;
-            Engine.Step();
-        }
+        ExtrudedTube tube = Extruding(10, out Transform root, out var extruder);
         extruder.Extrude(root, false);
         tube.chains[0].transform.localRotation = Quaternion.Euler(45f, 0f, 0f);
         Engine.Step();
