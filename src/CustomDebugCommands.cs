@@ -786,7 +786,7 @@ public class SoupSettings : Command
                 {
                     name = "NoodleSegmentWeight",
                     value = SoupFood.noodleSegmentWeight.ToString(),
-                    onEndEdited = ChangeNoodleSwgmentWeight
+                    onEndEdited = ChangeNoodleSegmentWeight
                 },
                 new InputNode()
                 {
@@ -803,7 +803,7 @@ public class SoupSettings : Command
             };
         }
 
-        private void ChangeNoodleSwgmentWeight(InputNodeView node)
+        private void ChangeNoodleSegmentWeight(InputNodeView node)
         {
             SoupFood.noodleSegmentWeight = float.Parse(node.value);
             Command.Find("Save", console).Execute(new string[] { name, "NoodleSegmentWeight", node.value });
