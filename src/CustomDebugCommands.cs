@@ -859,7 +859,7 @@ public class VersionCommand : Command
                 {
                     // The dropdown lists every version key except "default".
                     name = "Versions",
-                    values = (Array.FindAll(VersionLoader.versions.Keys.ToArray(), x => x != "default") as string[]),
+                    values = Array.FindAll(VersionLoader.versions.Keys.ToArray(), x => x != "default"),
                     @default = VersionLoader.currentVersion,
                     onValueChanged = ChangeVersion
                 }
