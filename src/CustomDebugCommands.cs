@@ -874,9 +874,8 @@ public class VersionCommand : Command
         /// </summary>
         private void ChangeVersion(DropdownNodeView node, int index)
         {
-            string currentVersion = VersionLoader.versions.Keys.ToArray()[index + 1];
             // Only the current version is changed here. Nothing is saved for this choice.
-            VersionLoader.currentVersion = currentVersion;
+            VersionLoader.currentVersion = VersionLoader.versions.Keys.ToArray()[index + 1];
         }
     }
 }
