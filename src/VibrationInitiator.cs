@@ -147,9 +147,9 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
         MMVibrationManager.Haptic(_hapticType);
     }
     
-    public void QuickVibrate(float intetns, float sharpnes)
+    public void QuickVibrate(float intensity, float sharpness)
     {
-        MMVibrationManager.TransientHaptic(intetns,sharpnes,this);
+        MMVibrationManager.TransientHaptic(intensity,sharpness,this);
     }
 
     public void UpdateVibrationByX(int x)
