@@ -45,7 +45,7 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
     private Coroutine _vibrationCoroutine;
     private ComplexSurface.IngredientTypes currentIngredient;
     
-    private bool _isInDoubleVibrateProcess = false;
+    private bool _isPlayingBurst = false;
 
     [Serializable]
     public class VibrationPallete
@@ -113,10 +113,10 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
     {
         // A burst request made while another burst is running is dropped, so bursts never stack or
         // overlap.
-        if (_isInDoubleVibrateProcess)
+        if (_isPlayingBurst)
             return;
         
-        StartCoroutine(DoubleVibrate(amount, delay));
+        StartCoroutine(PlayBurst(amount, delay));
     }
 
     /// <summary>
@@ -124,9 +124,9 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
     /// pulse plays and the flag is cleared at once. Example: 5 pulses with a 0.2 s delay take about
     /// 1 s.
     /// </summary>
-    private IEnumerator DoubleVibrate(int amount, float delay)
+    private IEnumerator PlayBurst(int amount, float delay)
     {
-        _isInDoubleVibrateProcess = true;
+        _isPlayingBurst = true;
         for (var i = 0; i < amount; i++)
         {
             if (isOnIosEnabled)
@@ -139,7 +139,7 @@ public class VibrationInitiator : Singleton<VibrationInitiator>
             yield return new WaitForSeconds(delay);
         }
 
-        _isInDoubleVibrateProcess = false;
+        _isPlayingBurst = false;
     }
 
     public void QuickVibrate()
