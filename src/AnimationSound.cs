@@ -3,7 +3,6 @@
 /// </summary>
 public class AnimationSound : UnityEngine.MonoBehaviour
 {
-	// Methods
 	public void PlaySoundEffect(SoundEffect effect)
 	{
 		effect.Play();

@@ -4,7 +4,6 @@
 /// </summary>
 public class NordeFenApp : UnityEngine.MonoBehaviour
 {
-	// Fields
 	public const string APP_NAME_CHINA_IOS = "<APP_NAME_CHINA_IOS or empty>";
 	public const string APP_BUNDLE_CHINA_IOS = "<APP_BUNDLE_CHINA_IOS or empty>";
 	public const string APP_NAME_IOS = "Sushi Roll 3D";
@@ -50,7 +49,6 @@ public class NordeFenApp : UnityEngine.MonoBehaviour
 	public const string SOFT_MONEY_PLACE_IDLE_GAME_AD_OFFLINE_COLLECT = "soft_money_place_idle_game_ad_offline_collect";
 	public const string SOFT_MONEY_PLACE_IDLE_GAME_OFFLINE_COLLECT = "soft_money_place_idle_game_offline_collect";
 
-	// Methods
 	[UnityEngine.RuntimeInitializeOnLoadMethod]
 	private static void init()
 	{
