@@ -184,26 +184,26 @@ public partial class ComplexSurface : MonoBehaviour
         {
             return calculatedBounds;
         }
-        NewRollingSurface[] componentsInChildren = this.surfaces;
-        if (componentsInChildren == null || componentsInChildren.Length == 0)
+        NewRollingSurface[] surfaces = this.surfaces;
+        if (surfaces == null || surfaces.Length == 0)
         {
             // Fallback for an unbaked roll: a flat 0.5 x 0.1 x 0.5 box at the object's position.
             return new Bounds(base.transform.position, new Vector3(0.5f, 0.1f, 0.5f));
         }
-        Bounds bounds = result(componentsInChildren[0]);
+        Bounds bounds = result(surfaces[0]);
         // Starts at 0, so the first surface is encapsulated into itself once.
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        for (int i = 0; i < surfaces.Length; i++)
         {
-            Bounds bounds2 = result(componentsInChildren[i]);
+            Bounds surfaceBounds = result(surfaces[i]);
             // A size of (-1,-1,-1) marks unset bounds; the next valid bounds replace it rather
             // than being merged into it.
             if (bounds.size == new Vector3(-1f, -1f, -1f))
             {
-                bounds = bounds2;
+                bounds = surfaceBounds;
             }
-            else if (bounds2.size.sqrMagnitude > 0f)
+            else if (surfaceBounds.size.sqrMagnitude > 0f)
             {
-                bounds.Encapsulate(bounds2);
+                bounds.Encapsulate(surfaceBounds);
             }
         }
         return bounds;
@@ -211,65 +211,65 @@ public partial class ComplexSurface : MonoBehaviour
 
     public bool IsBeginClose(Vector3 point)
     {
-        float num = this.ClipMin;
+        float threshold = this.ClipMin;
         // When the roll has not reached the clip start, the threshold moves to just past the
         // current roll position.
-        if (this.normalize < num)
+        if (this.normalize < threshold)
         {
-            num = this.normalize +0.05f;
+            threshold = this.normalize +0.05f;
         }
-        Debug.DrawRay(Vector3.Lerp(this.WorldMinZ * Vector3.forward, this.WorldMaxZ * Vector3.forward, num), Vector3.up, Color.white, 30f);
-        float num2 = this.GetNormalizePosition(point);
+        Debug.DrawRay(Vector3.Lerp(this.WorldMinZ * Vector3.forward, this.WorldMaxZ * Vector3.forward, threshold), Vector3.up, Color.white, 30f);
+        float position = this.GetNormalizePosition(point);
         // A negative normalized position lies beyond the far end and never counts as close.
-        if (num2 < 0f)
+        if (position < 0f)
         {
             return false;
         }
-        num2 = Mathf.Clamp(num2, this.ClipMin, this.ClipMax);
-        return num2 < num;
+        position = Mathf.Clamp(position, this.ClipMin, this.ClipMax);
+        return position < threshold;
     }
 
     public bool IsEndClose(Vector3 point)
     {
-        float num = this.ClipMax;
+        float threshold = this.ClipMax;
         // Mirror of IsBeginClose: once the roll has passed the clip end, the threshold moves back
         // to just behind the roll position.
-        if (this.normalize > num)
+        if (this.normalize > threshold)
         {
-            num = this.normalize-0.05f;
+            threshold = this.normalize-0.05f;
         }
-        Debug.DrawRay(Vector3.Lerp(this.WorldMinZ * Vector3.forward, this.WorldMaxZ * Vector3.forward, num), Vector3.up, Color.black, 30f);
-        float num2 = this.GetNormalizePosition(point);
-        if (num2 < 0f)
+        Debug.DrawRay(Vector3.Lerp(this.WorldMinZ * Vector3.forward, this.WorldMaxZ * Vector3.forward, threshold), Vector3.up, Color.black, 30f);
+        float position = this.GetNormalizePosition(point);
+        if (position < 0f)
         {
             return false;
         }
-        num2 = Mathf.Clamp(num2, this.ClipMin, this.ClipMax);
-        return num2 > num;
+        position = Mathf.Clamp(position, this.ClipMin, this.ClipMax);
+        return position > threshold;
     }
 
     public bool Contains(Vector3 point)
     {
-        float num = this.GetNormalizePosition(point);
-        if (num < 0f)
+        float position = this.GetNormalizePosition(point);
+        if (position < 0f)
         {
             return false;
         }
-        float num2 = Mathf.Clamp(num, this.ClipMin, this.ClipMax);
+        float clamped = Mathf.Clamp(position, this.ClipMin, this.ClipMax);
         // True when the point falls outside the clip range, or lies at least 0.05 past the current
         // roll position.
-        return !Mathf.Approximately(num, num2) || num >= this.normalize + 0.05f;
+        return !Mathf.Approximately(position, clamped) || position >= this.normalize + 0.05f;
     }
 
     public bool ExitContains(Vector3 point)
     {
-        float num = this.GetNormalizePosition(point);
-        if (num < 0f)
+        float position = this.GetNormalizePosition(point);
+        if (position < 0f)
         {
             return false;
         }
-        float num2 = Mathf.Clamp(num, this.ClipMin, this.ClipMax);
-        return !Mathf.Approximately(num, num2) || num >= this.normalize + 0.05f;
+        float clamped = Mathf.Clamp(position, this.ClipMin, this.ClipMax);
+        return !Mathf.Approximately(position, clamped) || position >= this.normalize + 0.05f;
     }
 
     public bool ContainsOriginal(Vector3 point)
@@ -293,10 +293,10 @@ public partial class ComplexSurface : MonoBehaviour
                 }
                 if (Mathf.Abs(bounds.center.z - point.z) <= bounds.size.z)
                 {
-                    Vector3 b = surface.worldCenter - point;
+                    Vector3 offset = surface.worldCenter - point;
                     // The 1.2 factor passed to CalcRadius widens the hit area around each surface,
                     // both sideways and below the bounds.
-                    if (Mathf.Abs(b.x) <= surface.CalcRadius(1.2f)
+                    if (Mathf.Abs(offset.x) <= surface.CalcRadius(1.2f)
                         && point.y <= calculatedBounds.max.y
                         && point.y > calculatedBounds.min.y - surface.CalcRadius(1.2f))
                     {
@@ -312,18 +312,18 @@ public partial class ComplexSurface : MonoBehaviour
     public float GetNormalizePosition(Vector3 point)
     {
         Bounds calculatedBounds = this.calculatedBounds;
-        float num = calculatedBounds.max.z - calculatedBounds.min.z;
+        float depth = calculatedBounds.max.z - calculatedBounds.min.z;
         // Inverted, so the max z end gives 0 and the min z end gives 1. Example: min 0, max 10, z
         // 2.5 gives 0.75.
-        return 1f - (point.z - calculatedBounds.min.z) / num;
+        return 1f - (point.z - calculatedBounds.min.z) / depth;
     }
 
     public float GetCalculatedNormalizePosition(Vector3 point)
     {
         Bounds calculatedBounds = this.calculatedBounds;
-        float num = calculatedBounds.max.z - calculatedBounds.min.z;
+        float depth = calculatedBounds.max.z - calculatedBounds.min.z;
         // Uninverted counterpart: the min z end gives 0.
-        return (point.z - calculatedBounds.min.z) / num;
+        return (point.z - calculatedBounds.min.z) / depth;
     }
 
     public void EvaluateClip()
@@ -367,14 +367,14 @@ public partial class ComplexSurface : MonoBehaviour
         // child objects.
         this.calculatedBounds = this.GetBounds(value);
         NewRollingSurface[] surfaces = this.surfaces;
-        int num = 0;
-        foreach (NewRollingSurface newRollingSurface2 in surfaces)
+        int index = 0;
+        foreach (NewRollingSurface surface in surfaces)
         {
             GameObject gameObject = new GameObject();
             gameObject.transform.SetParent(base.transform);
             // Each surface gets a child object named by its index.
-            gameObject.transform.name = string.Format("{0}", num++);
-            newRollingSurface2.Setup(SurfaceColor, IsBad, gameObject, base.transform.position);
+            gameObject.transform.name = string.Format("{0}", index++);
+            surface.Setup(SurfaceColor, IsBad, gameObject, base.transform.position);
         }
     }
 
@@ -400,11 +400,11 @@ public partial class ComplexSurface : MonoBehaviour
                 pos = UnityEngine.Object.Instantiate<ComplexSurface>(this);
                 pos.name = base.name + "_pos";
                 NewRollingSurface[] surfaces = this.surfaces;
-                float min = this.ClipMin;
-                float min2 = this.ClipMax;
+                float clipMin = this.ClipMin;
+                float clipMax = this.ClipMax;
                 // The cut position maps into the clip range. Example: clip 0.2 to 0.6 at position
                 // 0.5 gives 0.4.
-                float num = Mathf.Lerp(min, min2, position);
+                float cut = Mathf.Lerp(clipMin, clipMax, position);
                 for (int i = 0; i < surfaces.Length; i++)
                 {
                     NewRollingSurface nrs = surfaces[i];
@@ -416,12 +416,12 @@ public partial class ComplexSurface : MonoBehaviour
                 UpdatePositionTo(transform.position);
                 // The two halves share the cut point, so together they cover the original clip
                 // range with no gap.
-                neg.ClipMin = min;
-                neg.ClipMax = num;
+                neg.ClipMin = clipMin;
+                neg.ClipMax = cut;
                 neg.Evaluate();
                 neg.transform.localRotation = base.transform.localRotation;
-                pos.ClipMin = num;
-                pos.ClipMax = min2;
+                pos.ClipMin = cut;
+                pos.ClipMax = clipMax;
                 pos.Evaluate();
             }
         }
