@@ -279,7 +279,6 @@ public partial class ComplexSurface : MonoBehaviour
         // counts as contained.
         if (normalizePosition >= 0f && normalizePosition <= this.normalize)
         {
-            Bounds calculatedBounds = this.calculatedBounds;
             if (point.y <= calculatedBounds.max.y && point.y > calculatedBounds.min.y)
             {
                 return true;
@@ -311,7 +310,6 @@ public partial class ComplexSurface : MonoBehaviour
 
     public float GetNormalizePosition(Vector3 point)
     {
-        Bounds calculatedBounds = this.calculatedBounds;
         float depth = calculatedBounds.max.z - calculatedBounds.min.z;
         // Inverted, so the max z end gives 0 and the min z end gives 1. Example: min 0, max 10, z
         // 2.5 gives 0.75.
@@ -320,7 +318,6 @@ public partial class ComplexSurface : MonoBehaviour
 
     public float GetCalculatedNormalizePosition(Vector3 point)
     {
-        Bounds calculatedBounds = this.calculatedBounds;
         float depth = calculatedBounds.max.z - calculatedBounds.min.z;
         // Uninverted counterpart: the min z end gives 0.
         return (point.z - calculatedBounds.min.z) / depth;
@@ -359,13 +356,9 @@ public partial class ComplexSurface : MonoBehaviour
 
     public void BakeRollup()
     {
-        Func<NewRollingSurface, Bounds> value;
-
-        value = ((NewRollingSurface x) => x.Bounds);
-        
         // The roll bounds must be recalculated from the surfaces before the surfaces get their
         // child objects.
-        this.calculatedBounds = this.GetBounds(value);
+        this.calculatedBounds = this.GetBounds((NewRollingSurface x) => x.Bounds);
         NewRollingSurface[] surfaces = this.surfaces;
         int index = 0;
         foreach (NewRollingSurface surface in surfaces)
@@ -407,7 +400,6 @@ public partial class ComplexSurface : MonoBehaviour
                 float cut = Mathf.Lerp(clipMin, clipMax, position);
                 for (int i = 0; i < surfaces.Length; i++)
                 {
-                    NewRollingSurface nrs = surfaces[i];
                     foreach (NewRollingSurface obj in NewRollingSurface.Create(2, this))
                     {
                         UnityEngine.Object.Destroy(obj.gameObject);

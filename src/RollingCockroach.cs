@@ -19,7 +19,7 @@ public class RollingCockroach : RollingObject
 	{
 		if( IsRollNow && roll.ChargeParticle.isPlaying )
 		{		
-			var instFx = (GameObject)Instantiate( fxDeadPrefab, transform.position, transform.rotation );
+			Instantiate( fxDeadPrefab, transform.position, transform.rotation );
 			
 			Destroy( gameObject );
 		}		

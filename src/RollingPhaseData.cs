@@ -183,8 +183,7 @@ public class RollingPhaseData : GamePhase
     {
         // Taken from the pool and placed at the player's current position, owned by the
         // GameManager object.
-        GameObject _levelObjectObj = GameManager.Instance.InstantiateNewByPool(_levelPrefab);
-        _levelObject = _levelObjectObj.GetComponent<LevelObject>();
+        _levelObject = GameManager.Instance.InstantiateNewByPool(_levelPrefab).GetComponent<LevelObject>();
 
         _levelObject.transform.position = PlayerManager.Instance.transform.position;
         _levelObject.Owner = GameManager.Instance.gameObject;

@@ -143,9 +143,7 @@ public partial class ShaderRollSurafece : MonoBehaviour
 
         // Divided by the layer circumference, so the result is only valid after Evaluate has set
         // lenghtCircle.
-        var xnormalize = (positionArcLenght / lenghtCircle);
-
-        return xnormalize;
+        return positionArcLenght / lenghtCircle;
     }
 
     // Split the mesh by its triangles. Slow, do not use for run-time
@@ -233,8 +231,7 @@ public partial class ShaderRollSurafece : MonoBehaviour
     public void EvaluateClip()
     {
         Evaluate();
-        var cmd = MeshFilter.sharedMesh;
-        NormalRollOperation.FitRollsurface(cmd, radius, Vector3.one);
+        NormalRollOperation.FitRollsurface(MeshFilter.sharedMesh, radius, Vector3.one);
     }
 
     public void Evaluate()

@@ -87,8 +87,6 @@ public class XSystem : SerializedMonoBehaviour
 
     private float GetMultiplierAtStep(int step)
     {
-        float resulted;
-
         // Finds the first threshold that the step does not exceed. With thresholds {4, 8, 12} and
         // step 6, idx is 1 and steps is 8.
         var idx = Array.FindIndex(stepMultipliers, m => !(step > m));
@@ -96,21 +94,18 @@ public class XSystem : SerializedMonoBehaviour
         // The step's share of its band scales that band's cap of 1 + idx * 0.2. Step 6 gives 6/8 *
         // 1.2 = 0.9. Past every threshold the last array value is the cap, and above 12 the result
         // falls back to 1.
-        resulted = step > steps ? 1 : (float) step / steps * ( idx == -1 ? stepMultipliers[stepMultipliers.Length - 1] : (1f + (idx) * 0.2f ));
-
-        return resulted;
+        return step > steps ? 1 : (float) step / steps * ( idx == -1 ? stepMultipliers[stepMultipliers.Length - 1] : (1f + (idx) * 0.2f ));
     }
 
     public void Collect()
     {
         var oldMultiplier = _multiplier;
         Step++;
-        var step = Step;
 
         _widgetXBoost.SetProgressValue(Step);
         
         // Rounds up to one decimal, so 0.9 stays 0.9 and 0.91 becomes 1.0.
-        _multiplier = Mathf.Ceil(GetMultiplierAtStep(step) * 10) / 10;
+        _multiplier = Mathf.Ceil(GetMultiplierAtStep(Step) * 10) / 10;
 
         EventProcess.MultiplierChanged(this, oldMultiplier, _multiplier);
     }
