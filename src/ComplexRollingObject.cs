@@ -134,7 +134,7 @@ public class ComplexRollingObject : MonoBehaviour
     {
         // center.x and center.y are added twice. With center (1,2,3) and newPosition 0, the result
         // is (3,6,6).
-        bounds.center = newPosition + (Vector3)bounds.center +
+        bounds.center = newPosition + bounds.center +
                         new Vector3(bounds.center.x, bounds.center.y, 0);
     }
 }

@@ -134,7 +134,7 @@ public partial class NewRollingSurface : MonoBehaviour
 		{
 			// Only the whole-number part of radius counts, so 3.9 and 3.0 give the same Radius
 			// before additveRadius is added.
-			return (float)Mathf.FloorToInt(this.radius) + this.additveRadius;
+			return Mathf.FloorToInt(this.radius) + this.additveRadius;
 		}
 	}
 
@@ -227,16 +227,16 @@ public partial class NewRollingSurface : MonoBehaviour
 		this.calculatedBounds.center = Vector3.zero;
 		// Depth along Z grows with the whole-number part of radius plus additveRadius, both scaled
 		// by 2.828; e.g. radius 3.7 with additveRadius 0.5 gives 3*2.828 + 0.5*2.828 = 9.898.
-		this.calculatedBounds.size = new Vector3(0f, this.meshBounds.size.y, (float)Mathf.FloorToInt(this.radius) * 2.828f + this.additveRadius * 2.828f);
+		this.calculatedBounds.size = new Vector3(0f, this.meshBounds.size.y, Mathf.FloorToInt(this.radius) * 2.828f + this.additveRadius * 2.828f);
 		// The fractional part of radius comes from radius % floor(radius), so radius must be at
 		// least 1; below that floor is 0 and the modulo gives NaN.
-		this.Angle = (this.radius % (float)Mathf.FloorToInt(this.radius) * 360f + (float)Mathf.FloorToInt(this.radius) * 360f / 8f * 360f) / 360f;
+		this.Angle = (this.radius % Mathf.FloorToInt(this.radius) * 360f + Mathf.FloorToInt(this.radius) * 360f / 8f * 360f) / 360f;
 		// Starts normalize from the mesh's own Z range, e.g. min.z -5 over size 10 gives -0.5,
 		// outside the inspector's 0..1 range.
 		this.normalize = this.meshBounds.min.z / this.meshBounds.size.z;
 		// Uses the same floor-plus-additveRadius sum as the bounds, scaled by 28.28318548; e.g.
 		// radius 2 with additveRadius 0 gives 56.566.
-		this.lenghtCircle = (float)Mathf.FloorToInt(this.radius) * 28.28318548f + this.additveRadius * 28.28318548f;
+		this.lenghtCircle = Mathf.FloorToInt(this.radius) * 28.28318548f + this.additveRadius * 28.28318548f;
 		this.colorMinZ = this.meshBounds.extents.z;
 		// colorMaxZ sits lenghtCircle below colorMinZ, so the color range is as long as
 		// lenghtCircle.

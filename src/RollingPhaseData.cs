@@ -83,7 +83,7 @@ public class RollingPhaseData : GamePhase
     /// Needs the level object to be a RollingLevelObject; otherwise the cast gives null and this
     /// access throws.
     /// </summary>
-    public PlayerRoll PlayerRoll => ((_levelObject as RollingLevelObject)._playerRoll as PlayerRoll);
+    public PlayerRoll PlayerRoll => (_levelObject as RollingLevelObject)._playerRoll;
     public XSystem XSystem => (_levelObject as RollingLevelObject).XSystem;
     public bool HaveOrder => _haveOrder;
     public List<GoodIngredient> GoodIngredients => _goodIngredients;
