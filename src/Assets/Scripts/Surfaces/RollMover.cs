@@ -48,7 +48,7 @@ namespace Assets.Scripts.Surfaces
         public float MoveSpeed { get; set; }
         private PlayerRoll playerRoll;
         private float defaultSpeed;
-        private Tweener tt;
+        private Tweener speedTween;
         public bool touchDown;
         public bool touchUp;
         private float lastTap;
@@ -139,12 +139,12 @@ namespace Assets.Scripts.Surfaces
 
         private void Dive(bool isDiving)
         {
-            if (IsDiving == isDiving && tt != null)
+            if (IsDiving == isDiving && speedTween != null)
                 return;
             IsDiving = isDiving;
-            tt?.Kill();
-            var value = IsDiving ? diveSpeed : restSpeed;
-            tt = DOTween.To(() => MoveSpeed, x => MoveSpeed = x, value, Mathf.Abs((MoveSpeed - value) / moveSpeed));
+            speedTween?.Kill();
+            var targetSpeed = IsDiving ? diveSpeed : restSpeed;
+            speedTween = DOTween.To(() => MoveSpeed, x => MoveSpeed = x, targetSpeed, Mathf.Abs((MoveSpeed - targetSpeed) / moveSpeed));
         }
 
         public void UpdateMove(bool isOnDeck)
@@ -232,7 +232,7 @@ namespace Assets.Scripts.Surfaces
         public void Reset()
         {
             IsDiving = false;
-            tt?.Kill();
+            speedTween?.Kill();
             MoveSpeed = moveSpeed;
             playerRoll.Rig3D.velocity = Vector3.zero;
         }
