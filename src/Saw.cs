@@ -44,7 +44,7 @@ public class Saw : MonoBehaviour
     }
     System.Collections.IEnumerator Slice()
     {
-        bool flag = false;
+        bool isSliced = false;
         while (true)
         {
             // Waits until the end of the frame so the angle is read after Update has advanced
@@ -57,18 +57,18 @@ public class Saw : MonoBehaviour
                 var angle = Mathf.Rad2Deg * z;
                 // Child 1 is the sliced visual and child 0 the plain one. The swap runs once on
                 // entering the positive half-swing and once on leaving it.
-                if (!flag)
+                if (!isSliced)
                     if (angle > 0 && angle <= 90)
                     {
-                        flag = true;
+                        isSliced = true;
                         Debug.Log("Slice: Start");
                         root.GetChild(0).gameObject.SetActive(false);
                         root.GetChild(1).gameObject.SetActive(true);
                     }
-                if (flag)
+                if (isSliced)
                     if (angle > 90 || angle < 0)
                     {
-                        flag = false;
+                        isSliced = false;
                         Debug.Log("Slice: Finish");
 
                         root.GetChild(1).gameObject.SetActive(false);
