@@ -94,13 +94,13 @@ public class LevelObject : MonoBehaviour
         float totalFoodInPlate  = playerFoodInPlate + CustomerController.Instance.badMorsWeight;
         
         var winPercentage = playerFoodInPlate / totalFoodInPlate * 100f;
-        int winStars = BStarts(winPercentage);
-        // The looser AStarts table can only raise the result, and only when more than two colours
+        int winStars = BStars(winPercentage);
+        // The looser AStars table can only raise the result, and only when more than two colours
         // were eaten.
         var multipleColorsEaten = CustomerController.Instance.eatedColors > 2;
-        var aStarts = AStarts(winPercentage) > winStars ? AStarts(winPercentage) : winStars;
-        if (multipleColorsEaten && aStarts > BStarts(winPercentage))
-            winStars = aStarts;
+        var aStars = AStars(winPercentage) > winStars ? AStars(winPercentage) : winStars;
+        if (multipleColorsEaten && aStars > BStars(winPercentage))
+            winStars = aStars;
         
         return winStars;
     }
@@ -108,7 +108,7 @@ public class LevelObject : MonoBehaviour
     /// <summary>
     /// Thresholds: up to 50 gives 1, up to 75 gives 2, above 75 gives 3.
     /// </summary>
-    private int BStarts(float v)
+    private int BStars(float v)
     {
         if (v <= 50)
         {
@@ -127,7 +127,7 @@ public class LevelObject : MonoBehaviour
     /// <summary>
     /// Thresholds: up to 55 gives 1, up to 80 gives 2, above 80 gives 3.
     /// </summary>
-    private int AStarts(float v)
+    private int AStars(float v)
     {
         if (v <= 55)
         {
@@ -150,12 +150,12 @@ public class LevelObject : MonoBehaviour
         if (Surfaces.Any(x => x.SurfaceType == SurfaceType.Key))
         {
             // Restarts the holder counter so each launch begins from the first delay.
-            www = 1;
-            int l = Surfaces.Count(x => x.SurfaceType == SurfaceType.KeyHolder);
+            keyHolderNumber = 1;
+            int keyHolderCount = Surfaces.Count(x => x.SurfaceType == SurfaceType.KeyHolder);
             foreach (var surface in Surfaces.Where(x => x.SurfaceType != SurfaceType.Key))
             {
                 if (surface.SurfaceType == SurfaceType.KeyHolder)
-                    StartCoroutine(DoRegisterSurfaceDelay(surface, .2f + (.5f / l * www ++)));
+                    StartCoroutine(DoRegisterSurfaceDelay(surface, .2f + (.5f / keyHolderCount * keyHolderNumber ++)));
                 else
                     surface.Launch(Finish.Position);
             }
@@ -223,9 +223,9 @@ public class LevelObject : MonoBehaviour
     {
     }
 
-    private int www = 1;
+    private int keyHolderNumber = 1;
     public void Reset()
     {
-        www = 1;
+        keyHolderNumber = 1;
     }
 }
