@@ -134,7 +134,7 @@ public class Roll : MonoBehaviour
             return;
         }
         
-        var em = moisture.emission;
+        var moistureEmission = moisture.emission;
         // The moisture start colour is parsed from GameBalance only once; if parsing fails, the
         // default colour stays and no retry is made.
         if(_colorChanged == false)
@@ -147,7 +147,7 @@ public class Roll : MonoBehaviour
             
             _colorChanged = true;
         }
-        em.enabled = emission;
+        moistureEmission.enabled = emission;
         var breakEmission = breakTrail.emission;
         breakEmission.enabled = emission;
     }
@@ -330,7 +330,7 @@ public class Roll : MonoBehaviour
 	{
 		// Fixed inner offset subtracted from the half-roll; the blocker shows only once the roll
 		// has grown past it.
-		const float vec2Length = 0.9238795f;
+		const float innerOffset = 0.9238795f;
 		float halfRoll = CalculatedRadius - LayerThickness / 2f;
 
 		// Assumes the root's first child is the light blocker; a root with no children makes
@@ -340,7 +340,7 @@ public class Roll : MonoBehaviour
 		// The blocker is centred halfway along the span, so its position is half the span.
 		// Example: CalculatedRadius 1.5 and LayerThickness 0.2 give halfRoll 1.4 and rayLength
 		// (1.4 - 0.9238795) / 2, about 0.238.
-		float rayLength = ( halfRoll - vec2Length ) / 2f;
+		float rayLength = ( halfRoll - innerOffset ) / 2f;
 		lightBlocker.localPosition = new Vector3(0f, root.localPosition.y - 0.05f, rayLength );
 
 		// Below 0.01 the blocker is hidden rather than scaled to a near-zero or negative depth.
