@@ -13,7 +13,7 @@ public class XSystem : SerializedMonoBehaviour
     [Header("Deplete during Not collecting")]
     [SerializeField] private float timeoutToDeplete;
     [SerializeField] private float speedTimeoutDeplete;
-    private float time;
+    private float idleTime;
     
     [Header("Deplete during NOT Brake")]
     [SerializeField] private float speedBrakeDeplete;
@@ -53,7 +53,7 @@ public class XSystem : SerializedMonoBehaviour
         IsActive = true;
         isNowCollect = false;
         _multiplier = 1;
-        time = 0;
+        idleTime = 0;
         
         _widgetXBoost.ResetSystem();
     }
@@ -133,7 +133,7 @@ public class XSystem : SerializedMonoBehaviour
     public void EndCollect()
     {
         isNowCollect = false;
-        time = 0;
+        idleTime = 0;
         
         _playerRoll.Boosting(false);
 
@@ -156,7 +156,7 @@ public class XSystem : SerializedMonoBehaviour
             {
                 // Drain starts only after more than timeoutToDeplete seconds outside a collect;
                 // Reset and EndCollect start the count again.
-                if (time > timeoutToDeplete)
+                if (idleTime > timeoutToDeplete)
                 {
                     // Clamped to the range 1 to 12, so idle drain never takes the multiplier below
                     // 1.
@@ -166,7 +166,7 @@ public class XSystem : SerializedMonoBehaviour
                 }
                 else
                 {
-                    time += Time.deltaTime;
+                    idleTime += Time.deltaTime;
                 }
             }
         }
