@@ -161,10 +161,10 @@ public partial class ShaderRollSurafece : MonoBehaviour
 
 
             // We use this to determine the split direction, by checking for all triangles above or below
-            var s = source.Average(x => x.LocalScalePoint.x);
+            var averageX = source.Average(x => x.LocalScalePoint.x);
             // The whole triangle goes to one side by the average x of its vertices; no triangle is
             // cut in two.
-            var target = s > position ? pos : neg;
+            var target = averageX > position ? pos : neg;
 
             target.InternalSlice(source);
         }
