@@ -31,7 +31,7 @@ public class Cockroach : ComplexRollingObject
 	{
 	}
 
-	private IEnumerator InstantiateCockroats()
+	private IEnumerator InstantiateCockroaches()
 	{
 		return null;
 	}
