@@ -74,7 +74,7 @@ public class RollingPhaseData : GamePhase
     /// <summary>
     /// Reset only by Clear.
     /// </summary>
-    private int curentPosition = 0;
+    private int cutCount = 0;
 
     public GameObject RollSkin => _rollSkinPrefab;
     public LevelObject LevelObject => _levelObject;
@@ -103,10 +103,10 @@ public class RollingPhaseData : GamePhase
     public KnifeCutPath KnifeCutPath => _knifeCutPath;
     /// <summary>
     /// The roll being cut is the first, or the last, of this phase's rolls (the stashed ones, then
-    /// the current one); curentPosition counts the rolls cut.
+    /// the current one); cutCount counts the rolls cut.
     /// </summary>
-    public bool IsFirstCut => curentPosition == 0;
-    public bool IsLastCut => curentPosition == PlayerRoll.StashRolls.Count;
+    public bool IsFirstCut => cutCount == 0;
+    public bool IsLastCut => cutCount == PlayerRoll.StashRolls.Count;
     /// <summary>
     /// The roll is as long as the level's layers are wide.
     /// </summary>
@@ -121,19 +121,19 @@ public class RollingPhaseData : GamePhase
     {
         if (isSkip)
             Slices.Add(PlayerRoll.Roll.Root.gameObject);
-        curentPosition++;
+        cutCount++;
         GameManager.Instance.LastRollingDish = RollingLevelObject;
     }
 
     /// <summary>
-    /// Kills the spawned level object if there is one and resets the position, so the phase can be
+    /// Kills the spawned level object if there is one and resets the cut count, so the phase can be
     /// prepared again.
     /// </summary>
     public override void Clear()
     {
         if (_levelObject != null)
             _levelObject.Kill();
-        curentPosition = 0;
+        cutCount = 0;
     }
 
     // завершение фазы
