@@ -94,9 +94,9 @@ public class Saw : MonoBehaviour
         Gizmos.color = Color.blue;
         float z = Mathf.Sin(time * speed);
         // Here the sine is scaled to ±90 degrees, unlike the radian angle used in Update.
-        var yRad = z * 90;
-        var yOffset = Mathf.Cos(Mathf.Deg2Rad * yRad);
-        var xOffset = Mathf.Sin(Mathf.Deg2Rad * yRad);      
+        var yDegrees = z * 90;
+        var yOffset = Mathf.Cos(Mathf.Deg2Rad * yDegrees);
+        var xOffset = Mathf.Sin(Mathf.Deg2Rad * yDegrees);      
         Gizmos.DrawLine(root.GetChild(0).position, transform.position + new Vector3(0, 0, yPositionAtRollRadius * xOffset));
         Gizmos.DrawLine(root.GetChild(1).position, transform.position + new Vector3(0, yPositionAtRollRadius * yOffset, 0));
 

@@ -98,10 +98,10 @@ public partial class ShaderRollSurafece : MonoBehaviour
     {
         // Angle in degrees from z over radius, clamped so Asin never gets a value outside -1..1; a
         // negative x shifts it by -360 to reach the back half.
-        var rad = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
-        var t = rad;
+        var degrees = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
+        var t = degrees;
         if (point.x < 0)
-            t = -360 + rad;
+            t = -360 + degrees;
         var intersectAngle = Mathf.Abs(Mathf.DeltaAngle(this.Angle, t));
         // Inside when the point lies within half the arc angle of the arc centre.
         return intersectAngle < this.Angle * 0.5f;
@@ -115,10 +115,10 @@ public partial class ShaderRollSurafece : MonoBehaviour
             return 0;
         }
 
-        var rad = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
-        var t = rad;
+        var degrees = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
+        var t = degrees;
         if (point.x < 0)
-            t = -360 + rad;
+            t = -360 + degrees;
 
         // The arc is centred: with Angle 90, defaultAngle is 135, so t clamps to -225..135 and the
         // result is 0..1 across the arc.
