@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Placeholder order; it registers nothing and always returns 0.
+/// The cutting's order; it registers nothing and always returns 0.
 /// </summary>
 public class CuttingOrder : MonoBehaviour, IOrder
 {
