@@ -44,7 +44,7 @@ public class Saw : MonoBehaviour
     }
     System.Collections.IEnumerator Slice()
     {
-        bool flag = false;
+        bool isSliced = false;
         while (true)
         {
             // Waits until the end of the frame so the angle is read after Update has advanced
@@ -57,18 +57,18 @@ public class Saw : MonoBehaviour
                 var angle = Mathf.Rad2Deg * z;
                 // Child 1 is the sliced visual and child 0 the plain one. The swap runs once on
                 // entering the positive half-swing and once on leaving it.
-                if (!flag)
+                if (!isSliced)
                     if (angle > 0 && angle <= 90)
                     {
-                        flag = true;
+                        isSliced = true;
                         Debug.Log("Slice: Start");
                         root.GetChild(0).gameObject.SetActive(false);
                         root.GetChild(1).gameObject.SetActive(true);
                     }
-                if (flag)
+                if (isSliced)
                     if (angle > 90 || angle < 0)
                     {
-                        flag = false;
+                        isSliced = false;
                         Debug.Log("Slice: Finish");
 
                         root.GetChild(1).gameObject.SetActive(false);
@@ -94,9 +94,9 @@ public class Saw : MonoBehaviour
         Gizmos.color = Color.blue;
         float z = Mathf.Sin(time * speed);
         // Here the sine is scaled to ±90 degrees, unlike the radian angle used in Update.
-        var yRad = z * 90;
-        var yOffset = Mathf.Cos(Mathf.Deg2Rad * yRad);
-        var xOffset = Mathf.Sin(Mathf.Deg2Rad * yRad);      
+        var yDegrees = z * 90;
+        var yOffset = Mathf.Cos(Mathf.Deg2Rad * yDegrees);
+        var xOffset = Mathf.Sin(Mathf.Deg2Rad * yDegrees);      
         Gizmos.DrawLine(root.GetChild(0).position, transform.position + new Vector3(0, 0, yPositionAtRollRadius * xOffset));
         Gizmos.DrawLine(root.GetChild(1).position, transform.position + new Vector3(0, yPositionAtRollRadius * yOffset, 0));
 

@@ -98,10 +98,10 @@ public partial class ShaderRollSurafece : MonoBehaviour
     {
         // Angle in degrees from z over radius, clamped so Asin never gets a value outside -1..1; a
         // negative x shifts it by -360 to reach the back half.
-        var rad = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
-        var t = rad;
+        var degrees = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
+        var t = degrees;
         if (point.x < 0)
-            t = -360 + rad;
+            t = -360 + degrees;
         var intersectAngle = Mathf.Abs(Mathf.DeltaAngle(this.Angle, t));
         // Inside when the point lies within half the arc angle of the arc centre.
         return intersectAngle < this.Angle * 0.5f;
@@ -115,10 +115,10 @@ public partial class ShaderRollSurafece : MonoBehaviour
             return 0;
         }
 
-        var rad = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
-        var t = rad;
+        var degrees = Mathf.Asin(Mathf.Clamp(point.z / radius, -1.0f, 1.0f)) * Mathf.Rad2Deg;
+        var t = degrees;
         if (point.x < 0)
-            t = -360 + rad;
+            t = -360 + degrees;
 
         // The arc is centred: with Angle 90, defaultAngle is 135, so t clamps to -225..135 and the
         // result is 0..1 across the arc.
@@ -143,9 +143,7 @@ public partial class ShaderRollSurafece : MonoBehaviour
 
         // Divided by the layer circumference, so the result is only valid after Evaluate has set
         // lenghtCircle.
-        var xnormalize = (positionArcLenght / lenghtCircle);
-
-        return xnormalize;
+        return positionArcLenght / lenghtCircle;
     }
 
     // Split the mesh by its triangles. Slow, do not use for run-time
@@ -163,10 +161,10 @@ public partial class ShaderRollSurafece : MonoBehaviour
 
 
             // We use this to determine the split direction, by checking for all triangles above or below
-            var s = source.Average(x => x.LocalScalePoint.x);
+            var averageX = source.Average(x => x.LocalScalePoint.x);
             // The whole triangle goes to one side by the average x of its vertices; no triangle is
             // cut in two.
-            var target = s > position ? pos : neg;
+            var target = averageX > position ? pos : neg;
 
             target.InternalSlice(source);
         }
@@ -233,8 +231,7 @@ public partial class ShaderRollSurafece : MonoBehaviour
     public void EvaluateClip()
     {
         Evaluate();
-        var cmd = MeshFilter.sharedMesh;
-        NormalRollOperation.FitRollsurface(cmd, radius, Vector3.one);
+        NormalRollOperation.FitRollsurface(MeshFilter.sharedMesh, radius, Vector3.one);
     }
 
     public void Evaluate()

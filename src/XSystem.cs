@@ -13,7 +13,7 @@ public class XSystem : SerializedMonoBehaviour
     [Header("Deplete during Not collecting")]
     [SerializeField] private float timeoutToDeplete;
     [SerializeField] private float speedTimeoutDeplete;
-    private float time;
+    private float idleTime;
     
     [Header("Deplete during NOT Brake")]
     [SerializeField] private float speedBrakeDeplete;
@@ -53,7 +53,7 @@ public class XSystem : SerializedMonoBehaviour
         IsActive = true;
         isNowCollect = false;
         _multiplier = 1;
-        time = 0;
+        idleTime = 0;
         
         _widgetXBoost.ResetSystem();
     }
@@ -87,8 +87,6 @@ public class XSystem : SerializedMonoBehaviour
 
     private float GetMultiplierAtStep(int step)
     {
-        float resulted;
-
         // Finds the first threshold that the step does not exceed. With thresholds {4, 8, 12} and
         // step 6, idx is 1 and steps is 8.
         var idx = Array.FindIndex(stepMultipliers, m => !(step > m));
@@ -96,21 +94,18 @@ public class XSystem : SerializedMonoBehaviour
         // The step's share of its band scales that band's cap of 1 + idx * 0.2. Step 6 gives 6/8 *
         // 1.2 = 0.9. Past every threshold the last array value is the cap, and above 12 the result
         // falls back to 1.
-        resulted = step > steps ? 1 : (float) step / steps * ( idx == -1 ? stepMultipliers[stepMultipliers.Length - 1] : (1f + (idx) * 0.2f ));
-
-        return resulted;
+        return step > steps ? 1 : (float) step / steps * ( idx == -1 ? stepMultipliers[stepMultipliers.Length - 1] : (1f + (idx) * 0.2f ));
     }
 
     public void Collect()
     {
         var oldMultiplier = _multiplier;
         Step++;
-        var step = Step;
 
         _widgetXBoost.SetProgressValue(Step);
         
         // Rounds up to one decimal, so 0.9 stays 0.9 and 0.91 becomes 1.0.
-        _multiplier = Mathf.Ceil(GetMultiplierAtStep(step) * 10) / 10;
+        _multiplier = Mathf.Ceil(GetMultiplierAtStep(Step) * 10) / 10;
 
         EventProcess.MultiplierChanged(this, oldMultiplier, _multiplier);
     }
@@ -138,7 +133,7 @@ public class XSystem : SerializedMonoBehaviour
     public void EndCollect()
     {
         isNowCollect = false;
-        time = 0;
+        idleTime = 0;
         
         _playerRoll.Boosting(false);
 
@@ -161,7 +156,7 @@ public class XSystem : SerializedMonoBehaviour
             {
                 // Drain starts only after more than timeoutToDeplete seconds outside a collect;
                 // Reset and EndCollect start the count again.
-                if (time > timeoutToDeplete)
+                if (idleTime > timeoutToDeplete)
                 {
                     // Clamped to the range 1 to 12, so idle drain never takes the multiplier below
                     // 1.
@@ -171,7 +166,7 @@ public class XSystem : SerializedMonoBehaviour
                 }
                 else
                 {
-                    time += Time.deltaTime;
+                    idleTime += Time.deltaTime;
                 }
             }
         }
