@@ -27,7 +27,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
 
     }
 
-    private IEnumerator HideCoroutine()
+    private IEnumerator ShowCoroutine()
     {
         yield return new WaitForSeconds(0.1f);
         canvasGroup.alpha = 1;
@@ -44,7 +44,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         else
         {
             // The animated path shows the screen after a 0.1 s wait.
-            StartCoroutine(HideCoroutine());
+            StartCoroutine(ShowCoroutine());
         }
         UpdateNextButtonDisplay();
     }
