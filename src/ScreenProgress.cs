@@ -96,9 +96,9 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         // Blocks repeat taps while the rewarded ad runs. GoToNextLevel is called with the ad
         // result whether or not a reward was given.
         NextButton.interactable = false;
-        var ger = AdsController.Instance;
-        ger.RewardedCallback = (bool isRewarded) => GoToNextLevel(isRewarded);
-        ger.ShowLevelEndRewarded("level_victory_button");
+        var ads = AdsController.Instance;
+        ads.RewardedCallback = (bool isRewarded) => GoToNextLevel(isRewarded);
+        ads.ShowLevelEndRewarded("level_victory_button");
     }
 
     void OnLoseItButtonClick()
