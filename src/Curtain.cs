@@ -16,13 +16,13 @@ public class Curtain : MonoBehaviour
 		// A zero trigger distance disables proximity checks entirely.
 		if (target != null && distanceTrigger != 0f)
 		{
-			float num = Vector3.Distance(base.transform.position, target.position);
-			if (num <= distanceTrigger && !isEnter)
+			float distance = Vector3.Distance(base.transform.position, target.position);
+			if (distance <= distanceTrigger && !isEnter)
 			{
 				isEnter = true;
 				OnEnter();
 			}
-			else if (distanceTrigger + 1f <= num && isEnter)
+			else if (distanceTrigger + 1f <= distance && isEnter)
 			{
 				isEnter = false;
 				OnExit();
