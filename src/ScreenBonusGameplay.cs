@@ -51,7 +51,7 @@ public class ScreenBonusGameplay : MonoBehaviour, IScreenElement
         {
             // New animator components are added on every show and never removed, so they pile up
             // on this object.
-            var mediator = rectTransform.gameObject.AddComponent<UIAnimatorSequence>();
+            var sequence = rectTransform.gameObject.AddComponent<UIAnimatorSequence>();
         
             var begin = new AnimationSetting();
             var end = new AnimationSetting();
@@ -67,7 +67,7 @@ public class ScreenBonusGameplay : MonoBehaviour, IScreenElement
             var keyDelayDuration = 0.3f;
             // The start delay is 20% of the 0.3 s duration, which is 0.06 s.
             var keyElement = new KeyElement() { Begin = begin, End = end, BeginDelay = keyDelayDuration * 0.20f, Duration = keyDelayDuration};
-            mediator.AddKey(keyElement);
+            sequence.AddKey(keyElement);
         
             var controller = rectTransform.gameObject.AddComponent<UIAnimatorControllerST>();
             controller.begin = begin;
