@@ -46,11 +46,11 @@ public class WidgetMoneyCollector : MonoBehaviour, IScreenElement
 		// Waits one frame before spawning.
 		yield return 0;
 
-		MoneyParticlePart moneyParticlegameObject = Instantiate(_moneyParticlesPrefab);
+		MoneyParticlePart moneyParticle = Instantiate(_moneyParticlesPrefab);
 
-		moneyParticlegameObject.transform.position = moneySpawnPos;
+		moneyParticle.transform.position = moneySpawnPos;
 
-		moneyParticlegameObject.Init(moneyCount);
+		moneyParticle.Init(moneyCount);
 	
 		// The wallet counts up over 1 second, starting after walletUpdateDelay.
 		UpdateMoneyWidgetField(moneyCount, 1f, walletUpdateDelay);

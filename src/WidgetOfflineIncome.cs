@@ -202,8 +202,8 @@ public class WidgetOfflineIncome : MonoBehaviour, IScreenElement
 		{
 			if (i<_defaultMoneyParticlesCount)
 			{
-				var currentMoneyPrefab = Instantiate(_moneyParticlesPrefab.gameObject, transform);
-				MoneyParticlePart currentMoneyParticle = currentMoneyPrefab.GetComponent<MoneyParticlePart>();
+				var currentMoneyObject = Instantiate(_moneyParticlesPrefab.gameObject, transform);
+				MoneyParticlePart currentMoneyParticle = currentMoneyObject.GetComponent<MoneyParticlePart>();
 
 				currentMoneyParticle.Initialize(spawnPos,
 					_moneyTargetTransform.position,
