@@ -146,8 +146,8 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
     }
     private void KnifePresent()
     {
-        var mechanicPopup = PopUpMaster.Knife.Instantiate() as PopupKnife;
-        mechanicPopup.Initialize(SkipPresent);
+        var knifePopup = PopUpMaster.Knife.Instantiate() as PopupKnife;
+        knifePopup.Initialize(SkipPresent);
 
 
     }
@@ -254,14 +254,14 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
                 canvas = _presentName.gameObject.AddComponent<Canvas>();
             }
 
-            var labeldata = AtlasMaster.SpriteForName(imgname);
+            var iconSprite = AtlasMaster.SpriteForName(imgname);
             // Creates no icon when the atlas has no sprite for imgname, for example when imgname
             // is empty.
-            if (labeldata != null)
+            if (iconSprite != null)
             {
-                var theme = new GameObject("Icon");
-                var image = theme.AddComponent<Image>();
-                image.sprite = labeldata;
+                var icon = new GameObject("Icon");
+                var image = icon.AddComponent<Image>();
+                image.sprite = iconSprite;
                 image.SetNativeSize();
                 image.transform.SetParent(_presentName.transform, false);
                 canvas.overrideSorting = true;
