@@ -80,13 +80,13 @@ public class UIScreens : Singleton<UIScreens>
             var needHideElements = compositionScreen.elements;
             for (int j = 0; j < needHideElements.Count; j++)
             {
-                var needHideComposition = needHideElements[j];
-                var se = (IScreenElement) needHideComposition.element;
+                var needHideElement = needHideElements[j];
+                var se = (IScreenElement) needHideElement.element;
                 // An element is kept when the target screen lists it as active, even if other
                 // screens also list it.
                 var element = currentScreen.elements.Find(x => (IScreenElement) x.element == se);
                 
-                if (needHideComposition.acitve && (element == null || !element.acitve))
+                if (needHideElement.acitve && (element == null || !element.acitve))
                 {
                     if(shownElements.Contains(se))
                         shownElements.Remove(se);
