@@ -166,12 +166,12 @@ public class PhaseProgressBar : MonoBehaviour
 
     private void ResetRectOfSmile(RectTransform smileTransform)
     {
-        float k = smileTransform.localScale.x;
+        float startScale = smileTransform.localScale.x;
         float currentX = smileTransform.localPosition.x;
         float currentY = smileTransform.localPosition.y;
         float currentWidth = smileTransform.rect.width;
         DOTween.To(
-            () => k,              
+            () => startScale,              
             c => {
                 smileTransform.localScale = new Vector3(c, c, c);
                 smileTransform.localPosition = new Vector3(currentX, currentY, smileTransform.localPosition.z);
