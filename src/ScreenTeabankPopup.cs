@@ -173,7 +173,7 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
             moneySpawnPos.transform.parent);
         bankInstance.transform.localScale *= 1.35f;
 
-        var image = bankInstance.GetComponent<SpriteRenderer>().sprite;
+        var bankSprite = bankInstance.GetComponent<SpriteRenderer>().sprite;
         var photo = new Texture2D(photoTexture.width, photoTexture.height, TextureFormat.ARGB32, false);
         RenderTexture.active = photoTexture;
         photo.ReadPixels(new Rect(0, 0, photoTexture.width, photoTexture.height), 0, 0);
@@ -181,13 +181,13 @@ public partial class ScreenTeabankPopup : MonoBehaviour, IScreenElement
         RenderTexture.active = null;
         // The photo is encoded to PNG and loaded into the bank sprite's texture, replacing its
         // pixels.
-        image.texture.LoadImage(photo.EncodeToPNG());
+        bankSprite.texture.LoadImage(photo.EncodeToPNG());
 
         // A new sprite is built over the full reloaded texture, pivot centred and 100 pixels per
         // unit.
         bankInstance.GetComponent<SpriteRenderer>().sprite = 
-            Sprite.Create(image.texture,
-            new Rect(0, 0, image.texture.width, image.texture.height),
+            Sprite.Create(bankSprite.texture,
+            new Rect(0, 0, bankSprite.texture.width, bankSprite.texture.height),
             new Vector2(0.5f, 0.5f), 100);
 
     }
