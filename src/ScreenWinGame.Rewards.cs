@@ -14,9 +14,9 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
         // Stops the reward coroutine and kills tweens on star coins, coins and stars so none keep
         // running after hide.
         StopAllCoroutines();
-        foreach (var starPoint in starCoin)
+        foreach (var coin in starCoin)
         {
-            DOTween.Kill(starPoint.transform);
+            DOTween.Kill(coin.transform);
         }
 
         foreach (var coin in coins)
@@ -80,15 +80,15 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
         var coinList = new List<Image>(coins);
         // Bonus: 25 per map level when the bar is shown, plus 100 and 50 pass experience while the
         // pass is active at level 20 or lower.
-        int rewardTmp = reward;
+        int totalReward = reward;
         if (hasProgressBar)
         {
-            rewardTmp += PlayerData.Instance.level * 25;
+            totalReward += PlayerData.Instance.level * 25;
         }
 
         if (PlayerData.Instance.battlePass.Value.State && PlayerData.Instance.battlePass.Value.Level <= 20)
         {
-            rewardTmp += 100;
+            totalReward += 100;
             PlayerData.Instance.battlePass.Value.AddExperience(50);
             PlayerData.Instance.battlePass.Save();
         }
@@ -110,7 +110,7 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
                 .AppendInterval(0.05f)
                 .AppendCallback(() =>
                 {
-                    shownReward = Mathf.Min(shownReward + Mathf.CeilToInt(rewardTmp / 10F), rewardTmp);
+                    shownReward = Mathf.Min(shownReward + Mathf.CeilToInt(totalReward / 10F), totalReward);
                     rewardText.text = shownReward.ToString("N0");
                 });
         }
@@ -120,7 +120,7 @@ public partial class ScreenWinGame : MonoBehaviour, IScreenElement
         yield return Yielders.Get(0.05F);
 
 
-        GameController.PlayMoney(rewardTmp);
+        GameController.PlayMoney(totalReward);
     }
 
     [SerializeField] private Image bg;
