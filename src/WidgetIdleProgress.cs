@@ -79,7 +79,7 @@ public class WidgetIdleProgress : MonoBehaviour, IScreenElement {
         _progressFill.rectTransform.anchorMax = new Vector2(Mathf.Clamp01(progress), 1);
     }
 
-    public void StartSpawnDiamondsProcess(Transform spawnPoint, Transform _moneyTargetTransform, float targetValue, uint count = 1) {
+    public void StartSpawnDiamondsProcess(Transform spawnPoint, Transform moneyTargetTransform, float targetValue, uint count = 1) {
         // A zero count is rejected with an exception rather than ignored.
         if (count == 0) {
             throw new Exception("Cannot spawn 0 money!");
@@ -97,7 +97,7 @@ public class WidgetIdleProgress : MonoBehaviour, IScreenElement {
 
         StartCoroutine(SpawnMoneyProcess(
             spawnPoint,
-            _moneyTargetTransform,
+            moneyTargetTransform,
             targetValue,
             count
         ));
@@ -121,7 +121,7 @@ public class WidgetIdleProgress : MonoBehaviour, IScreenElement {
         }
     }
 
-    private IEnumerator SpawnMoneyProcess(Transform spawnPoint, Transform _moneyTargetTransform, float progressByOne, uint count = 1) {
+    private IEnumerator SpawnMoneyProcess(Transform spawnPoint, Transform moneyTargetTransform, float progressByOne, uint count = 1) {
         // The flag is raised before the first yield so a call in the same frame is already
         // blocked.
         _isSpawnMoneyProcess = true;
