@@ -31,8 +31,7 @@ public class ScreenFailGame : MonoBehaviour, IScreenElement
 
 	private void Start()
 	{
-		RectTransform component = GetComponent<RectTransform>();
-		component.SetAsLastSibling();
+		GetComponent<RectTransform>().SetAsLastSibling();
 		// A pivot at the top edge makes scaling the liquid image grow it downward from that edge.
 		cryLiquid.pivot = new Vector2(0.5f, 1f);
 		restartButton.onClick.AddListener(OnRestart);

@@ -63,9 +63,8 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 				{
 					_pauseButton.onClick.AddListener(OnPauseButton);
 				}
-				RectTransform component = GetComponent<RectTransform>();
 				// Last sibling draws this screen above the other screens under the same parent.
-				component.SetAsLastSibling();
+				GetComponent<RectTransform>().SetAsLastSibling();
 			}
 			else
 			{
@@ -75,8 +74,7 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 				{
 					_pauseButton.onClick.AddListener(OnPauseButton);
 				}
-				RectTransform component2 = GetComponent<RectTransform>();
-				component2.SetAsLastSibling();
+				GetComponent<RectTransform>().SetAsLastSibling();
 			}
 		}
 		catch (Exception ex)

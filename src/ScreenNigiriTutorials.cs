@@ -102,7 +102,7 @@ public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 			base.gameObject.SetActive(true);
 			// The finger move and the fade-in start together; after a 1.25 s interval the hint fades
 			// out, then the hide callback runs.
-			Sequence x = DOTween.Sequence().Insert(0f, _holdFinger.DOAnchorPos(new Vector2(120f, 120f), 0.75f).SetRelative(true)).Insert(0f, _holdToPlayTutorial.DOFade(1f, 0.75f).SetDelay(0.1f))
+			DOTween.Sequence().Insert(0f, _holdFinger.DOAnchorPos(new Vector2(120f, 120f), 0.75f).SetRelative(true)).Insert(0f, _holdToPlayTutorial.DOFade(1f, 0.75f).SetDelay(0.1f))
 				.AppendInterval(1.25f)
 				.Append(_holdToPlayTutorial.DOFade(0f, 0.5f))
 				.AppendCallback(delegate
@@ -144,7 +144,7 @@ public class ScreenNigiriTutorials : MonoBehaviour, IScreenElement
 			_swipeToPlayTutorial.gameObject.SetActive(true);
 			// The Insert at 2.3s overlaps the interval that ends at 2.5s; the sequence lasts about
 			// 3.25s before OnComplete.
-			Sequence x = DOTween.Sequence().AppendInterval(0.5f).Insert(0f, _swipeToPlayTutorial.DOFade(1f, 0.75f))
+			DOTween.Sequence().AppendInterval(0.5f).Insert(0f, _swipeToPlayTutorial.DOFade(1f, 0.75f))
 				.AppendInterval(1.25f)
 				.Insert(2.3f, _swipeToPlayTutorial.DOFade(0f, 0.75f))
 				.AppendInterval(0.75f)

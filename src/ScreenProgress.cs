@@ -144,9 +144,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
 
     private void GoToNextLevel(bool isAdsDone)
     {
-        var state = GameStateManager.State;
-
-        switch (state)
+        switch (GameStateManager.State)
         {
             // While the level is still running, nothing happens.
             case GameState.Level:
