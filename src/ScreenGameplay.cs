@@ -59,7 +59,7 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 				// Listeners are added on every Show and never removed here, so repeated Shows call
 				// the handler more than once per click.
 				homeButton.onClick.AddListener(OnHomeButton);
-				if ((bool)_pauseButton)
+				if (_pauseButton)
 				{
 					_pauseButton.onClick.AddListener(OnPauseButton);
 				}
@@ -70,7 +70,7 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 			{
 				base.gameObject.SetActive(true);
 				homeButton.onClick.AddListener(OnHomeButton);
-				if ((bool)_pauseButton)
+				if (_pauseButton)
 				{
 					_pauseButton.onClick.AddListener(OnPauseButton);
 				}

@@ -154,7 +154,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 					targetUi = (float)targetPersents / 100f;
 
 					fillImage.fillAmount = targetUi;
-					persentsText.text = Mathf.RoundToInt((float)targetUi * 100).ToString() + "%";
+					persentsText.text = Mathf.RoundToInt(targetUi * 100).ToString() + "%";
 
 					// Reaching 100% waits, then leaves the loop for the reveal below; a lower
 					// target ends the sequence here.
@@ -167,7 +167,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 				}
 
 				fillImage.fillAmount = targetUi;
-				persentsText.text = Mathf.RoundToInt((float)targetUi * 100).ToString() + "%";
+				persentsText.text = Mathf.RoundToInt(targetUi * 100).ToString() + "%";
 
 				yield return null;
 			}
