@@ -5,7 +5,6 @@
 [System.Serializable]
 public class NordeFenTutorial
 {
-	// Fields
 	public static string LOAD_SCREEN = "load_screen";
 	/// <summary>
 	/// These are plain static fields, not const or readonly, so any code can reassign a step name
