@@ -32,7 +32,7 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
             coin.gameObject.SetActive(true);
         }
 
-        StartCoroutine(EffectCion());
+        StartCoroutine(EffectCoin());
         yield return new WaitForSeconds(2f);
         // The index wraps modulo the list size in FlyCoin, so a list shorter than 15 reuses coins;
         // an empty list divides by zero.
@@ -44,7 +44,7 @@ public partial class ScreenPresent : MonoBehaviour, IScreenElement
         }
     }
 
-    IEnumerator EffectCion()
+    IEnumerator EffectCoin()
     {
         yield return new WaitForSeconds(0.15f);
         coinEffect.gameObject.SetActive(true);
