@@ -212,10 +212,10 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 
 		//inglog open text
 		Vector3 ingLogOpenPnt = new Vector3(0, -650f, 0f);
-		RectTransform ingLotTransform = openTopText.GetComponent<RectTransform>();
-		float positionY = ingLotTransform.anchoredPosition.y;
+		RectTransform openTopTextTransform = openTopText.GetComponent<RectTransform>();
+		float positionY = openTopTextTransform.anchoredPosition.y;
 		// The duration is negative, the delay negated.
-		ingLotTransform.DOAnchorPos(ingLogOpenPnt, -delay, false);
+		openTopTextTransform.DOAnchorPos(ingLogOpenPnt, -delay, false);
 
 		//shine
 		Vector3 shinpPnt = new Vector3(0f, -110f, 0f);
@@ -247,7 +247,7 @@ public class WidgetMechanicProgress : MonoBehaviour, IScreenElement
 		yield return new WaitForSeconds(0.3f);
 
 		// activate top text
-		ingLotTransform.DOAnchorPos3DY(positionY, 0.7f);
+		openTopTextTransform.DOAnchorPos3DY(positionY, 0.7f);
 	}
 
 	private void ShowIngredientSiluet(Inventory.Item item)
