@@ -59,24 +59,22 @@ public class ScreenGameplay : MonoBehaviour, IScreenElement
 				// Listeners are added on every Show and never removed here, so repeated Shows call
 				// the handler more than once per click.
 				homeButton.onClick.AddListener(OnHomeButton);
-				if ((bool)_pauseButton)
+				if (_pauseButton)
 				{
 					_pauseButton.onClick.AddListener(OnPauseButton);
 				}
-				RectTransform component = GetComponent<RectTransform>();
 				// Last sibling draws this screen above the other screens under the same parent.
-				component.SetAsLastSibling();
+				GetComponent<RectTransform>().SetAsLastSibling();
 			}
 			else
 			{
 				base.gameObject.SetActive(true);
 				homeButton.onClick.AddListener(OnHomeButton);
-				if ((bool)_pauseButton)
+				if (_pauseButton)
 				{
 					_pauseButton.onClick.AddListener(OnPauseButton);
 				}
-				RectTransform component2 = GetComponent<RectTransform>();
-				component2.SetAsLastSibling();
+				GetComponent<RectTransform>().SetAsLastSibling();
 			}
 		}
 		catch (Exception ex)

@@ -27,7 +27,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
 
     }
 
-    private IEnumerator HideCoroutine()
+    private IEnumerator ShowCoroutine()
     {
         yield return new WaitForSeconds(0.1f);
         canvasGroup.alpha = 1;
@@ -44,7 +44,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         else
         {
             // The animated path shows the screen after a 0.1 s wait.
-            StartCoroutine(HideCoroutine());
+            StartCoroutine(ShowCoroutine());
         }
         UpdateNextButtonDisplay();
     }
@@ -96,9 +96,9 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
         // Blocks repeat taps while the rewarded ad runs. GoToNextLevel is called with the ad
         // result whether or not a reward was given.
         NextButton.interactable = false;
-        var ger = AdsController.Instance;
-        ger.RewardedCallback = (bool isRewarded) => GoToNextLevel(isRewarded);
-        ger.ShowLevelEndRewarded("level_victory_button");
+        var ads = AdsController.Instance;
+        ads.RewardedCallback = (bool isRewarded) => GoToNextLevel(isRewarded);
+        ads.ShowLevelEndRewarded("level_victory_button");
     }
 
     void OnLoseItButtonClick()
@@ -144,9 +144,7 @@ public partial class ScreenProgress : MonoBehaviour, IScreenElement
 
     private void GoToNextLevel(bool isAdsDone)
     {
-        var state = GameStateManager.State;
-
-        switch (state)
+        switch (GameStateManager.State)
         {
             // While the level is still running, nothing happens.
             case GameState.Level:
