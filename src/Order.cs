@@ -94,8 +94,8 @@ public class Order : Singleton<Order>
 			goodIngredient.Length = Mathf.Max(0f, goodIngredient.Length - length * damageMultiplier);
 			return;
 		}
-		ComplexSurface.IngredientTypes arg = _badIngredients.Find((ComplexSurface.IngredientTypes x) => x == ingredient.IngredientType);
-		UpdateIngredientByType(arg, 100f);
+		ComplexSurface.IngredientTypes badIngredient = _badIngredients.Find((ComplexSurface.IngredientTypes x) => x == ingredient.IngredientType);
+		UpdateIngredientByType(badIngredient, 100f);
 	}
 
 	private void UpdateIngredientByType(ComplexSurface.IngredientTypes ingredientType, float completeProgressLength)
@@ -115,16 +115,16 @@ public class Order : Singleton<Order>
 
 	public int GetOrderCompleteResult()
 	{
-		float num = 0f;
-		float num2 = 0f;
+		float maxLength = 0f;
+		float completeLength = 0f;
 		foreach (Order.IngredientProgress ingredientProgress in _ingredientProgresses)
 		{
-			num += ingredientProgress.MaxLength;
-			num2 += ingredientProgress.CompleteLength;
+			maxLength += ingredientProgress.MaxLength;
+			completeLength += ingredientProgress.CompleteLength;
 		}
 		// Overall result is total completed over total max, as an integer percent truncated. With
 		// no progress entries both sums are zero and the cast of NaN gives an undefined int.
-		return (int)(num2 / num * 100f);
+		return (int)(completeLength / maxLength * 100f);
 	}
 
 	private void RegisterProgreses()
