@@ -11,9 +11,9 @@ public class GameCycle : Singleton<GameCycle>
 {
     [SerializeField, ReadOnly] private LevelData level;
 
-    private int phaseNumber = 1;
+    private int nextPhaseNumber = 1;
     
-    private int realPhaseNumber;
+    private int currentPhaseNumber;
 
     private LevelFinish levelFinish;
 
@@ -45,9 +45,9 @@ public class GameCycle : Singleton<GameCycle>
 
     public void ToNextPhase()
     {
-        // Every phase has run, so the next level starts. Phase 1 runs at once and phaseNumber
+        // Every phase has run, so the next level starts. Phase 1 runs at once and nextPhaseNumber
         // moves to 2 for the next call.
-        if (phaseNumber > level.LevelStages.Count)
+        if (nextPhaseNumber > level.LevelStages.Count)
         {
             int lvl = PlayerData.Instance.level;
             // From 1008 upward level keeps its current data.
@@ -58,8 +58,8 @@ public class GameCycle : Singleton<GameCycle>
             }
             
             // The counter moves on before the phase runs, as a phase may complete at once.
-            realPhaseNumber = 1;
-            phaseNumber = 2;
+            currentPhaseNumber = 1;
+            nextPhaseNumber = 2;
             
             EventProcess.LevelStarted();
             Runtime.Instance.StartLevel();
@@ -67,22 +67,22 @@ public class GameCycle : Singleton<GameCycle>
             return;
         }
         
-        // phaseNumber counts from 1, so phase n is element n - 1 of level.LevelStages.
-        if (phaseNumber <= level.LevelStages.Count)
+        // nextPhaseNumber counts from 1, so phase n is element n - 1 of level.LevelStages.
+        if (nextPhaseNumber <= level.LevelStages.Count)
         {
-            realPhaseNumber = phaseNumber;
-            phaseNumber++;
+            currentPhaseNumber = nextPhaseNumber;
+            nextPhaseNumber++;
             EventAggregator.Post(this, new GamePhaseEvent
             {
-                GamePhase = realPhaseNumber,
+                GamePhase = currentPhaseNumber,
                 Order = ActiveOrderTable,
                 PersonsQueue = ActivePersonsQueue
             });
-            ExecutePhase(realPhaseNumber);
+            ExecutePhase(currentPhaseNumber);
         }
         else
         {
-            realPhaseNumber = phaseNumber = 1;
+            currentPhaseNumber = nextPhaseNumber = 1;
         }
     }
 
@@ -150,7 +150,7 @@ public class GameCycle : Singleton<GameCycle>
             
         // The current phase is cleared and runs again (the first, if none has run yet).
         CurrentGamePhase?.Clear();
-        phaseNumber = Mathf.Max(realPhaseNumber, 1);
+        nextPhaseNumber = Mathf.Max(currentPhaseNumber, 1);
         LoadFirst();
     }
 
