@@ -63,20 +63,20 @@ public partial class BezierWay : MonoBehaviour
     public float GetLenght(Vector3 point1, Vector3 point2, Vector3 point3)
     {
         float result = 0;
-        Vector3 tempVector = point1;
+        Vector3 previousPoint = point1;
 
         for (float i = 0; i < 1; i += 0.01f)
         {
             float t = i + 0.01f;
-            Vector3 newVector = (1 - t) * ((1 - t) * point1 + t * point2) + t * ((1 - t) * point2 + t * point3);
-            result += Vector3.Distance(tempVector, newVector);
-            tempVector = newVector;
+            Vector3 point = (1 - t) * ((1 - t) * point1 + t * point2) + t * ((1 - t) * point2 + t * point3);
+            result += Vector3.Distance(previousPoint, point);
+            previousPoint = point;
 
             // Float accumulation of 0.01 may not hit 1 exactly, so the last segment is closed
             // explicitly to the end point.
             if (i + 0.01f >= 1)
             {
-                float l = Vector3.Distance(tempVector, point3);
+                float l = Vector3.Distance(previousPoint, point3);
                 result += l;
                 return result;
             }
