@@ -76,8 +76,7 @@ public partial class BezierWay : MonoBehaviour
             // explicitly to the end point.
             if (i + 0.01f >= 1)
             {
-                float l = Vector3.Distance(previousPoint, point3);
-                result += l;
+                result += Vector3.Distance(previousPoint, point3);
                 return result;
             }
         }
