@@ -32,12 +32,12 @@ public partial class BezierWay : MonoBehaviour
         return (1 - t) * (1 - t) * point1 + 2 * (1 - t) * t * point2 + t * t * point3;
     }
 
-    public void FollowWay(Transform obj, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
+    public void FollowWay(Transform follower, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
     {
-        StartCoroutine(Following(obj, point1, point2, point3, speed));
+        StartCoroutine(Following(follower, point1, point2, point3, speed));
         bezierProcesses.Add(new BezierProcess
         {
-            transform = obj, point1 = point1, point2 = point2, point3 = point3, speed = speed,
+            transform = follower, point1 = point1, point2 = point2, point3 = point3, speed = speed,
             lenght = GetLenght(point1, point2, point3)
         });
     }
@@ -84,13 +84,13 @@ public partial class BezierWay : MonoBehaviour
         return result;
     }
 
-    private IEnumerator Following(Transform obj, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
+    private IEnumerator Following(Transform follower, Vector3 point1, Vector3 point2, Vector3 point3, float speed)
     {
         // The loop ends only when the object comes within 0.1 of point3.
-        while (Vector3.Distance(obj.position, point3) > 0.1f)
+        while (Vector3.Distance(follower.position, point3) > 0.1f)
         {
             Vector3 positionInBezier = GetPositionInBezier(point1, point2, point3);
-            obj.DOMove(positionInBezier, speed);
+            follower.DOMove(positionInBezier, speed);
 
             yield return null;
         }
