@@ -54,7 +54,7 @@ public class CameraTarget : MonoBehaviour {
     }
     
     private void Awake() {
-        var maxMoveDist = new EffectHolderHelper.EffectHolder
+        var shake = new EffectHolderHelper.EffectHolder
         {
             targetOffset = new Vector3[3],
             duration = 1.2f,
@@ -63,9 +63,9 @@ public class CameraTarget : MonoBehaviour {
             vib = 0
         };
 
-        maxMoveDist.targetOffset[0] = new Vector3(250, 0, 0);
-        maxMoveDist.targetOffset[1] = new Vector3(0, -0, -200);
-        maxMoveDist.targetOffset[2] = new Vector3(10, -0, 0);
+        shake.targetOffset[0] = new Vector3(250, 0, 0);
+        shake.targetOffset[1] = new Vector3(0, -0, -200);
+        shake.targetOffset[2] = new Vector3(10, -0, 0);
         
         this.Prepare();
     }
