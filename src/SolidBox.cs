@@ -43,7 +43,7 @@ public class SolidBox : Filler
     [Button]
     public void GenerateCoins()
     {
-        InvokeRepeating(nameof(Monetka), 0f, 0.05f);
+        InvokeRepeating(nameof(DropCoin), 0f, 0.05f);
     }
 
     [Button]
@@ -55,7 +55,7 @@ public class SolidBox : Filler
     /// <summary>
     /// Drops one coin in over the coins' floor.
     /// </summary>
-    private void Monetka()
+    private void DropCoin()
     {
         var position = coinsCollider.position + new Vector3(UnityEngine.Random.Range(-0.5f, 0.5f), 1f, UnityEngine.Random.Range(-0.5f, 0.5f));
         coins.Add(Instantiate(coinPrefab, position, UnityEngine.Random.rotation, parent));
