@@ -74,8 +74,4 @@ public class SolidBox : Filler
     {
         shaking = amount;
     }
-
-    public SolidBox()
-    {
-    }
 }
