@@ -1,6 +1,5 @@
 /// <summary>
-/// The game's flow; the money it pays out is kept in the one store, PlayerData.money, the level in
-/// PlayerData.level.
+/// The game's flow; the money it pays out is kept in PlayerData.money, the level in PlayerData.level.
 /// </summary>
 public class GameController : Singleton<GameController>
 {
@@ -15,7 +14,7 @@ public class GameController : Singleton<GameController>
 	}
 
 	/// <summary>
-	/// The player moves on to the next level, in the one store of the level, PlayerData.level.
+	/// The player moves on to the next level, counted in PlayerData.level.
 	/// </summary>
 	public void IncreaseLevel()
 	{

@@ -105,7 +105,7 @@ public class LevelData : SerializedScriptableObject
     public ResultData Result { get; } = new ResultData();
 
     /// <summary>
-    /// The number of the level being played, from the one store of the level, PlayerData.level.
+    /// The number of the level being played, read from PlayerData.level.
     /// </summary>
     public static int levelIndex => PlayerData.Instance.level;
     public int currentLevel => levelIndex;

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's level, as GameCycle keeps it: the zero-based index in the one store of the level,
-/// PlayerData.level.
+/// The player's level, as GameCycle keeps it: the zero-based index in PlayerData.level.
 /// </summary>
 public class LevelsController : Singleton<LevelsController>
 {
