@@ -31,9 +31,9 @@ public class PlayerPrefsData<T> : IPlayerPrefsData where T : new()
 	/// <summary>
 	/// Lets the wrapper be used directly where a T is expected.
 	/// </summary>
-	public static implicit operator T(PlayerPrefsData<T> d)
+	public static implicit operator T(PlayerPrefsData<T> data)
 	{
-		return d.m_Value;
+		return data.m_Value;
 	}
 
 	/// <summary>
