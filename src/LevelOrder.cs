@@ -43,17 +43,17 @@ public class LevelOrder : MonoBehaviour
 
     public void SetCameraPosition()
     {
-        CustomerController cuController = CustomerController.Instance;
+        CustomerController customer = CustomerController.Instance;
         var localToWorldMatrix = dishGiveFinalPosition.localToWorldMatrix;
         // Computed before reparenting, because SetParent below changes the customer's transform.
-        var position = localToWorldMatrix.MultiplyPoint(-cuController.transform.position);
+        var position = localToWorldMatrix.MultiplyPoint(-customer.transform.position);
 
-        cuController.transform.SetParent(dishGiveFinalPosition);
+        customer.transform.SetParent(dishGiveFinalPosition);
 
         transform.position = position;
         transform.rotation = dishGiveFinalPosition.rotation;
-        cuController.gameObject.transform.localPosition = Vector3.zero;
-        cuController.gameObject.transform.localRotation = Quaternion.identity;
+        customer.gameObject.transform.localPosition = Vector3.zero;
+        customer.gameObject.transform.localRotation = Quaternion.identity;
     }
 
     public void MoveOrderToFinish(float delay)
