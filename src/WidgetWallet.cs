@@ -52,7 +52,7 @@ public class WidgetWallet : MonoBehaviour, IScreenElement
 	}
 
 	/// <summary>
-	/// Shows the money of the one store, PlayerData.money.
+	/// Shows the money kept in PlayerData.money.
 	/// </summary>
 	public void UpdateCounter()
 	{
