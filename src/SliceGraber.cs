@@ -2,11 +2,8 @@ using DG.Tweening;
 using TMPro;
 using UnityEngine;
 
-// Token: 0x02000106 RID: 262
 public class SliceGraber : MonoBehaviour
 {
-	// Token: 0x17000191 RID: 401
-	// (get) Token: 0x0600088E RID: 2190 RVA: 0x00553FE0 File Offset: 0x00553FE0
 	public SlicePhysic SlicePhysic
 	{
 		get
@@ -147,13 +144,11 @@ public class SliceGraber : MonoBehaviour
 		tweener = transform.DOMoveY(Slice.transform.position.y, magnetDuration);
 	}
 
-	// Token: 0x0600088F RID: 2191 RVA: 0x00553FE8 File Offset: 0x00553FE8
 	public void Prepare(SlicePlayer slicePlayer)
 	{
 		this.slicePlayer = slicePlayer;
 	}
 
-	// Token: 0x06000890 RID: 2192 RVA: 0x00551C18 File Offset: 0x00551C18
 	/// <summary>
 	/// Follows the piece from now on; false when it was followed already.
 	/// </summary>
@@ -167,13 +162,11 @@ public class SliceGraber : MonoBehaviour
 		return true;
 	}
 
-	// Token: 0x06000891 RID: 2193 RVA: 0x00553FF0 File Offset: 0x00553FF0
 	private void OnDisable()
 	{
 		tweener?.Kill();
 	}
 
-	// Token: 0x06000892 RID: 2194 RVA: 0x00553FFC File Offset: 0x00553FFC
 	/// <summary>
 	/// The piece followed stays under the grabber, which is in screen while its eye sees it.
 	/// </summary>
@@ -187,15 +180,11 @@ public class SliceGraber : MonoBehaviour
 		inScreen = view.z > 0 && view.x >= 0 && view.x <= 1 && view.y >= 0 && view.y <= 1;
 	}
 
-	// Token: 0x04000785 RID: 1925
 	private SlicePhysic slicePhysic;
 
-	// Token: 0x04000786 RID: 1926
 	private SlicePlayer slicePlayer;
 
-	// Token: 0x04000787 RID: 1927
 	private Tweener tweener;
 
-	// Token: 0x04000788 RID: 1928
 	public bool inScreen;
 }
