@@ -455,12 +455,11 @@ public partial class PlayerKnife : MonoBehaviour
                 Gradient _colorOverTime = component.color.gradient;
 
                 GradientColorKey[] colorKeys = component.color.gradient.colorKeys;
-                var c = this._color;
                 for (int j = 0; j < colorKeys.Length; j++)
                 {
                     // Multiplying by 6 pushes the channels above 1 so the colour reads brighter.
                     // Alpha is multiplied too.
-                    colorKeys[j].color = c * 6f;
+                    colorKeys[j].color = this._color * 6f;
                 }
                 // The gradient is a copy, so it has to be written back to the module for the
                 // change to take effect.

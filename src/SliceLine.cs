@@ -75,9 +75,7 @@ public partial class SliceLine : MonoBehaviour
     /// </summary>
     public float GetClosestDistanceAlongPath(Vector3 point)
     {
-        float minSqrtDistance = 0;
-        
-        return minSqrtDistance;
+        return 0;
     }
     
     [Button]
@@ -143,9 +141,9 @@ public partial class SliceLine : MonoBehaviour
 
         // Rewrites the first (index + 1) * 4 triangle indices to 0..(index+1)*4-1; the triangle
         // list must already hold at least that many entries or the indexer throws.
-        for (var i = 0 * 4; i < (index + 1) * 4; i++)
+        for (var i = 0; i < (index + 1) * 4; i++)
         {
-            traingles[i] = 0 + i;
+            traingles[i] = i;
         }
     }
 

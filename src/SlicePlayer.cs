@@ -183,8 +183,7 @@ public class SlicePlayer : MonoBehaviour
         // Half of the line's unit direction, laid onto the XZ plane, plus one unit forward, gives
         // the point the cut plane passes through.
         var normal = slice.CurrentLine.FullLine.normalized / 2;
-        var p = slice.transform.position + new Vector3(normal.x, 0, normal.y) + Vector3.forward;
-        return p;
+        return slice.transform.position + new Vector3(normal.x, 0, normal.y) + Vector3.forward;
     }
 
     private float GetSpeedY()
@@ -235,8 +234,7 @@ public class SlicePlayer : MonoBehaviour
         // Total run length is the slice count divided by the level's additionalFormula. For
         // example, 20 slices at 4 gives 5 seconds. A zero divisor gives an infinite or NaN
         // duration.
-        var duration = fishSlicePhase.FishSlices.Length / (float)fishSlicePhase.Level.additionalFormula;
-        var b = fishSlicePhase.TrainForce;
+        var duration = fishSlicePhase.FishSlices.Length / fishSlicePhase.Level.additionalFormula;
 
         // Waits for the video-close sequence to finish before the countdown starts.
         var focusOut = GameEvents.OnVideoClose();

@@ -23,10 +23,8 @@ public class TestCutStage : MonoBehaviour
 
 	private IEnumerator Go()
 	{
-		int i = 0;
-
 		level.Prepare();
-		yield return i;
+		yield return 0;
 
 		while (true)
 		{
