@@ -293,11 +293,11 @@ public class SlicePlayer : MonoBehaviour
             var index = i;
             // True for the final slice this loop visits, which is passed to Grab.
             var isLast = i + skipSlice >= slices.Length - 1;
-            var s = (slices[i].TrainForce+ slices[i + skipSlice].TrainForce) / 2; 
+            var trainForce = (slices[i].TrainForce+ slices[i + skipSlice].TrainForce) / 2; 
             
             var eyeAnchorPos = eyeAnchor.transform.position;
             // Launch strength grows with camera x+y relative to the map's maxMapY.
-            var mag = s * (((eyeAnchorPos.x + eyeAnchorPos.y)) / (maxY));
+            var mag = trainForce * (((eyeAnchorPos.x + eyeAnchorPos.y)) / (maxY));
             fishSlicePhase.Level.fishSliced += 1;
             // Every launch tween uses the same 0.8 s duration and 0.1 s delay, so all grabs fire
             // together in the same fixed step, not one after another.
@@ -371,9 +371,9 @@ public class SlicePlayer : MonoBehaviour
 
     private void Move()
     {
-        var j = Vector3.one * 0.01f;
-        // j is re-created every frame, so SmoothDamp does not keep its velocity between frames.
-        this.smoothVelocity = Vector3.SmoothDamp(smoothVelocity, velocity, ref j, 0.5f);
+        var dampVelocity = Vector3.one * 0.01f;
+        // dampVelocity is re-created every frame, so SmoothDamp does not keep its velocity between frames.
+        this.smoothVelocity = Vector3.SmoothDamp(smoothVelocity, velocity, ref dampVelocity, 0.5f);
         
        // Starts new tweens every frame; each one eases the targets toward zero Y and the dive Z
        // speed.
@@ -393,7 +393,7 @@ public class SlicePlayer : MonoBehaviour
 
     private void DetectSlice()
     {
-        var stat = false;
+        var isOverSlice = false;
         var ray = eyeAnchor.ScreenPointToRay(eyeAnchor.WorldToScreenPoint(knifeRoot.position));
 
 
@@ -424,7 +424,7 @@ public class SlicePlayer : MonoBehaviour
                     this.BeignCut();
                 }
 
-                stat = true;
+                isOverSlice = true;
             }
             else if (currentSlice != null)
             {
@@ -434,7 +434,7 @@ public class SlicePlayer : MonoBehaviour
 
         // Clears the current slice and pulls the previous grabber back toward the knife.
         // CurrentSliceGraber must already be set, or this throws.
-        if (stat == false)
+        if (isOverSlice == false)
         {
             currentSlice = null;
             CurrentSliceGraber.CancelSlice();
@@ -473,7 +473,7 @@ public class SlicePlayer : MonoBehaviour
 
     private void OnExitLine(Slice.Line line)
     {
-        var append = (Slice.Line.TotalSlice / 2);
+        var halfSlice = (Slice.Line.TotalSlice / 2);
 
         this.KillAllTweeners();
 
@@ -481,7 +481,7 @@ public class SlicePlayer : MonoBehaviour
         
         // Moves the grabber toward half of TotalSlice below its Y offset, covering a fraction of
         // the gap set by 10 × the frame time each call.
-        var pos = Vector3.down * (append + -CurrentSliceGraber.GetPosY());
+        var pos = Vector3.down * (halfSlice + -CurrentSliceGraber.GetPosY());
         CurrentSliceGraber.transform.localPosition = Vector3.Lerp(sliceGrabersPos , pos,
             Mathf.Clamp01(Time.deltaTime * 10));
     }
@@ -537,8 +537,8 @@ public class SlicePlayer : MonoBehaviour
             {
                 // Release here is an extension method on Plane, and its result is projected onto
                 // the slice normal.
-                var relased = plane.Release(hit.point);
-                var release = Mathf.Abs( (relased.x * normalT.x + relased.z* normalT.z) / Slice.Line.TotalSlice);
+                var offset = plane.Release(hit.point);
+                var release = Mathf.Abs( (offset.x * normalT.x + offset.z* normalT.z) / Slice.Line.TotalSlice);
 
                 var line = this.currentSlice.CurrentLine;
 
@@ -586,9 +586,9 @@ public class SlicePlayer : MonoBehaviour
             CurrentSliceGraber.visual.Draw(new Vector2(normal.x, normal.y));
             if (Physics.Raycast(ray, out var hit, 300, ~0, QueryTriggerInteraction.Collide))
             {
-                var relased = plane.Release(hit.point);
+                var offset = plane.Release(hit.point);
 
-                var itemRes = relased.normalized;
+                var itemRes = offset.normalized;
                 // Recomputes Release and clamps it to 0..1; as above, it can only grow.
                 currentSlice.CurrentLine.Release = Mathf.Clamp01(Mathf.Max(currentSlice.CurrentLine.Release,
                     Vector3.Dot(t.right, itemRes + Vector3.right + Vector3.forward) *
