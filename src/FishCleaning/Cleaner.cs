@@ -307,14 +307,14 @@ namespace FishCleaning {
 
 
 		private IEnumerator ToNextPhase() {
-			float startTime = 0;
+			float pathTime = 0;
 
-			while (startTime < 1f) {
-				transform.position = Vector3.Lerp(transform.position, bezierWay.evaluate(startTime),
+			while (pathTime < 1f) {
+				transform.position = Vector3.Lerp(transform.position, bezierWay.evaluate(pathTime),
 					squamaFlyingSpeed * Time.deltaTime);
 				// Dividing by 3 makes the curve parameter reach 1 after about three seconds,
 				// regardless of how close the lerp has brought the fish.
-				startTime += Time.deltaTime / 3;
+				pathTime += Time.deltaTime / 3;
 				yield return null;
 			}
 			
