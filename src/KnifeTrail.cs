@@ -20,7 +20,7 @@ public class KnifeTrail : MonoBehaviour
 			int index = i;
 			// Width is captured before the tween so it can be restored once the trail stops
 			// emitting; the shrink only hides it visually.
-			float c = _trails[index].startWidth;
+			float startWidth = _trails[index].startWidth;
 			// Unscaled update, so the fade still finishes when timeScale is zero.
 			DOTween.To(() => _trails[index].startWidth, delegate(float v)
 			{
@@ -28,7 +28,7 @@ public class KnifeTrail : MonoBehaviour
 			}, 0f, Constants.TRAIL_DISSAPPEARANCE_TIME_SECONDS).SetUpdate(true).SetEase(Ease.Linear)
 				.OnComplete(delegate
 				{
-					_trails[index].startWidth = c;
+					_trails[index].startWidth = startWidth;
 					_trails[index].emitting = false;
 					_trails[index].Clear();
 				});
