@@ -83,11 +83,11 @@ public class FishSliceSurvingPhase : MonoBehaviour
     private Transform[] SouceSurvingTranforms()
     {
         // Takes a fresh snapshot of the sauce's direct children each call, in hierarchy order.
-        Transform[] arr = new Transform[_souceSurving.transform.childCount];
-        for(int i = 0; i < arr.Length; i++)
+        Transform[] children = new Transform[_souceSurving.transform.childCount];
+        for(int i = 0; i < children.Length; i++)
         {
-            arr[i] = _souceSurving.transform.GetChild(i);
+            children[i] = _souceSurving.transform.GetChild(i);
         }
-        return arr;
+        return children;
     }
 }
