@@ -451,10 +451,10 @@ public partial class PlayerKnife : MonoBehaviour
             _mainPart.startColor = this._color;
             for (int i = 0; i < 3; i++)
             {
-                ParticleSystem.ColorOverLifetimeModule component = _sliceParticle.transform.GetChild(i).GetComponent<ParticleSystem>().colorOverLifetime;
-                Gradient _colorOverTime = component.color.gradient;
+                ParticleSystem.ColorOverLifetimeModule colorOverLifetime = _sliceParticle.transform.GetChild(i).GetComponent<ParticleSystem>().colorOverLifetime;
+                Gradient _colorOverTime = colorOverLifetime.color.gradient;
 
-                GradientColorKey[] colorKeys = component.color.gradient.colorKeys;
+                GradientColorKey[] colorKeys = colorOverLifetime.color.gradient.colorKeys;
                 for (int j = 0; j < colorKeys.Length; j++)
                 {
                     // Multiplying by 6 pushes the channels above 1 so the colour reads brighter.
@@ -464,7 +464,7 @@ public partial class PlayerKnife : MonoBehaviour
                 // The gradient is a copy, so it has to be written back to the module for the
                 // change to take effect.
                 _colorOverTime.colorKeys = colorKeys;
-                component.color = _colorOverTime;
+                colorOverLifetime.color = _colorOverTime;
             }
         }
     }
