@@ -101,9 +101,9 @@ public partial class SliceLine : MonoBehaviour
     public void Test()
     {
         enabled = false;
-        var pr = particle.emission;
+        var emission = particle.emission;
             
-        pr.rateOverTime = 0.0f;
+        emission.rateOverTime = 0.0f;
         particle.Clear();
     }
 
@@ -121,8 +121,8 @@ public partial class SliceLine : MonoBehaviour
         // threshold of 0.25.
         for (var index = 0; index < points.Count; index++)
         {
-            var vector3 = points[index].position - point;
-            if (!(vector3.sqrMagnitude < threshold)) continue;
+            var toPoint = points[index].position - point;
+            if (!(toPoint.sqrMagnitude < threshold)) continue;
 
             // Dissmis must run before RemoveAt because it reads points[index] and points[index -
             // 1] by the pre-removal indices.
