@@ -166,14 +166,14 @@ public class SlicePlayer : MonoBehaviour
     }
   
 
-    private void OnEndDragEvent(PointerEventData obj)
+    private void OnEndDragEvent(PointerEventData eventData)
     {
         // While launched with no slice under the knife, drag start and end leave dive mode as it
         // is.
         if (isLaunch==false || this.CurrentSlice!=null)  IsDive = false;
     }
 
-    private void OnBeginDragEvent(PointerEventData obj)
+    private void OnBeginDragEvent(PointerEventData eventData)
     {
         if (isLaunch==false || this.CurrentSlice!=null) IsDive = true;
     }
@@ -212,12 +212,12 @@ public class SlicePlayer : MonoBehaviour
         }
     }
 
-    private void OnDragEvent(PointerEventData obj)
+    private void OnDragEvent(PointerEventData eventData)
     {
         if (IsDive == false)
         {
             // Only steers vertically while not diving, since GetSpeedY returns zero during a dive.
-            targetVelocityY = obj.delta.y * this.GetSpeedY(); 
+            targetVelocityY = eventData.delta.y * this.GetSpeedY(); 
         }
        
     }
@@ -408,12 +408,12 @@ public class SlicePlayer : MonoBehaviour
             if (Physics.Raycast(ray, out var hit, 300))
             {
                 sliceGraber.visual.ShowVisual();
-                var sl = hit.collider.GetComponentInParent<Slice>();
+                var hitSlice = hit.collider.GetComponentInParent<Slice>();
                 // Already-selected slices, slices with no visual, and the slice already held are
                 // ignored. Returning here also skips the reset at the end of the method.
-                if (sl == null || sl.IsSelected || sl.visual == null || this.currentSlice == sl) return;
-                var newSlice = sl != this.currentSlice;
-                currentSlice = sl;
+                if (hitSlice == null || hitSlice.IsSelected || hitSlice.visual == null || this.currentSlice == hitSlice) return;
+                var newSlice = hitSlice != this.currentSlice;
+                currentSlice = hitSlice;
                 if (GameConfig.Instance.Settings.Graphics.SliceFinger.Level >= 1)
                 {
                     CurrentSliceGraber.Magnet(this.knifeRoot.position);
