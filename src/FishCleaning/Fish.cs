@@ -140,8 +140,8 @@ namespace FishCleaning
         {
             // -1 means no layer is left in Await, so the fish is finished and the success sequence
             // runs instead of another cut.
-            int layer = layers.FindIndex(x => x.status == LayerStatus.Await);
-            if (layer == -1)
+            int layerIndex = layers.FindIndex(x => x.status == LayerStatus.Await);
+            if (layerIndex == -1)
             {
                 AudioController.PlaySfx("FL/Sfx_CompleteSuccess");
                 ((FishCleaningView)GameManager.Instance.ViewManager.View).CompleteSuccess();
@@ -152,12 +152,12 @@ namespace FishCleaning
             }
             // The knife starts at the layer's start marker and tweens linearly to the target
             // marker in 0.3 seconds.
-            knife.position = layers[layer].startKnifePosition.position;
-            layers[layer].startKnifePosition.GetComponent<MeshRenderer>().enabled = false;
-            layers[layer].targetKnifePosition.gameObject.SetActive(true);
+            knife.position = layers[layerIndex].startKnifePosition.position;
+            layers[layerIndex].startKnifePosition.GetComponent<MeshRenderer>().enabled = false;
+            layers[layerIndex].targetKnifePosition.gameObject.SetActive(true);
             knifeTweener = DOTween.To(() => knife.position, x => knife.position = x,
-                layers[layer].targetKnifePosition.position, 0.3f).SetEase(Ease.Linear);
-            KnifeAnimation(layers[layer]);
+                layers[layerIndex].targetKnifePosition.position, 0.3f).SetEase(Ease.Linear);
+            KnifeAnimation(layers[layerIndex]);
         }
 
         public void EndLayerSlice(Layer layer)
