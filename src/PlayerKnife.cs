@@ -451,21 +451,20 @@ public partial class PlayerKnife : MonoBehaviour
             _mainPart.startColor = this._color;
             for (int i = 0; i < 3; i++)
             {
-                ParticleSystem.ColorOverLifetimeModule component = _sliceParticle.transform.GetChild(i).GetComponent<ParticleSystem>().colorOverLifetime;
-                Gradient _colorOverTime = component.color.gradient;
+                ParticleSystem.ColorOverLifetimeModule colorOverLifetime = _sliceParticle.transform.GetChild(i).GetComponent<ParticleSystem>().colorOverLifetime;
+                Gradient _colorOverTime = colorOverLifetime.color.gradient;
 
-                GradientColorKey[] colorKeys = component.color.gradient.colorKeys;
-                var c = this._color;
+                GradientColorKey[] colorKeys = colorOverLifetime.color.gradient.colorKeys;
                 for (int j = 0; j < colorKeys.Length; j++)
                 {
                     // Multiplying by 6 pushes the channels above 1 so the colour reads brighter.
                     // Alpha is multiplied too.
-                    colorKeys[j].color = c * 6f;
+                    colorKeys[j].color = this._color * 6f;
                 }
                 // The gradient is a copy, so it has to be written back to the module for the
                 // change to take effect.
                 _colorOverTime.colorKeys = colorKeys;
-                component.color = _colorOverTime;
+                colorOverLifetime.color = _colorOverTime;
             }
         }
     }

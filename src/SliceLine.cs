@@ -75,9 +75,7 @@ public partial class SliceLine : MonoBehaviour
     /// </summary>
     public float GetClosestDistanceAlongPath(Vector3 point)
     {
-        float minSqrtDistance = 0;
-        
-        return minSqrtDistance;
+        return 0;
     }
     
     [Button]
@@ -103,9 +101,9 @@ public partial class SliceLine : MonoBehaviour
     public void Test()
     {
         enabled = false;
-        var pr = particle.emission;
+        var emission = particle.emission;
             
-        pr.rateOverTime = 0.0f;
+        emission.rateOverTime = 0.0f;
         particle.Clear();
     }
 
@@ -123,8 +121,8 @@ public partial class SliceLine : MonoBehaviour
         // threshold of 0.25.
         for (var index = 0; index < points.Count; index++)
         {
-            var vector3 = points[index].position - point;
-            if (!(vector3.sqrMagnitude < threshold)) continue;
+            var toPoint = points[index].position - point;
+            if (!(toPoint.sqrMagnitude < threshold)) continue;
 
             // Dissmis must run before RemoveAt because it reads points[index] and points[index -
             // 1] by the pre-removal indices.
@@ -143,9 +141,9 @@ public partial class SliceLine : MonoBehaviour
 
         // Rewrites the first (index + 1) * 4 triangle indices to 0..(index+1)*4-1; the triangle
         // list must already hold at least that many entries or the indexer throws.
-        for (var i = 0 * 4; i < (index + 1) * 4; i++)
+        for (var i = 0; i < (index + 1) * 4; i++)
         {
-            traingles[i] = 0 + i;
+            traingles[i] = i;
         }
     }
 

@@ -166,14 +166,14 @@ public class SlicePlayer : MonoBehaviour
     }
   
 
-    private void OnEndDragEvent(PointerEventData obj)
+    private void OnEndDragEvent(PointerEventData eventData)
     {
         // While launched with no slice under the knife, drag start and end leave dive mode as it
         // is.
         if (isLaunch==false || this.CurrentSlice!=null)  IsDive = false;
     }
 
-    private void OnBeginDragEvent(PointerEventData obj)
+    private void OnBeginDragEvent(PointerEventData eventData)
     {
         if (isLaunch==false || this.CurrentSlice!=null) IsDive = true;
     }
@@ -183,8 +183,7 @@ public class SlicePlayer : MonoBehaviour
         // Half of the line's unit direction, laid onto the XZ plane, plus one unit forward, gives
         // the point the cut plane passes through.
         var normal = slice.CurrentLine.FullLine.normalized / 2;
-        var p = slice.transform.position + new Vector3(normal.x, 0, normal.y) + Vector3.forward;
-        return p;
+        return slice.transform.position + new Vector3(normal.x, 0, normal.y) + Vector3.forward;
     }
 
     private float GetSpeedY()
@@ -213,12 +212,12 @@ public class SlicePlayer : MonoBehaviour
         }
     }
 
-    private void OnDragEvent(PointerEventData obj)
+    private void OnDragEvent(PointerEventData eventData)
     {
         if (IsDive == false)
         {
             // Only steers vertically while not diving, since GetSpeedY returns zero during a dive.
-            targetVelocityY = obj.delta.y * this.GetSpeedY(); 
+            targetVelocityY = eventData.delta.y * this.GetSpeedY(); 
         }
        
     }
@@ -235,8 +234,7 @@ public class SlicePlayer : MonoBehaviour
         // Total run length is the slice count divided by the level's additionalFormula. For
         // example, 20 slices at 4 gives 5 seconds. A zero divisor gives an infinite or NaN
         // duration.
-        var duration = fishSlicePhase.FishSlices.Length / (float)fishSlicePhase.Level.additionalFormula;
-        var b = fishSlicePhase.TrainForce;
+        var duration = fishSlicePhase.FishSlices.Length / fishSlicePhase.Level.additionalFormula;
 
         // Waits for the video-close sequence to finish before the countdown starts.
         var focusOut = GameEvents.OnVideoClose();
@@ -295,11 +293,11 @@ public class SlicePlayer : MonoBehaviour
             var index = i;
             // True for the final slice this loop visits, which is passed to Grab.
             var isLast = i + skipSlice >= slices.Length - 1;
-            var s = (slices[i].TrainForce+ slices[i + skipSlice].TrainForce) / 2; 
+            var trainForce = (slices[i].TrainForce+ slices[i + skipSlice].TrainForce) / 2; 
             
             var eyeAnchorPos = eyeAnchor.transform.position;
             // Launch strength grows with camera x+y relative to the map's maxMapY.
-            var mag = s * (((eyeAnchorPos.x + eyeAnchorPos.y)) / (maxY));
+            var mag = trainForce * (((eyeAnchorPos.x + eyeAnchorPos.y)) / (maxY));
             fishSlicePhase.Level.fishSliced += 1;
             // Every launch tween uses the same 0.8 s duration and 0.1 s delay, so all grabs fire
             // together in the same fixed step, not one after another.
@@ -373,9 +371,9 @@ public class SlicePlayer : MonoBehaviour
 
     private void Move()
     {
-        var j = Vector3.one * 0.01f;
-        // j is re-created every frame, so SmoothDamp does not keep its velocity between frames.
-        this.smoothVelocity = Vector3.SmoothDamp(smoothVelocity, velocity, ref j, 0.5f);
+        var dampVelocity = Vector3.one * 0.01f;
+        // dampVelocity is re-created every frame, so SmoothDamp does not keep its velocity between frames.
+        this.smoothVelocity = Vector3.SmoothDamp(smoothVelocity, velocity, ref dampVelocity, 0.5f);
         
        // Starts new tweens every frame; each one eases the targets toward zero Y and the dive Z
        // speed.
@@ -395,7 +393,7 @@ public class SlicePlayer : MonoBehaviour
 
     private void DetectSlice()
     {
-        var stat = false;
+        var isOverSlice = false;
         var ray = eyeAnchor.ScreenPointToRay(eyeAnchor.WorldToScreenPoint(knifeRoot.position));
 
 
@@ -410,12 +408,12 @@ public class SlicePlayer : MonoBehaviour
             if (Physics.Raycast(ray, out var hit, 300))
             {
                 sliceGraber.visual.ShowVisual();
-                var sl = hit.collider.GetComponentInParent<Slice>();
+                var hitSlice = hit.collider.GetComponentInParent<Slice>();
                 // Already-selected slices, slices with no visual, and the slice already held are
                 // ignored. Returning here also skips the reset at the end of the method.
-                if (sl == null || sl.IsSelected || sl.visual == null || this.currentSlice == sl) return;
-                var newSlice = sl != this.currentSlice;
-                currentSlice = sl;
+                if (hitSlice == null || hitSlice.IsSelected || hitSlice.visual == null || this.currentSlice == hitSlice) return;
+                var newSlice = hitSlice != this.currentSlice;
+                currentSlice = hitSlice;
                 if (GameConfig.Instance.Settings.Graphics.SliceFinger.Level >= 1)
                 {
                     CurrentSliceGraber.Magnet(this.knifeRoot.position);
@@ -426,7 +424,7 @@ public class SlicePlayer : MonoBehaviour
                     this.BeignCut();
                 }
 
-                stat = true;
+                isOverSlice = true;
             }
             else if (currentSlice != null)
             {
@@ -436,7 +434,7 @@ public class SlicePlayer : MonoBehaviour
 
         // Clears the current slice and pulls the previous grabber back toward the knife.
         // CurrentSliceGraber must already be set, or this throws.
-        if (stat == false)
+        if (isOverSlice == false)
         {
             currentSlice = null;
             CurrentSliceGraber.CancelSlice();
@@ -475,7 +473,7 @@ public class SlicePlayer : MonoBehaviour
 
     private void OnExitLine(Slice.Line line)
     {
-        var append = (Slice.Line.TotalSlice / 2);
+        var halfSlice = (Slice.Line.TotalSlice / 2);
 
         this.KillAllTweeners();
 
@@ -483,7 +481,7 @@ public class SlicePlayer : MonoBehaviour
         
         // Moves the grabber toward half of TotalSlice below its Y offset, covering a fraction of
         // the gap set by 10 × the frame time each call.
-        var pos = Vector3.down * (append + -CurrentSliceGraber.GetPosY());
+        var pos = Vector3.down * (halfSlice + -CurrentSliceGraber.GetPosY());
         CurrentSliceGraber.transform.localPosition = Vector3.Lerp(sliceGrabersPos , pos,
             Mathf.Clamp01(Time.deltaTime * 10));
     }
@@ -539,8 +537,8 @@ public class SlicePlayer : MonoBehaviour
             {
                 // Release here is an extension method on Plane, and its result is projected onto
                 // the slice normal.
-                var relased = plane.Release(hit.point);
-                var release = Mathf.Abs( (relased.x * normalT.x + relased.z* normalT.z) / Slice.Line.TotalSlice);
+                var offset = plane.Release(hit.point);
+                var release = Mathf.Abs( (offset.x * normalT.x + offset.z* normalT.z) / Slice.Line.TotalSlice);
 
                 var line = this.currentSlice.CurrentLine;
 
@@ -588,9 +586,9 @@ public class SlicePlayer : MonoBehaviour
             CurrentSliceGraber.visual.Draw(new Vector2(normal.x, normal.y));
             if (Physics.Raycast(ray, out var hit, 300, ~0, QueryTriggerInteraction.Collide))
             {
-                var relased = plane.Release(hit.point);
+                var offset = plane.Release(hit.point);
 
-                var itemRes = relased.normalized;
+                var itemRes = offset.normalized;
                 // Recomputes Release and clamps it to 0..1; as above, it can only grow.
                 currentSlice.CurrentLine.Release = Mathf.Clamp01(Mathf.Max(currentSlice.CurrentLine.Release,
                     Vector3.Dot(t.right, itemRes + Vector3.right + Vector3.forward) *
