@@ -79,8 +79,8 @@ namespace Idle
 				if (IsReleased)
 				{
 					// The saved level counts from 0, the reward curve from level 1.
-					float num = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
-					model.totalReward += num;
+					float reward = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
+					model.totalReward += reward;
 					return;
 				}
 				DateTime startDate = DateTime.Now;
@@ -91,16 +91,16 @@ namespace Idle
 				DateTime endDate = DateTime.Now;
 				// Elapsed time is floored to whole seconds. For example, 7.9 s counts as 7, so a
 				// reward with delayReward 8 waits one more second.
-				double num2 = Mathf.FloorToInt((float)(endDate - startDate).TotalSeconds);
-				double num3 = (double)model.delayReward - num2;
+				double secondsSinceReward = Mathf.FloorToInt((float)(endDate - startDate).TotalSeconds);
+				double secondsToReward = (double)model.delayReward - secondsSinceReward;
 				// A reward is paid once delayReward seconds have passed since lastTimeReward. If
 				// the customer has never been rewarded (lastTimeReward is 0), the start is now, so
 				// the first payout needs delayReward of 0 or less.
-				if (!(num3 > 0.0))
+				if (!(secondsToReward > 0.0))
 				{
-					float num4 = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
-					model.totalReward += num4;
-					resultReward += num4;
+					float reward = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
+					model.totalReward += reward;
+					resultReward += reward;
 					// Rewards are timestamped at payout, so missed intervals are not paid twice or
 					// caught up within one tick.
 					lastTimeReward = DateTime.Now.ToUnixTimeSeconds();
@@ -109,13 +109,13 @@ namespace Idle
 				// else.
 				if (lastTimeMove > 0)
 				{
-					DateTime startDate2 = DateTimeExtensions.FromUnixTimeSeconds(lastTimeMove);
-					DateTime endDate2 = DateTime.Now;
-					double num5 = Mathf.FloorToInt((float)(endDate2 - startDate2).TotalSeconds);
+					DateTime moveStartDate = DateTimeExtensions.FromUnixTimeSeconds(lastTimeMove);
+					DateTime moveEndDate = DateTime.Now;
+					double secondsSinceMove = Mathf.FloorToInt((float)(moveEndDate - moveStartDate).TotalSeconds);
 					// The move interval is walkSpeed times 10 seconds. For example, walkSpeed 0.5
 					// moves the customer every 5 seconds, so a larger value walks slower.
-					double num6 = (double)model.walkSpeed * 10.0 - num5;
-					if (!(num6 > 0.0))
+					double secondsToMove = (double)model.walkSpeed * 10.0 - secondsSinceMove;
+					if (!(secondsToMove > 0.0))
 					{
 						model.MoveCustomer(this);
 						lastTimeMove = DateTime.Now.ToUnixTimeSeconds();
