@@ -79,8 +79,7 @@ namespace Idle
 				if (IsReleased)
 				{
 					// The saved level counts from 0, the reward curve from level 1.
-					float reward = model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
-					model.totalReward += reward;
+					model.totalReward += model.IdleProgress.calc.EvaluateRewardCustomer(PlayerData.Instance.level + 1) * model.modify;
 					return;
 				}
 				DateTime startDate = DateTime.Now;
@@ -92,7 +91,7 @@ namespace Idle
 				// Elapsed time is floored to whole seconds. For example, 7.9 s counts as 7, so a
 				// reward with delayReward 8 waits one more second.
 				double secondsSinceReward = Mathf.FloorToInt((float)(endDate - startDate).TotalSeconds);
-				double secondsToReward = (double)model.delayReward - secondsSinceReward;
+				double secondsToReward = model.delayReward - secondsSinceReward;
 				// A reward is paid once delayReward seconds have passed since lastTimeReward. If
 				// the customer has never been rewarded (lastTimeReward is 0), the start is now, so
 				// the first payout needs delayReward of 0 or less.
@@ -114,7 +113,7 @@ namespace Idle
 					double secondsSinceMove = Mathf.FloorToInt((float)(moveEndDate - moveStartDate).TotalSeconds);
 					// The move interval is walkSpeed times 10 seconds. For example, walkSpeed 0.5
 					// moves the customer every 5 seconds, so a larger value walks slower.
-					double secondsToMove = (double)model.walkSpeed * 10.0 - secondsSinceMove;
+					double secondsToMove = model.walkSpeed * 10.0 - secondsSinceMove;
 					if (!(secondsToMove > 0.0))
 					{
 						model.MoveCustomer(this);
