@@ -36,10 +36,10 @@ public class Chest : Singleton<Chest>
         PlayerData.Instance.CurrentPlayerData.PresentsDictionary
             .FirstOrDefault(x => x.Value.presentType == present.presentType).Value.particlePresentTypes =
             present.particlePresentTypes;
-        var p = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+        var savedPresent = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
             .FirstOrDefault(x => x.Value.presentType == present.presentType);
         // Compared before the reload, so it reflects the item state prior to LoadObjectsTried.
-        var isAdded = HomeForge.Instance.characterCurrentItem.itemTypes == p.Value.itemTypes;
+        var isAdded = HomeForge.Instance.characterCurrentItem.itemTypes == savedPresent.Value.itemTypes;
         HomeForge.Instance.LoadObjectsTried();
         HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
         // ChangeObject runs a second time only when the equipped item types differ from the saved
@@ -109,7 +109,7 @@ public class Chest : Singleton<Chest>
     {
         if (isAdsDone)
         {
-            var p = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+            var savedPresent = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
                 .FirstOrDefault(x => x.Value.presentType == present.presentType);
             // A clone replaces the equipped item in both branches, so the prior instance is not
             // modified.
@@ -117,7 +117,7 @@ public class Chest : Singleton<Chest>
             // Upgrade values: double coins and extra power set to (1, 35).
             copyItem.CoinMultiply = 2.0f;
             copyItem.haveExtraPower = (1, 35);
-            copyItem.itemTypes = p.Value.itemTypes;
+            copyItem.itemTypes = savedPresent.Value.itemTypes;
 
             HomeForge.Instance.characterCurrentItem = copyItem;
             HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
