@@ -154,14 +154,13 @@ public class Chest : Singleton<Chest>
         if (PlayerData.Instance.CurrentPlayerData.PresentsDictionary.Values.Any(x =>
             x.presentType == present.presentType))
             return;
-        Inventory.Item.presentTypeEnum pT = (Inventory.Item.presentTypeEnum) present.presentType;
         // The key is the index of the type in the template dictionary; FindIndex returns -1 when
         // the type is absent, and Add throws if that key already exists.
         PlayerData.Instance.CurrentPlayerData.PresentsDictionary.Add(PlayerData.Instance.presentsDictionary.values.ToList().FindIndex(x => 
-                x.presentType == pT),
+                x.presentType == present.presentType),
             new PlayerSaveData.PresentPlayerPrefData()
             {
-                presentType = (Inventory.Item.presentTypeEnum) present.presentType,
+                presentType = present.presentType,
                 particlePresentTypes = present.particlePresentTypes,
                 itemTypes = present.itemTypes
             });
