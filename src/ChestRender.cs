@@ -29,13 +29,13 @@ public class ChestRender : Singleton<ChestRender>
     /// Renders chestCamera once into a new texture and places the result as a sprite facing the
     /// main camera. Each call allocates a new RenderTexture, Texture2D and GameObject.
     /// </summary>
-    public void Photos(int widht, int height)
+    public void Photos(int width, int height)
     {
-        var tex = new Texture2D(widht, height, TextureFormat.RGB24, false);
+        var tex = new Texture2D(width, height, TextureFormat.RGB24, false);
         // The active render texture is saved so it can be restored after ReadPixels, which reads
         // from RenderTexture.active.
         RenderTexture currentRT = RenderTexture.active;
-        chestCamera.targetTexture = new RenderTexture(widht, height, 24,
+        chestCamera.targetTexture = new RenderTexture(width, height, 24,
             RenderTextureFormat.ARGB32);
         chestCamera.Render();
         RenderTexture.active = chestCamera.targetTexture;
@@ -43,16 +43,16 @@ public class ChestRender : Singleton<ChestRender>
         tex.Apply();
         RenderTexture.active = currentRT;
 
-        var gm = new GameObject();
-        var image = gm.AddComponent<SpriteRenderer>();
-        image.transform.position = new Vector3(-10f, .5f, -.5f);
-        image.transform.rotation = Quaternion.Euler(0, 0, 0);
-        var p = gm.AddComponent<RotateTowards>();
-        p.Target = GameObject.FindWithTag("MainCamera").transform;
+        var photoObject = new GameObject();
+        var spriteRenderer = photoObject.AddComponent<SpriteRenderer>();
+        spriteRenderer.transform.position = new Vector3(-10f, .5f, -.5f);
+        spriteRenderer.transform.rotation = Quaternion.Euler(0, 0, 0);
+        var rotateTowards = photoObject.AddComponent<RotateTowards>();
+        rotateTowards.Target = GameObject.FindWithTag("MainCamera").transform;
         var sprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.001f, 0.5f));
-        image.sprite = sprite;
+        spriteRenderer.sprite = sprite;
         // Detaches the target so chestCamera draws to the screen again.
         chestCamera.targetTexture = null;
     }
