@@ -220,9 +220,9 @@ public class RoomItem : MonoBehaviour
 	private UpgradeButton upgradeButtonPrefab = default(UpgradeButton);
 	[SerializeField]
 	private bool showUpgradeAnimation = default(bool);
-	private UpgradeButton upgradeButton = default(UpgradeButton);
-	private GameObject stateInstance = default(GameObject);
-	private bool _isSetTutorialFinger = default(bool);
+	private UpgradeButton upgradeButton;
+	private GameObject stateInstance;
+	private bool _isSetTutorialFinger;
 
 	/// <summary>
 	/// None is 0, so a serialized itemType that was never set in the Inspector reads as None.

@@ -17,7 +17,7 @@ public class RoomShower : Singleton<RoomShower>
 
 	[SerializeField]
 	private GameObject roomPrefab = default(GameObject);
-	private float time = default(float);
+	private float time;
 
 	public void ShowRoom()
 	{
