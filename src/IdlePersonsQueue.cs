@@ -34,10 +34,10 @@ public class IdlePersonsQueue : MonoBehaviour
 		{
             // Slot i shows the level i steps after the current one; if the current level is not in
             // the list, IndexOf returns -1 and slot 0 shows the first level.
-            var pos = levels.IndexOf(GameManager.Instance.CurrentLevelData)+ i;
+            var levelIndex = levels.IndexOf(GameManager.Instance.CurrentLevelData)+ i;
             // Past the end of the level list the remaining spawn points stay empty.
-            if (pos >= levels.Count) break;
-            AddPersonToQueueFromLevel(pos, _personsSpawnPositions[i]);
+            if (levelIndex >= levels.Count) break;
+            AddPersonToQueueFromLevel(levelIndex, _personsSpawnPositions[i]);
         }
     }
 
