@@ -18,7 +18,7 @@ public class Libra : MonoBehaviour
 
 	private float velocity;
 
-	private float previusValue;
+	private float lastDrawnValue;
 
 	public bool isShowMessage;
 
@@ -47,7 +47,7 @@ public class Libra : MonoBehaviour
 
 		if (_libraValue != _libraValueTarget)
 		{
-			var difference = Mathf.Abs(_libraValue - previusValue);
+			var difference = Mathf.Abs(_libraValue - lastDrawnValue);
 			// Redraws only after a drift of at least 0.01 since the last redraw, to skip tiny
 			// frame steps.
 			if (difference >= 0.01f)
@@ -55,7 +55,7 @@ public class Libra : MonoBehaviour
 				// Maps the range -1..1 onto the slider's 0..1, e.g. -0.5 becomes 0.25.
 				_libraDisplay.UpdateProgress((_libraValue + 1.0f) / 2.0f);
 				CheckForZone();
-				previusValue = _libraValue;
+				lastDrawnValue = _libraValue;
 
 			}
 		}
