@@ -138,12 +138,12 @@ public class TeaBank : MonoBehaviour
         }
     }
 
-    private void StopFullBankAnimation(bool immediatlely=false)
+    private void StopFullBankAnimation(bool immediately=false)
     {
         bankTweener?.Kill();
         bankTweener = null;
         rewardFX.SetActive(false);
-        transform.DOScale(1f, immediatlely ? 0f : 0.2f);
+        transform.DOScale(1f, immediately ? 0f : 0.2f);
     }
     public void AnimateBankAppear()
     {
