@@ -74,8 +74,8 @@ public class Room : MonoBehaviour
 	/// <summary>
 	/// With params, a call passing no item types gets an empty array rather than null.
 	/// </summary>
-	public float GetMultiplier(params RoomItem.ItemType[] itemType)
+	public float GetMultiplier(params RoomItem.ItemType[] itemTypes)
 	{
-		return roomItems.Where(item => itemType.Length == 0 || itemType.Contains(item.itemType)).Sum(item => item.Multiplier);
+		return roomItems.Where(item => itemTypes.Length == 0 || itemTypes.Contains(item.itemType)).Sum(item => item.Multiplier);
 	}
 }
