@@ -58,7 +58,7 @@ public class RoomItem : MonoBehaviour
 	/// <summary>
 	/// The button sits on the room screen over the item; tapping it opens it, tapping it open buys.
 	/// </summary>
-	public void SetUpgradeButton(bool _setTutorialFinger = false)
+	public void SetUpgradeButton(bool setTutorialFinger = false)
 	{
 		if (upgradeButton == null)
 		{
@@ -69,7 +69,7 @@ public class RoomItem : MonoBehaviour
 		}
 		SetButtonPos();
 		UpdateButton();
-		if (_setTutorialFinger)
+		if (setTutorialFinger)
 			ActivateTutorialTouch();
 	}
 
