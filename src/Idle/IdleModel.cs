@@ -273,10 +273,10 @@ namespace Idle
 		/// Binds the model to a room: its customer slots, found by name, and its items' multiplier.
 		/// </summary>
 		[Button]
-		public void Bind(GameObject gameObject)
+		public void Bind(GameObject roomObject)
 		{
-			room = gameObject.GetComponent<Room>();
-			customerSlotsView = gameObject.GetComponentsInChildren<CustomerSlot>(true).ToList();
+			room = roomObject.GetComponent<Room>();
+			customerSlotsView = roomObject.GetComponentsInChildren<CustomerSlot>(true).ToList();
 			ModifyUpdate();
 		}
 
