@@ -128,7 +128,7 @@ namespace Idle
 			/// The customer starts walking: it moves on once every walkSpeed times 10 seconds from now,
 			/// and pays once every delayReward seconds.
 			/// </summary>
-			private void requestMove()
+			private void RequestMove()
 			{
 				lastTimeMove = DateTime.Now.ToUnixTimeSeconds();
 				// A new customer's reward time starts with its walk.
@@ -153,7 +153,7 @@ namespace Idle
 				// world space.
 				customerView.transform.SetParent(slotView?.pointer);
 				customerView.transform.localPosition = Vector3.zero;
-				requestMove();
+				RequestMove();
 				customerView.animator.AnimWalk();
 			}
 
