@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class Chest : Singleton<Chest>
 {
-    private Action<bool> AfterGiveAction;
+    private Action<bool> afterGiveAction;
 
     private Inventory.Item present;
     public Inventory.Item Present => present;
@@ -27,7 +27,7 @@ public class Chest : Singleton<Chest>
     /// Records the prize, refreshes the equipped item and either skips the present screen or opens
     /// it. The callback gets true when the screen is skipped.
     /// </summary>
-    public void GivePresent(Inventory.Item present, Action<bool> AfterGiveAction = null,
+    public void GivePresent(Inventory.Item present, Action<bool> afterGiveAction = null,
         bool withoutPresentScreen = false, bool isIdle = false)
     {
         this.present = present;
@@ -78,7 +78,7 @@ public class Chest : Singleton<Chest>
         }
         if (withoutPresentScreen)
         {
-            AfterGiveAction?.Invoke(true);
+            afterGiveAction?.Invoke(true);
             return;
         }
 
@@ -90,13 +90,13 @@ public class Chest : Singleton<Chest>
         if (PlayerData.Instance.CurrentPlayerData.openedChest.Contains(
             (PlayerData.Instance.CurrentPlayerData.CameFromBuilding, PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation)) && !isIdle)
         {
-            AfterGiveAction?.Invoke(true);
+            afterGiveAction?.Invoke(true);
             return;
         }
 
         // Stored only when the screen will actually open; the early returns above invoke their own
         // callback directly.
-        this.AfterGiveAction = AfterGiveAction;
+        this.afterGiveAction = afterGiveAction;
 
         // EnableChest opens the present screen itself.
         ChestRender.Instance.EnableChest();
@@ -132,7 +132,7 @@ public class Chest : Singleton<Chest>
 
         HomeForge.Instance.SkinPreview(HomeForge.Instance.IndexOf(this.present));
         ChestRender.Instance.DisableChest();
-        this.AfterGiveAction?.Invoke(isAdsDone);
+        this.afterGiveAction?.Invoke(isAdsDone);
     }
 
     /// <summary>
