@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class Chest : Singleton<Chest>
 {
-    private Action<bool> AfterGiveAction;
+    private Action<bool> afterGiveAction;
 
     private Inventory.Item present;
     public Inventory.Item Present => present;
@@ -27,7 +27,7 @@ public class Chest : Singleton<Chest>
     /// Records the prize, refreshes the equipped item and either skips the present screen or opens
     /// it. The callback gets true when the screen is skipped.
     /// </summary>
-    public void GivePresent(Inventory.Item present, Action<bool> AfterGiveAction = null,
+    public void GivePresent(Inventory.Item present, Action<bool> afterGiveAction = null,
         bool withoutPresentScreen = false, bool isIdle = false)
     {
         this.present = present;
@@ -36,10 +36,10 @@ public class Chest : Singleton<Chest>
         PlayerData.Instance.CurrentPlayerData.PresentsDictionary
             .FirstOrDefault(x => x.Value.presentType == present.presentType).Value.particlePresentTypes =
             present.particlePresentTypes;
-        var p = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+        var savedPresent = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
             .FirstOrDefault(x => x.Value.presentType == present.presentType);
         // Compared before the reload, so it reflects the item state prior to LoadObjectsTried.
-        var isAdded = HomeForge.Instance.characterCurrentItem.itemTypes == p.Value.itemTypes;
+        var isAdded = HomeForge.Instance.characterCurrentItem.itemTypes == savedPresent.Value.itemTypes;
         HomeForge.Instance.LoadObjectsTried();
         HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
         // ChangeObject runs a second time only when the equipped item types differ from the saved
@@ -78,7 +78,7 @@ public class Chest : Singleton<Chest>
         }
         if (withoutPresentScreen)
         {
-            AfterGiveAction?.Invoke(true);
+            afterGiveAction?.Invoke(true);
             return;
         }
 
@@ -90,13 +90,13 @@ public class Chest : Singleton<Chest>
         if (PlayerData.Instance.CurrentPlayerData.openedChest.Contains(
             (PlayerData.Instance.CurrentPlayerData.CameFromBuilding, PlayerData.Instance.CurrentPlayerData.CurrentIndexLocation)) && !isIdle)
         {
-            AfterGiveAction?.Invoke(true);
+            afterGiveAction?.Invoke(true);
             return;
         }
 
         // Stored only when the screen will actually open; the early returns above invoke their own
         // callback directly.
-        this.AfterGiveAction = AfterGiveAction;
+        this.afterGiveAction = afterGiveAction;
 
         // EnableChest opens the present screen itself.
         ChestRender.Instance.EnableChest();
@@ -109,7 +109,7 @@ public class Chest : Singleton<Chest>
     {
         if (isAdsDone)
         {
-            var p = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
+            var savedPresent = PlayerData.Instance.CurrentPlayerData.PresentsDictionary
                 .FirstOrDefault(x => x.Value.presentType == present.presentType);
             // A clone replaces the equipped item in both branches, so the prior instance is not
             // modified.
@@ -117,7 +117,7 @@ public class Chest : Singleton<Chest>
             // Upgrade values: double coins and extra power set to (1, 35).
             copyItem.CoinMultiply = 2.0f;
             copyItem.haveExtraPower = (1, 35);
-            copyItem.itemTypes = p.Value.itemTypes;
+            copyItem.itemTypes = savedPresent.Value.itemTypes;
 
             HomeForge.Instance.characterCurrentItem = copyItem;
             HomeForge.Instance.ChangeObject(HomeForge.Instance.currentItemIndex);
@@ -132,7 +132,7 @@ public class Chest : Singleton<Chest>
 
         HomeForge.Instance.SkinPreview(HomeForge.Instance.IndexOf(this.present));
         ChestRender.Instance.DisableChest();
-        this.AfterGiveAction?.Invoke(isAdsDone);
+        this.afterGiveAction?.Invoke(isAdsDone);
     }
 
     /// <summary>
@@ -154,14 +154,13 @@ public class Chest : Singleton<Chest>
         if (PlayerData.Instance.CurrentPlayerData.PresentsDictionary.Values.Any(x =>
             x.presentType == present.presentType))
             return;
-        Inventory.Item.presentTypeEnum pT = (Inventory.Item.presentTypeEnum) present.presentType;
         // The key is the index of the type in the template dictionary; FindIndex returns -1 when
         // the type is absent, and Add throws if that key already exists.
         PlayerData.Instance.CurrentPlayerData.PresentsDictionary.Add(PlayerData.Instance.presentsDictionary.values.ToList().FindIndex(x => 
-                x.presentType == pT),
+                x.presentType == present.presentType),
             new PlayerSaveData.PresentPlayerPrefData()
             {
-                presentType = (Inventory.Item.presentTypeEnum) present.presentType,
+                presentType = present.presentType,
                 particlePresentTypes = present.particlePresentTypes,
                 itemTypes = present.itemTypes
             });

@@ -58,7 +58,7 @@ public class RoomItem : MonoBehaviour
 	/// <summary>
 	/// The button sits on the room screen over the item; tapping it opens it, tapping it open buys.
 	/// </summary>
-	public void SetUpgradeButton(bool _setTutorialFinger = false)
+	public void SetUpgradeButton(bool setTutorialFinger = false)
 	{
 		if (upgradeButton == null)
 		{
@@ -69,7 +69,7 @@ public class RoomItem : MonoBehaviour
 		}
 		SetButtonPos();
 		UpdateButton();
-		if (_setTutorialFinger)
+		if (setTutorialFinger)
 			ActivateTutorialTouch();
 	}
 
@@ -220,9 +220,9 @@ public class RoomItem : MonoBehaviour
 	private UpgradeButton upgradeButtonPrefab = default(UpgradeButton);
 	[SerializeField]
 	private bool showUpgradeAnimation = default(bool);
-	private UpgradeButton upgradeButton = default(UpgradeButton);
-	private GameObject stateInstance = default(GameObject);
-	private bool _isSetTutorialFinger = default(bool);
+	private UpgradeButton upgradeButton;
+	private GameObject stateInstance;
+	private bool _isSetTutorialFinger;
 
 	/// <summary>
 	/// None is 0, so a serialized itemType that was never set in the Inspector reads as None.
