@@ -147,24 +147,24 @@ public partial class ExtrudedTube : MonoBehaviour
                 chains.Clear();
                 return;
             }
-            GameObject g = new GameObject();
+            GameObject root = new GameObject();
             // The new root sits at the first link's parent origin, so moving the links under it
             // keeps their poses.
-            g.transform.position = chains[0].transform.position - chains[0].transform.localPosition;
-            g.transform.parent = chains[0].transform.parent;
-            g.transform.rotation = chains[0].transform.parent.rotation;
+            root.transform.position = chains[0].transform.position - chains[0].transform.localPosition;
+            root.transform.parent = chains[0].transform.parent;
+            root.transform.rotation = chains[0].transform.parent.rotation;
             // Every link except the last goes under one new rigid body; the list then holds only
             // that body.
             for (int i = 0; i < chains.Count - 1; i++)
             {
-                chains[i].transform.parent = g.transform;
+                chains[i].transform.parent = root.transform;
             }
             Destroy(chains[0].rigidbody);
             chains.Clear();
             chains.Add(new Chain()
             {
-                rigidbody = g.AddComponent<Rigidbody>(),
-                transform = g.transform,
+                rigidbody = root.AddComponent<Rigidbody>(),
+                transform = root.transform,
             });
         }
         else
