@@ -59,8 +59,8 @@ public class NigiriSurvingPhase : MonoBehaviour
 
         // Plates must be prepared first, because the override below replaces the trigger box
         // Prepare set.
-        foreach (NigiriPlate fish in plates)
-            fish.Prepare();
+        foreach (NigiriPlate nigiriPlate in plates)
+            nigiriPlate.Prepare();
 
         //if nigiri level is special level! add to trigger bounds!
 
@@ -103,9 +103,9 @@ public class NigiriSurvingPhase : MonoBehaviour
             yield return new WaitForSeconds(0.16f);
         }
 
-        var _arr = plate.GetComponentsInChildren<ExtrudedTube>();
+        var tubes = plate.GetComponentsInChildren<ExtrudedTube>();
         
-        foreach (var fish in _arr)
+        foreach (var fish in tubes)
         {
             fish.SetupRender();
             fish.KnifeSoundStart();
