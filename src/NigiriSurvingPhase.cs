@@ -118,8 +118,7 @@ public class NigiriSurvingPhase : MonoBehaviour
         }
 
         //souce cooking!
-        var gameobject = Instantiate(prefabBox, orign.position, Quaternion.identity);
-        _souceSurving = gameobject.GetComponent<SouceSurving>();
+        _souceSurving = Instantiate(prefabBox, orign.position, Quaternion.identity).GetComponent<SouceSurving>();
 
         // The sauce gets one trigger transform per plate, in plate order.
         _souceSurving.Prepare(SouceSurvingTranforms());
@@ -205,7 +204,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                 
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-               var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
@@ -241,7 +240,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                 
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-                var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
@@ -275,7 +274,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-                var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
@@ -308,7 +307,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-                var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
