@@ -42,10 +42,10 @@ public class NigiriPhaseData : GamePhase
             // The serialized level wins. levelData.level is used only when it is unset.
             level ??= levelData.level;
             
-            GameObject _object = 
+            GameObject world = 
                 Instantiate(GameSettings.WorldPrefab,Vector3.zero,Quaternion.identity);
             
-            nigiriPhase = _object.GetComponent<NigiriPhase>();
+            nigiriPhase = world.GetComponent<NigiriPhase>();
             
             // Shape data is handed over before the phase prepares its level.
             nigiriPhase.SetupShapeData(_shapeData);
