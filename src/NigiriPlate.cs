@@ -63,7 +63,7 @@ public class NigiriPlate : MonoBehaviour
 
     private void OnDrawGizmosSelected()
     {
-       var arr = GetComponentsInChildren<ExtrudedTube>();
+       var tubes = GetComponentsInChildren<ExtrudedTube>();
        
        if (targetFish!=null)
        {
@@ -90,7 +90,7 @@ public class NigiriPlate : MonoBehaviour
        }
        
 
-           foreach (var _tube in arr)
+           foreach (var _tube in tubes)
            {
                var _bounds = _tube.GetCenterBounds();
 
