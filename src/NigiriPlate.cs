@@ -122,13 +122,9 @@ public class NigiriPlate : MonoBehaviour
     /// </summary>
     public int GetResult(List<ExtrudedTube> tubes)
     {
-        var _result = 0;
-
         boundariesContains.Clear();
         foreach (var zone in boundaries)
             boundariesContains.Add(tubes.Exists(tube => tube.chains.Exists(chain => zone.Contains(chain.transform.position))));
-        _result = boundariesContains.FindAll(contains => contains).Count;
-
-        return _result;
+        return boundariesContains.FindAll(contains => contains).Count;
     }
 }
