@@ -150,19 +150,19 @@ public class NoodlePhysic : MonoBehaviour
             if (chain.isFreeze)
                 continue;
 
-            var vc = chain.strip.head;
+            var head = chain.strip.head;
             var left = chain.strip.leftTail;
             var right = chain.strip.rightTail;
 
             // Forces are applied one unit along the object's up axis from the centre of head and
             // tails.
-            var forcePoint = NoodleUtility.CalculatePointUsingVelocityAndDir(transform.up, NoodleUtility.GetCenterPoint(vc, left, right), 1f);
+            var forcePoint = NoodleUtility.CalculatePointUsingVelocityAndDir(transform.up, NoodleUtility.GetCenterPoint(head, left, right), 1f);
 
             chain.strip.leftTail.AddForceAtPosition(left.velocity, forcePoint, ForceMode.Force);
             chain.strip.rightTail.AddForceAtPosition(right.velocity, forcePoint, ForceMode.Force);
 
             // MomentumAngle is refreshed every frame here and read by the next FixedUpdate.
-            chain.MomentumAngle = NoodleUtility.GetAngleForce(vc, right.position, left.position);
+            chain.MomentumAngle = NoodleUtility.GetAngleForce(head, right.position, left.position);
         }
     }
 
