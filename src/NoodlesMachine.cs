@@ -295,9 +295,9 @@ public class NoodlesMachine : MonoBehaviour
 
         foreach (var noodle in noodles)
         {
-            foreach (var fork in noodle.noodlePhysic.chains)
+            foreach (var chain in noodle.noodlePhysic.chains)
             {
-                Gizmos.color = fork.isBroken ? Color.yellow : Color.cyan;
+                Gizmos.color = chain.isBroken ? Color.yellow : Color.cyan;
 
                 // Gizmo height offset grows with distance from the world origin, purely for editor
                 // display.
@@ -308,7 +308,7 @@ public class NoodlesMachine : MonoBehaviour
                 var position = noodle.noodlePhysic.transform.position;
                 position.y = y;
 
-                Gizmos.DrawSphere(position, fork.data.strip);
+                Gizmos.DrawSphere(position, chain.data.strip);
             }
         }
     }
