@@ -184,9 +184,7 @@ public class NoodlePhysic : MonoBehaviour
         points.Add(strip.leftTail.position);
         points.Add(strip.rightTail.position);
 
-        var chain = new NoodleChain(strip, chainData, this);
-
-        chains.Add(chain);
+        chains.Add(new NoodleChain(strip, chainData, this));
     }
 
     public void RecanculateMass()
