@@ -128,11 +128,11 @@ public class NoodlePhysic : MonoBehaviour
                 pointB = points[indB];
             }
 
-            var vector = NoodleUtility.GetCenterPoint(pointA, pointB);
+            var center = NoodleUtility.GetCenterPoint(pointA, pointB);
 
-            var sphereCross = NoodleUtility.SpheroRayCast(this, vector, relativeAngle, chain.data.lenght);
+            var sphereCross = NoodleUtility.SpheroRayCast(this, center, relativeAngle, chain.data.lenght);
 
-            var tangents = NoodleUtility.TrulyCalculatePerpTangent(vector, sphereCross, transform.up, out var angleInEdge);
+            var tangents = NoodleUtility.TrulyCalculatePerpTangent(center, sphereCross, transform.up, out var angleInEdge);
 
             // Both tails take opposite tangents scaled by the same momentum, so the pair swings
             // around the centre point rather than drifting.
