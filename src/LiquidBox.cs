@@ -143,15 +143,15 @@ public class LiquidBox : Filler
         // Quads are walked row by row: step % columns gives the column, step / columns the row.
         for (int step = 0; step < (resolution.x * resolution.y); step++)
         {
-            int stepX2 = step % resolution.x;
-            int stepY2 = step / resolution.x;
+            int column = step % resolution.x;
+            int row = step / resolution.x;
 
             Vector3[] points =
             {
-                 downLeftPoint + ((stepX + stepZ) * stepX2) + stepY * stepY2,
-                 downLeftPoint + ((stepX + stepZ) * (stepX2 + 1)) + stepY * stepY2,
-                 downLeftPoint + ((stepX + stepZ) * stepX2) + stepY * (stepY2 + 1),
-                 downLeftPoint + ((stepX + stepZ) * (stepX2 + 1)) + stepY * (stepY2 + 1)
+                 downLeftPoint + ((stepX + stepZ) * column) + stepY * row,
+                 downLeftPoint + ((stepX + stepZ) * (column + 1)) + stepY * row,
+                 downLeftPoint + ((stepX + stepZ) * column) + stepY * (row + 1),
+                 downLeftPoint + ((stepX + stepZ) * (column + 1)) + stepY * (row + 1)
             };
 
             AddQuad(points, uvFacing);
@@ -168,15 +168,15 @@ public class LiquidBox : Filler
 
         for (int step = 0; step < (resolution.x * resolution.y); step++)
         {
-            int stepX2 = step % resolution.x;
-            int stepY2 = step / resolution.x;
+            int column = step % resolution.x;
+            int row = step / resolution.x;
 
             Vector3[] points =
             {
-                 downLeftPoint + (stepX * stepX2) + stepZ * stepY2,
-                 downLeftPoint + (stepX * (stepX2 + 1)) + stepZ * stepY2,
-                 downLeftPoint + (stepX * stepX2) + stepZ * (stepY2 + 1),
-                 downLeftPoint + (stepX * (stepX2 + 1)) + stepZ * (stepY2 + 1)
+                 downLeftPoint + (stepX * column) + stepZ * row,
+                 downLeftPoint + (stepX * (column + 1)) + stepZ * row,
+                 downLeftPoint + (stepX * column) + stepZ * (row + 1),
+                 downLeftPoint + (stepX * (column + 1)) + stepZ * (row + 1)
             };
 
             AddQuad(points, uvFacing);
