@@ -46,9 +46,7 @@ public class WokSurvingStartPhaseData : GamePhase
 
     public override void Prepare(LevelData levelData)
     {
-        var dish = Instantiate(_dishPrefab);
-        
-        _dish = dish.GetComponent<ISurvDish>();
+        _dish = Instantiate(_dishPrefab).GetComponent<ISurvDish>();
         
         // The loaded prefab is named "WokSurvingStart" and must carry a WokSurvingStartPhase
         // component.
