@@ -105,8 +105,7 @@ public class KettlePhase : MonoBehaviour
         // Unsubscribed before the callback so a later completion event cannot run it twice.
         phaseProgressBar.OnComplete -= OnComplete;
 
-        var service = AudioManager.Instance;
-        service.StopSound(AudioData.LongVarka);
+        AudioManager.Instance.StopSound(AudioData.LongVarka);
 
         OnCompleteAction?.Invoke();
     }
