@@ -76,11 +76,8 @@ public class WokSurvingFinishPhaseData : GamePhase
 				for (int i = 0; i < 3; i++)
 				{
 					var phaseData = Survivors.Instance.OrderPhaseData;
-					var FoodsOfClient = phaseData.OrderPhase.FoodsOfPlates;
-					var firstPlateBag = FoodsOfClient[i];
-					Game game = Game.Instance;
-					AssetData assetData = game.AssetData;
-					assetData.GetPlateColors(firstPlateBag[0], out PlateColors firstColors);
+					var firstPlateBag = phaseData.OrderPhase.FoodsOfPlates[i];
+					Game.Instance.AssetData.GetPlateColors(firstPlateBag[0], out PlateColors firstColors);
 					{
 						for (int j = 0; j < firstPlateBag.Length; j++)
 						{
