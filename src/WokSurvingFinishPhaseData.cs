@@ -76,12 +76,12 @@ public class WokSurvingFinishPhaseData : GamePhase
 				for (int i = 0; i < 3; i++)
 				{
 					var phaseData = Survivors.Instance.OrderPhaseData;
-					var firstPlateBag = phaseData.OrderPhase.FoodsOfPlates[i];
-					Game.Instance.AssetData.GetPlateColors(firstPlateBag[0], out PlateColors firstColors);
+					var plateBag = phaseData.OrderPhase.FoodsOfPlates[i];
+					Game.Instance.AssetData.GetPlateColors(plateBag[0], out PlateColors plateColors);
 					{
-						for (int j = 0; j < firstPlateBag.Length; j++)
+						for (int j = 0; j < plateBag.Length; j++)
 						{
-							GameObject foodInBag = firstPlateBag[j];
+							GameObject foodInBag = plateBag[j];
 							if (foodInBag.ToString().Contains("Noodle"))
 							{
 								GameObject plate;
