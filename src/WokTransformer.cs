@@ -241,10 +241,10 @@ public class WokTransformer : MonoBehaviour
         foreach (var rotatePosition in _rotatePositions)
         {
             // Clamped to 5 so _capId + 1 never passes the end of the table.
-            int indID = Mathf.Clamp(_capId + 1, 0, _capsIKComplete.Length - 1);
+            int nextCapId = Mathf.Clamp(_capId + 1, 0, _capsIKComplete.Length - 1);
 
             if (i < _capId + 1 || _capId == _capsIKComplete.Length - 1)
-                rotatePosition.localRotation = Quaternion.Euler(_capsIKComplete[indID], 0, 0);
+                rotatePosition.localRotation = Quaternion.Euler(_capsIKComplete[nextCapId], 0, 0);
             else
                 rotatePosition.localRotation = Quaternion.Euler(v, 0, 0);
             i++;
