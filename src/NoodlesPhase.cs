@@ -185,10 +185,9 @@ public class NoodlesPhase : MonoBehaviour, IOrder
 
     private IEnumerator ActivateProgressBar()
     {
-        var progressPrefab = Instantiate(_phaseProgressBarPrefab,
+        _phaseProgressBar = Instantiate(_phaseProgressBarPrefab,
                 LevelController.Instance.LevelPrefab.progtressBarSlot.transform)
             .GetComponent<PhaseProgressBar>();
-        _phaseProgressBar = progressPrefab;
 
         yield return null;
 
