@@ -57,14 +57,14 @@ public class NoodleRender : MonoBehaviour
         normals.Clear();
         uvs.Clear();
 
-        var chainWhere = noodlePhysic.chains.FindAll(chain => !chain.isBroken);
+        var unbrokenChains = noodlePhysic.chains.FindAll(chain => !chain.isBroken);
 
-        foreach (var chain in chainWhere)
+        foreach (var chain in unbrokenChains)
         {
             AddRing(chain.transform.position, chain.transform.rotation, 5, chain.data.strip);
         }
         // The last ring has no next ring to join, so its triangles are dropped.
-        if (chainWhere.Count > 0)
+        if (unbrokenChains.Count > 0)
             triangles.RemoveRange(triangles.Count - 6 * 5, 6 * 5);
 
         mesh.Clear();
@@ -111,9 +111,9 @@ public class NoodleRender : MonoBehaviour
         if (noodlePhysic.chains == null)
             return;
 
-        var chainWhere = noodlePhysic.chains.FindAll(chain => !chain.isBroken);
+        var unbrokenChains = noodlePhysic.chains.FindAll(chain => !chain.isBroken);
 
-        foreach (var chain in chainWhere)
+        foreach (var chain in unbrokenChains)
         {
             Gizmos.color = chain.isFreeze ? Color.cyan : Color.magenta;
 
