@@ -36,7 +36,7 @@ public class NoodleExtruder : MonoBehaviour
 
     public List<NoodlePhysic> AllNoodles { get => allNoodles; }
 
-    private Coroutine coroutine;
+    private Coroutine extrudeCoroutine;
     private Coroutine freeExtrudingCoroutine;
 
     public void SetEnables(bool isEnabled)
@@ -103,7 +103,7 @@ public class NoodleExtruder : MonoBehaviour
 
             BeginExtrude();
 
-            coroutine = StartCoroutine(DoExtrude());
+            extrudeCoroutine = StartCoroutine(DoExtrude());
         }
         else if (!active && isActive && !isPointerForce && isExtrude)
         {
@@ -111,7 +111,7 @@ public class NoodleExtruder : MonoBehaviour
 
             EndExtrude();
 
-            StopCoroutine(coroutine);
+            StopCoroutine(extrudeCoroutine);
 
             // After release the rest coroutine blocks pointer-driven force for timeOfFreeExtruding
             // seconds.
