@@ -172,9 +172,9 @@ public class ExtruderMachine : MonoBehaviour
         /// Takes a single float input to set this joint's pose: from its default angle at 0 toward
         /// its target angle at 1, by its factor.
         /// </summary>
-        public void Evaluate(float n)
+        public void Evaluate(float normalizedAngle)
         {
-            transform.localRotation = Quaternion.Euler(Mathf.LerpUnclamped(defaultAngle, targetAngle, n * factor), 0f, 0f);
+            transform.localRotation = Quaternion.Euler(Mathf.LerpUnclamped(defaultAngle, targetAngle, normalizedAngle * factor), 0f, 0f);
         }
     }
 }
