@@ -63,7 +63,7 @@ public class NigiriPlate : MonoBehaviour
 
     private void OnDrawGizmosSelected()
     {
-       var arr = GetComponentsInChildren<ExtrudedTube>();
+       var tubes = GetComponentsInChildren<ExtrudedTube>();
        
        if (targetFish!=null)
        {
@@ -90,7 +90,7 @@ public class NigiriPlate : MonoBehaviour
        }
        
 
-           foreach (var _tube in arr)
+           foreach (var _tube in tubes)
            {
                var _bounds = _tube.GetCenterBounds();
 
@@ -122,13 +122,9 @@ public class NigiriPlate : MonoBehaviour
     /// </summary>
     public int GetResult(List<ExtrudedTube> tubes)
     {
-        var _result = 0;
-
         boundariesContains.Clear();
         foreach (var zone in boundaries)
             boundariesContains.Add(tubes.Exists(tube => tube.chains.Exists(chain => zone.Contains(chain.transform.position))));
-        _result = boundariesContains.FindAll(contains => contains).Count;
-
-        return _result;
+        return boundariesContains.FindAll(contains => contains).Count;
     }
 }

@@ -59,8 +59,8 @@ public class NigiriSurvingPhase : MonoBehaviour
 
         // Plates must be prepared first, because the override below replaces the trigger box
         // Prepare set.
-        foreach (NigiriPlate fish in plates)
-            fish.Prepare();
+        foreach (NigiriPlate nigiriPlate in plates)
+            nigiriPlate.Prepare();
 
         //if nigiri level is special level! add to trigger bounds!
 
@@ -103,9 +103,9 @@ public class NigiriSurvingPhase : MonoBehaviour
             yield return new WaitForSeconds(0.16f);
         }
 
-        var _arr = plate.GetComponentsInChildren<ExtrudedTube>();
+        var tubes = plate.GetComponentsInChildren<ExtrudedTube>();
         
-        foreach (var fish in _arr)
+        foreach (var fish in tubes)
         {
             fish.SetupRender();
             fish.KnifeSoundStart();
@@ -118,8 +118,7 @@ public class NigiriSurvingPhase : MonoBehaviour
         }
 
         //souce cooking!
-        var gameobject = Instantiate(prefabBox, orign.position, Quaternion.identity);
-        _souceSurving = gameobject.GetComponent<SouceSurving>();
+        _souceSurving = Instantiate(prefabBox, orign.position, Quaternion.identity).GetComponent<SouceSurving>();
 
         // The sauce gets one trigger transform per plate, in plate order.
         _souceSurving.Prepare(SouceSurvingTranforms());
@@ -205,7 +204,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                 
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-               var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
@@ -241,7 +240,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                 
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-                var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
@@ -275,7 +274,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-                var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }
@@ -308,7 +307,7 @@ public class NigiriSurvingPhase : MonoBehaviour
                
                 _createdPrefab.transform.parent = _nigirisMainObject.transform;
                 
-                var move= _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
+                _createdPrefab.transform.DOMove(Vector3.zero, 0.9f)
                     .SetDelay(0.80f)
                     .SetRecyclable(true);
             }

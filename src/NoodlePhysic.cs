@@ -128,11 +128,11 @@ public class NoodlePhysic : MonoBehaviour
                 pointB = points[indB];
             }
 
-            var vector = NoodleUtility.GetCenterPoint(pointA, pointB);
+            var center = NoodleUtility.GetCenterPoint(pointA, pointB);
 
-            var sphereCross = NoodleUtility.SpheroRayCast(this, vector, relativeAngle, chain.data.lenght);
+            var sphereCross = NoodleUtility.SpheroRayCast(this, center, relativeAngle, chain.data.lenght);
 
-            var tangents = NoodleUtility.TrulyCalculatePerpTangent(vector, sphereCross, transform.up, out var angleInEdge);
+            var tangents = NoodleUtility.TrulyCalculatePerpTangent(center, sphereCross, transform.up, out var angleInEdge);
 
             // Both tails take opposite tangents scaled by the same momentum, so the pair swings
             // around the centre point rather than drifting.
@@ -150,19 +150,19 @@ public class NoodlePhysic : MonoBehaviour
             if (chain.isFreeze)
                 continue;
 
-            var vc = chain.strip.head;
+            var head = chain.strip.head;
             var left = chain.strip.leftTail;
             var right = chain.strip.rightTail;
 
             // Forces are applied one unit along the object's up axis from the centre of head and
             // tails.
-            var forcePoint = NoodleUtility.CalculatePointUsingVelocityAndDir(transform.up, NoodleUtility.GetCenterPoint(vc, left, right), 1f);
+            var forcePoint = NoodleUtility.CalculatePointUsingVelocityAndDir(transform.up, NoodleUtility.GetCenterPoint(head, left, right), 1f);
 
             chain.strip.leftTail.AddForceAtPosition(left.velocity, forcePoint, ForceMode.Force);
             chain.strip.rightTail.AddForceAtPosition(right.velocity, forcePoint, ForceMode.Force);
 
             // MomentumAngle is refreshed every frame here and read by the next FixedUpdate.
-            chain.MomentumAngle = NoodleUtility.GetAngleForce(vc, right.position, left.position);
+            chain.MomentumAngle = NoodleUtility.GetAngleForce(head, right.position, left.position);
         }
     }
 
@@ -184,9 +184,7 @@ public class NoodlePhysic : MonoBehaviour
         points.Add(strip.leftTail.position);
         points.Add(strip.rightTail.position);
 
-        var chain = new NoodleChain(strip, chainData, this);
-
-        chains.Add(chain);
+        chains.Add(new NoodleChain(strip, chainData, this));
     }
 
     public void RecanculateMass()
