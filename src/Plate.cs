@@ -52,7 +52,7 @@ public class Plate : MonoBehaviour
     public string plateAdRewardName;
     private bool _isStopped;
     private bool _isByIdle;
-    private float t1;
+    private float _progress;
     private Tweener moveTweener;
     private Tweener resetTweener;
     public bool IsStopped => _isStopped;
@@ -115,7 +115,7 @@ public class Plate : MonoBehaviour
     {
         _isInGrip = false;
         _rewardDisplay.SetAs(false);
-        BackToPolka(t1);
+        BackToShelf(_progress);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ public class Plate : MonoBehaviour
     /// </summary>
     private void UpdatePosition()
     {
-        UpdatePosition(t1);
+        UpdatePosition(_progress);
     }
 
     public void LaunchPlate(Transform endPoint, PlateSwitchPhase plateSwitchPhase)
@@ -132,7 +132,7 @@ public class Plate : MonoBehaviour
         _plateSwitch = plateSwitchPhase;
         _isStopped = false;
         _isOnTable = false;
-        t1 = 0f;
+        _progress = 0f;
     }
 
     /// <summary>
@@ -147,7 +147,7 @@ public class Plate : MonoBehaviour
             t = _stopMoveValue;
             _isStopped = true;
         }
-        t1 = t;
+        _progress = t;
         UpdatePosition(t);
         UpdateRotation(t);
         UpdateScale(t);
@@ -181,11 +181,11 @@ public class Plate : MonoBehaviour
     /// <summary>
     /// Slides back along the way from t to the shelf, _slowMultip times slower than it came.
     /// </summary>
-    private void BackToPolka(float t)
+    private void BackToShelf(float t)
     {
         _isStopped = false;
         resetTweener?.Kill();
-        resetTweener = DOTween.To(() => t1, x => UpdateState(x), 0f, t * _slowMultip / DropSpeed);
+        resetTweener = DOTween.To(() => _progress, x => UpdateState(x), 0f, t * _slowMultip / DropSpeed);
     }
 
     public void PackToTable(Action OnCompleteAction)
