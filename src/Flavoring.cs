@@ -307,18 +307,18 @@ public class Flavoring : MonoBehaviour
         }
 
         // During pause a new finger object is always made rather than reusing a tagged one.
-        GameObject rS = Administrator.Instance.CurrentGameState == GameState.PAUSE_GAME ? null : GameObject.FindGameObjectWithTag(GlobalConsts.FINGER_TAG);
+        GameObject finger = Administrator.Instance.CurrentGameState == GameState.PAUSE_GAME ? null : GameObject.FindGameObjectWithTag(GlobalConsts.FINGER_TAG);
 
-        if (rS == null)
+        if (finger == null)
         {
-            rS = new GameObject {
+            finger = new GameObject {
                 name = GlobalConsts.FINGER_TAG,
                 tag = GlobalConsts.FINGER_TAG
             };
         }
 
         // The finger marker sits 200 units in front of the camera under the pointer.
-        rS.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 200f));
+        finger.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 200f));
 
         isSprinkling = true;
     }
