@@ -80,10 +80,10 @@ public class FinishDish : MonoBehaviour
         yield return new WaitForSeconds(0.15f);
         GameManager.Instance.PlaySound("serviceRoll");
         CustomerController.Instance.gameObject.SetActive(true);
-        float ttt = 0f;
-        while (ttt <= 1f)
+        float elapsed = 0f;
+        while (elapsed <= 1f)
         {
-            ttt += Time.deltaTime;
+            elapsed += Time.deltaTime;
             CustomerController.Instance.transform.localPosition += Vector3.down * (Time.deltaTime) * 0.33f;
             GameManager.Instance.customerControllerVisionCamera.transform.position = CameraResultHelper.Instance.transform.position;
             yield return new WaitForEndOfFrame();
@@ -162,20 +162,20 @@ public class FinishDish : MonoBehaviour
         lastPlateBody.DOMove(_bounds.center + new Vector3(0, -3, 0), 0.4f);
 
 
-        bool flag = false;
+        bool anyRollVisible = false;
         foreach(var roll in rolls)
         {
             CollisionDetector colliderDetector = roll.GetComponent<CollisionDetector>();
             colliderDetector.enabled = true;
             if(roll.GetComponentInChildren<Renderer>() && roll.GetComponentInChildren<Renderer>().isVisible)
             {
-                flag = true;
+                anyRollVisible = true;
             }
         }
 
         yield return new WaitForSeconds(0.2f);
         // The star and flash burst plays only when none of the rolls can be seen.
-        if(!flag)
+        if(!anyRollVisible)
         {
             var firepos = lastPlateBody.transform.position + new Vector3(0, 1, 0);
             GameManager.Instance.Particle("onCollisionCreamStar", false, firepos);
