@@ -159,8 +159,8 @@ public class DishMainEffect : MonoBehaviour
                 foreach (var t in list)
                 {
                     if (t == null || !t.gameObject.activeSelf) continue;
-                    ConstantForce2D[] enumerable = t.gameObject.GetComponentsInChildren<ConstantForce2D>();
-                    foreach (var componentse in enumerable) componentse.enabled = false;
+                    ConstantForce2D[] forces = t.gameObject.GetComponentsInChildren<ConstantForce2D>();
+                    foreach (var force in forces) force.enabled = false;
                     // Needs a MeshRenderer on the part itself; the child loop then sets 90, which
                     // also covers that same renderer.
                     t.GetComponent<MeshRenderer>().sortingOrder = 100;
@@ -196,15 +196,15 @@ public class DishMainEffect : MonoBehaviour
     {
         var path = newParent.GetComponent<PathCreator>();
         Vector3 target = path.path.GetPointAtTime(1f, EndOfPathInstruction.Stop);
-        float passengTime = 0f;
-        while (passengTime <= 1f)
+        float progress = 0f;
+        while (progress <= 1f)
         {
             // Speed is scaled by the template's distance from its parent, e.g. speed 2 at distance
             // 4 adds 0.25 per second, about 4 seconds in all; a zero distance makes the step
             // infinite.
-            passengTime += (Time.deltaTime * _moveableObjectSpeed / _moveableObject.localPosition.magnitude) * 0.5f;
+            progress += (Time.deltaTime * _moveableObjectSpeed / _moveableObject.localPosition.magnitude) * 0.5f;
             newParent.transform.position = Vector3.MoveTowards(newParent.transform.position, target,
-                _moveCurve.Evaluate(passengTime));
+                _moveCurve.Evaluate(progress));
             yield return null;
         }
 
@@ -220,13 +220,13 @@ public class DishMainEffect : MonoBehaviour
     private IEnumerator UpdatePositionToExit(Transform newParent)
     {
         Vector3 target = Vector3.zero;
-        float passengTime = 0f;
-        while (passengTime <= 1f)
+        float progress = 0f;
+        while (progress <= 1f)
         {
-            passengTime += (Time.deltaTime * _moveableObjectSpeed * 3 * 0.5f);
+            progress += (Time.deltaTime * _moveableObjectSpeed * 3 * 0.5f);
             // Lerping from the current position with a growing factor closes in quickly; the 0.1
             // cutoff ends it early.
-            newParent.transform.position = Vector3.Lerp(newParent.transform.position, target, passengTime);
+            newParent.transform.position = Vector3.Lerp(newParent.transform.position, target, progress);
             float distance = Vector3.Distance(newParent.transform.position, target);
             if (distance <= 0.1f) break;
             yield return null;
@@ -236,12 +236,12 @@ public class DishMainEffect : MonoBehaviour
         {
             var t = newParent.GetChild(i);
             if (t == null || !t.gameObject.activeInHierarchy) continue;
-            Rigidbody2D[] enumerable = t.gameObject.GetComponentsInChildren<Rigidbody2D>();
-            foreach (var rb in enumerable) rb.isKinematic = false;
-            ConstantForce2D[] enumerable1 = t.gameObject.GetComponentsInChildren<ConstantForce2D>();
-            foreach (var componentse in enumerable1) componentse.enabled = true;
-            var components = t.GetComponent<MeshRenderer>();
-            if (components != null) components.sortingOrder = 30;
+            Rigidbody2D[] bodies = t.gameObject.GetComponentsInChildren<Rigidbody2D>();
+            foreach (var rb in bodies) rb.isKinematic = false;
+            ConstantForce2D[] forces = t.gameObject.GetComponentsInChildren<ConstantForce2D>();
+            foreach (var force in forces) force.enabled = true;
+            var meshRenderer = t.GetComponent<MeshRenderer>();
+            if (meshRenderer != null) meshRenderer.sortingOrder = 30;
             var renderers = t.GetComponentsInChildren<MeshRenderer>();
             if (renderers.Length > 0)
                 foreach (var item in renderers)
@@ -249,14 +249,14 @@ public class DishMainEffect : MonoBehaviour
 
             // Only the second child holds decorations that get per-name sorting orders.
             if (t.childCount <= 1) continue;
-            var additionalTranform = t.GetChild(1).gameObject;
-            var renders = additionalTranform.GetComponentsInChildren<MeshRenderer>();
-            foreach (var rennder in renders)
+            var decorations = t.GetChild(1).gameObject;
+            var decorationRenderers = decorations.GetComponentsInChildren<MeshRenderer>();
+            foreach (var decorationRenderer in decorationRenderers)
             {
                 // The first four characters pick the order, so any renderer name shorter than four
                 // characters throws.
-                var name = rennder.transform.name[..4];
-                rennder.sortingOrder = name switch
+                var name = decorationRenderer.transform.name[..4];
+                decorationRenderer.sortingOrder = name switch
                 {
                     "Sing" => 15,
                     "Shad" => -5,
