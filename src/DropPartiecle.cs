@@ -46,8 +46,7 @@ public class DropPartiecle : MonoBehaviour
     {
         foreach (var item in _sprites)
         {
-            Color tempColor = item.color;
-            item.DOColor(new Color(color.r, color.g, color.b, tempColor.a), duration);
+            item.DOColor(new Color(color.r, color.g, color.b, item.color.a), duration);
         }
 
         // Colour changes use a relative end value on the first fade tween.
