@@ -179,9 +179,9 @@ public class Grater : MonoBehaviour
 				food.Cutted.GenerateMesh(true);
         }
 
-		var dif = Vector3.Distance(foodTransform.position, food.InCutPos.position);
+		var distanceToCut = Vector3.Distance(foodTransform.position, food.InCutPos.position);
 		// If food is in cut plane, move it along the cut zone and remove its rotation
-		if (dif <= 1.2f)
+		if (distanceToCut <= 1.2f)
 		{
             var cutterPosition = cutZoneR.ClosestPoint(CutterController.Instance.DragTarget.position);
             foodTransform.position = new Vector3(cutterPosition.x, food.InCutPos.position.y,cutterPosition.z);
@@ -234,10 +234,10 @@ public class Grater : MonoBehaviour
 		}
 
 		// Read before food is cleared, so the caller still gets the transform.
-		var temp = food.transform;
+		var returned = food.transform;
 		food = null;
 		foodTransform = null;
-		return temp;
+		return returned;
 	}
 
 	private void StopAllAnimations()
