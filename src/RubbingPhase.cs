@@ -185,7 +185,7 @@ public class RubbingPhase : MonoBehaviour
 		if (currentFood.Cutted.PiecesContainer.childCount == 0)
 			OnComplete();
 
-		var coutOfParticles = 0;
+		var piecesLeft = 0;
 
 		for(int i = 0; i < currentFood.Cutted.PiecesContainer.childCount; i++)
         {
@@ -194,10 +194,10 @@ public class RubbingPhase : MonoBehaviour
 			if (container.childCount == 0)
 				continue;
 
-			coutOfParticles += container.childCount;
+			piecesLeft += container.childCount;
         }
 
-		CountDropParticles = currentFood.PieceCount - coutOfParticles;
+		CountDropParticles = currentFood.PieceCount - piecesLeft;
 	}
 
 	// Update camera position
