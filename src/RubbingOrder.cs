@@ -12,8 +12,6 @@ public class RubbingOrder : MonoBehaviour, IOrder
     /// </summary>
     public int GetResult()
     {
-        var rubbingPhase = Order.Phase.GetComponent<RubbingPhase>();
-
-        return rubbingPhase.CountDropParticles;
+        return Order.Phase.GetComponent<RubbingPhase>().CountDropParticles;
     }
 }
