@@ -127,11 +127,11 @@ public class DecoratorMover : MonoBehaviour
             return;
         
         Vector3 pointOnPlane = GetPointOnPlane(pointerEventData.position);
-        Vector3 tempPos = movePoint;
+        Vector3 previousPoint = movePoint;
         movePoint = pointOnPlane + pointerOffset;
         // deltaPos is the last drag step divided by speed, and SetDecorator uses it to place the
         // next decorator. A speed of zero would make it infinite or NaN.
-        deltaPos = (movePoint - tempPos) / speed;
+        deltaPos = (movePoint - previousPoint) / speed;
 
         ClampMovePoint();
     }
@@ -153,9 +153,7 @@ public class DecoratorMover : MonoBehaviour
         // The Raycast result is ignored. If the ray runs parallel to the plane the distance is
         // zero and the ray origin is returned.
         plane.Raycast(ray, out var distanceFromTheRayOrigin);
-        var intersectionPoint = ray.GetPoint(distanceFromTheRayOrigin);
-
-        return intersectionPoint;
+        return ray.GetPoint(distanceFromTheRayOrigin);
     }
 
     private void ClampMovePoint()
