@@ -46,8 +46,7 @@ public class FoodBox : MonoBehaviour
 		food = new List<Transform>();
 		for (int i = 0; i < commonFood.Count; i++)
 		{
-			var obj = Instantiate(commonFood[i].DecoratorPrefab, foodPositions[i]);
-			food.Add(obj);
+			food.Add(Instantiate(commonFood[i].DecoratorPrefab, foodPositions[i]));
 		}
 	}
 
@@ -63,8 +62,7 @@ public class FoodBox : MonoBehaviour
 		// stay selectable.
 		while(food.Contains(returnedFood))
 		{
-			var index = food.IndexOf(returnedFood);
-			food.RemoveAt(index);
+			food.RemoveAt(food.IndexOf(returnedFood));
 		}
 	}
 
@@ -72,7 +70,7 @@ public class FoodBox : MonoBehaviour
 	/// Once the reward ad has been started, every later pick gets null. A transform not in the
 	/// common list is taken as the reward food and starts the ad flow.
 	/// </summary>
-	public void TryGetFood(Transform gettedfood, Action<Transform> AfterGettingAction)
+	public void TryGetFood(Transform pickedFood, Action<Transform> AfterGettingAction)
 	{
 		if (isRewardWatched)
 		{
@@ -80,9 +78,9 @@ public class FoodBox : MonoBehaviour
 			return;
 		}
 
-		if (food.Contains(gettedfood))
+		if (food.Contains(pickedFood))
 		{
-			AfterGettingAction(gettedfood);
+			AfterGettingAction(pickedFood);
 		}
 		else
 		{
