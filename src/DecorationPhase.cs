@@ -83,10 +83,8 @@ public class DecorationPhase : MonoBehaviour
 			// The box is created once and reused; later calls only refill its decorators.
 			decorationsBox = Instantiate(decorationsBoxPrefab).GetComponent<DecorationsBox>();
 		}
-		List<Inventory.Decorator> randomRewardDecorators = GetRandomCommonDecorators();
-		Inventory.Decorator rewardDecorator = defaultRewardDecorator;
-		decorationsBox.SetDecorators(randomRewardDecorators);
-		decorationsBox.SetRewardDecorator(rewardDecorator);
+		decorationsBox.SetDecorators(GetRandomCommonDecorators());
+		decorationsBox.SetRewardDecorator(defaultRewardDecorator);
 	}
 	private void SetDecoratorMover()
 	{
