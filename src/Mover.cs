@@ -178,11 +178,11 @@ public class Mover : MonoBehaviour
 
     public Transform UnsetMovableObject()
     {
-        Transform _currentMovableObject = currentMovableObject;
+        Transform movableObject = currentMovableObject;
 
         SetMovableObject(null);
 
-        return _currentMovableObject;
+        return movableObject;
     }
 
     /// <summary>
