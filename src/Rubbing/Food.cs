@@ -216,13 +216,13 @@ namespace Rubbing
 		}
 		
 		/// <summary>
-		/// The cut shows: the model slides onto the cut plane, at once or animated.
-		/// </summary>
-		/// <summary>
 		/// The food as a decorator shows: its model.
 		/// </summary>
 		public GameObject GetDecorator() => model.gameObject;
 
+		/// <summary>
+		/// The cut shows: the model slides onto the cut plane, at once or animated.
+		/// </summary>
 		public void GenerateMesh(bool animate) {
 			DOPath = model.DOMove(cutPlane.position, animate ? 0.3f : 0f);
 		}
