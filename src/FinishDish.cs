@@ -111,22 +111,22 @@ public class FinishDish : MonoBehaviour
         rollsRoot.gameObject.SetActive(true);
 
         //Get the last bounds by adding collider bounds of plate and last dish
-        var _bounds = CustomerController.Instance.Stack.LastPlate().GetComponent<Collider>().bounds;
+        var bounds = CustomerController.Instance.Stack.LastPlate().GetComponent<Collider>().bounds;
         // Combining the bounds puts the drop height above whichever of the plate or the dish
         // stands higher.
-        _bounds.Encapsulate(PlateController.Instance.GetLastDish().Collider.bounds);
+        bounds.Encapsulate(PlateController.Instance.GetLastDish().Collider.bounds);
 
         int i = 0; for (; i < rolls.Count; i++)
         {
             //Turn off wings
-            if (rolls[i].TryGetComponent(out CakeController _cakeController))
+            if (rolls[i].TryGetComponent(out CakeController cakeController))
             {
-                _cakeController.DisableWingsBeforeDispenser();
+                cakeController.DisableWingsBeforeDispenser();
             }
             
             Rigidbody body = rolls[i].GetComponent<Rigidbody>();
             // Random.Range is given ints here, so x is a whole number from -15 to 14.
-            body.transform.position = new Vector3(Random.Range(-15, 15), _bounds.max.y + 5, 0);
+            body.transform.position = new Vector3(Random.Range(-15, 15), bounds.max.y + 5, 0);
 
             body.transform.rotation = Quaternion.Euler(Random.onUnitSphere);
             rolls[i].SetActive(true);
@@ -146,7 +146,7 @@ public class FinishDish : MonoBehaviour
 
         // Loops until the bounds centre is within 0.2 of this dish on x and the bounds floor is no
         // higher than it. Both values stay fixed, so only rollsRoot moves while the loop runs.
-        while (Mathf.Abs(_bounds.center.x -  this.transform.position.x) > 0.2f|| _bounds.min.y > transform.position.y)
+        while (Mathf.Abs(bounds.center.x -  this.transform.position.x) > 0.2f|| bounds.min.y > transform.position.y)
         {
             this.rollsRoot.transform.position += (Vector3.right * (2f * Time.deltaTime)) + (Vector3.down * 50 * Time.deltaTime);
             yield return new WaitForEndOfFrame();
@@ -159,7 +159,7 @@ public class FinishDish : MonoBehaviour
         lastPlateBody.useGravity = false;
         lastPlateBody.angularDrag = 9999999;
         lastPlateBody.isKinematic = true;
-        lastPlateBody.DOMove(_bounds.center + new Vector3(0, -3, 0), 0.4f);
+        lastPlateBody.DOMove(bounds.center + new Vector3(0, -3, 0), 0.4f);
 
 
         bool anyRollVisible = false;
