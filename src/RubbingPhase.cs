@@ -78,19 +78,18 @@ public class RubbingPhase : MonoBehaviour
 			return null;
 
 		List<DrapedFood> randomFoodInventory = new List<DrapedFood>();
-		List<DrapedFood> saveFoodIventory = new List<DrapedFood>();
-		saveFoodIventory.AddRange(mechanicItem.DrapedFoods);
+		List<DrapedFood> availableFood = new List<DrapedFood>();
+		availableFood.AddRange(mechanicItem.DrapedFoods);
 		var foodCount = Mathf.Min(8, mechanicItem.DrapedFoods.Count);
 
 
 		var randomRewardFood = GetRandomRewardFood();
 
-		if(saveFoodIventory.Contains(randomRewardFood))
+		if(availableFood.Contains(randomRewardFood))
 		{
 			try
 			{
-				var index = saveFoodIventory.IndexOf(randomRewardFood);
-				saveFoodIventory.RemoveAt(index);
+				availableFood.RemoveAt(availableFood.IndexOf(randomRewardFood));
 			}
 			catch
 			{
@@ -98,12 +97,12 @@ public class RubbingPhase : MonoBehaviour
 			}
 		}
 
-		for (int i = 0; i < foodCount && saveFoodIventory.Count > 0; i++)
+		for (int i = 0; i < foodCount && availableFood.Count > 0; i++)
 		{
-			var random = UnityEngine.Random.Range(0, saveFoodIventory.Count);
-			var randomDrapedFood = saveFoodIventory[random];
+			var random = UnityEngine.Random.Range(0, availableFood.Count);
+			var randomDrapedFood = availableFood[random];
 			randomFoodInventory.Add(randomDrapedFood);
-            saveFoodIventory.RemoveAt(random);
+            availableFood.RemoveAt(random);
 		}
 
 		return randomFoodInventory;
