@@ -105,10 +105,10 @@ public class DecorationPhase : MonoBehaviour
 		PlayerBoundaries.Instance.SetIsRight(true);
 		// Requires at least one entry in defaultDecorators; the phase only enters Testing once the
 		// box hands back a decorator.
-		decorationsBox.TryGetDecorator(defaultDecorators[0], delegate (Decorator gettedDecorator)
+		decorationsBox.TryGetDecorator(defaultDecorators[0], delegate (Decorator takenDecorator)
 		{
-			currentDecorator = gettedDecorator;
-			decoratorMover.SetDecorator(gettedDecorator);
+			currentDecorator = takenDecorator;
+			decoratorMover.SetDecorator(takenDecorator);
 			SetDecoratorMover();
 			Tutorial.Instance.SetOnlySprite(PlayerBoundaries.Instance.EdgeRight + 1f, 1f, Tutorial.PositionType.Left, TutorialData.GetSpriteByType(TutorialData.Type.Drop));
 			MechanicStateBlockController.Instance.MechanicPhaseState = MechanicState.Testing;
