@@ -160,11 +160,11 @@ public class Grater : MonoBehaviour
 	private void Update()
 	{
 
-		var distanceCalculator = CutterController.Instance.CenterHeight.position.z 
+		var distanceInZ = CutterController.Instance.CenterHeight.position.z 
 			- food.InCutPos.position.z;
 
 		// animating grater
-		if (distanceCalculator >= 0.1f)
+		if (distanceInZ >= 0.1f)
 		{
 			MovePoint(CutterController.Instance.DragAndRotator);
 		}
