@@ -98,7 +98,7 @@ public class FoodBox : MonoBehaviour
 		}
 	}
 
-	private void StopAnimateRewardDecorator()
+	private void StopAnimateRewardFood()
 	{
 		rewardFoodAnimator.transform.localScale = Vector3.zero;
 		rewardFoodAnimator.enabled = false;
