@@ -83,10 +83,8 @@ public class DecorationPhase : MonoBehaviour
 			// The box is created once and reused; later calls only refill its decorators.
 			decorationsBox = Instantiate(decorationsBoxPrefab).GetComponent<DecorationsBox>();
 		}
-		List<Inventory.Decorator> randomRewardDecorators = GetRandomCommonDecorators();
-		Inventory.Decorator rewardDecorator = defaultRewardDecorator;
-		decorationsBox.SetDecorators(randomRewardDecorators);
-		decorationsBox.SetRewardDecorator(rewardDecorator);
+		decorationsBox.SetDecorators(GetRandomCommonDecorators());
+		decorationsBox.SetRewardDecorator(defaultRewardDecorator);
 	}
 	private void SetDecoratorMover()
 	{
@@ -107,10 +105,10 @@ public class DecorationPhase : MonoBehaviour
 		PlayerBoundaries.Instance.SetIsRight(true);
 		// Requires at least one entry in defaultDecorators; the phase only enters Testing once the
 		// box hands back a decorator.
-		decorationsBox.TryGetDecorator(defaultDecorators[0], delegate (Decorator gettedDecorator)
+		decorationsBox.TryGetDecorator(defaultDecorators[0], delegate (Decorator takenDecorator)
 		{
-			currentDecorator = gettedDecorator;
-			decoratorMover.SetDecorator(gettedDecorator);
+			currentDecorator = takenDecorator;
+			decoratorMover.SetDecorator(takenDecorator);
 			SetDecoratorMover();
 			Tutorial.Instance.SetOnlySprite(PlayerBoundaries.Instance.EdgeRight + 1f, 1f, Tutorial.PositionType.Left, TutorialData.GetSpriteByType(TutorialData.Type.Drop));
 			MechanicStateBlockController.Instance.MechanicPhaseState = MechanicState.Testing;
