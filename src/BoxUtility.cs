@@ -13,12 +13,12 @@ public static class BoxUtility
 
     /// <summary>
     /// Makes the box's six walls (right, left, top, bottom, front, back), the box scaled about its
-    /// lower corner; their vertices go to box.s, numbered from 0, with uvs stretched over a face or
+    /// lower corner; their vertices go to box.vertices, numbered from 0, with uvs stretched over a face or
     /// left at zero as each pair's mode says.
     /// </summary>
     public static Wall[] CreateWalls(Aabb box, SliceRender.Side.UvMode rightLeft, SliceRender.Side.UvMode topBottom, SliceRender.Side.UvMode frontBack, Vector3 scale)
     {
-        Vector3 a = box.Lowwer, b = a + Vector3.Scale(box.Upper - box.Lowwer, scale);
+        Vector3 a = box.Lower, b = a + Vector3.Scale(box.Upper - box.Lower, scale);
         Vector3 C(int x, int y, int z) => new Vector3(x == 0 ? a.x : b.x, y == 0 ? a.y : b.y, z == 0 ? a.z : b.z);
         var faces = new[]
         {
@@ -32,8 +32,8 @@ public static class BoxUtility
         var walls = new Wall[faces.Length];
         for (int i = 0; i < faces.Length; i++)
         {
-            int start = box.s.Count;
-            box.s.AddRange(faces[i].Item1);
+            int start = box.vertices.Count;
+            box.vertices.AddRange(faces[i].Item1);
             bool stretch = faces[i].Item2 == SliceRender.Side.UvMode.UNFACE_STRECH;
             box.uv.AddRange(stretch ? new[] { Vector2.zero, Vector2.up, Vector2.right, Vector2.one } : new Vector2[4]);
             walls[i] = new Wall { start, start + 1, start + 2, start + 2, start + 1, start + 3 };

@@ -376,7 +376,7 @@ public partial class PlayerKnife : MonoBehaviour
                     AudioManager.Instance.PlaySfx(AudioData.InnerIngraidentCut);
                 }
                 roll.HighlitableMatFX.sharedMaterial = tempMat;
-                playerManager.innerHighlighter.transform.positionRelative(roll.transform);
+                playerManager.innerHighlighter.transform.PlaceAt(roll.transform);
                 // The depth goes down with the fat state. For example, FatStateID 2 gives y = -3 +
                 // -2.9 = -5.9.
                 playerManager.innerHighlighter.transform.DOLocalMoveY(-3 + (-1.45f * roll.FatMeter.FatStateID), 0);
@@ -402,7 +402,7 @@ public partial class PlayerKnife : MonoBehaviour
                         effect.dash.HighlitableMatFX.sharedMaterial.SetColor(ShaderPropertyID._Color, x);
                         effect.dash.HighlitableMatFX.sharedMaterial.SetColor(ShaderPropertyID._Color, x);
                     }, new Color(tempMat.color.r, tempMat.color.g, tempMat.color.b, 1), 2.5f).SetId("InnerGlow");
-                    playerManager.InnerDecorater.transform.positionRelative(roll.transform);
+                    playerManager.InnerDecorater.transform.PlaceAt(roll.transform);
                     playerManager.InnerDecorater.transform.localScale = new Vector3(0.55f, 1, 0.55f);
                     playerManager.InnerDecorater.transform.DOLocalMoveY(0.35f, 0);
 

@@ -178,7 +178,7 @@ public class SliceRender : MonoBehaviour
                 var box = new Aabb();
 
 
-                box.Lowwer = Vector3.zero;
+                box.Lower = Vector3.zero;
                 box.Upper = new Vector3(width, height, -lenght);
                 var walls = BoxUtility.CreateWalls(box,
                     this.rightLeft.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
@@ -207,7 +207,7 @@ public class SliceRender : MonoBehaviour
                 foreach (var wall in walls)
                     for (int k = 0; k < wall.Count; k++)
                         wall[k] += vertices.Count;
-                this.vertices.AddRange(box.s);
+                this.vertices.AddRange(box.vertices);
                 if (useUv) uvs.AddRange(box.uv);
                 // The previous rebuild's walls give way to this one's, after the surface's list.
                 traingles.RemoveRange(1, traingles.Count - 1);
@@ -362,7 +362,7 @@ public class SliceRender : MonoBehaviour
         {
             {
                 var box = new Aabb();
-                box.Lowwer = Vector3.zero;
+                box.Lower = Vector3.zero;
                 box.Upper = new Vector3(Slice.Line.TotalSlice, Slice.Line.TotalSlice, -Slice.Line.TotalSlice);
                 var walls = BoxUtility.CreateWalls(box,
                     this.rightLeft.u == SliceRender.UVType.Streach ? Side.UvMode.UNFACE_STRECH : Side.UvMode.NO_FACEUV,
@@ -389,7 +389,7 @@ public class SliceRender : MonoBehaviour
                 foreach (var wall in walls)
                     for (int k = 0; k < wall.Count; k++)
                         wall[k] += vertices.Count;
-                this.vertices.AddRange(box.s);
+                this.vertices.AddRange(box.vertices);
                 if (useUv) uvs.AddRange(box.uv);
                 traingles.RemoveRange(1, traingles.Count - 1);
                 traingles.AddRange(walls);

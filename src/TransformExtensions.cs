@@ -5,7 +5,7 @@ public static class TransformExtensions
     /// <summary>
     /// Puts the transform where the target is, turned as it is.
     /// </summary>
-    public static void positionRelative(this Transform transform, Transform target)
+    public static void PlaceAt(this Transform transform, Transform target)
     {
         transform.SetPositionAndRotation(target.position, target.rotation);
     }
